@@ -1,0 +1,99 @@
+/// <summary>
+/// A paper piece that tweens between three anchor transforms (start, target, end), playing a sound
+/// on the way in and out.
+/// </summary>
+public class ColorpaperItem_242C1 : UnityEngine.MonoBehaviour
+{
+	
+	public UnityEngine.GameObject gameController;
+	public float moveTime;
+    
+	public UnityEngine.Transform startTransform;
+	public UnityEngine.Transform targetTransform;
+	public UnityEngine.Transform endTransform;
+    
+    public UnityEngine.GameObject outputShowObject;
+    public UnityEngine.GameObject outputHiddenObject;
+    
+    public UnityEngine.GameObject soundInput;
+    public UnityEngine.GameObject soundOutput;
+    
+	public ColorpaperItem_242C1 ()
+	{
+		// The same time drives both the move and the rotate tweens, so they finish together.
+		moveTime = 0.3f;
+    }
+    
+    public virtual void Start ()
+	{
+		// The start anchor is this object's own Transform, not a snapshot of it. Moving the piece
+		// moves its start point with it, unless ChangeTransform replaces the anchor.
+		startTransform = transform;
+	}
+    
+    public virtual void Update ()
+	{
+        
+	}
+    
+    /// <summary>
+    /// Accepts only "start", "target" or "end". Any other string does nothing, with no error.
+    /// </summary>
+    public virtual void MoveTransform (string s)
+	{
+		string local0 = s;
+		if (local0 == "start") {
+			// MoveComplete is called on this object when the move tween ends. The rotate tween has
+			// no callback.
+			iTween.MoveTo(gameObject, iTween.Hash(new object[]{"position", startTransform.position, "time", moveTime, "easeType", iTween.EaseType.linear, "oncomplete", "MoveComplete", "oncompletetarget", gameObject}));
+			iTween.RotateTo(gameObject, iTween.Hash(new object[]{"rotation", startTransform.rotation.eulerAngles, "time", moveTime, "easeType", iTween.EaseType.linear}));
+		} else if (local0 == "target") {
+            
+            // Only switches the sound object on. If it is already active, nothing replays, since
+            // nothing here switches it off again.
+            soundInput.SetActive(true);
+            
+			iTween.MoveTo(gameObject, iTween.Hash(new object[]{"position", targetTransform.position, "time", moveTime, "easeType", iTween.EaseType.linear, "oncomplete", "MoveComplete", "oncompletetarget", gameObject}));
+			iTween.RotateTo(gameObject, iTween.Hash(new object[]{"rotation",  targetTransform.rotation.eulerAngles, "time", moveTime, "easeType", iTween.EaseType.linear}));
+		} else if (local0 == "end") {
+            
+            soundOutput.SetActive(true);
+            
+			iTween.MoveTo(gameObject, iTween.Hash(new object[]{"position", endTransform.position, "time", moveTime, "easeType", iTween.EaseType.linear, "oncomplete", "MoveComplete", "oncompletetarget", gameObject}));
+			iTween.RotateTo(gameObject, iTween.Hash(new object[]{"rotation", endTransform.rotation.eulerAngles, "time", moveTime, "easeType", iTween.EaseType.linear}));
+		}
+	}
+
+    /// <summary>
+    /// Swaps an anchor for later MoveTransform calls. A tween already running keeps its old
+    /// destination.
+    /// </summary>
+    public virtual void ChangeTransform (string s, UnityEngine.Transform t)
+	{
+		string local0 = s;
+		if (local0 == "start") {
+			startTransform = t;
+		} else if (local0 == "target") {
+			targetTransform = t;
+		} else if (local0 == "end") {
+			endTransform = t;
+		}
+	}
+    
+    public virtual void MoveComplete ()
+	{
+	}
+    
+    /// <summary>
+    /// Swaps the visible output. Both objects must be assigned, or SetActive throws.
+    /// </summary>
+    public virtual void SuccessAction ()
+	{
+        outputShowObject.SetActive(true);
+        outputHiddenObject.SetActive(false);        
+    }
+    
+    public virtual void Main ()
+	{
+	}
+}

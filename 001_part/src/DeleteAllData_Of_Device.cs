@@ -1,0 +1,97 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// A test screen that removes chapter, "Gift" and "GiftBox" keys for every listed prefix.
+/// </summary>
+[Serializable]
+public class DeleteAllData_Of_Device : MonoBehaviour
+{
+	public GUIText result_GuiText;
+
+	private string targetEpisodeName;
+
+	private int delete_Count;
+
+	public DeleteAllData_Of_Device()
+	{
+	}
+
+	public virtual void Start()
+	{
+		delete_Count = 0;
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void OnGUI()
+	{
+		global::UnityEngine.GUILayout.BeginArea(new global::UnityEngine.Rect((float)(global::UnityEngine.Screen.width / 2 - 150), (float)(global::UnityEngine.Screen.height / 2 + 50), (float)300, (float)100), "선택하세요", GUI.skin.window);
+		if (GUI.Button(new global::UnityEngine.Rect((float)3, (float)20, (float)297, (float)30), "Delete"))
+		{
+			// Keys are case sensitive, so each spelling of a prefix needs its own pass.
+			onDelete("e");
+			onDelete("E");
+			onDelete("ep");
+			onDelete("EP");
+			onDelete("eps");
+			onDelete("EPS");
+			onDelete("eng");
+			onDelete("Eng");
+			onDelete("ENG");
+			// delete_Count is never reset after Start, so a second press shows the running total
+			// since the screen opened.
+			ViewResult();
+		}
+		if (GUI.Button(new global::UnityEngine.Rect((float)3, (float)55, (float)297, (float)30), "Cancle"))
+		{
+			Application.Quit();
+		}
+		global::UnityEngine.GUILayout.EndArea();
+	}
+
+	/// <summary>
+	/// Tries the numbers 100 to 999 after the prefix. For example "ep" gives "ep100", "ep100Gift"
+	/// and "ep100GiftBox", up to "ep999...". That is 900 numbers times three keys.
+	/// </summary>
+	public virtual void onDelete(string ts)
+	{
+		int num = 0;
+		targetEpisodeName = ts.ToString();
+		num = 100;
+		while (num < 1000)
+		{
+			string text = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(targetEpisodeName, num);
+			string text2 = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(text, "Gift");
+			string key = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(text, "GiftBox");
+			if (PlayerPrefs.HasKey(text))
+			{
+				PlayerPrefs.DeleteKey(text);
+				delete_Count++;
+			}
+			if (PlayerPrefs.HasKey(text2))
+			{
+				PlayerPrefs.DeleteKey(text2);
+				delete_Count++;
+			}
+			if (PlayerPrefs.HasKey(key))
+			{
+				PlayerPrefs.DeleteKey(key);
+				delete_Count++;
+			}
+			num++;
+		}
+	}
+
+	public virtual void ViewResult()
+	{
+		result_GuiText.text = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("총 ", delete_Count), "개의 데이터를 삭제하였습니다.");
+	}
+
+	public virtual void Main()
+	{
+	}
+}

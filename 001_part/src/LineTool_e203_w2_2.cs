@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LineTool_e203_w2_2 : System.Object {
+ /// <summary>
+ /// Default width 1.
+ /// </summary>
+ public float width = 1;
+}

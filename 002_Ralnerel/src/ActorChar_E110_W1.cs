@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ActorChar_E110_W1 : ActorChar {
+
+	void SetNeedBaseRotationFalse()
+	{
+		needBaseRotation = false;
+	}
+}

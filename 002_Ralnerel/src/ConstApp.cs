@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public enum AppSceneState
+{
+    Main,
+    End,
+    Exit,
+}
+
+public interface RALNERELLeadDownload {
+    void Open();
+    void Setup(MoreAppsData moreAppsId, bool isCheckBox);
+    void Close();
+}
+
+/// <summary>
+/// Generic callback delegates taking zero to three arguments.
+/// </summary>
+public delegate void Callback();
+public delegate void Callback<T>(T arg1);
+public delegate void Callback<T, U>(T arg1, U arg2);
+public delegate void Callback<T, U, V>(T arg1, U arg2, V arg3);

@@ -1,0 +1,67 @@
+using UnityEngine;
+using System.Collections;
+
+public class EP230_C2_BootsActionController : MonoBehaviour {
+
+    public int nCurrentLoopActionNumber;
+
+    public float[] fLoopActions;
+    public int nCurrentActionNumber;
+
+    public float[] fActions;
+
+    public float fActionAfterDelay;
+
+	// Use this for initialization
+	void Start () {
+
+	}
+	
+	public void PlayAction(int fActionNum)
+    {
+        // Requests are ignored while the Animator's Action flag is set, so only one action plays
+        // at a time.
+        if (!GetComponent<Animator>().GetBool("Action"))
+        {
+            nCurrentActionNumber = fActionNum;
+            GetComponent<Animator>().SetFloat("ActionType", fActions[fActionNum]);
+            GetComponent<Animator>().SetBool("Action", true);
+
+            StartCoroutine("CheckAction");
+        }
+    }
+
+    IEnumerator CheckAction()
+    {
+        // Waits for the length of the clip currently in layer 0 plus fActionAfterDelay. It is read
+        // right after Action is set, so it is the clip playing at that moment.
+        yield return new WaitForSeconds(GetComponent<Animator>().GetCurrentAnimationClipState(0)[0].clip.length + fActionAfterDelay);
+        GetComponent<Animator>().SetBool("Action", false);
+        // Returns to the loop dance that was last chosen.
+        if(GetComponent<Animator>().GetBool("LoopAction"))
+        {
+            PlayLoopAction(nCurrentLoopActionNumber);
+        }
+    }
+
+    public bool IsPlayingAction()
+    {
+        return GetComponent<Animator>().GetBool("Action");
+
+    }
+
+
+    public void PlayLoopAction(int fActionNum = 0)
+    {
+        nCurrentLoopActionNumber = fActionNum;
+        GetComponent<Animator>().SetFloat("LoopActionType", fLoopActions[fActionNum]);
+        GetComponent<Animator>().SetBool("LoopAction", true);
+    }
+
+    public void StopLoopAction()
+    {
+        GetComponent<Animator>().SetBool("LoopAction", false);
+    }
+
+
+}

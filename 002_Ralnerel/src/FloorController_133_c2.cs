@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class FloorController_133_c2 : MonoBehaviour {
+	
+	public GameObject[] bgWall;
+	
+	float moveHeight = 5.0f;
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	/// <summary>
+	/// num 1 raises the first half of bgWall and num 2 the second half by 5.2; with an odd length
+	/// the middle wall belongs to the second half.
+	/// </summary>
+	void UpWall (int num)
+	{
+		Debug.Log ("upwall");
+		if (num == 1)
+		{
+			for(int i=0; i<bgWall.Length/2; i++)
+			{
+				Vector3 pos = bgWall[i].transform.position;
+				pos.y += 5.2f;
+				bgWall[i].transform.position = pos;
+			}
+		}
+		else if (num == 2)
+		{
+			for(int i=bgWall.Length/2; i<bgWall.Length; i++)
+			{
+				Vector3 pos = bgWall[i].transform.position;
+				pos.y += 5.2f;
+				bgWall[i].transform.position = pos;
+			}
+		}
+	}
+}

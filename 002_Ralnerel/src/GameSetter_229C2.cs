@@ -1,0 +1,56 @@
+using UnityEngine;
+
+/// <summary>
+/// Randomises the question answers and which finds award a ring for the seek-and-find quiz.
+/// </summary>
+public class GameSetter_229C2 : MonoBehaviour 
+{
+	public SecondStepArray[] Ring_Activater;
+
+	public int[] quiastion_index;
+	public bool[] ringIndex;
+
+	public SecondStepArray[] Dialog_Quistion;
+	
+
+	// Use this for initialization
+	void Start () 
+	{
+		// Five answers, each 0 or 1, picking one of two hiding spots per question.
+		quiastion_index = new int[5]{0,1,0,1,0};
+		RandomSorting(quiastion_index);
+
+		bool[] temp = new bool[4]{true,false,false,false};
+		RandomSorting_Bool(temp);
+
+		// Exactly one of the first four finds gives a ring and the fifth always does, so two rings
+		// are collected in all.
+		ringIndex = new bool[5]{temp[0],temp[1],temp[2],temp[3],true};
+	}
+
+	private void RandomSorting(int[] ary)
+	{
+		for( int i = 0; i< ary.Length; i++)
+		{
+			// Same shuffle as the int version; Range excludes i, so slot i swaps only with an
+			// earlier slot.
+			int a = UnityEngine.Random.Range(0,i);
+			int c = ary[i];
+			ary[i] = ary[a];
+			ary[a] = c;
+		}
+	}
+
+
+	private void RandomSorting_Bool(bool[] ary)
+	{
+		for( int i = 0; i< ary.Length; i++)
+		{
+			int a = UnityEngine.Random.Range(0,i);
+			bool c = ary[i];
+			ary[i] = ary[a];
+			ary[a] = c;
+		}
+	}
+
+}

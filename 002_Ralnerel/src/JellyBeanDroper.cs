@@ -1,0 +1,56 @@
+using UnityEngine;
+using System.Collections;
+
+public class JellyBeanDroper : MonoBehaviour 
+{	
+	public AudioSource Snd_Drop;
+
+	// Use this for initialization
+	
+	
+	void Start() 
+	{
+	}
+	
+	public float dropDelay;
+	
+	public GameObject tubeBean;
+	
+	int i = 0;
+	
+	/// <summary>
+	/// Drops each child bean in turn and removes the matching bean from tubeBean, so tubeBean needs
+	/// at least as many children as this object.
+	/// </summary>
+	IEnumerator startDrop()
+	{
+		foreach (Transform child in transform) 
+		{
+		    child.gameObject.SetActive(true);
+			
+			child.rigidbody.useGravity = true;
+			
+			Destroy(tubeBean.transform.GetChild(i).gameObject);
+		
+			++i;
+			
+			yield return new WaitForSeconds(dropDelay);
+			
+			Snd_Drop.Play();
+	 	}
+		
+		// Reset so the next trigger starts from the first tube bean.
+		i = 0;
+	}
+	
+	
+	public void dropTrigger()
+	{
+		StartCoroutine(startDrop());
+	}
+	
+	// Update is called once per frame
+	void Update() 
+	{
+	}
+}

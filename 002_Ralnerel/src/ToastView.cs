@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ToastView : PopupView {
+
+	public override void CloseView()
+	{
+		PritevioPlatform.GetPopupManager().GetToastController().Close( this );
+	}
+}

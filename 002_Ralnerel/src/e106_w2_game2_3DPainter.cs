@@ -1,0 +1,174 @@
+using UnityEngine;
+
+/// <summary>
+/// Same painter as the 2D version but initialises itself on Start and uses fixed thresholds.
+/// </summary>
+public class e106_w2_game2_3DPainter : MonoBehaviour {
+	
+	#region Public Variables
+	public bool enableTough;
+	public GameObject objectToBePainted;
+	public Texture2D baseTexture_Tex;
+	Color[] brushUV_Col;
+	public Texture2D brushTexture;
+	public float brushOpacity;
+	Vector2 pixelUV_Tex;
+	public Color colour;
+	bool proceed, areaCheck;
+	int i;
+	int j;
+	int changeCount;
+	
+	public GameObject gameController;
+	public Vector2 offSet = Vector2.zero;
+	
+	#endregion
+	
+	#region Monobehaviour Functions
+	
+	void Start()
+	{
+		Init();
+	}
+	
+	#endregion
+	
+	#region Main Functions
+	
+	// Create base texture copy and apply it as new texture
+	public void Init()
+	{
+		brushUV_Col = new Color[brushTexture.width * brushTexture.height];
+
+		// Paints a copy so the shared source asset is left untouched.
+		baseTexture_Tex = Instantiate(baseTexture_Tex, Vector3.zero, Quaternion.identity) as Texture2D;
+		
+		if(baseTexture_Tex != null)
+		{
+			// Without a target object the copy is made but painting stays disabled.
+			if(objectToBePainted == null)
+			{
+				return;
+			}
+		
+			objectToBePainted.renderer.sharedMaterial.mainTexture = baseTexture_Tex;
+			
+			proceed = true;
+		}
+		else{
+			
+			print("The Object That You Wanted To Paint On Does Not Have A Main Texture Applied. Please Add One.");	
+			proceed = false;
+			return;
+		}
+	}
+	
+	void Update()
+	{
+		if( !proceed )
+		{
+			return;
+		}
+		
+		if( brushTexture == null )
+			return;
+		
+		if( enableTough )
+		{	
+			if( DetectPaintableTex())
+			{
+				PaintBrushCol((int)pixelUV_Tex.x, (int)pixelUV_Tex.y, brushTexture);
+			}
+			
+			// for changed percent
+			if(Input.GetMouseButtonUp(0))
+			{
+				for(int y=0; y < baseTexture_Tex.height; y++)
+				{
+					for(int x = 0; x < baseTexture_Tex.width; x++)
+					{
+						// A pixel counts as painted when its alpha exceeds 0.7; more than 20000
+						// such pixels on release report success.
+						if( baseTexture_Tex.GetPixel(x, y).a > 0.7f)
+						{
+							changeCount++;
+						}	
+					}
+				}
+					
+				if(changeCount > 20000)
+				{
+					gameController.SendMessage("SuccessPaint");	
+				}
+				
+				Debug.Log("changeCount : " + changeCount);
+				changeCount = 0;
+			}
+		}
+	}
+	
+	void PaintBrushCol(int x, int y, Texture2D texture)
+	{			
+		if(!areaCheck)
+		{
+			for(int y2=0; y2 < texture.height; y2++)
+			{
+				for(int x2 = 0; x2 < texture.width; x2++)
+				{	brushUV_Col[i] = ((colour * texture.GetPixel(x2, y2).a) * brushOpacity) + (baseTexture_Tex.GetPixel(((x) - (texture.width/2)) + x2, ((y) - (texture.height/2)) + y2) * (1 - (texture.GetPixel(x2, y2).a * brushOpacity) ));
+					i++;
+				}
+			}
+
+			for(int y3=0; y3 < texture.height; y3++)
+			{
+				for(int x3 = 0; x3 < texture.width; x3++)
+				{
+					// Written in the same row-major order as the first pass, so index j matches
+					// the colour computed for that texel.
+					baseTexture_Tex.SetPixel(((x) - (texture.width/2)) + x3, y + y3 - (texture.height/2), brushUV_Col[j]);
+					j++;
+				}
+			}
+		}
+		
+		baseTexture_Tex.Apply();
+		areaCheck = false;
+		// The indices are shared fields and must return to zero before the next stamp.
+		i = 0;
+		j = 0;
+	}
+	
+	// If Raycast enabled, Collider is paintable, Raycast SUCCESS this will execute
+	bool DetectPaintableTex()
+	{
+		if(!Input.GetMouseButton(0))
+			return false;
+		
+		RaycastHit hit;
+		
+		Ray ray = camera.ScreenPointToRay(new Vector3(Input.mousePosition.x - offSet.x, Input.mousePosition.y + offSet.y, Input.mousePosition.z));
+				
+		if(Physics.Raycast(ray, out hit, Mathf.Infinity))
+		{
+			Debug.DrawLine(ray.origin, hit.point);
+			
+			if(baseTexture_Tex == null)
+			{
+				return false;
+			}
+			pixelUV_Tex = hit.textureCoord;
+			// Converts 0..1 texture coordinates to pixel positions, e.g. 0.25 on a 1024 high
+			// texture gives row 256.
+			pixelUV_Tex.x *= baseTexture_Tex.width;
+			pixelUV_Tex.y *= baseTexture_Tex.height;
+			
+			
+			return true;
+		}
+		else{
+			return false;
+		}
+	}
+	
+	#endregion
+}
