@@ -54,6 +54,7 @@ namespace UnityEngine
 
 	public class WebCamTexture : Texture { }
 	public class RenderTexture : Texture { }
+	public struct WebCamDevice { }
 
 	public class Font : Object
 	{
