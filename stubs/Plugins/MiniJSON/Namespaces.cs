@@ -1,0 +1,3 @@
+// Stands in for MiniJSON and Facebook.MiniJSON: the files only name their namespaces.
+namespace MiniJSON { }
+namespace Facebook.MiniJSON { }

@@ -1,0 +1,2 @@
+// Stands in for Smart Localization: the files only name its namespace.
+namespace SmartLocalization { }
