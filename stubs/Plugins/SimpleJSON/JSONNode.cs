@@ -15,9 +15,9 @@ namespace SimpleJSON
 
 	public class JSONNode
 	{
-		public virtual JSONNode this[string aKey] { get { return new JSONLazyCreator(); } set { } }
-		public virtual JSONNode this[int aIndex] { get { return new JSONLazyCreator(); } set { } }
-		public virtual string Value { get { return ""; } set { } }
+		public virtual JSONNode this[string aKey] { get { return new JSONLazyCreator(); } }
+		public virtual JSONNode this[int aIndex] { get { return new JSONLazyCreator(); } }
+		public virtual string Value { get { return ""; } }
 		public virtual int Count { get { return 0; } }
 
 		public static JSONNode Parse(string aJSON)
@@ -35,7 +35,7 @@ namespace SimpleJSON
 			case JsonValueKind.Object:
 				JSONClass c = new JSONClass();
 				foreach (JsonProperty p in e.EnumerateObject())
-					c[p.Name] = From(p.Value);
+					c.Add(p.Name, From(p.Value));
 				return c;
 			case JsonValueKind.Array:
 				JSONArray a = new JSONArray();
@@ -81,10 +81,8 @@ namespace SimpleJSON
 		public override JSONNode this[int aIndex]
 		{
 			get { return aIndex < 0 || aIndex >= m_List.Count ? new JSONLazyCreator() : m_List[aIndex]; }
-			set { if (aIndex < 0 || aIndex >= m_List.Count) m_List.Add(value); else m_List[aIndex] = value; }
 		}
 
-		public override JSONNode this[string aKey] { get { return new JSONLazyCreator(); } set { m_List.Add(value); } }
 		public override int Count { get { return m_List.Count; } }
 
 		public void Add(JSONNode aItem)
@@ -108,7 +106,6 @@ namespace SimpleJSON
 		public override JSONNode this[string aKey]
 		{
 			get { JSONNode n; return m_Dict.TryGetValue(aKey, out n) ? n : new JSONLazyCreator(); }
-			set { m_Dict[aKey] = value; }
 		}
 
 		public override JSONNode this[int aIndex]
@@ -117,6 +114,11 @@ namespace SimpleJSON
 		}
 
 		public override int Count { get { return m_Dict.Count; } }
+
+		public void Add(string aKey, JSONNode aItem)
+		{
+			m_Dict[aKey] = aItem;
+		}
 
 		public override string ToString()
 		{
@@ -140,7 +142,7 @@ namespace SimpleJSON
 			m_Data = aData;
 		}
 
-		public override string Value { get { return m_Data; } set { m_Data = value; } }
+		public override string Value { get { return m_Data; } }
 
 		public override string ToString()
 		{
