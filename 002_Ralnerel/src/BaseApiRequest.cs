@@ -120,7 +120,7 @@ public class BaseApiRequest : IApiData {
 		AddFieldData ("os", "android");
 		AddFieldData ("client_uid", SystemInfo.deviceUniqueIdentifier);
 		AddFieldData ("c_ver", "1.1.8");
-		EnvironmentType et = RalnerelApplicationContext.GetConext().GetServiceEnvironments();
+		RalnerelServiceEnvironments et = RalnerelApplicationContext.GetConext().GetServiceEnvironments();
 		AddFieldData("country", et.country);
 		AddFieldData("language", et.language);
 		AddFieldData ("time_zone", et.GetTimezoneName());

@@ -1,0 +1,4 @@
+public class LeadDownloadData
+{
+	public string appId;
+}

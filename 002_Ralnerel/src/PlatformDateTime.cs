@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+public class PlatformDateTime : MonoBehaviour
+{
+	public DateTime GetDateTime()
+	{
+		return DateTime.Now;
+	}
+}
