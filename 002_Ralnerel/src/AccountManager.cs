@@ -108,5 +108,11 @@ public class AccountManager : MonoBehaviour
 		PritevioPlatform.GetPurchaseManager().ResetPritevioPlatform();
 
 		Messenger.Broadcast("OnLogout");
+
+		// Callers stop their flow after a logout: the next login starts from the usage agreement,
+		// without the automatic login of the recently used account.
+		SystemGlobal.LockRalnerelAutoLogin = true;
+		PritevioPlatform.FlowController.Initialization();
+		PritevioPlatform.FlowController.NextFlow(FlowName.popup_usage_agreement);
 	}
 }
