@@ -24,8 +24,8 @@ public class AppPushController
 		PlayerPrefs.SetInt(PlayerPrefKeyData.OFFLINE_APP_PUSH_ALLOW, SystemGlobal.offlineMode ? 1 : 0);
 	}
 
+	// The push server is the device's push service: there is nothing to send without one.
 	public void SaveDataPushServer()
 	{
-		PlayerPrefs.Save();
 	}
 }
