@@ -20,5 +20,3 @@ namespace UnityEngine.SceneManagement
 		public static Scene GetActiveScene() { return new Scene { name = Application.loadedLevelName, buildIndex = Application.loadedLevel }; }
 	}
 }
-
-namespace UnityEngine.SocialPlatforms { }
