@@ -23,6 +23,7 @@ namespace UnityEngine
 		public Transform transform { get { return m_GameObject.transform; } }
 		public override string name { get { return m_GameObject != null ? m_GameObject.name : base.name; } set { if (m_GameObject != null) m_GameObject.name = value; else base.name = value; } }
 		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
+		public bool active { get { return m_GameObject.active; } set { m_GameObject.active = value; } }
 		public bool CompareTag(string tag) { return m_GameObject.CompareTag(tag); }
 
 		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }

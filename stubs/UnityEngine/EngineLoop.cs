@@ -69,6 +69,7 @@ namespace UnityEngine
 			Application.loadedLevelName = "";
 			Application.loadedLevel = -1;
 			Time.Reset();
+			Input.Reset();
 		}
 
 		// Runs frames until the given game time has passed or the program quits.

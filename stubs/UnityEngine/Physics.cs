@@ -1,36 +1,120 @@
-// Stand-in for the engine's physics types.
+// Stand-in for the engine's physics types: raycasts against the colliders' boxes; nothing moves or collides by itself.
+using System;
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
+
+		// The collider's box in its transform's space: a unit box unless the collider has a size.
+		internal virtual Bounds LocalBox { get { return new Bounds(Vector3.zero, Vector3.one); } }
+
+		public Bounds bounds
+		{
+			get
+			{
+				Bounds box = LocalBox;
+				var world = new Bounds(transform.TransformPoint(box.min), Vector3.zero);
+				for (int i = 1; i < 8; i++)
+				{
+					Vector3 e = box.extents;
+					world.Encapsulate(transform.TransformPoint(box.center + new Vector3((i & 1) != 0 ? -e.x : e.x, (i & 2) != 0 ? -e.y : e.y, (i & 4) != 0 ? -e.z : e.z)));
+				}
+				return world;
+			}
+		}
+
+		// The ray against the box in local space; the hit's distance and point are in world space.
+		internal bool Raycast(Ray ray, float maxDistance, out RaycastHit hit)
+		{
+			hit = default(RaycastHit);
+			Bounds box = LocalBox;
+			Vector3 o = transform.InverseTransformPoint(ray.origin);
+			Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
+			float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
+			int axis = -1;
+			for (int a = 0; a < 3; a++)
+			{
+				float lo = box.min[a], hi = box.max[a];
+				if (Mathf.Approximately(d[a], 0f))
+				{
+					if (o[a] < lo || o[a] > hi) return false;
+					continue;
+				}
+				float t1 = (lo - o[a]) / d[a], t2 = (hi - o[a]) / d[a];
+				if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
+				if (t1 > enter) { enter = t1; axis = a; }
+				if (t2 < exit) exit = t2;
+			}
+			// A ray that starts inside the box does not hit it.
+			if (enter > exit || enter < 0f || enter > maxDistance) return false;
+
+			Vector3 p = o + d * enter;
+			Vector3 n = Vector3.zero;
+			n[axis] = d[axis] > 0f ? -1f : 1f;
+			int u = axis == 0 ? 2 : 0, v = axis == 1 ? 2 : 1;
+			var uv = new Vector2((p[u] - box.min[u]) / box.size[u], (p[v] - box.min[v]) / box.size[v]);
+			Vector3 s = transform.lossyScale;
+			hit.collider = this;
+			hit.distance = enter;
+			hit.point = ray.GetPoint(enter);
+			hit.normal = (transform.rotation * new Vector3(n.x / s.x, n.y / s.y, n.z / s.z)).normalized;
+			hit.textureCoord = uv;
+			return true;
+		}
 	}
 
 	public class BoxCollider : Collider
 	{
 		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
+		internal override Bounds LocalBox { get { return new Bounds(center, size); } }
 	}
 
 	public class SphereCollider : Collider
 	{
 		public Vector3 center { get; set; }
 		public float radius { get; set; } = 0.5f;
+		internal override Bounds LocalBox { get { return new Bounds(center, Vector3.one * (radius * 2f)); } }
 	}
 
 	public class MeshCollider : Collider { }
-	public class CharacterController : Collider { }
+
+	public class CharacterController : Collider
+	{
+		public CollisionFlags collisionFlags { get; internal set; }
+	}
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity { get; set; }
 		public bool isKinematic { get; set; }
 		public bool useGravity { get; set; } = true;
+		public RigidbodyConstraints constraints { get; set; }
+
+		// Rigidbodies are not simulated: a force moves nothing.
+		public void AddForce(Vector3 force) { }
+		public void AddForce(float x, float y, float z) { }
 	}
 
-	public class Collision { }
-	public class ControllerColliderHit { }
+	public class Collision
+	{
+		public Collider collider { get; internal set; }
+		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+	}
+
+	public class ControllerColliderHit
+	{
+		public Collider collider { get; internal set; }
+		public Vector3 moveDirection { get; internal set; }
+	}
+
+	public enum CollisionFlags { None = 0, CollidedBelow = 4 }
+	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
 
 	public struct Ray
 	{
@@ -49,6 +133,7 @@ namespace UnityEngine
 		public Vector3 point { get; set; }
 		public Vector3 normal { get; set; }
 		public float distance { get; set; }
+		public Vector2 textureCoord { get; set; }
 	}
 
 	public struct Plane
@@ -70,5 +155,34 @@ namespace UnityEngine
 		public float GetDistanceToPoint(Vector3 point) { return Vector3.Dot(m_Normal, point) + m_Distance; }
 	}
 
-	public static class Physics { }
+	public static class Physics
+	{
+		public const int IgnoreRaycastLayer = 4;
+		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
+
+		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+
+		// Every enabled collider on an active object whose layer is in the mask, nearest first.
+		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return RaycastAll(ray, maxDistance, DefaultRaycastLayers); }
+		static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
+		{
+			var hits = new List<RaycastHit>();
+			foreach (Collider c in EngineLoop.FindAll(typeof(Collider), false))
+				if (c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.Raycast(ray, maxDistance, out RaycastHit hit)) hits.Add(hit);
+			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+			return hits.ToArray();
+		}
+
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+		{
+			RaycastHit[] hits = RaycastAll(ray, maxDistance, layerMask);
+			hitInfo = hits.Length > 0 ? hits[0] : default(RaycastHit);
+			return hits.Length > 0;
+		}
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(new Ray(origin, direction), out hitInfo); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(new Ray(origin, direction), out hitInfo, maxDistance); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask); }
+	}
 }

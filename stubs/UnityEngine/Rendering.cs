@@ -63,8 +63,8 @@ namespace UnityEngine
 		public Material material { get; set; }
 	}
 
-	public class GUIStyle { }
-	public class GUIText : Behaviour { }
+	public class GUIStyle { public int fontSize { get; set; } }
+	public class GUIText : Behaviour { public string text { get; set; } }
 
 	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
 	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
