@@ -98,6 +98,7 @@ namespace UnityEngine
 		// Rigidbodies are not simulated: a force moves nothing.
 		public void AddForce(Vector3 force) { }
 		public void AddForce(float x, float y, float z) { }
+		public void AddTorque(Vector3 torque) { }
 	}
 
 	public class Collision

@@ -1,0 +1,57 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class EngineInputPhysicsTests : EngineTest
+	{
+		static void Click(float x, float y)
+		{
+			Input.SetMousePosition(new Vector3(x, y, 0f));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			Input.SetMouseButton(0, false);
+			EngineLoop.Step();
+		}
+
+		[Fact]
+		public void AClickOnTheTouchAreaFoundByTheCameraRaySpeedsTheBackgroundUp()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var area = new GameObject("TouchArea");
+			area.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 1f);
+			var other = new GameObject("Other");
+			other.transform.position = new Vector3(4f, 0f, 0f);
+			other.AddComponent<BoxCollider>();
+			var background = new GameObject("Background").AddComponent<LoopBackgrounds>();
+			background.enabled = false;
+			var game = new GameObject("Game").AddComponent<TouchAndSpeedUp>();
+			game.mainCamera = cam;
+			game.loopBackground = background;
+			EngineLoop.Step();  // Start: the default speed
+
+			Click(640f, 360f);  // the screen's centre: the ray meets the area's front face
+			Assert.Equal(1.5f, background.speed);
+
+			// x = 4 at depth 9.5: 640 + 640 * 4 / (9.5 * tan 30° * 16/9) = 902.5 px
+			Click(902f, 360f);
+			Assert.Equal(1.5f, background.speed);
+
+			area.transform.position = new Vector3(4f, 0f, -1f);  // now in front of Other there
+			Click(902f, 360f);
+			Assert.Equal(2f, background.speed);
+		}
+
+		[Fact]
+		public void DestroyThisTimedIsGoneOnceItsTimeHasPassed()
+		{
+			var timed = new GameObject("Effect").AddComponent<destroyThisTimed>();
+			timed.destroyTime = 0.5f;
+			EngineLoop.Run(0.4f);
+			Assert.True(timed.gameObject != null);
+			EngineLoop.Run(0.2f);
+			Assert.True(timed == null);
+		}
+	}
+}
