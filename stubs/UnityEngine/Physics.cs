@@ -17,7 +17,7 @@ namespace UnityEngine
 			get
 			{
 				Bounds box = LocalBox;
-				var world = new Bounds(transform.TransformPoint(box.min), Vector3.zero);
+				var world = new Bounds(transform.TransformPoint(box.max), Vector3.zero);
 				for (int i = 1; i < 8; i++)
 				{
 					Vector3 e = box.extents;
