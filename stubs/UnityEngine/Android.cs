@@ -6,6 +6,10 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
+		public void Call(string methodName, params object[] args) { }
+		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+		public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
 		public void Dispose() { }
 	}
 	public class AndroidJavaClass : AndroidJavaObject

@@ -229,6 +229,7 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
+		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
 		// A copy of this hierarchy outside the scene; map receives each original and its copy.
 		internal GameObject CloneHierarchy(Dictionary<Object, Object> map)

@@ -1,5 +1,6 @@
 // Stand-in for the engine's rendering types: nothing is drawn, they keep the state the code sets.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -19,8 +20,26 @@ namespace UnityEngine
 	}
 
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
-	public class LineRenderer : Renderer { }
+
+	public class SkinnedMeshRenderer : Renderer
+	{
+		public Mesh sharedMesh { get; set; }
+	}
+
+	public class Mesh : Object { }
+
+	public class LineRenderer : Renderer
+	{
+		public Vector3[] positions = new Vector3[0];
+		public Color startColor = Color.white;
+		public Color endColor = Color.white;
+		public float startWidth = 1f;
+		public float endWidth = 1f;
+		public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
+		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
+		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+	}
 
 	public class Shader : Object
 	{
@@ -29,32 +48,26 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
+		private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		private readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+
 		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; }
+		public Material(Material source)
+		{
+			shader = source.shader; mainTexture = source.mainTexture; mainTextureScale = source.mainTextureScale; renderQueue = source.renderQueue;
+			colors = new Dictionary<string, Color>(source.colors); offsets = new Dictionary<string, Vector2>(source.offsets);
+		}
 		public Shader shader { get; set; }
-		public Color color { get; set; } = Color.white;
+		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get; set; }
-		public Vector2 mainTextureOffset { get; set; }
+		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
 		public Vector2 mainTextureScale { get; set; } = Vector2.one;
 		public int renderQueue { get; set; }
+		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
+		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
+		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
+		public Vector2 GetTextureOffset(string propertyName) { Vector2 v; return offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero; }
 	}
-
-	public class Texture : Object
-	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
-		public TextureWrapMode wrapMode { get; set; }
-		public FilterMode filterMode { get; set; }
-	}
-
-	public class Texture2D : Texture
-	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
-
-	public class WebCamTexture : Texture { }
-	public class RenderTexture : Texture { }
-	public struct WebCamDevice { }
 
 	public class Font : Object
 	{
@@ -63,9 +76,10 @@ namespace UnityEngine
 		public Material material { get; set; }
 	}
 
-	public class GUIStyle { }
-	public class GUIText : Behaviour { }
+	public class GUIStyle
+	{
+		public int fontSize { get; set; }
+	}
 
-	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
-	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
+	public class GUIText : Behaviour { }
 }
