@@ -1,4 +1,5 @@
 // Stand-in for the engine's animation types: they keep state only.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -22,7 +23,7 @@ namespace UnityEngine
 		public AnimationBlendMode blendMode { get; set; }
 	}
 
-	public class Animation : Behaviour
+	public class Animation : Behaviour, IEnumerable
 	{
 		private readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		private string playing;
@@ -50,6 +51,7 @@ namespace UnityEngine
 		}
 		public bool IsPlaying(string name) { return playing == name; }
 		public void Stop() { if (playing != null) this[playing].enabled = false; playing = null; }
+		public IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
 		public void Stop(string name) { this[name].enabled = false; if (playing == name) playing = null; }
 	}
 
@@ -63,6 +65,7 @@ namespace UnityEngine
 		public bool IsTag(string tag) { return false; }
 		// No clip lengths are known: a state counts as one second long.
 		public float normalizedTime { get { return (Time.time - startTime) * speed; } }
+		public float length { get { return 1f; } }
 	}
 
 	public struct AnimationInfo
@@ -72,7 +75,7 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		private readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		private readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
 		private string state = "";
 		private float stateStart;
 		private readonly AnimationClip stateClip = new AnimationClip();
@@ -81,12 +84,19 @@ namespace UnityEngine
 		public Quaternion rootRotation { get { return transform.rotation; } }
 		public Vector3 deltaPosition { get { return Vector3.zero; } }
 		public void Play(string stateName) { state = stateName; stateStart = Time.time; stateClip.name = stateName; }
-		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
-		public void SetTrigger(string name) { parameters[name] = true; }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0f; }
+		public void SetBool(string name, bool value) { parameters[StringToHash(name)] = value; }
+		public bool GetBool(string name) { object v; return parameters.TryGetValue(StringToHash(name), out v) && (bool)v; }
+		public void SetTrigger(string name) { parameters[StringToHash(name)] = true; }
+		public void SetInteger(string name, int value) { parameters[StringToHash(name)] = value; }
+		public void SetFloat(string name, float value) { parameters[StringToHash(name)] = value; }
+		// A damped float moves toward the value by the share of the damp time that has passed.
+		public void SetFloat(int id, float value, float dampTime, float deltaTime)
+		{
+			float current = GetFloat(id);
+			parameters[id] = dampTime > 0f ? current + (value - current) * Mathf.Clamp01(deltaTime / dampTime) : value;
+		}
+		public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
+		private float GetFloat(int id) { object v; return parameters.TryGetValue(id, out v) ? (float)v : 0f; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { name = state, startTime = stateStart, speed = speed }; }
 		public AnimationInfo[] GetCurrentAnimationClipState(int layerIndex) { return new[] { new AnimationInfo { clip = stateClip } }; }
 
@@ -104,6 +114,7 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
+		public float startSpeed { get; set; } = 5f;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 	}
