@@ -28,6 +28,9 @@ namespace UnityEngine
 		public override bool Equals(object other) { return other is Object o ? this == o : (other == null && destroyed); }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
+		// A copy made by Instantiate takes its own copies of the state it changes in place.
+		internal virtual void CopyOwnState() { }
+
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
 		public static bool operator ==(Object x, Object y)
@@ -81,6 +84,7 @@ namespace UnityEngine
 				Object copy = (Object)original.MemberwiseClone();
 				copy.instanceId = nextInstanceId++;
 				copy.name = original.name + "(Clone)";
+				copy.CopyOwnState();
 				return copy;
 			}
 			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);

@@ -30,11 +30,11 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		public Vector3[] positions = new Vector3[0];
-		public Color startColor = Color.white;
-		public Color endColor = Color.white;
-		public float startWidth = 1f;
-		public float endWidth = 1f;
+		internal Vector3[] positions = new Vector3[0];
+		internal Color startColor = Color.white;
+		internal Color endColor = Color.white;
+		internal float startWidth = 1f;
+		internal float endWidth = 1f;
 		public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
 		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
@@ -48,8 +48,8 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-		private readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+		private Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		private Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source)
@@ -57,6 +57,7 @@ namespace UnityEngine
 			shader = source.shader; mainTexture = source.mainTexture; mainTextureScale = source.mainTextureScale; renderQueue = source.renderQueue;
 			colors = new Dictionary<string, Color>(source.colors); offsets = new Dictionary<string, Vector2>(source.offsets);
 		}
+		internal override void CopyOwnState() { colors = new Dictionary<string, Color>(colors); offsets = new Dictionary<string, Vector2>(offsets); }
 		public Shader shader { get; set; }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get; set; }

@@ -28,6 +28,8 @@ namespace UnityEngine
 
 		public TextureFormat format { get; private set; }
 
+		internal override void CopyOwnState() { pixels = (Color32[])pixels.Clone(); }
+
 		private int Index(int x, int y)
 		{
 			if (wrapMode == TextureWrapMode.Repeat) { x = ((x % width) + width) % width; y = ((y % height) + height) % height; }
