@@ -21,6 +21,19 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public WrapMode wrapMode { get; set; }
 		public AnimationBlendMode blendMode { get; set; }
+		internal float startTime;
+
+		// A state without a known clip length counts as one second long; a looping one plays until stopped.
+		internal bool Running
+		{
+			get
+			{
+				WrapMode mode = wrapMode != WrapMode.Default ? wrapMode : clip != null ? clip.wrapMode : WrapMode.Default;
+				if (mode == WrapMode.Loop || mode == WrapMode.PingPong) return true;
+				float length = clip != null && clip.length > 0f ? clip.length : 1f;
+				return (Time.time - startTime) * Mathf.Abs(speed) <= length;
+			}
+		}
 	}
 
 	public class Animation : Behaviour, IEnumerable
@@ -29,7 +42,7 @@ namespace UnityEngine
 		private string playing;
 
 		public AnimationClip clip { get; set; }
-		public bool isPlaying { get { return playing != null; } }
+		public bool isPlaying { get { return playing != null && this[playing].Running; } }
 		public AnimationState this[string name]
 		{
 			get
@@ -40,16 +53,16 @@ namespace UnityEngine
 			}
 		}
 		public void AddClip(AnimationClip clip, string newName) { this[newName].clip = clip; }
-		public bool Play() { return Play(clip != null ? clip.name : ""); }
+		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string animation)
 		{
 			if (playing != null) this[playing].enabled = false;
 			playing = animation;
 			AnimationState state = this[animation];
-			state.enabled = true; state.time = 0f; state.normalizedTime = 0f;
+			state.enabled = true; state.time = 0f; state.normalizedTime = 0f; state.startTime = Time.time;
 			return true;
 		}
-		public bool IsPlaying(string name) { return playing == name; }
+		public bool IsPlaying(string name) { return playing == name && this[name].Running; }
 		public void Stop() { if (playing != null) this[playing].enabled = false; playing = null; }
 		public IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
 		public void Stop(string name) { this[name].enabled = false; if (playing == name) playing = null; }

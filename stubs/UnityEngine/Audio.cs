@@ -24,7 +24,7 @@ namespace UnityEngine
 			get
 			{
 				if (Time.time <= oneShotEnd) return true;
-				return playing && Time.time >= startTime && (loop || Time.time <= startTime + clip.length);
+				return playing && clip != null && Time.time >= startTime && (loop || Time.time <= startTime + clip.length);
 			}
 		}
 		public float time { get { return playing ? Mathf.Max(0f, Time.time - startTime) : 0f; } set { startTime = Time.time - value; } }

@@ -21,7 +21,7 @@ namespace UnityEngine
 		private WWW(string url, byte[] postData, Dictionary<string, string> headers, int cacheVersion)
 		{
 			this.url = url;
-			request = Fetch(ServiceUri(url), postData, headers, cacheVersion);
+			request = Fetch(url, postData, headers, cacheVersion);
 		}
 
 		// UNITY_SERVICE_URL, when set, takes every request for a host other than this machine.
@@ -33,10 +33,11 @@ namespace UnityEngine
 			return new Uri(service.TrimEnd('/') + uri.PathAndQuery);
 		}
 
-		private async Task<byte[]> Fetch(Uri uri, byte[] postData, Dictionary<string, string> headers, int cacheVersion)
+		private async Task<byte[]> Fetch(string url, byte[] postData, Dictionary<string, string> headers, int cacheVersion)
 		{
 			try
 			{
+				Uri uri = ServiceUri(url);
 				if (uri.IsFile) return await File.ReadAllBytesAsync(uri.LocalPath).ConfigureAwait(false);
 				HttpRequestMessage message = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, uri);
 				if (postData != null)
@@ -84,7 +85,8 @@ namespace UnityEngine
 			}
 		}
 		public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
-		public AssetBundle assetBundle { get { return error == null ? new AssetBundle { name = url } : null; } }
+		private AssetBundle bundle;
+		public AssetBundle assetBundle { get { if (bundle == null && error == null) bundle = new AssetBundle { name = url }; return bundle; } }
 
 		public static WWW LoadFromCacheOrDownload(string url, int version)
 		{
