@@ -19,7 +19,7 @@ namespace UnityEngine
 	{
 		private Color32[] pixels;
 
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
+		public Texture2D(int width, int height) : this(width, height, TextureFormat.ARGB32, true) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
 			this.width = width; this.height = height; this.format = format;
@@ -72,6 +72,7 @@ namespace UnityEngine
 			try { image = ImageResult.FromMemory(data, StbImageSharp.ColorComponents.RedGreenBlueAlpha); }
 			catch (Exception) { return false; }
 			width = image.Width; height = image.Height;
+			format = data[0] == 0xFF && data[1] == 0xD8 ? TextureFormat.RGB24 : TextureFormat.ARGB32;
 			pixels = new Color32[width * height];
 			for (int y = 0; y < height; y++)
 				for (int x = 0; x < width; x++)
