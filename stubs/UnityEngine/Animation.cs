@@ -25,7 +25,10 @@ namespace UnityEngine
 		public void SetFloat(string name, float value) { }
 	}
 
-	public class ParticleSystem : Component { }
+	public class ParticleSystem : Component
+	{
+		public float duration { get; set; } = 5f;
+	}
 	public class ParticleEmitter : Component { }
 	public class ParticleAnimator : Component { }
 	public class NavMeshAgent : Behaviour { }

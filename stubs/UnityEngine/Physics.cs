@@ -5,12 +5,14 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
+		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 
 	public class BoxCollider : Collider
 	{
 		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
+		public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale)); } }
 	}
 
 	public class SphereCollider : Collider
@@ -70,5 +72,31 @@ namespace UnityEngine
 		public float GetDistanceToPoint(Vector3 point) { return Vector3.Dot(m_Normal, point) + m_Distance; }
 	}
 
-	public static class Physics { }
+	public static class Physics
+	{
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		{
+			hitInfo = new RaycastHit();
+			float best = maxDistance;
+			foreach (Collider c in Object.FindObjectsOfType<Collider>())
+			{
+				if (!c.enabled) continue;
+				Bounds b = c.bounds;
+				float near = 0f, far = best;
+				for (int i = 0; i < 3 && near <= far; i++)
+				{
+					float o = ray.origin[i], d = ray.direction[i], lo = b.min[i], hi = b.max[i];
+					if (Mathf.Abs(d) < 1e-6f) { if (o < lo || o > hi) near = far + 1f; continue; }
+					float t1 = (lo - o) / d, t2 = (hi - o) / d;
+					near = Mathf.Max(near, Mathf.Min(t1, t2));
+					far = Mathf.Min(far, Mathf.Max(t1, t2));
+				}
+				if (near > far || near >= best) continue;
+				best = near;
+				hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(near), distance = near };
+			}
+			return hitInfo.collider != null;
+		}
+	}
 }
