@@ -1,0 +1,142 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class GamesActorTests : EngineTest
+	{
+		// Screen points over the left and the right half of what the game camera sees.
+		static readonly Vector2[] tapPoints = { new Vector2(320f, 360f), new Vector2(960f, 360f) };
+
+		static GameObject Plain(string name)
+		{
+			var go = new GameObject(name);
+			go.SetActive(false);
+			return go;
+		}
+
+		// A cut-scene that, after a short pause, sends the message to the receiver.
+		static GameObject Scene(string name, GameObject receiver, string message)
+		{
+			var go = Plain(name);
+			go.AddComponent<CutsceneMgr>().steps = new[] { new CutsceneStep { action = CutsceneStep.Action.SendMessage, delay = 0.1f, receiver = receiver, message = message } };
+			return go;
+		}
+
+		// The character-seeking game with two characters, the left and the right half of the view.
+		static CharSeekGameCon_E301_C5 CharSeekGame(GameObject startScene)
+		{
+			var cam = new GameObject("GameCam").AddComponent<Camera>();
+			var root = Plain("CharSeek");
+			var game = root.AddComponent<CharSeekGameCon_E301_C5>();
+			game.gameCam = cam;
+			game.gamePlayNum = 2;
+			game.charIndexes = new[] { 0, 1 };
+			game.touchAreas = new GameObject[2];
+			game.askQuestionScenes = new GameObject[2];
+			game.successScenes = new GameObject[2];
+			game.successEffs = new GameObject[2];
+			game.waitScenes = new[] { Plain("Wait0"), Plain("Wait1") };
+			game.failScenes = new[] { Plain("Fail0"), Plain("Fail1"), Plain("Fail2") };
+			for (int i = 0; i < 2; i++)
+			{
+				var area = new GameObject("Char" + i);
+				area.transform.position = new Vector3(i == 0 ? -5f : 5f, 0f, 10f);
+				area.AddComponent<BoxCollider>().size = new Vector3(8f, 8f, 1f);
+				game.touchAreas[i] = area;
+				game.askQuestionScenes[i] = Scene("Ask" + i, root, "BeginGamePlay");
+				game.successScenes[i] = Scene("Success" + i, root, "AskQuestion");
+				game.successEffs[i] = Plain("SuccessEff" + i);
+				game.successEffs[i].AddComponent<ParticleSystem>().duration = 0.2f;
+			}
+			game.startScene = startScene ?? Scene("Start", root, "AskQuestion");
+			game.endScene = Plain("End");
+			game.induceEff = Plain("Induce");
+			game.gameDoneEff = Plain("GameDone");
+			game.successSound = root.AddComponent<AudioSource>();
+			game.failSound = game.successSound;
+			game.gameDoneSound = game.successSound;
+			return game;
+		}
+
+		static void Tap(Vector2 point)
+		{
+			Input.touches = new[] { new Touch { position = point, phase = TouchPhase.Began } };
+			EngineLoop.Step();
+			Input.touches = new Touch[0];
+		}
+
+		[Fact]
+		public void CharSeekGameRunsFromStartToItsEndOnTaps()
+		{
+			var game = CharSeekGame(null);
+			game.gameObject.SetActive(true);
+			EngineLoop.Run(0.5f);  // start scene, then the first question, then touch is on
+			int[] order = (int[])game.charIndexes.Clone();
+			Assert.True(game.induceEff.activeSelf);
+
+			Tap(tapPoints[1 - order[0]]);  // the wrong character: a fail scene, touch stays off
+			Assert.True(game.failScenes[0].activeSelf || game.failScenes[1].activeSelf);
+			Assert.False(game.induceEff.activeSelf);
+			game.SendMessage("BeginGamePlay");
+
+			for (int q = 0; q < 2; q++)
+			{
+				Tap(tapPoints[order[q]]);
+				Assert.True(game.successEffs[order[q]].activeSelf);
+				EngineLoop.Run(0.6f);  // effect, success scene, next question
+			}
+
+			Assert.True(game.endScene.activeSelf);
+			Assert.True(game.gameDoneEff.activeSelf);
+			Assert.False(game.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void DrumHitPlaysTheCharacterActionUntilItEnds()
+		{
+			var go = new GameObject("Drum");
+			var actor = go.AddComponent<ActorChar>();
+			var drum = go.AddComponent<Drum>();
+			drum.drumSound = new[] { go.AddComponent<AudioSource>(), go.AddComponent<AudioSource>(), go.AddComponent<AudioSource>() };
+			drum.hitEffect = new[] { Plain("Hit0"), Plain("Hit1"), Plain("Hit2") };
+			EngineLoop.Step();
+
+			go.SendMessage("SetIndex", 2);
+			go.SendMessage("ActionStart", Vector3.zero);
+			Assert.True(actor.isIdle);  // the outer ring does not move the character
+
+			go.SendMessage("SetIndex", 0);
+			go.SendMessage("ActionStart", Vector3.zero);
+			Assert.False(actor.isIdle);
+			EngineLoop.Run(1.1f);
+			Assert.True(actor.isIdle);
+		}
+
+		[Fact]
+		public void CutsceneWaitsForTheActorsMoveBeforeItsNextCut()
+		{
+			var actor = new GameObject("Pritevio").AddComponent<ActorChar>();
+			var spot = new GameObject("Spot").transform;
+			spot.position = new Vector3(2f, 0f, 0f);
+			var start = Plain("Start");
+			var game = CharSeekGame(start);
+			start.AddComponent<CutsceneMgr>().steps = new[]
+			{
+				new CutsceneStep { action = CutsceneStep.Action.MoveTo, actor = actor, target = spot, speed = 2f },
+				new CutsceneStep { action = CutsceneStep.Action.SendMessage, receiver = game.gameObject, message = "AskQuestion" },
+			};
+			game.gameObject.SetActive(true);
+
+			EngineLoop.Run(0.5f);
+			Assert.False(actor.isIdle);
+			Assert.True(start.activeSelf);
+			Assert.False(game.induceEff.activeSelf);
+
+			EngineLoop.Run(0.8f);  // arrived after one second: the next cut asks the first question
+			Assert.Equal(spot.position, actor.transform.position);
+			Assert.False(start.activeSelf);
+			Assert.True(game.induceEff.activeSelf);
+		}
+	}
+}
