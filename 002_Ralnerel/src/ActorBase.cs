@@ -61,7 +61,7 @@ public class ActorBase : MonoBehaviour
 			}
 		}
 
-		if (isTalking && (audio == null || !audio.isPlaying))
+		if (isTalking && !audio.isPlaying)
 		{
 			isTalking = false;
 			OnTalkEnd();
@@ -125,9 +125,8 @@ public class ActorBase : MonoBehaviour
 
 	public virtual void TalkTo(AudioClip clip, CutsceneMgr mgr, CutsceneStep.Action action)
 	{
-		AudioSource source = audio != null ? audio : gameObject.AddComponent<AudioSource>();
-		source.clip = clip;
-		source.Play();
+		audio.clip = clip;
+		audio.Play();
 		talkMgr = mgr;
 		talkAction = action;
 		isTalking = true;
@@ -149,11 +148,10 @@ public class ActorBase : MonoBehaviour
 
 	public virtual void Action(int index, bool playSound, AudioClip sound)
 	{
-		if (playSound && sound != null)
+		if (playSound)
 		{
-			AudioSource source = audio != null ? audio : gameObject.AddComponent<AudioSource>();
-			source.clip = sound;
-			source.Play();
+			if (sound != null) audio.clip = sound;
+			audio.Play();
 		}
 	}
 
@@ -164,7 +162,7 @@ public class ActorBase : MonoBehaviour
 
 	public virtual void LoopAction(int index, bool playSound)
 	{
-		if (playSound && audio != null) audio.Play();
+		if (playSound) audio.Play();
 	}
 
 	public virtual void Stop()
@@ -172,7 +170,7 @@ public class ActorBase : MonoBehaviour
 		isMoving = false;
 		isJumping = false;
 		moveMgr = null;
-		if (isTalking && audio != null) audio.Stop();
+		if (isTalking) audio.Stop();
 		isTalking = false;
 		talkMgr = null;
 	}

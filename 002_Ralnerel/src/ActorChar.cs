@@ -97,7 +97,7 @@ public class ActorChar : ActorBase
 
 	public void Action(ACTOR_MAIN_ACTION action, bool playSound)
 	{
-		if (playSound && audio != null) audio.Play();
+		if (playSound) audio.Play();
 		animator.SetBool("LoopAction", false);
 		animator.SetFloat("MainActionType", (int)action);
 		animator.SetBool("MainAction", true);

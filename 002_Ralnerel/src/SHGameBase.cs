@@ -108,7 +108,14 @@ public class SHGameBase : MonoBehaviour
 
 	protected void StopScene(GameObject scene)
 	{
-		if (scene.activeSelf) scene.SendMessage("EndCutscene", SendMessageOptions.DontRequireReceiver);
+		if (!scene.activeSelf) return;
+
+		foreach (CutsceneStep step in scene.GetComponent<CutsceneMgr>().steps)
+		{
+			if (step.actor) step.actor.audio.Stop();
+		}
+
+		scene.SendMessage("EndCutscene", SendMessageOptions.DontRequireReceiver);
 	}
 
 	protected void PlayRandomScene(GameObject[] scenes)
