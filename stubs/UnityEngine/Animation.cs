@@ -128,6 +128,7 @@ namespace UnityEngine
 	{
 		public bool isPlaying { get; private set; }
 		public float startSpeed { get; set; } = 5f;
+		public float duration { get; set; } = 5f;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 	}
