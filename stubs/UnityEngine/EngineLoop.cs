@@ -65,6 +65,7 @@ namespace UnityEngine
 			objects.Clear(); startQueue.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
 			scenes.Clear(); sceneOrder.Clear();
 			pendingScene = null;
+			mouseTarget = null;
 			QuitRequested = false;
 			Application.loadedLevelName = "";
 			Application.loadedLevel = -1;
@@ -98,12 +99,32 @@ namespace UnityEngine
 			ForEachBehaviour("FixedUpdate");
 			ResumeCoroutines(Phase.Fixed);
 			RunInvokes();
+			SendMouseEvents();
 			ForEachBehaviour("Update");
 			ResumeCoroutines(Phase.Update);
 			ForEachBehaviour("LateUpdate");
 			ResumeCoroutines(Phase.EndOfFrame);
 			RunDestroys();
 			if (pendingScene != null) LoadScene(pendingScene);
+		}
+
+		static GameObject mouseTarget;
+
+		// OnMouseDown, OnMouseDrag and OnMouseUp to the collider under the mouse, as the engine sends them.
+		static void SendMouseEvents()
+		{
+			if (Input.GetMouseButtonDown(0))
+			{
+				Camera cam = Camera.main;
+				mouseTarget = cam != null && Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out RaycastHit hit) ? hit.collider.gameObject : null;
+				if (mouseTarget != null) Send(mouseTarget, "OnMouseDown", null);
+			}
+			else if (mouseTarget != null && Input.GetMouseButton(0)) Send(mouseTarget, "OnMouseDrag", null);
+			if (mouseTarget != null && Input.GetMouseButtonUp(0))
+			{
+				Send(mouseTarget, "OnMouseUp", null);
+				mouseTarget = null;
+			}
 		}
 
 		static void RunStarts()

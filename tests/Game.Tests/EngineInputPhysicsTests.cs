@@ -15,6 +15,29 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AClickSendsOnMouseDownToTheColliderUnderTheMouse()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.tag = "MainCamera";
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var parent = new GameObject("Choice");
+			var button = new GameObject("Button");
+			button.transform.parent = parent.transform;
+			button.AddComponent<BoxCollider>();
+			var choice = button.AddComponent<TouchObject_lv1_Review_3rd_C3>();
+			choice.GameController = new GameObject("GameController");
+			choice.myParent = parent;
+			choice.touchSound = new GameObject("Sound");
+			choice.touchSound.SetActive(false);
+
+			Click(10f, 10f);  // nothing under the mouse
+			Assert.True(parent.activeSelf);
+			Click(640f, 360f);
+			Assert.True(choice.touchSound.activeSelf);
+			Assert.False(parent.activeSelf);
+		}
+
+		[Fact]
 		public void AClickOnTheTouchAreaFoundByTheCameraRaySpeedsTheBackgroundUp()
 		{
 			var cam = new GameObject("Camera").AddComponent<Camera>();
