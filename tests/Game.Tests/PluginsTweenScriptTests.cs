@@ -24,6 +24,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AlphaActionPingPongsTheScaleUntilDisableStopsIt()
+		{
+			var go = new GameObject("Alpha");
+			go.AddComponent<AlphaAction_218>();  // OnEnable: x from 4, ping-pong to 6 each 0.5 s
+
+			Assert.True(EngineLoop.RunUntil(() => go.transform.localScale.x >= 6f, 20));
+			Assert.True(EngineLoop.RunUntil(() => go.transform.localScale.x <= 4f, 20));  // and back
+			Assert.True(EngineLoop.RunUntil(() => go.transform.localScale.x > 5f, 20));   // and again
+
+			go.SetActive(false);  // OnDisable stops the tween
+			go.SetActive(true);   // OnEnable starts one anew from 4
+			EngineLoop.Step();
+			Assert.Single(go.GetComponents<iTween>());
+			Assert.InRange(go.transform.localScale.x, 4f, 4.5f);
+		}
+
+		[Fact]
 		public void ShowObjectManagerLeavesCollidersInTheSingletonsArrayHidden()
 		{
 			var registered = new GameObject("Registered");
