@@ -21,11 +21,13 @@ public class iTween : MonoBehaviour
 	static readonly List<iTween> tweens = new List<iTween>();
 	static GameObject cameraFade;
 
-	public string id, type, method, _name;
-	public EaseType easeType;
-	public LoopType loopType;
-	public float time, delay;
-	public bool isRunning, isPaused;
+	public float time;
+
+	string type, method, _name;
+	EaseType easeType;
+	LoopType loopType;
+	float delay;
+	bool isRunning, isPaused;
 
 	Hashtable args;
 	bool isLocal, useRealTime, reverse, orientToPath, started, looping;
@@ -90,7 +92,6 @@ public class iTween : MonoBehaviour
 		tweens.Add(this);
 		type = (string)args["type"];
 		method = (string)args["method"];
-		id = Guid.NewGuid().ToString();
 		_name = args.Contains("name") ? (string)args["name"] : null;
 		time = args.Contains("time") ? Convert.ToSingle(args["time"]) : 1f;
 		delay = args.Contains("delay") ? Convert.ToSingle(args["delay"]) : 0f;
@@ -176,8 +177,7 @@ public class iTween : MonoBehaviour
 		GameObject target = args.Contains(callbackType + "target") ? args[callbackType + "target"] as GameObject : gameObject;
 		if (target == null) return;
 		object param = callbackType == "onupdate" && type == "value" ? CurrentValue() : args[callbackType + "params"];
-		if (args[callbackType] is string name) target.SendMessage(name, param, SendMessageOptions.DontRequireReceiver);
-		else if (args[callbackType] is Action<object> action) action(param);
+		target.SendMessage((string)args[callbackType], param, SendMessageOptions.DontRequireReceiver);
 	}
 
 	// Targets.
@@ -187,7 +187,7 @@ public class iTween : MonoBehaviour
 		if (args.Contains(key))
 		{
 			object value = args[key];
-			if (value is Transform t) v = key == "rotation" ? (isLocal ? t.localEulerAngles : t.eulerAngles) : key == "scale" ? t.localScale : (isLocal ? t.localPosition : t.position);
+			if (value is Transform t) v = key == "rotation" ? t.eulerAngles : key == "scale" ? t.localScale : t.position;
 			else v = (Vector3)value;
 		}
 		else
@@ -311,13 +311,8 @@ public class iTween : MonoBehaviour
 
 	object CurrentValue()
 	{
-		float t = Ease(easeType, percentage);
-		if (valueFrom is Vector3 v0) return Lerp(v0, (Vector3)valueTo, t);
-		if (valueFrom is Vector2 w0) { Vector2 w1 = (Vector2)valueTo; return new Vector2(w0.x + (w1.x - w0.x) * t, w0.y + (w1.y - w0.y) * t); }
-		if (valueFrom is Color c0) return Color.Lerp(c0, (Color)valueTo, t);
-		if (valueFrom is Rect r0) { Rect r1 = (Rect)valueTo; return new Rect(r0.x + (r1.x - r0.x) * t, r0.y + (r1.y - r0.y) * t, r0.width + (r1.width - r0.width) * t, r0.height + (r1.height - r0.height) * t); }
-		float f0 = Convert.ToSingle(valueFrom), f1 = Convert.ToSingle(valueTo);
-		return f0 + (f1 - f0) * t;
+		float from = Convert.ToSingle(valueFrom), to = Convert.ToSingle(valueTo);
+		return from + (to - from) * Ease(easeType, percentage);
 	}
 
 	static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t); }
@@ -450,7 +445,6 @@ public class iTween : MonoBehaviour
 
 	public static Vector3 PointOnPath(Vector3[] path, float percent) { return Interp(ControlPoints(path), percent); }
 	public static Vector3 PointOnPath(Transform[] path, float percent) { return PointOnPath(PathPoints(path, false), percent); }
-	public static void PutOnPath(GameObject target, Vector3[] path, float percent) { target.transform.position = PointOnPath(path, percent); }
 	public static void PutOnPath(GameObject target, Transform[] path, float percent) { target.transform.position = PointOnPath(path, percent); }
 
 	// Move.
@@ -461,7 +455,7 @@ public class iTween : MonoBehaviour
 		args = CleanArgs(args);
 		bool local = args.Contains("islocal") && (bool)args["islocal"];
 		Vector3 original = local ? target.transform.localPosition : target.transform.position, start = original;
-		if (args.Contains("position")) start = args["position"] is Transform t ? (local ? t.localPosition : t.position) : (Vector3)args["position"];
+		if (args.Contains("position")) start = args["position"] is Transform t ? t.position : (Vector3)args["position"];
 		else
 		{
 			if (args.Contains("x")) start.x = (float)args["x"];
@@ -475,7 +469,6 @@ public class iTween : MonoBehaviour
 	}
 	public static void MoveFrom(GameObject target, Vector3 position, float time) { MoveFrom(target, Hash("position", position, "time", time)); }
 	public static void MoveBy(GameObject target, Hashtable args) { Launch(target, CleanArgs(args), "move", "by"); }
-	public static void MoveBy(GameObject target, Vector3 amount, float time) { MoveBy(target, Hash("amount", amount, "time", time)); }
 	public static void MoveAdd(GameObject target, Hashtable args) { Launch(target, CleanArgs(args), "move", "add"); }
 	public static void MoveAdd(GameObject target, Vector3 amount, float time) { MoveAdd(target, Hash("amount", amount, "time", time)); }
 
@@ -486,7 +479,7 @@ public class iTween : MonoBehaviour
 		float time = (args.Contains("time") ? (float)args["time"] : 1f) * 0.05f;
 		Transform tr = target.transform;
 		Vector3 current = local ? tr.localPosition : tr.position, goal = current;
-		if (args.Contains("position")) goal = args["position"] is Transform t ? (local ? t.localPosition : t.position) : (Vector3)args["position"];
+		if (args.Contains("position")) goal = args["position"] is Transform t ? t.position : (Vector3)args["position"];
 		else
 		{
 			if (args.Contains("x")) goal.x = (float)args["x"];
@@ -498,7 +491,6 @@ public class iTween : MonoBehaviour
 		if (local) tr.localPosition = next; else tr.position = next;
 		if (args.Contains("looktarget")) { if (args["looktarget"] is Transform lt) tr.LookAt(lt); else tr.LookAt((Vector3)args["looktarget"]); }
 	}
-	public static void MoveUpdate(GameObject target, Vector3 position, float time) { MoveUpdate(target, Hash("position", position, "time", time)); }
 
 	// Scale.
 	public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, CleanArgs(args), "scale", "to"); }
@@ -521,7 +513,6 @@ public class iTween : MonoBehaviour
 	}
 	public static void ScaleFrom(GameObject target, Vector3 scale, float time) { ScaleFrom(target, Hash("scale", scale, "time", time)); }
 	public static void ScaleBy(GameObject target, Hashtable args) { Launch(target, CleanArgs(args), "scale", "by"); }
-	public static void ScaleBy(GameObject target, Vector3 amount, float time) { ScaleBy(target, Hash("amount", amount, "time", time)); }
 	public static void ScaleAdd(GameObject target, Hashtable args) { Launch(target, CleanArgs(args), "scale", "add"); }
 	public static void ScaleAdd(GameObject target, Vector3 amount, float time) { ScaleAdd(target, Hash("amount", amount, "time", time)); }
 
@@ -533,7 +524,7 @@ public class iTween : MonoBehaviour
 		args = CleanArgs(args);
 		bool local = args.Contains("islocal") && (bool)args["islocal"];
 		Vector3 original = local ? target.transform.localEulerAngles : target.transform.eulerAngles, start = original;
-		if (args.Contains("rotation")) start = args["rotation"] is Transform t ? (local ? t.localEulerAngles : t.eulerAngles) : (Vector3)args["rotation"];
+		if (args.Contains("rotation")) start = args["rotation"] is Transform t ? t.eulerAngles : (Vector3)args["rotation"];
 		else
 		{
 			if (args.Contains("x")) start.x = (float)args["x"];
@@ -558,7 +549,7 @@ public class iTween : MonoBehaviour
 		float time = (args.Contains("time") ? (float)args["time"] : 1f) * 0.05f;
 		Transform tr = target.transform;
 		Vector3 current = local ? tr.localEulerAngles : tr.eulerAngles, goal = current;
-		if (args.Contains("rotation")) goal = args["rotation"] is Transform t ? (local ? t.localEulerAngles : t.eulerAngles) : (Vector3)args["rotation"];
+		if (args.Contains("rotation")) goal = args["rotation"] is Transform t ? t.eulerAngles : (Vector3)args["rotation"];
 		else
 		{
 			if (args.Contains("x")) goal.x = (float)args["x"];
@@ -569,7 +560,6 @@ public class iTween : MonoBehaviour
 		Vector3 next = new Vector3(Clerp(current.x, goal.x, step), Clerp(current.y, goal.y, step), Clerp(current.z, goal.z, step));
 		if (local) tr.localEulerAngles = next; else tr.eulerAngles = next;
 	}
-	public static void RotateUpdate(GameObject target, Vector3 rotation, float time) { RotateUpdate(target, Hash("rotation", rotation, "time", time)); }
 
 	public static void LookTo(GameObject target, Hashtable args)
 	{
@@ -605,7 +595,6 @@ public class iTween : MonoBehaviour
 			}
 		Launch(target, args, "color", "to");
 	}
-	public static void ColorTo(GameObject target, Color color, float time) { ColorTo(target, Hash("color", color, "time", time)); }
 	public static void FadeTo(GameObject target, Hashtable args)
 	{
 		args = CleanArgs(args);
@@ -627,15 +616,12 @@ public class iTween : MonoBehaviour
 		args = CleanArgs(args);
 		Launch(cameraFade, args, "color", "to");
 	}
-	public static void CameraFadeFrom(float amount, float time) { CameraFadeFrom(Hash("amount", amount, "time", time)); }
 
 	// Shake and punch.
 	public static void ShakePosition(GameObject target, Hashtable args) { Launch(target, Linear(args), "shake", "position"); }
-	public static void ShakePosition(GameObject target, Vector3 amount, float time) { ShakePosition(target, Hash("amount", amount, "time", time)); }
 	public static void ShakeRotation(GameObject target, Hashtable args) { Launch(target, Linear(args), "shake", "rotation"); }
 	public static void ShakeRotation(GameObject target, Vector3 amount, float time) { ShakeRotation(target, Hash("amount", amount, "time", time)); }
 	public static void ShakeScale(GameObject target, Hashtable args) { Launch(target, Linear(args), "shake", "scale"); }
-	public static void ShakeScale(GameObject target, Vector3 amount, float time) { ShakeScale(target, Hash("amount", amount, "time", time)); }
 	public static void PunchPosition(GameObject target, Hashtable args) { Launch(target, Linear(args), "punch", "position"); }
 	public static void PunchPosition(GameObject target, Vector3 amount, float time) { PunchPosition(target, Hash("amount", amount, "time", time)); }
 	public static void PunchRotation(GameObject target, Hashtable args) { Launch(target, Linear(args), "punch", "rotation"); }
@@ -651,18 +637,7 @@ public class iTween : MonoBehaviour
 	}
 
 	// Control.
-	static bool OfType(iTween item, string type)
-	{
-		string t = item.type + item.method;
-		return t.Length >= type.Length && t.Substring(0, type.Length).ToLower() == type.ToLower();
-	}
-
-	static IEnumerable<iTween> On(GameObject target, bool includechildren)
-	{
-		List<iTween> found = new List<iTween>(Array.FindAll(target.GetComponents<iTween>(), item => item.args != null));
-		if (includechildren) foreach (Transform child in target.transform) found.AddRange(On(child.gameObject, true));
-		return found;
-	}
+	static iTween[] On(GameObject target) { return Array.FindAll(target.GetComponents<iTween>(), item => item.args != null); }
 
 	static iTween[] Live()
 	{
@@ -670,23 +645,15 @@ public class iTween : MonoBehaviour
 		return tweens.ToArray();
 	}
 
-	public static void Stop() { foreach (iTween item in Live()) item.Dispose(); }
-	public static void Stop(string type) { foreach (iTween item in Live()) if (OfType(item, type)) item.Dispose(); }
-	public static void Stop(GameObject target) { foreach (iTween item in On(target, false)) item.Dispose(); }
-	public static void Stop(GameObject target, bool includechildren) { foreach (iTween item in On(target, includechildren)) item.Dispose(); }
-	public static void Stop(GameObject target, string type) { foreach (iTween item in On(target, false)) if (OfType(item, type)) item.Dispose(); }
-	public static void StopByName(string name) { foreach (iTween item in Live()) if (item._name == name) item.Dispose(); }
-	public static void StopByName(GameObject target, string name) { foreach (iTween item in On(target, false)) if (item._name == name) item.Dispose(); }
+	public static void Stop(GameObject target) { foreach (iTween item in On(target)) item.Dispose(); }
+	public static void StopByName(GameObject target, string name) { foreach (iTween item in On(target)) if (item._name == name) item.Dispose(); }
 
 	public static void Pause() { foreach (iTween item in Live()) item.isPaused = true; }
-	public static void Pause(GameObject target) { foreach (iTween item in On(target, false)) item.isPaused = true; }
-	public static void Pause(GameObject target, bool includechildren) { foreach (iTween item in On(target, includechildren)) item.isPaused = true; }
+	public static void Pause(GameObject target) { foreach (iTween item in On(target)) item.isPaused = true; }
 	public static void Resume() { foreach (iTween item in Live()) item.isPaused = false; }
-	public static void Resume(GameObject target) { foreach (iTween item in On(target, false)) item.isPaused = false; }
-	public static void Resume(GameObject target, bool includechildren) { foreach (iTween item in On(target, includechildren)) item.isPaused = false; }
+	public static void Resume(GameObject target) { foreach (iTween item in On(target)) item.isPaused = false; }
 
 	public static int Count() { return Live().Length; }
-	public static int Count(GameObject target) { return new List<iTween>(On(target, false)).Count; }
 
 	void Awake() { if (args != null) Destroy(this); }
 
