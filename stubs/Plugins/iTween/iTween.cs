@@ -229,7 +229,8 @@ public class iTween : MonoBehaviour
 			case "scaleto":
 				from = transform.localScale; to = ArgVector("scale", from); break;
 			case "scaleby":
-				from = transform.localScale; to = Vector3.Scale(from, Amount()); break;
+				from = transform.localScale;
+				to = args.Contains("amount") ? Vector3.Scale(from, (Vector3)args["amount"]) : Vector3.Scale(from, ArgVector("__none", Vector3.one)); break;
 			case "scaleadd":
 				from = transform.localScale; to = from + Amount(); break;
 			case "rotateto":
@@ -329,9 +330,8 @@ public class iTween : MonoBehaviour
 
 	static float PunchAxis(float amplitude, float t)
 	{
-		if (amplitude == 0f || t <= 0f || t >= 1f) return 0f;
-		float period = 0.3f, s = period / (2f * Mathf.PI) * Mathf.Asin(0f);
-		return Mathf.Sign(amplitude) * Mathf.Abs(amplitude) * Mathf.Pow(2f, -10f * t) * Mathf.Sin((t - s) * (2f * Mathf.PI) / period);
+		if (t <= 0f || t >= 1f) return 0f;
+		return amplitude * Mathf.Pow(2f, -10f * t) * Mathf.Sin(t * (2f * Mathf.PI) / 0.3f);
 	}
 
 	static float Clerp(float start, float end, float t)
