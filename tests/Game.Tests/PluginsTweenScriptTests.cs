@@ -24,6 +24,32 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SeagullFliesItsNamedPathFacingAheadThenLands()
+		{
+			var pathObject = new GameObject("Path");
+			pathObject.SetActive(false);
+			var path = pathObject.AddComponent<iTweenPath>();
+			path.pathName = "GullPath";
+			path.nodes = new System.Collections.Generic.List<Vector3> { Vector3.zero, new Vector3(0f, 0f, 1f), new Vector3(2f, 0f, 1f) };
+			pathObject.SetActive(true);  // registers the path under its name
+			var gull = new GameObject("Gull");
+			gull.SetActive(false);
+			var seagull = gull.AddComponent<PathMoveSeagull_235C2>();
+			seagull.animationWalk = new GameObject("Walk");
+			seagull.animationStop = new GameObject("Stop");
+			seagull.animationStop.SetActive(false);
+			seagull.movePathName = "gullpath";
+			seagull.moveTime = 1f;
+			gull.SetActive(true);
+
+			EngineLoop.Run(0.3f);
+			Assert.True(gull.transform.forward.z > 0.5f);  // heading along the first leg
+			Assert.True(EngineLoop.RunUntil(() => seagull.animationStop.activeSelf, 40));  // MoveEnd
+			Assert.True(Vector3.Distance(new Vector3(2f, 0f, 1f), gull.transform.position) < 1e-4f);
+			Assert.True(gull.transform.forward.x > 0.5f);  // turned along the second leg
+		}
+
+		[Fact]
 		public void AlphaActionPingPongsTheScaleUntilDisableStopsIt()
 		{
 			var go = new GameObject("Alpha");
