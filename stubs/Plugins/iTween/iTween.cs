@@ -556,8 +556,8 @@ public class iTween : MonoBehaviour
 			if (args.Contains("y")) goal.y = (float)args["y"];
 			if (args.Contains("z")) goal.z = (float)args["z"];
 		}
-		float step = time > 0f ? Mathf.Clamp01(Time.deltaTime / time) : 1f;
-		Vector3 next = new Vector3(Clerp(current.x, goal.x, step), Clerp(current.y, goal.y, step), Clerp(current.z, goal.z, step));
+		Vector3 v = Vector3.zero;
+		Vector3 next = new Vector3(Mathf.SmoothDamp(current.x, Clerp(current.x, goal.x, 1f), ref v.x, time), Mathf.SmoothDamp(current.y, Clerp(current.y, goal.y, 1f), ref v.y, time), Mathf.SmoothDamp(current.z, Clerp(current.z, goal.z, 1f), ref v.z, time));
 		if (local) tr.localEulerAngles = next; else tr.eulerAngles = next;
 	}
 
