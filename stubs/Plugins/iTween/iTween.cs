@@ -655,7 +655,8 @@ public class iTween : MonoBehaviour
 
 	public static int Count() { return Live().Length; }
 
-	void Awake() { if (args != null) Destroy(this); }
+	// A copy made by Instantiate carries the arguments but is no tween of its own.
+	void Awake() { if (args != null && !tweens.Contains(this)) Destroy(this); }
 
 	void OnDestroy() { tweens.Remove(this); }
 }
