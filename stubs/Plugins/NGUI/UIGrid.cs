@@ -13,6 +13,8 @@ public class UIGrid : MonoBehaviour
 	public bool hideInactive;
 	public UIWidget.Pivot pivot = UIWidget.Pivot.TopLeft;
 
+	void Start() { Reposition(); }
+
 	public List<Transform> GetChildList()
 	{
 		var list = new List<Transform>();

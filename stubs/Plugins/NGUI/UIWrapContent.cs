@@ -23,12 +23,27 @@ public class UIWrapContent : MonoBehaviour
 		}
 	}
 
+	// As NGUI does on start: the children in their order along the scroll direction, placed and initialised.
+	void Start()
+	{
+		bool h = horizontal;
+		mChildren.Clear();
+		foreach (Transform t in transform) mChildren.Add(t);
+		if (h) mChildren.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
+		else mChildren.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
+		ResetChildPositions(h);
+	}
+
 	public void SortAlphabetically()
 	{
 		mChildren.Clear();
 		foreach (Transform t in transform) mChildren.Add(t);
 		mChildren.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		bool h = horizontal;
+		ResetChildPositions(horizontal);
+	}
+
+	void ResetChildPositions(bool h)
+	{
 		for (int i = 0; i < mChildren.Count; ++i)
 		{
 			Transform t = mChildren[i];
