@@ -1,5 +1,4 @@
-// Stand-in for NGUI's SpringPanel: eases a panel towards a target position over the frame loop's
-// time, keeping its clip region in place, and calls onFinished on arrival.
+// Stand-in for NGUI's SpringPanel: eases a panel to a target over frame time, then calls onFinished.
 using UnityEngine;
 
 public class SpringPanel : MonoBehaviour

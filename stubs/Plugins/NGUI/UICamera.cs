@@ -1,5 +1,4 @@
-// Stand-in for NGUI's UICamera: there is no screen, so it raises nothing itself; a run or a test sends
-// a click, press or drag to the object hit with Notify, which reaches it as the same messages.
+// Stand-in for NGUI's UICamera: raises nothing itself (no screen); Notify sends a click, press or drag.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour

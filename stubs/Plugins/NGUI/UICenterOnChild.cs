@@ -1,5 +1,4 @@
-// Stand-in for NGUI's UICenterOnChild: springs the scroll view so that a child sits at the panel's
-// centre, and reports the centred child.
+// Stand-in for NGUI's UICenterOnChild: springs the scroll view to centre a child and reports it.
 using UnityEngine;
 
 public class UICenterOnChild : MonoBehaviour

@@ -1,5 +1,4 @@
-// Stand-in for NGUI's UIInput: keeps its value and cursor and runs its change and submit delegates
-// (a run or a test types by setting value and submits with Submit, as the keyboard would).
+// Stand-in for NGUI's UIInput: keeps its value and cursor and runs its change and submit delegates.
 using System.Collections.Generic;
 using UnityEngine;
 

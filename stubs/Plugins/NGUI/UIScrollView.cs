@@ -1,5 +1,4 @@
-// Stand-in for NGUI's UIScrollView: a panel whose content moves; ResetPosition lines the content up
-// with the panel's clip region by the content pivot.
+// Stand-in for NGUI's UIScrollView: ResetPosition lines the content up with the clip by its pivot.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour

@@ -1,5 +1,4 @@
-// Stand-in for NGUI's UITweener: moves a value from 'from' to 'to' over the frame loop's time and runs
-// onFinished when a one-shot tween ends.
+// Stand-in for NGUI's UITweener: moves a value over frame time and runs onFinished when it ends.
 using System.Collections.Generic;
 using UnityEngine;
 

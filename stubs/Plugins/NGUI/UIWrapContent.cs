@@ -1,5 +1,4 @@
-// Stand-in for NGUI's UIWrapContent: a row (or column) of itemSize cells that wrap around as the
-// scroll view moves, each reporting its real index to onInitializeItem.
+// Stand-in for NGUI's UIWrapContent: itemSize cells that wrap as the scroll view moves.
 using System.Collections.Generic;
 using UnityEngine;
 
