@@ -340,7 +340,7 @@ public class AlertController : ViewController
 	public AlertPopup NetworkErrorAlertPopup()
 	{
 		//업로드 실패는 인트로에서만 노출
-		if(FlowController.currentFlowName != FlowController.FlowName.IntroLogin )
+		if(FlowController.currentFlowName != FlowName.login_check )
 			return null;
 
 		string bodyText = PritevioPlatform.GetLocalizeManager().ReturnId("Alert_network_fail");

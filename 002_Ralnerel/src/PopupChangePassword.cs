@@ -62,17 +62,17 @@ public class PopupChangePassword : PopupUIView
 		// Each field must pass the format check first; all three failures show the same alert.
 		if (!CheckAccountParameterForm.IsCheckPassword(strOldPassword))
 		{
-			PritevioPlatform.GetPopupManager().GetAlertController().Show(bTwoButton: true)
+			PritevioPlatform.GetPopupManager().GetAlertController().Show(true)
 				.ResetView(PritevioPlatform.GetLocalizeManager().ReturnId("alert_join_enterpw"), PritevioPlatform.GetLocalizeManager().ReturnId("btn_confirm"), null);
 		}
 		else if (!CheckAccountParameterForm.IsCheckPassword(strNewPassword))
 		{
-			PritevioPlatform.GetPopupManager().GetAlertController().Show(bTwoButton: true)
+			PritevioPlatform.GetPopupManager().GetAlertController().Show(true)
 				.ResetView(PritevioPlatform.GetLocalizeManager().ReturnId("alert_join_enterpw"), PritevioPlatform.GetLocalizeManager().ReturnId("btn_confirm"), null);
 		}
 		else if (!CheckAccountParameterForm.IsCheckPassword(strCheckNewPassword))
 		{
-			PritevioPlatform.GetPopupManager().GetAlertController().Show(bTwoButton: true)
+			PritevioPlatform.GetPopupManager().GetAlertController().Show(true)
 				.ResetView(PritevioPlatform.GetLocalizeManager().ReturnId("alert_join_enterpw"), PritevioPlatform.GetLocalizeManager().ReturnId("btn_confirm"), null);
 		}
 		else
@@ -108,21 +108,21 @@ public class PopupChangePassword : PopupUIView
 			{
 				string content = PritevioPlatform.GetLocalizeManager().ReturnId("alert_pwchange_pwwrong");
 				string okText = PritevioPlatform.GetLocalizeManager().ReturnId("btn_confirm");
-				PritevioPlatform.GetPopupManager().GetAlertController().Show(bTwoButton: true)
+				PritevioPlatform.GetPopupManager().GetAlertController().Show(true)
 					.ResetView(content, okText, FuncCallbackdummy);
 			}
 			else if (!strNewPassword.Equals(strCheckNewPassword))
 			{
 				string content2 = PritevioPlatform.GetLocalizeManager().ReturnId("Pop_msg_checknewpw");
 				string okText2 = PritevioPlatform.GetLocalizeManager().ReturnId("btn_confirm");
-				PritevioPlatform.GetPopupManager().GetAlertController().Show(bTwoButton: true)
+				PritevioPlatform.GetPopupManager().GetAlertController().Show(true)
 					.ResetView(content2, okText2, FuncCallbackdummy);
 			}
 			else if (currentPassword.Equals(strNewPassword))
 			{
 				string content3 = PritevioPlatform.GetLocalizeManager().ReturnId("pop_changepw_overwritepw");
 				string okText3 = PritevioPlatform.GetLocalizeManager().ReturnId("btn_confirm");
-				PritevioPlatform.GetPopupManager().GetAlertController().Show(bTwoButton: true)
+				PritevioPlatform.GetPopupManager().GetAlertController().Show(true)
 					.ResetView(content3, okText3, FuncCallbackdummy);
 			}
 			else
@@ -176,7 +176,7 @@ public class PopupChangePassword : PopupUIView
 	{
 		string content = PritevioPlatform.GetLocalizeManager().ReturnId("pop_msg_newpwcomplete");
 		string okText = PritevioPlatform.GetLocalizeManager().ReturnId("btn_confirm");
-		PritevioPlatform.GetPopupManager().GetAlertController().Show(bTwoButton: true)
+		PritevioPlatform.GetPopupManager().GetAlertController().Show(true)
 			.ResetView(content, okText, CallBackPwChangeComplete)
 			.PreventEasyClose();
 	}

@@ -1,13 +1,4 @@
-/// <summary>
-/// Selects which analytics screen name and play event label PopupGotoPlay sends.
-/// </summary>
-public enum GotoPlayType
-{
-	CATEGORY_TAG,
-	CATEGORY_EPISODE,
-	INTELL_EPISOE,
-	RANKTAG_EPISODE,
-}
+using UnityEngine;
 
 public class PopupGotoPlay : PopupUIView {
 	public UILabel keywordLabel;

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// Detail view of one review card. All data is read from cardView, so ResetView must run before
 /// SendPopupLog or RefreshView.

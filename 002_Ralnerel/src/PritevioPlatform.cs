@@ -93,7 +93,7 @@ public class PritevioPlatform : MonoBehaviour
 
 		DontDestroyOnLoad(this.transform.gameObject);
 
-		RalnerelApplicationContext.Init ();
+		Ralnerel.RalnerelApplicationContext.Init ();
 
 		GASendLog.Init();
 		TapjoyLog.SetAppData("1.1.8");

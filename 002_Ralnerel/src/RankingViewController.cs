@@ -194,7 +194,7 @@ public class RankingViewController : BaseView {
 	}
 	
 	public void OnClickStartEpi() {
-		DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.main_categorycard.ToString(), "0", false);
+		DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.main_categorycard.ToString(), "0");
 	}
 	
 	private void OpenComingSoonLocalRank() {

@@ -36,7 +36,7 @@ public class TagView : BaseView {
 	/// above, and tag types other than these three, keep the current color.
 	/// </summary>
 	private void ChangeTagColor() {
-		if(tagData.tagType == TagType.none)
+		if(tagData.tagType == TagType.stuff)
 		{
 			if(index < 1)	//index 0
 			{

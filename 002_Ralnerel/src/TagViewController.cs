@@ -100,7 +100,7 @@ public class TagViewController : BaseView {
 	public void OnClickStartEpi() {
 		// Opens the category card page so the child can start an episode, the same as the ranking
 		// tab does.
-		DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.main_categorycard.ToString(), "0", false);
+		DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.main_categorycard.ToString(), "0");
 	}
 	
 	private void ShowSampleTag(bool isSample) {
