@@ -7,6 +7,17 @@ using UnityEngine;
 public class ReportUIManager : MonoBehaviour {
     
     public static ReportUIManager instance;
+
+	// The report's pages by their main page index, as each page's SetPageIndex gives it.
+	public class SubPageType
+	{
+		public const int Page_Init = -1;
+		public const int Page_Play_Theme = 0;
+		public const int Page_Play_Review = 1;
+		public const int Page_Play_Intell = 2;
+		public const int Page_Rank_Tag = 3;
+		public const int Page_Stat_Skill = 4;
+	}
 	public ReportMainController reportMainController;
 	public UIStretch bgStretch;
 	public UIStretch tapStretch;
