@@ -5,13 +5,8 @@ public class ContentResourceController : EpisodeDownloadController
 	// The episode menu shown over an episode while it plays.
 	public GameObject iMenuObj;
 
+	[SerializeField]
 	private CutSceneManager cutSceneManager;
-
-	void Awake()
-	{
-		cutSceneManager = GetComponentInChildren<CutSceneManager>();
-		LoadPritevioAppManager();
-	}
 
 	public CutSceneManager GetCutSceneManager()
 	{
@@ -23,6 +18,7 @@ public class ContentResourceController : EpisodeDownloadController
 	{
 		this.categoryId = categoryId;
 		this.epId = epId;
+		LoadPritevioAppManager();
 
 		EpisodeSceneOpen("episode_" + ParsingEpisodeId(epId));
 	}

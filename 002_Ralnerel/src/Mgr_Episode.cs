@@ -10,9 +10,25 @@ public class Mgr_Episode : MonoBehaviour
 	public bool[] checkSuccessChapters = new bool[3];
 	public bool[] checkSuccessCollections = new bool[3];
 
+	private int changeSceneMode;
+
 	void Awake()
 	{
+		// The prefab's tag, by which the platform and the home scene find this manager.
+		gameObject.tag = "AppMgr";
 		DontDestroyOnLoad(gameObject);
+	}
+
+	// Sent before SetSceneName: the effect the scene change shows.
+	void SetChangeSceneMode(int mode)
+	{
+		changeSceneMode = mode;
+	}
+
+	// Sent by the episode player: the episode's scene opens.
+	void SetSceneName(string sceneName)
+	{
+		Application.LoadLevel(sceneName);
 	}
 
 	// True when every chapter is cleared.
