@@ -97,6 +97,7 @@ namespace UnityEngine
 		public Quaternion rootRotation { get { return transform.rotation; } }
 		public Vector3 deltaPosition { get { return Vector3.zero; } }
 		public void Play(string stateName) { state = stateName; stateStart = Time.time; stateClip.name = stateName; }
+		public void Play(int stateNameHash) { Play(stateNameHash.ToString()); }
 		public void SetBool(string name, bool value) { parameters[StringToHash(name)] = value; }
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(StringToHash(name), out v) && (bool)v; }
 		public void SetTrigger(string name) { parameters[StringToHash(name)] = true; }

@@ -27,6 +27,8 @@ namespace UnityEngine
 		// UNITY_SERVICE_URL, when set, takes every request for a host other than this machine.
 		internal static Uri ServiceUri(string url)
 		{
+			// An entry of the app's package (jar:file://<package>!/<entry>) is a file under the app's folder.
+			if (url.StartsWith("jar:file://")) url = url.Substring(4).Replace("!/", "/");
 			Uri uri = new Uri(url);
 			string service = Environment.GetEnvironmentVariable("UNITY_SERVICE_URL");
 			if (string.IsNullOrEmpty(service) || uri.IsFile || uri.Host == "127.0.0.1" || uri.Host == "localhost") return uri;
@@ -141,10 +143,10 @@ namespace UnityEngine
 		}
 	}
 
-	// Bundles are the engine's binary format: their assets cannot be read here.
+	// Bundles are the engine's binary format: a bundle's assets are read from the Resources folders by name.
 	public class AssetBundle : Object
 	{
-		public Object Load(string name, Type type) { return null; }
+		public Object Load(string name, Type type) { return Resources.Load(name, type); }
 		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 

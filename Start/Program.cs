@@ -1,0 +1,109 @@
+// The start: points the engine stand-in at this machine, lays out the scenes the platform loads by name
+// and runs the frame loop from the first scene, DLA_SplashScene.
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using Server;
+using UnityEngine;
+
+public static class Program
+{
+	// The persistent root of DLA_SplashScene and the managers that PritevioPlatform.Awake and the
+	// managers' own Awake look up among their children.
+	const string Platform = @"
+.: PritevioPlatform
+AppManager: AppManager
+AppManager/LocalSessionController: LocalSessionController
+AppManager/ActionLogController: ActionLogController
+AppManager/EncryptionSolveController: EncryptionSolveController
+AppManager/PlatformDateTime: PlatformDateTime
+AppManager/ObbevoPreference: ObbevoPreference
+ContentResourceController: ContentResourceController
+ContentResourceController/CutSceneManager: CutSceneManager
+AccountManager: AccountManager
+AccountManager/ProfileManager: ProfileManager
+AccountManager/PlayHistoryController: PlayHistoryController
+AccountManager/RotationDataController: RotationDataController
+PopupManager: PopupManager
+RalnerelPopupManager: RalnerelPopupManager
+LocalizeManager: LocalizeManager
+TableDataManager: TableDataManager
+ReportManager: ReportManager
+FlowController: FlowController, OptionalXmlFlow
+ApiRequestController: ApiRequestController
+HeartActionController: HeartActionController
+EpisodeExecutor: EpisodeExecutor
+PurchaseManager: PurchaseManager
+QuestManager: QuestManager
+CouponManager: CouponManager
+UI Root/Camera: Camera, UICamera, PlatformUiCamera
+";
+
+	const string Splash = @"
+.: DLASplashSceneController, PatchBundleResourceLoader
+";
+
+	const string Main = @"
+.: MainSceneStarter
+";
+
+	const string Report = @"
+.: ReportMainController
+";
+
+	// Runs until the program quits, or for the seconds given on the command line.
+	public static int Main(string[] args)
+	{
+		float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : float.PositiveInfinity;
+		using (ServiceServer server = PointAtThisMachine())
+		{
+			SetUpScenes();
+			Stopwatch clock = Stopwatch.StartNew();
+			while (!EngineLoop.QuitRequested && Time.time < seconds)
+			{
+				EngineLoop.Step();
+				int ahead = (int)((Time.time - clock.Elapsed.TotalSeconds) * 1000);
+				if (ahead > 0) Thread.Sleep(ahead);
+			}
+		}
+		return 0;
+	}
+
+	// The data folder (a fresh one unless given) and the service hosts: the server stand-in on
+	// 127.0.0.1 unless a URL is given. Returns the server it started, or null.
+	public static ServiceServer PointAtThisMachine()
+	{
+		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")))
+			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-start-" + Guid.NewGuid().ToString("N")));
+		if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_SERVICE_URL"))) return null;
+		ServiceServer server = ServiceServer.Start(0);
+		Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", server.BaseUrl);
+		return server;
+	}
+
+	// Registers the scenes that the platform loads by name and loads the first one.
+	public static void SetUpScenes()
+	{
+		EngineLoop.RegisterScene("DLA_SplashScene", delegate
+		{
+			Spawn("PritevioPlatform", Platform, root => root.GetComponentInChildren<PlatformUiCamera>().typeGlobalValue = true);
+			Spawn("DLASplashSceneController", Splash, root => root.GetComponent<DLASplashSceneController>().TitleObj.AddComponent<Animator>());
+		});
+		EngineLoop.RegisterScene("DLA_Main", delegate { Prefab.Spawn("MainSceneStarter", Main); });
+		EngineLoop.RegisterScene("DLA_Report_Scene", delegate { Prefab.Spawn("ReportMainController", Report); });
+		EngineLoop.LoadScene("DLA_SplashScene");
+	}
+
+	// A scene object whose serialized values differ from the blank ones: built, given its values,
+	// then brought into the scene.
+	static GameObject Spawn(string name, string text, Action<GameObject> values)
+	{
+		GameObject built = Prefab.Build(name, text);
+		values(built);
+		GameObject go = UnityEngine.Object.Instantiate(built);
+		go.name = name;
+		return go;
+	}
+}
