@@ -1,0 +1,100 @@
+using System;
+using Server;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The platform's jobs from the main scene: episodes, reports, quests, language and options.
+	public class EpisodeReportQuestTests : EngineTest
+	{
+		ServiceServer server;
+
+		// Boots from the splash to the main scene as the start does, the usage agreement accepted.
+		void Main()
+		{
+			Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", null);
+			server = Program.PointAtThisMachine();
+			Program.SetUpScenes();
+			Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<PopupUsageAgreement>() != null, 200000));
+			UnityEngine.Object.FindObjectOfType<PopupUsageAgreement>().OnClickConfirm();
+			Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<MainSceneStarter>() != null, 200000));
+			EngineLoop.Run(3f);
+		}
+
+		// A button wired to the view's handler as the scene wires it, clicked through NGUI.
+		static void Click(MonoBehaviour view, string handler)
+		{
+			GameObject button = new GameObject(handler);
+			button.transform.parent = view.transform;
+			button.AddComponent<UIEventTrigger>().onClick.Add(new EventDelegate(view, handler));
+			UICamera.Notify(button, "OnClick", null);
+			EngineLoop.Run(1f);
+		}
+
+		public override void Dispose()
+		{
+			base.Dispose();
+			if (server != null) server.Dispose();
+		}
+
+		[Fact]
+		public void AnUnpaidEpisodeStaysClosedAndAFreeOneLeavesForItsDownload()
+		{
+			Main();
+			PritevioPlatform.EpisodeExecutor.RunEpisode("e102");
+			EngineLoop.Run(1f);
+			Assert.Equal("DLA_Main", Application.loadedLevelName);
+			Assert.NotNull(GameObject.Find("Popup_LeadPayment"));
+
+			PritevioPlatform.EpisodeExecutor.RunEpisode("e101");
+			EngineLoop.Run(1f);
+			Assert.Equal("DLA_DownLoadScene", Application.loadedLevelName);
+		}
+
+		[Fact]
+		public void TheReportSceneOpensFromTheMainScene()
+		{
+			Main();
+			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.report_main.ToString(), "0");
+			EngineLoop.Run(2f);
+			Assert.Equal("DLA_Report_Scene", Application.loadedLevelName);
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<ReportMainController>());
+		}
+
+		[Fact]
+		public void TheDailyAttendanceIsPaidOnceAndTheMissionsListTheRest()
+		{
+			Main();
+			Assert.False(PritevioPlatform.GetQuestManager().GetQuestController().IsAvailableOfQuestId("checkin_1"));
+			Assert.True(PritevioPlatform.GetQuestManager().GetQuestController().IsAvailableOfQuestId("m_join"));
+			Assert.Equal(10, PritevioPlatform.PurchaseManager.GetPlatformPoint());
+			PopupMission mission = (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().Show("Popup_Mission2", false);
+			EngineLoop.Run(1f);
+			Assert.Equal("10", mission.currentMyPoint.text);
+		}
+
+		[Fact]
+		public void TextIsLookedUpByIdInTheDeviceLanguage()
+		{
+			Main();
+			LocalizeManager localize = PritevioPlatform.GetLocalizeManager();
+			Assert.Equal("Update", localize.ReturnId("btn_update"));
+			Assert.Equal("Update", localize.ReturnId("BTN_Update"));
+			Assert.Equal("no_such_id", localize.ReturnId("no_such_id"));
+		}
+
+		[Fact]
+		public void TheOptionsTurnTheMusicOffAndThePushOn()
+		{
+			Main();
+			PopupOption option = (PopupOption)PritevioPlatform.GetPopupManager().GetPageModalController().Show("Popup_Option", false);
+			EngineLoop.Run(1f);
+			option.OnClickBGSound(false);
+			Assert.False(PritevioPlatform.GetAppManager().GetObbevoPreference().IsBgmOn());
+			option.OnClickPushMessage(true);
+			EngineLoop.Run(0.5f);
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<ToastMessage>());
+		}
+	}
+}
