@@ -66,8 +66,9 @@ namespace Game.Tests
 		public void TheDailyAttendanceIsPaidOnceAndTheMissionsListTheRest()
 		{
 			Main();
-			Assert.False(PritevioPlatform.GetQuestManager().GetQuestController().IsAvailableOfQuestId("checkin_1"));
-			Assert.True(PritevioPlatform.GetQuestManager().GetQuestController().IsAvailableOfQuestId("m_join"));
+			QuestController quests = PritevioPlatform.GetQuestManager().GetQuestController();
+			Assert.True(EngineLoop.RunUntil(() => !quests.IsAvailableOfQuestId("checkin_1"), 100000));
+			Assert.True(quests.IsAvailableOfQuestId("m_join"));
 			Assert.Equal(10, PritevioPlatform.PurchaseManager.GetPlatformPoint());
 			PopupMission mission = (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().Show("Popup_Mission2", false);
 			EngineLoop.Run(1f);
