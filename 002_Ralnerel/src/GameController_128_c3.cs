@@ -37,7 +37,7 @@ public class GameController_128_c3 : MonoBehaviour {
 	public Transform machine_out;
 	public float tweenTime;
 	
-	public ScrollingUVs conveyorBelt;
+	public UVMapScroller conveyorBelt;
 	
 	public GameObject hairBandParent;
 	public GameObject[] hairBand = new GameObject[8];
@@ -244,12 +244,12 @@ public class GameController_128_c3 : MonoBehaviour {
 	void MoveConveyorBelt(){
 		sound_conveyorMove.SetActive(true);
 		sound_conveyorMove.SendMessage("ActionStart");
-		conveyorBelt.GetComponent<ScrollingUVs>().uvAnimationSpeed = new Vector2(0, 0.4f);
+		conveyorBelt.GetComponent<UVMapScroller>().uvAnimationSpeed = new Vector2(0, 0.4f);
 		hairBandParent.SendMessage("StartScrollMap");
 	}
 	void StopConveyorBelt(){
 		sound_conveyorMove.SetActive(false);
-		conveyorBelt.GetComponent<ScrollingUVs>().uvAnimationSpeed = new Vector2(0, 0);
+		conveyorBelt.GetComponent<UVMapScroller>().uvAnimationSpeed = new Vector2(0, 0);
 		hairBandParent.SendMessage("StopScrollMap");
 	}
 	

@@ -47,7 +47,7 @@ public class GameController_128_c3_2 : MonoBehaviour {
 	
 	public float tweenTime;
 	
-	public ScrollingUVs conveyorBelt;
+	public UVMapScroller conveyorBelt;
 	public GameObject hairBandParent;
 	
 	public GameObject[] touchObject = new GameObject[4];
@@ -435,14 +435,14 @@ public class GameController_128_c3_2 : MonoBehaviour {
 		
 		// Only the vertical UV scroll moves, at 0.4 per second, to match the headbands moving
 		// along z.
-		conveyorBelt.GetComponent<ScrollingUVs>().uvAnimationSpeed = new Vector2(0.0f, 0.4f); // x, y
+		conveyorBelt.GetComponent<UVMapScroller>().uvAnimationSpeed = new Vector2(0.0f, 0.4f); // x, y
 		hairBandParent.SendMessage("StartScrollMap");
 	}
 	
 	void StopConveyorBelt() {
 		sound_conveyorMove.SetActive(false);
 		
-		conveyorBelt.GetComponent<ScrollingUVs>().uvAnimationSpeed = new Vector2(0.0f, 0.0f); // x, y
+		conveyorBelt.GetComponent<UVMapScroller>().uvAnimationSpeed = new Vector2(0.0f, 0.0f); // x, y
 		hairBandParent.SendMessage("StopScrollMap");
 	}
 	

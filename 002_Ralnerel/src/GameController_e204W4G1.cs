@@ -9,7 +9,7 @@ public class GameController_e204W4G1 : myTouchController
     #region Member variable
     public int lim_MixedColorCount = 3;
     public LoopBackgrounds BallGroup;
-    public ScrollingUVs conveyorbelt;
+    public UVMapScroller conveyorbelt;
     public GameObject tutorialBall, currentTarget;
     public WaitDialogController_e204W4G1 WaitDialogController;
     public float rotationSpeed;

@@ -475,7 +475,3 @@ public class GameController_e209w4_G3 : MonoBehaviour {
 	}
 }
 
-[Serializable]
-public class SecondStepArray{
-	public GameObject[] Obj;
-}

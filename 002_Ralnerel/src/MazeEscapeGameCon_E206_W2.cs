@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class MazeEscapeGameCon_E206_W2 : MonoBehaviour 
 {
-	public MazeMakeCon mazeMakeCon;
+	public MazeMakeCon_E206_W3 mazeMakeCon;
 
 	public GameObject[] actors;
 	public GameObject camFollowActor;

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class MazeMakeCon_E206_W3 : MonoBehaviour {
 	public int firstMazeCellNum = 5;
-	public List<CellBarInfo> cellBarInfoList = new List<CellBarInfo>();
+	public List<ReviewE202C2_CellBarInfo> cellBarInfoList = new List<ReviewE202C2_CellBarInfo>();
 	public GameObject mazeEscapeGameCon;
 	public GameObject maze;
 	public GameObject cell;
@@ -55,13 +55,13 @@ public class MazeMakeCon_E206_W3 : MonoBehaviour {
 	/// Recursive backtracker. A null info starts a new bar at the pivot. A non-null info retries
 	/// that bar with its next direction. It stops when mazeMakeCnt reaches mazeMakeNum.
 	/// </summary>
-	private void MakeMaze(CellBarInfo info) {
+	private void MakeMaze(ReviewE202C2_CellBarInfo info) {
 		if(mazeMakeCnt == mazeMakeNum) {
 			return;
 		}
-		CellBarInfo cbi;
+		ReviewE202C2_CellBarInfo cbi;
 		if(info == null) {
-			cbi = new CellBarInfo();
+			cbi = new ReviewE202C2_CellBarInfo();
 			if(mazeMakeCnt == 0) {
 				cbi.SetCellNum(firstMazeCellNum);
 			}
@@ -81,7 +81,7 @@ public class MazeMakeCon_E206_W3 : MonoBehaviour {
 		}
 		if(cbi.DirectionsArrayIndex < cbi.DirectionsArray.Length) {
 			// The first bar always runs straight, so both of its entries are forward regardless of
-			// what CellBarInfo chose.
+			// what ReviewE202C2_CellBarInfo chose.
 			if(mazeMakeCnt == 0) {
 				string[] stringArr = new string[] {"forward", "forward"};
 				cbi.DirectionsArray = stringArr;

@@ -53,7 +53,7 @@ public class dragManager_e203C2 : MonoBehaviour {
     //サウンド
 	public AudioSource successSE;
 	public AudioSource throwSE;
-	public LookAtMoveDirection directMgr;	
+	public LookAtMoveDirection_231 directMgr;	
 
 	private GameObject clone;
 

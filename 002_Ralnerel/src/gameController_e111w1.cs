@@ -160,15 +160,15 @@ public class gameController_e111w1 : MonoBehaviour {
 
                     // The picked face's ObjectType decides its number; a type outside 0 to 2 keeps
                     // the number from the previous pick.
-                    if (target.GetComponent<e111w1_Game1_ObjectSetting>().ObjectType == 0)
+                    if (target.GetComponent<objectSetting_122C2>().ObjectType == 0)
                     {
                         curChoiseNumber = 0;
                     }
-                    else if (target.GetComponent<e111w1_Game1_ObjectSetting>().ObjectType == 1)
+                    else if (target.GetComponent<objectSetting_122C2>().ObjectType == 1)
                     {
                         curChoiseNumber = 1;
                     }
-                    else if (target.GetComponent<e111w1_Game1_ObjectSetting>().ObjectType == 2)
+                    else if (target.GetComponent<objectSetting_122C2>().ObjectType == 2)
                     {
                         curChoiseNumber = 2;
                     }
@@ -190,15 +190,15 @@ public class gameController_e111w1 : MonoBehaviour {
                 if (hit.transform.gameObject.tag == "MiniGameItem")
                 {
                     colTarget = hit.transform.gameObject;
-                    if (colTarget.GetComponent<e111w1_Game1_ObjectSetting>().ObjectType == 0)
+                    if (colTarget.GetComponent<objectSetting_122C2>().ObjectType == 0)
                     {
                         colTargetNumber = 0;
                     }
-                    else if (colTarget.GetComponent<e111w1_Game1_ObjectSetting>().ObjectType == 1)
+                    else if (colTarget.GetComponent<objectSetting_122C2>().ObjectType == 1)
                     {
                         colTargetNumber = 1;
                     }
-                    else if (colTarget.GetComponent<e111w1_Game1_ObjectSetting>().ObjectType == 2)
+                    else if (colTarget.GetComponent<objectSetting_122C2>().ObjectType == 2)
                     {
                         colTargetNumber = 2;
                     }
