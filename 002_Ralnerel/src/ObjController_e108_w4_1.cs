@@ -356,7 +356,7 @@ public class ObjController_e108_w4_1 : MonoBehaviour {
                 ActiveTouchEFG = false;
                 // The dialog is picked by offsetting the SCENE_TYPE enum by the sticker index, so
                 // those enum values must stay consecutive in sticker order.
-                GameController.ActiveDialog(GameController.SCENE_TYPE.SELECT_EF_GLASS_R1 + selectSticker, 0.1f);
+                GameController.ActiveDialog(GameController_e108_w4_game1.SCENE_TYPE.SELECT_EF_GLASS_R1 + selectSticker, 0.1f);
 
                 sndSuccess.Play();
                 targetEFGs[selectSticker].SetActive(true);
@@ -365,7 +365,7 @@ public class ObjController_e108_w4_1 : MonoBehaviour {
             }
             else
             {
-                GameController.ActiveDialog(GameController.SCENE_TYPE.SELECT_EF_GLASS + selectSticker, 0.1f);
+                GameController.ActiveDialog(GameController_e108_w4_game1.SCENE_TYPE.SELECT_EF_GLASS + selectSticker, 0.1f);
                 sndFail.Play();
             }
 
@@ -607,7 +607,7 @@ public class ObjController_e108_w4_1 : MonoBehaviour {
                                                                         "oncompletetarget", gameObject));
 
 
-            GameController.ActiveDialog(GameController.SCENE_TYPE.DEFAULT_VASE + selectVaseIndex);
+            GameController.ActiveDialog(GameController_e108_w4_game1.SCENE_TYPE.DEFAULT_VASE + selectVaseIndex);
         }
         else
         {

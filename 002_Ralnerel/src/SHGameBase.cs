@@ -43,6 +43,8 @@ public class SHGameBase : MonoBehaviour
 		return MakeRay(released, cam, out ray);
 	}
 
+	public static bool GetTouchCanceled() { return Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Canceled; }
+
 	public static bool GetTouchCanceled(Camera cam, out Ray ray)
 	{
 		bool canceled = Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Canceled;

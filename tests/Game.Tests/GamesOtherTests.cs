@@ -1,0 +1,225 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class GamesOtherTests : EngineTest
+	{
+		static GameObject Plain(string name)
+		{
+			var go = new GameObject(name);
+			go.SetActive(false);
+			return go;
+		}
+
+		static GameObject[] Plains(string name, int count)
+		{
+			var gos = new GameObject[count];
+			for (int i = 0; i < count; i++) gos[i] = Plain(name + i);
+			return gos;
+		}
+
+		static void Tap(Vector2 point)
+		{
+			Input.SetTouches(new Touch { position = point, phase = TouchPhase.Began });
+			EngineLoop.Step();
+		}
+
+		[Fact]
+		public void MazeIsBuiltBarByBarAndTheActorsRunItUpToTheFirstBox()
+		{
+			// A cell is a floor below the rays' height; the box and the turn checker are inactive templates.
+			var cell = new GameObject("Cell");
+			var bottom = new GameObject("Bottom");
+			bottom.transform.parent = cell.transform;
+			bottom.transform.localPosition = new Vector3(0f, -1f, 0f);
+			bottom.transform.localScale = new Vector3(2f, 0.1f, 2f);
+			bottom.AddComponent<BoxCollider>();
+			bottom.AddComponent<MeshRenderer>();
+			var obstacle = Plain("Box");
+			obstacle.AddComponent<BoxCollider>();
+			var turnChecker = Plain("TurnChecker");
+			turnChecker.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
+
+			var escapeObj = Plain("MazeEscapeGameCon");
+			var escape = escapeObj.AddComponent<MazeEscapeGameCon_E206_W2>();
+			var maker = new GameObject("MazeMakeCon").AddComponent<MazeMakeCon_E206_W3>();
+			maker.firstMazeCellNum = 3;
+			maker.mazeMakeNum = 2;
+			maker.mazeCellMinNum = 2;
+			maker.mazeCellMaxNum = 2;
+			maker.maze = new GameObject("Maze");
+			maker.cell = cell;
+			maker.obstacle = obstacle;
+			maker.spaceCell = new GameObject("SpaceCell");
+			maker.mazeEscapeGameCon = escapeObj;
+
+			var actor = new GameObject("Pritevio");
+			actor.transform.position = new Vector3(0f, 0f, -1f);
+			actor.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
+			actor.AddComponent<Animator>();
+			var rig = new GameObject("CamRig");
+			var arm = new GameObject("CamArm");
+			arm.transform.parent = rig.transform;
+			escape.mainCam = new GameObject("MainCam").AddComponent<Camera>();
+			escape.mainCam.transform.parent = arm.transform;
+			escape.mazeMakeCon = maker;
+			escape.actors = new[] { actor };
+			escape.camFollowActor = actor;
+			escape.camLCPaths = new LcPath[0];
+			escape.camTargetRotationsInPath = new Transform[0];
+			escape.camTransInfo = new GameObject("CamTransInfo").transform;
+			escape.pathsParent = new GameObject("Paths").transform;
+			escape.turnChecker = turnChecker;
+			escape.actorMoveSpeed = 2f;
+			escape.startCutScene = Plain("Start");
+			escape.explainCutScenes = Plains("Explain", 2);
+			escape.runningSound = escapeObj.AddComponent<AudioSource>();
+			escape.turnSound = escape.runningSound;
+			EngineLoop.Run(0.1f);
+
+			// A straight first bar of three cells, a turned bar of two, and the maker hands over.
+			Assert.Equal(2, maker.cellBarInfoList.Count);
+			Assert.Equal(2f, maker.BottomWallSize.z, 3);
+			var first = maker.cellBarInfoList[0];
+			var second = maker.cellBarInfoList[1];
+			Assert.Equal(new Vector3(0f, 0f, 6f), first.Cells[2].transform.position);
+			Assert.Equal(4f, Mathf.Abs(second.Cells[1].transform.position.x), 3);
+			Assert.Equal(6f, second.Cells[1].transform.position.z, 3);
+			Assert.Equal(first.Cells[2].transform, first.Obstacle.transform.parent);
+			Assert.Null(second.Obstacle);
+			Assert.False(maker.gameObject.activeSelf);
+			Assert.True(escapeObj.activeSelf);
+			Assert.True(escape.startCutScene.activeSelf);
+			Assert.NotNull(first.Cells[2].transform.Find("TurnChecker"));
+
+			// The actor runs the first bar and stops in front of its box, and the first round is explained.
+			escapeObj.SendMessage("RunBegin");
+			EngineLoop.Run(3f);
+			Assert.True(escape.explainCutScenes[0].activeSelf);
+			Assert.InRange(actor.transform.position.z, 2f, first.Obstacle.transform.position.z - 0.5f);
+		}
+
+		[Fact]
+		public void EachSecondPumpShowsTheNextBalloonStageUntilTheAnimalIsDone()
+		{
+			var root = Plain("BalloonsGame");
+			var game = root.AddComponent<MakeAnimalBalloonsGameCon_E110_W2>();
+			game.gameCam02 = new GameObject("GameCam02").AddComponent<Camera>();
+			game.gameCam01 = game.gameCam02;
+			game.airPump = new GameObject("AirPump");
+			game.airPump.transform.position = new Vector3(0f, 0f, 10f);
+			game.airPump.AddComponent<BoxCollider>().size = new Vector3(4f, 4f, 1f);
+			game.animalIndexes = new[] { 0 };
+			game.ui_Items = new GameObject[0];
+			game.induce_UI_Item_Effs = new GameObject[0];
+			game.balloons = new[] { Plain("Balloon0") };
+			game.balloonAnimations = new[] { new GameObjArray { gameObjArray = Plains("Stage", 5) } };
+			game.animalDoneScenes = new[] { Plain("Done0") };
+			game.waitScenes02 = new GameObject[0];
+			game.pumpAnimation = Plain("Pump");
+			game.pumpAnimation.AddComponent<CutsceneMgr>().steps = new CutsceneStep[0];
+			game.arrowEff = Plain("Arrow");
+			game.startScene = Plain("Start");
+			game.pumpSound = root.AddComponent<AudioSource>();
+			game.balloonBiggerSound = game.pumpSound;
+			root.SetActive(true);
+			EngineLoop.Step();
+			root.SendMessage("SettingGame", "GameMode02");
+
+			var stages = game.balloonAnimations[0].gameObjArray;
+			var center = new Vector2(Screen.width / 2f, Screen.height / 2f);
+			for (int pump = 1; pump <= 3; pump++) Tap(center);
+			Assert.True(stages[0].activeSelf);
+			Assert.False(stages[1].activeSelf);
+
+			for (int pump = 4; pump <= 10; pump++) Tap(center);
+			Assert.All(stages, s => Assert.True(s.activeSelf));
+			Assert.True(game.animalDoneScenes[0].activeSelf);
+			Assert.False(game.arrowEff.activeSelf);
+		}
+
+		// The bridge scene: the three characters to choose from, and what it shows of each.
+		static BridgeController_e204W2 Bridge()
+		{
+			var bridge = Plain("Bridge").AddComponent<BridgeController_e204W2>();
+			bridge.Char_Benny = new GameObject("npc_Benny");
+			bridge.Char_Isa = new GameObject("npc_Isa");
+			bridge.Char_Tico = new GameObject("npc_Tico");
+			foreach (var c in new[] { bridge.Char_Benny, bridge.Char_Isa, bridge.Char_Tico }) c.AddComponent<BoxCollider>();
+			bridge.Dialog_ClearBenny = Plain("ClearBenny");
+			bridge.Dialog_ClearIsa = Plain("ClearIsa");
+			bridge.Dialog_ClearTico = Plain("ClearTico");
+			bridge.Dialog_ActiveBennyColor = Plains("BennyColor", 2);
+			bridge.Dialog_ActiveIsaColor = Plains("IsaColor", 2);
+			bridge.Dialog_ActiveTicoColor = Plains("TicoColor", 2);
+			bridge.Dialog_ChoiceBenny = Plain("ChoiceBenny");
+			bridge.Dialog_ChoiceIsa = Plain("ChoiceIsa");
+			bridge.Dialog_ChoiceTico = Plain("ChoiceTico");
+			bridge.Dialog_DefaultColorBenny = Plain("DefaultBenny");
+			bridge.Dialog_DefaultColorIsa = Plain("DefaultIsa");
+			bridge.Dialog_DefaultColorTico = Plain("DefaultTico");
+			bridge.Eff_Benny = Plain("EffBenny");
+			bridge.Eff_Isa = Plain("EffIsa");
+			bridge.Eff_Tico = Plain("EffTico");
+			bridge.Dialog_Start01 = Plain("Start01");
+			bridge.Dialog_Start02 = Plain("Start02");
+			bridge.Dialog_GameEnding = Plain("Ending");
+			bridge.waitTime = 100f;
+			bridge.gameObject.SetActive(true);
+			return bridge;
+		}
+
+		// A round of the colour game, the same for every character.
+		static GameController_e204W2 Round()
+		{
+			var game = Plain("GameController").AddComponent<GameController_e204W2>();
+			game.Draw_Games = Plains("Draw", 3);
+			game.Dialog_Start_Benny = Plains("StartBenny", 2);
+			game.Dialog_Start_Isa = Plains("StartIsa", 2);
+			game.Dialog_Start_Tico = Plains("StartTico", 2);
+			game.Dialog_FirstQuestionColors_Isa = Plains("FirstIsa", 6);
+			game.Dialog_SecondQuestionColors_Isa = Plains("SecondIsa", 6);
+			game.Dialog_Answer_Isa = Plains("AnswerIsa", 2);
+			game.Dialog_Reaction_Isa = Plains("ReactionIsa", 6);
+			game.selectController = game.gameObject.AddComponent<SelectController_e204W2>();
+			game.Dialog_LoadSceneDialog = Plain("LoadScene");
+			game.gameObject.SetActive(true);
+			return game;
+		}
+
+		[Fact]
+		public void BridgeGameCarriesTheChosenCharacterAndItsColourThroughTheSender()
+		{
+			BridgeController_e204W2 bridge = null;
+			GameController_e204W2 round = null;
+			EngineLoop.RegisterScene("e204W2_bridge", () => bridge = Bridge());
+			EngineLoop.RegisterScene("e204W2_game", () => round = Round());
+			new GameObject("StateSender").AddComponent<StateSender_e204W2>();
+			EngineLoop.LoadScene("e204W2_bridge");
+			EngineLoop.Step();
+			Assert.True(bridge.Dialog_Start01.activeSelf);
+
+			bridge.touchRelease(bridge.Char_Isa);
+			Assert.True(bridge.Dialog_ChoiceIsa.activeSelf);
+
+			EngineLoop.LoadScene("e204W2_game");
+			EngineLoop.Step();
+			Assert.True(round.Draw_Games[1].activeSelf);
+			Assert.True(round.Dialog_Start_Isa[0].activeSelf);
+			round.SendMessage("FirstQuestion");
+			EngineLoop.Run(25f);
+			Assert.True(round.Dialog_LoadSceneDialog.activeSelf);
+			int colour = round.selectController.targetColorIndex;
+			Assert.Contains(colour, new[] { 2, 3 });  // Isa's colours, whatever was guessed
+
+			EngineLoop.LoadScene("e204W2_bridge");
+			EngineLoop.Step();
+			Assert.True(bridge.Dialog_Start02.activeSelf);
+			Assert.True(bridge.Dialog_ClearIsa.activeSelf);
+			Assert.True(bridge.Dialog_ActiveIsaColor[colour - 2].activeSelf);
+			Assert.False(bridge.Char_Isa.GetComponent<Collider>().enabled);
+			Assert.False(bridge.Dialog_ClearBenny.activeSelf);
+		}
+	}
+}
