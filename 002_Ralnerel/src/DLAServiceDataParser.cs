@@ -39,6 +39,24 @@ public class DLAServiceDataParser
 		}
 	}
 	
+	public void SetPromotionData(ref DateTime startDate, ref DateTime endDate, ref string[] products)
+	{
+		XmlNode promotionNode = xmlDoc.SelectSingleNode("data/promotion");
+		
+		if (promotionNode == null) return;
+		
+		DateTime.TryParse(promotionNode.SelectSingleNode("start_date").InnerText, out startDate);
+		DateTime.TryParse(promotionNode.SelectSingleNode("end_date").InnerText, out endDate);
+		
+		XmlNodeList productNodeList = promotionNode.SelectNodes("product");
+		products = new string[productNodeList.Count];
+		
+		for (int i = 0; i < productNodeList.Count; i++)
+		{
+			products[i] = productNodeList[i].InnerText.Trim();
+		}
+	}
+	
 	public void SetDefaultLangAndResourcesData(ref string defaultLang)
 	{
 		if(xmlDoc.SelectSingleNode("data/default_lang") != null)

@@ -132,7 +132,7 @@ public class PopupShop : PageModalView {
 	}
 
     private void ActiveCouponButton() {
-        couponButton.SetActive(DLAServiceClient.GetServiceData().couponEnable);
+        couponButton.SetActive(DLAServiceClient.GetServiceData().isCouponEnable);
     }
 
     public void OpenCouponPage() {

@@ -236,7 +236,7 @@ public class ProductDataController
     public int GetSingleEpisodePointCost()
     {
         // Throws if singleEpPoint is not an integer string.
-        return int.Parse(DLAServiceClient.GetServiceData().singleEpPoint); ;
+        return int.Parse(DLAServiceClient.GetServiceData().point); ;
     }
 
     // 날짜(년-월-일 포맷의 문자열)를 받으면 DateTime으로 변환해서 반환

@@ -285,7 +285,7 @@ public class ProfileManager : MonoBehaviour
 					yield return www;	
 					// Only successful downloads are pooled, unlike ProfileImageController.
 					if (www.error == null) {
-								Ralnerel.Util.ImageObjectPool.Add (url, (Texture)www.texture);
+								Ralnerel.Util.ImageObjectPool.Add (url, (Texture2D)www.texture);
 								Messenger.Broadcast ("OnProfileDataChange");
 					} else {
 								Debug.Log (www.error);

@@ -97,6 +97,8 @@ namespace UnityEngine
 		public Quaternion rootRotation { get { return transform.rotation; } }
 		public Vector3 deltaPosition { get { return Vector3.zero; } }
 		public void Play(string stateName) { state = stateName; stateStart = Time.time; stateClip.name = stateName; }
+		public void Play(string stateName, int layer, float normalizedTime) { Play(stateName); }
+		public void Play(int stateNameHash) { Play(stateNameHash.ToString()); }
 		public void SetBool(string name, bool value) { parameters[StringToHash(name)] = value; }
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(StringToHash(name), out v) && (bool)v; }
 		public void SetTrigger(string name) { parameters[StringToHash(name)] = true; }
@@ -129,6 +131,9 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public float startSpeed { get; set; } = 5f;
 		public float duration { get; set; } = 5f;
+		public float emissionRate { get; set; } = 10f;
+		public int maxParticles { get; set; } = 1000;
+		public void Stop(bool withChildren) { Stop(); }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 	}

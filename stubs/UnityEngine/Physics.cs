@@ -94,11 +94,13 @@ namespace UnityEngine
 		public bool isKinematic { get; set; }
 		public bool useGravity { get; set; } = true;
 		public RigidbodyConstraints constraints { get; set; }
+		public Vector3 angularVelocity { get; set; }
 
 		// Rigidbodies are not simulated: a force moves nothing.
 		public void AddForce(Vector3 force) { }
 		public void AddForce(float x, float y, float z) { }
 		public void AddTorque(Vector3 torque) { }
+		public void AddRelativeForce(Vector3 force) { }
 	}
 
 	public class Collision

@@ -102,7 +102,7 @@ namespace Ralnerel
         private void SetRuntimePlatform()
         {
             // Anything that is not Android, including the editor, is reported as ios.
-            if (Application.platform == RuntimePlatform.Android)
+            if (Application.platform == UnityEngine.RuntimePlatform.Android)
             {
                 _runtimePlatform = "android";
             }

@@ -180,10 +180,10 @@ namespace Ralnerel.Util {
         private static string GetFileDevicePath(string fileName) {
             fileName = GetOnlyFileName(fileName);
 
-            if (Application.platform == RuntimePlatform.IPhonePlayer) {
+            if (Application.platform == UnityEngine.RuntimePlatform.IPhonePlayer) {
                 string dir1 = Application.persistentDataPath;
                 return Path.Combine(dir1, fileName);
-            } else if (Application.platform == RuntimePlatform.Android) {
+            } else if (Application.platform == UnityEngine.RuntimePlatform.Android) {
                 string dir1 = Application.persistentDataPath;
                 // On Android the file goes in the parent of persistentDataPath, for example
                 // "/a/b/files" becomes "/a/b". Other non-iOS platforms use the parent of dataPath.
