@@ -28,9 +28,9 @@ public class Ep105C3_Painter : MonoBehaviour
     public Color resetColor = Color.white;
     
     // tools
-    public LineTool lineTool;
-    public BrushTool brush;
-    public EraserTool eraser;
+    public LineTool_e203_w2 lineTool;
+    public BrushTool_e203_w2 brush;
+    public EraserTool_e203_w2 eraser;
     public bool RefleshMode = true;
     public bool TutorialMode= false;
     public Transform DrawFinger;

@@ -20,9 +20,9 @@ public class Painter_S102_C2 : MonoBehaviour {
   public bool bRandomColorSelectMode = false;                       
   public Color[] drawColors;
   public Color resetColor = Color.white;
-  public LineTool_S102_C2 lineTool;
-  public BrushTool_S102_C2 brush;
-  public EraserTool_S102_C2 eraser;
+  public LineTool_e203_w2 lineTool;
+  public BrushTool_e203_w2 brush;
+  public EraserTool_e203_w2 eraser;
   public bool RefleshMode = true;
   public bool TutorialMode = false; 									//튜토리얼
 	

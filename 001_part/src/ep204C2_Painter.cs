@@ -35,9 +35,9 @@ public class ep204C2_Painter : MonoBehaviour
 	public Color[] drawColors;
 	public Color resetColor = Color.white;
 	
-	public LineTool_204 lineTool;
-	public BrushTool_204 brush;
-	public EraserTool_204 eraser;
+	public LineTool_e203_w2 lineTool;
+	public BrushTool_e203_w2 brush;
+	public EraserTool_e203_w2 eraser;
 	
 	
 	public bool RefleshMode = true;

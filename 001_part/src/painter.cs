@@ -31,9 +31,9 @@ public class painter : MonoBehaviour {
 	public Color[] drawColors;
 	public Color resetColor = Color.white;
 	
-	public LineTool lineTool;
-	public BrushTool brush;
-	public EraserTool eraser;
+	public LineTool_e203_w2 lineTool;
+	public BrushTool_e203_w2 brush;
+	public EraserTool_e203_w2 eraser;
 	
 	public bool RefleshMode = true;
 	

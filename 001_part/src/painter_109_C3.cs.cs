@@ -45,11 +45,11 @@ public class painter_109_C3 : MonoBehaviour
 	public Color resetColor = Color.white;
 	
 
-	public LineTool lineTool;
+	public LineTool_e203_w2 lineTool;
 	
-	public BrushTool brush;
+	public BrushTool_e203_w2 brush;
 	
-	public EraserTool eraser;
+	public EraserTool_e203_w2 eraser;
 	
 	public bool RefleshMode = true;
 	

@@ -1,0 +1,7 @@
+[System.Serializable]
+public enum e102w2GameState{
+	eStart = 0,
+	reStart,
+	ePlaying,
+	eStandBy
+}

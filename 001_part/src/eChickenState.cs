@@ -1,0 +1,7 @@
+[System.Serializable]
+public enum eChickenState{
+	eStart = 0,
+	eStartMove,
+	eTargetListener,
+	eStandBy
+}

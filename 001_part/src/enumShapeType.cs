@@ -1,0 +1,6 @@
+[System.Serializable]
+public enum enumShapeType{
+	circle = 0,
+	square,
+	triangle
+}

@@ -1,0 +1,7 @@
+[System.Serializable]
+public enum ep202C2StageSTATE{
+	eNothing = 0,
+	eStart,
+	eOnTriggerEnter,
+	eOnTriggerExit
+}
