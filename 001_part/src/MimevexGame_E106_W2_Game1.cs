@@ -3,12 +3,6 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using Boo.Lang.Runtime;
 
-public enum ToolPaint_e106
-{
-    Line,
-    Brush,
-    Eraser,
-}
 
 [Serializable]
 public class LineTool_e106

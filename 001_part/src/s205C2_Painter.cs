@@ -1,9 +1,5 @@
 using UnityEngine;
 
-public enum ToolPaint_s205C2
-{
-	Line, Brush, Eraser, Stroke
-}
    
 [System.Serializable]
 public class LineTool_s205C2
