@@ -1,0 +1,106 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class Games001Tests : EngineTest
+	{
+		static GameObject Plain(string name)
+		{
+			var go = new GameObject(name);
+			go.SetActive(false);
+			return go;
+		}
+
+		static void Click(Vector3 screenPoint)
+		{
+			Input.SetMousePosition(screenPoint);
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			Input.SetMouseButton(0, false);
+			EngineLoop.Step();
+		}
+
+		[Fact]
+		public void PainterBrushesAStrokeWithItsBrushAndErasesItWithItsEraser()
+		{
+			var tex = new Texture2D(32, 32);
+			var p = Plain("Painter").AddComponent<painter>();
+			p.baseTex = tex;
+			p.drawColors = new[] { Color.red };
+			p.brush = new BrushTool_e203_w2 { width = 2f, hardness = 1f };
+			p.eraser = new EraserTool_e203_w2 { width = 2f };
+
+			p.Brush(new Vector2(4f, 16f), new Vector2(28f, 16f), tex);
+			Assert.Equal(Color.red, tex.GetPixel(16, 16));
+			Assert.Equal(Color.red, tex.GetPixel(27, 17));
+			Assert.Equal(new Color(0f, 0f, 0f, 0f), tex.GetPixel(16, 24));
+
+			p.Eraser(new Vector2(4f, 16f), new Vector2(28f, 16f));
+			Assert.Equal(Color.white, tex.GetPixel(16, 16));
+			Assert.Equal(new Color(0f, 0f, 0f, 0f), tex.GetPixel(16, 24));
+		}
+
+		[Fact]
+		public void FarmGameIgnoresTapsWhileAnAnimalJumpsAndListensAgainAfter()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var cow = new GameObject("puzzle_cow_3d_001_e202w1");
+			cow.transform.position = new Vector3(0f, 0f, 10f);
+			cow.AddComponent<BoxCollider>().size = new Vector3(4f, 4f, 1f);
+			var root = Plain("GameManager");
+			var game = root.AddComponent<e202w1_GameManager>();
+			game.targetCamera = cam;
+			game.cow_Dialog = Plain("CowDialog");
+			game.jumpPosition = new GameObject("Jump");
+			game.landingPosition = new[] { new GameObject("L0"), new GameObject("L1"), new GameObject("L2"), new GameObject("L3") };
+			game.jumpPosition.transform.position = game.landingPosition[3].transform.position = cow.transform.position;  // the cow lands where it stood
+			game.touchEffect = new[] { new GameObject("E0"), new GameObject("E1"), new GameObject("E2"), new GameObject("E3") };
+			root.SetActive(true);
+			EngineLoop.Step();  // eSetup -> eTouchListner
+			var center = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+
+			Click(center);
+			Assert.Equal(3, game.CompleteCount);
+			Assert.True(game.cow_Dialog.activeSelf);
+
+			Click(center);  // the cow is still jumping: the game is in eNothing
+			Assert.Equal(3, game.CompleteCount);
+
+			EngineLoop.Run(1.5f);
+			Click(center);
+			Assert.Equal(2, game.CompleteCount);
+		}
+
+		[Fact]
+		public void GameItemReportsSuccessToTheManagerOnceEveryCheckItemSucceeded()
+		{
+			var mgrObject = new GameObject("Mgr");
+			mgrObject.tag = "MiniGameMgr";
+			var mgr = mgrObject.AddComponent<CbMiniGameMgr>();
+			var root = Plain("GameItem");
+			var item = root.AddComponent<CbGameItem_Main_S101_C0>();
+			var checks = new CbCheckItem02_S101_C0[2];
+			for (int i = 0; i < 2; i++)
+			{
+				checks[i] = new GameObject("Check" + i).AddComponent<CbCheckItem02_S101_C0>();
+				checks[i].checkCollisionItems = new GameObject[0];
+				checks[i].miniGameItemScript = item;
+			}
+			item.checkItems = checks;
+			root.SetActive(true);
+			EngineLoop.Run(0.2f);
+			Assert.False(checks[0].bStopProcess);
+
+			checks[0].SuccessStep();
+			EngineLoop.Run(0.2f);
+			Assert.Equal(0, mgr.successCount);
+			Assert.False(checks[1].bStopProcess);
+
+			checks[1].SuccessStep();
+			EngineLoop.Run(0.2f);
+			Assert.Equal(1, mgr.successCount);
+			Assert.Equal(0, mgr.failCount);
+		}
+	}
+}
