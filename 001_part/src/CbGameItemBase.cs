@@ -56,7 +56,6 @@ public class CbGameItemBase : MonoBehaviour
         bEndAction = endActionItem != null;
         for (int i = 0; i < checkItems.Length; i++)
             checkItems[i].ResetData();
-        EnableItems(false);
     }
 
     public virtual void ProcessStart()
@@ -90,7 +89,6 @@ public class CbGameItemBase : MonoBehaviour
 
     public virtual void FailCheckItem()
     {
-        EnableItems(false);
         bFailStep = true;
     }
 
