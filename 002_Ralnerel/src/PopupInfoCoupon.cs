@@ -149,11 +149,11 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 		string text;
 		if (num > 30)
 		{
-			text = PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_enddate", couponCardData.endDate);
+			text = PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_enddate", new string[]{couponCardData.endDate});
 		}
 		else
 		{
-			text = PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_dday", num.ToString());
+			text = PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_dday", new string[]{num.ToString()});
 		}
 		textArr[5].text = text;
 	}
@@ -288,7 +288,7 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 			// Other screens listening for "OnChangeShopValue" refresh their shop state from this
 			// event.
 			Messenger.Broadcast("OnChangeShopValue");
-			PritevioPlatform.GetRalnerelPopupManager().RalnerelAlertController.Show(title, submit).PreventEasyClose();
+			PritevioPlatform.GetRalnerelPopupManager().RalnerelAlertController.Show(title, submit, null).PreventEasyClose();
 		}
 		else
 		{

@@ -10,4 +10,9 @@ public class UIFont : MonoBehaviour
 
 public class BMFont
 {
+	public int charSize;
+	public int baseOffset;
+	public int texWidth;
+	public int texHeight;
+	public readonly System.Collections.Generic.Dictionary<int, string> glyphs = new System.Collections.Generic.Dictionary<int, string>();
 }
