@@ -31,6 +31,7 @@ RalnerelPopupManager: RalnerelPopupManager
 LocalizeManager: LocalizeManager
 TableDataManager: TableDataManager
 ReportManager: ReportManager
+DLAPageSelector: DLAPageSelector
 FlowController: FlowController, OptionalXmlFlow
 ApiRequestController: ApiRequestController
 HeartActionController: HeartActionController

@@ -100,7 +100,8 @@ namespace UnityEngine
 	// The plain prefab form: one line an object, "<path under the root, or . for the root>: <Behaviour>[, ...]".
 	// The built hierarchy stays outside the scene until it is instantiated. Each serialized reference field
 	// (public or [SerializeField], of a component or GameObject type) that is still empty gets a blank child
-	// object of that type, named after the field; a serialized array still unset gets an empty one.
+	// object of that type, named after the field (or the child of that name); a serialized array still unset gets the
+	// children of the child named after it, or none.
 	public static class Prefab
 	{
 		const int FillDepth = 3;
@@ -160,20 +161,31 @@ namespace UnityEngine
 				{
 					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly) continue;
 					Type ft = f.FieldType;
-					// A serialized array the scene leaves unset is empty, never null.
-					if (ft.IsArray && f.GetValue(owner) == null) { f.SetValue(owner, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+					// A serialized array the scene leaves unset is empty, never null; a child named after it holds its items.
+					if (ft.IsArray && f.GetValue(owner) == null) { f.SetValue(owner, Items(owner.transform.Find(f.Name), ft.GetElementType())); continue; }
 					if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
 					if (f.GetValue(owner) as Object != null) continue;
 					if (ft.IsAbstract || ft == typeof(Component) || ft.IsAssignableFrom(owner.GetType())) continue;
-					var go = new GameObject(f.Name, false);
-					go.transform.SetParent(owner.transform, false);
-					if (owner.gameObject.inScene) go.AttachToScene();
+					Transform named = owner.transform.Find(f.Name);
+					GameObject go = named != null ? named.gameObject : new GameObject(f.Name, false);
+					if (named == null) { go.transform.SetParent(owner.transform, false); if (owner.gameObject.inScene) go.AttachToScene(); }
 					if (ft == typeof(GameObject)) { f.SetValue(owner, go); continue; }
 					Component c = ft == typeof(Transform) ? go.transform : go.GetComponent(ft) ?? go.AddComponent(ft);
 					f.SetValue(owner, c);
 					if (depth < FillDepth) FillFields(c, depth + 1);
 				}
 			}
+		}
+
+		static Array Items(Transform holder, Type type)
+		{
+			Array items = Array.CreateInstance(type, holder == null ? 0 : holder.childCount);
+			for (int i = 0; i < items.Length; i++)
+			{
+				GameObject go = holder.GetChild(i).gameObject;
+				items.SetValue(type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : (object)(go.GetComponent(type) ?? go.AddComponent(type)), i);
+			}
+			return items;
 		}
 
 		// Builds a hierarchy from the plain form and brings it into the scene: how the start lays out a scene.
