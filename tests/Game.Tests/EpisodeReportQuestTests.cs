@@ -45,7 +45,7 @@ namespace Game.Tests
 			PritevioPlatform.EpisodeExecutor.RunEpisode("e102");
 			EngineLoop.Run(1f);
 			Assert.Equal("DLA_Main", Application.loadedLevelName);
-			Assert.NotNull(GameObject.Find("Popup_LeadPayment"));
+			Assert.Equal("Popup_LeadPayment", PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup().name);
 
 			PritevioPlatform.EpisodeExecutor.RunEpisode("e101");
 			EngineLoop.Run(1f);
