@@ -45,8 +45,15 @@ UI Root/Camera: Camera, UICamera, PlatformUiCamera
 .: DLASplashSceneController, PatchBundleResourceLoader
 ";
 
+	// DLA_Main: the starter and the main screen's parts that the landing flows find by their
+	// static instance.
 	const string MainRoot = @"
 .: MainSceneStarter
+MainUIManager: MainUIManager, HeaderController
+DLAPageSelector: DLAPageSelector
+LeadDownloadController: LeadDownloadController
+MainSceneLandingFlow: MainSceneLandingFlow
+Camera: Camera, UICamera, PlatformUiCamera
 ";
 
 	const string ReportRoot = @"

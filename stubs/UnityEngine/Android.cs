@@ -1,4 +1,4 @@
-// Stand-in for the engine's Android bridge: the activity exists, a Runnable runs at once (the frame loop is the UI thread), the device's language, country and network are this machine's, other calls return defaults.
+// Stand-in for the engine's Android bridge: the activity exists, a Runnable runs at once (the frame loop is the UI thread), the device's id, language, country and network are this machine's, other calls return defaults.
 using System;
 using System.Globalization;
 
@@ -12,6 +12,7 @@ namespace UnityEngine
 		{
 			object answer = methodName == "getLanguage" ? CultureInfo.CurrentCulture.TwoLetterISOLanguageName
 				: methodName == "getCountry" ? RegionInfo.CurrentRegion.TwoLetterISORegionName
+				: methodName == "getAndroidUUID" ? SystemInfo.deviceUniqueIdentifier
 				: methodName == "IsNetworkAccess" ? (object)(Application.internetReachability != NetworkReachability.NotReachable) : null;
 			return answer is ReturnType r ? r : Default<ReturnType>(methodName);
 		}
