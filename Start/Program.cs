@@ -43,13 +43,14 @@ UI Root/Camera: Camera, UICamera, PlatformUiCamera
 
 	const string SplashRoot = @"
 .: DLASplashSceneController, PatchBundleResourceLoader
+TitleObj: Animator
 ";
 
 	// DLA_Main: the starter and the main screen's parts that the landing flows find by their
 	// static instance.
 	const string MainRoot = @"
 .: MainSceneStarter
-MainUIManager: MainUIManager, HeaderController
+MainUIManager: MainUIManager, HeaderController, UIPanel
 DLAPageSelector: DLAPageSelector
 LeadDownloadController: LeadDownloadController
 MainSceneLandingFlow: MainSceneLandingFlow
@@ -99,7 +100,7 @@ Camera: Camera, UICamera, PlatformUiCamera
 		{
 			Spawn("PritevioPlatform", PlatformRoot, root => root.GetComponentInChildren<PlatformUiCamera>().typeGlobalValue = true);
 			Prefab.Spawn("GALog", ".: GALog");
-			Spawn("DLASplashSceneController", SplashRoot, root => root.GetComponent<DLASplashSceneController>().TitleObj.AddComponent<Animator>());
+			Prefab.Spawn("DLASplashSceneController", SplashRoot);
 		});
 		EngineLoop.RegisterScene("DLA_Main", delegate { Prefab.Spawn("MainSceneStarter", MainRoot); });
 		EngineLoop.RegisterScene("DLA_Report_Scene", delegate { Prefab.Spawn("ReportMainController", ReportRoot); });

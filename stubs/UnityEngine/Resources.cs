@@ -100,7 +100,8 @@ namespace UnityEngine
 	// The plain prefab form: one line an object, "<path under the root, or . for the root>: <Behaviour>[, ...]".
 	// The built hierarchy stays outside the scene until it is instantiated. Each serialized reference field
 	// (public or [SerializeField], of a component or GameObject type) that is still empty gets a blank child
-	// object of that type, named after the field; a serialized array still unset gets an empty one.
+	// object of that type, named after the field (a child of that name already written is used); a
+	// serialized array still unset gets an empty one.
 	public static class Prefab
 	{
 		const int FillDepth = 3;
@@ -165,9 +166,10 @@ namespace UnityEngine
 					if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
 					if (f.GetValue(owner) as Object != null) continue;
 					if (ft.IsAbstract || ft == typeof(Component) || ft.IsAssignableFrom(owner.GetType())) continue;
-					var go = new GameObject(f.Name, false);
-					go.transform.SetParent(owner.transform, false);
-					if (owner.gameObject.inScene) go.AttachToScene();
+					Transform named = owner.transform.Find(f.Name);
+					GameObject go = named != null ? named.gameObject : new GameObject(f.Name, false);
+					if (named == null) go.transform.SetParent(owner.transform, false);
+					if (named == null && owner.gameObject.inScene) go.AttachToScene();
 					if (ft == typeof(GameObject)) { f.SetValue(owner, go); continue; }
 					Component c = ft == typeof(Transform) ? go.transform : go.GetComponent(ft) ?? go.AddComponent(ft);
 					f.SetValue(owner, c);

@@ -1,6 +1,7 @@
 // Stand-in for NGUI's UIScrollView: ResetPosition lines the content up with the clip by its pivot.
 using UnityEngine;
 
+[RequireComponent(typeof(UIPanel))]
 public class UIScrollView : MonoBehaviour
 {
 	public enum Movement { Horizontal, Vertical, Unrestricted }
