@@ -31,7 +31,6 @@ RalnerelPopupManager: RalnerelPopupManager
 LocalizeManager: LocalizeManager
 TableDataManager: TableDataManager
 ReportManager: ReportManager
-DLAPageSelector: DLAPageSelector
 FlowController: FlowController, OptionalXmlFlow
 ApiRequestController: ApiRequestController
 HeartActionController: HeartActionController
