@@ -38,18 +38,37 @@ namespace Game.Tests
 			if (server != null) server.Dispose();
 		}
 
+		// The map opens the first episode not yet cleared (free here) and keeps the next one locked.
 		[Fact]
-		public void AnUnpaidEpisodeStaysClosedAndAFreeOneLeavesForItsDownload()
+		public void TheMapPlaysTheOpenEpisodeAndKeepsTheNextClosed()
+		{
+			Main();
+			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
+			EpisodeMapController map = MainUIManager.instance.CategoryUIController.episodeMapController;
+			EpisodeCell[] cells = map.GetComponentsInChildren<EpisodeCell>();
+			Assert.Equal("e102", cells[1].GetEpisodeData().ep_id);
+			Assert.True(cells[1].IsLock);
+			Assert.True(cells[0].freeObj.activeSelf);
+
+			map.OnClickEpisodePlayBtn(cells[1]);
+			EngineLoop.Run(1f);
+			Assert.Equal("DLA_Main", Application.loadedLevelName);
+			Assert.IsType<PopupLearningObjective>(PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup());
+
+			map.OnClickEpisodePlayBtn(cells[0]);
+			EngineLoop.Run(1f);
+			Assert.Equal("DLA_DownLoadScene", Application.loadedLevelName);
+		}
+
+		// An episode neither free nor bought, with too few points, opens the lead to payment.
+		[Fact]
+		public void AnUnpaidEpisodeStaysClosed()
 		{
 			Main();
 			PritevioPlatform.EpisodeExecutor.RunEpisode("e102");
 			EngineLoop.Run(1f);
 			Assert.Equal("DLA_Main", Application.loadedLevelName);
 			Assert.Equal("Popup_LeadPayment", PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup().name);
-
-			PritevioPlatform.EpisodeExecutor.RunEpisode("e101");
-			EngineLoop.Run(1f);
-			Assert.Equal("DLA_DownLoadScene", Application.loadedLevelName);
 		}
 
 		[Fact]
