@@ -54,6 +54,9 @@ MainUIManager: MainUIManager, HeaderController, UIPanel
 DLAPageSelector: DLAPageSelector
 LeadDownloadController: LeadDownloadController
 MainSceneLandingFlow: MainSceneLandingFlow
+Bottom/Option: BottomOptionView
+Bottom/Notice: BottomNoticeView
+Bottom/Faq: BottomFaqView
 Camera: Camera, UICamera, PlatformUiCamera
 ";
 

@@ -108,8 +108,11 @@ namespace Game.Tests
 		public void TheOptionsTurnTheMusicOffAndThePushOn()
 		{
 			Main();
-			PopupOption option = (PopupOption)PritevioPlatform.GetPopupManager().GetPageModalController().Show("Popup_Option", false);
-			EngineLoop.Run(1f);
+			Click(UnityEngine.Object.FindObjectOfType<BottomOptionView>(), "OnClickOption");
+			PopupOption option = (PopupOption)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
+			Click(UnityEngine.Object.FindObjectOfType<BottomOptionView>(), "OnClickOption");
+			Assert.Same(option, PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup());
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<PopupOption>());
 			option.OnClickBGSound(false);
 			Assert.False(PritevioPlatform.GetAppManager().GetObbevoPreference().IsBgmOn());
 			option.OnClickPushMessage(true);
