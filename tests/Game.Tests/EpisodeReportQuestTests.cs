@@ -82,16 +82,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheDailyAttendanceIsPaidOnceAndTheMissionsListTheRest()
+		public void TheDailyAttendanceIsPaidOnLandingAndAMissionOnItsClaim()
 		{
 			Main();
 			QuestController quests = PritevioPlatform.GetQuestManager().GetQuestController();
 			Assert.True(EngineLoop.RunUntil(() => !quests.IsAvailableOfQuestId("checkin_1"), 100000));
 			Assert.True(quests.IsAvailableOfQuestId("m_join"));
 			Assert.Equal(10, PritevioPlatform.PurchaseManager.GetPlatformPoint());
-			PopupMission mission = (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().Show("Popup_Mission2", false);
+			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.mission_main.ToString(), "0");
 			EngineLoop.Run(1f);
+			PopupMission mission = (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
 			Assert.Equal("10", mission.currentMyPoint.text);
+			Assert.Equal("50", mission.chancePoint.text);
+			MissionCard card = mission.GetComponentInChildren<MissionCard>();
+			Assert.Equal("m_join", card.missionCardData.questId);
+
+			mission.OnClickGivePoint(card.gameObject);
+			Assert.True(EngineLoop.RunUntil(() => !quests.IsAvailableOfQuestId("m_join"), 100000));
+			Assert.Equal(60, PritevioPlatform.PurchaseManager.GetPlatformPoint());
 		}
 
 		[Fact]
