@@ -34,6 +34,8 @@ ReportManager: ReportManager
 FlowController: FlowController, OptionalXmlFlow
 ApiRequestController: ApiRequestController
 HeartActionController: HeartActionController
+HeartActionController/giftHeart: HeartGift
+HeartActionController/useHeart: HeartUse
 EpisodeExecutor: EpisodeExecutor
 PurchaseManager: PurchaseManager
 QuestManager: QuestManager
@@ -61,7 +63,16 @@ Camera: Camera, UICamera, PlatformUiCamera
 ";
 
 	const string ReportRoot = @"
-.: ReportMainController
+.: ReportUIManager
+reportMainController: ReportMainController
+reportMainController/topView/profileUI: SelectedProfileUI, UITexture
+reportMainController/viewController: ReportViewController
+reportMainController/viewController/baseView/0: AllViewController
+reportMainController/viewController/baseView/1: ThemeController
+reportMainController/viewController/baseView/2: ReviewController
+reportMainController/viewController/baseView/3: IntellController
+reportMainController/viewController/baseView/4: RankTagController
+reportMainController/viewController/baseView/5: StatisMainController
 ";
 
 	// Runs until the program quits, or for the seconds given on the command line.

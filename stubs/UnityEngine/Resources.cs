@@ -101,7 +101,8 @@ namespace UnityEngine
 	// The built hierarchy stays outside the scene until it is instantiated. Each serialized reference field
 	// (public or [SerializeField], of a component or GameObject type) that is still empty gets a blank child
 	// object of that type, named after the field (a child of that name already written is used); a
-	// serialized array still unset gets the children of the child named after it, or none.
+	// serialized array or list still unset gets the children of the child named after it (each the behaviour of
+	// the item type written on it, or none), or no items.
 	public static class Prefab
 	{
 		const int FillDepth = 3;
@@ -161,8 +162,14 @@ namespace UnityEngine
 				{
 					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly) continue;
 					Type ft = f.FieldType;
-					// A serialized array the scene leaves unset is empty, never null; a child named after it holds its items.
-					if (ft.IsArray && f.GetValue(owner) == null) { f.SetValue(owner, Items(owner.transform.Find(f.Name), ft.GetElementType())); continue; }
+					// A serialized array or list the scene leaves unset is empty, never null; a child named after it holds its items.
+					bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
+					if ((ft.IsArray || list) && f.GetValue(owner) == null)
+					{
+						Array items = Items(owner.transform.Find(f.Name), list ? ft.GetGenericArguments()[0] : ft.GetElementType());
+						f.SetValue(owner, list ? Activator.CreateInstance(ft, items) : items);
+						continue;
+					}
 					if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
 					if (f.GetValue(owner) as Object != null) continue;
 					if (ft.IsAbstract || ft == typeof(Component) || ft.IsAssignableFrom(owner.GetType())) continue;
@@ -184,7 +191,7 @@ namespace UnityEngine
 			for (int i = 0; i < items.Length; i++)
 			{
 				GameObject go = holder.GetChild(i).gameObject;
-				items.SetValue(type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : (object)(go.GetComponent(type) ?? go.AddComponent(type)), i);
+				items.SetValue(type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : (object)go.GetComponent(type), i);
 			}
 			return items;
 		}

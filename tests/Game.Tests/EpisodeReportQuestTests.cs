@@ -78,7 +78,9 @@ namespace Game.Tests
 			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.report_main.ToString(), "0");
 			EngineLoop.Run(2f);
 			Assert.Equal("DLA_Report_Scene", Application.loadedLevelName);
-			Assert.NotNull(UnityEngine.Object.FindObjectOfType<ReportMainController>());
+			Assert.NotNull(ReportUIManager.instance.reportMainController);
+			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.report_theme.ToString(), "0");
+			EngineLoop.Run(1f);
 		}
 
 		[Fact]
@@ -86,7 +88,7 @@ namespace Game.Tests
 		{
 			Main();
 			QuestController quests = PritevioPlatform.GetQuestManager().GetQuestController();
-			Assert.True(EngineLoop.RunUntil(() => !quests.IsAvailableOfQuestId("checkin_1"), 100000));
+			Assert.True(EngineLoop.RunUntil(() => PritevioPlatform.GetQuestManager().GetQuestServerDataBundle() != null && !quests.IsAvailableOfQuestId("checkin_1"), 100000));
 			Assert.True(quests.IsAvailableOfQuestId("m_join"));
 			Assert.Equal(10, PritevioPlatform.PurchaseManager.GetPlatformPoint());
 			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.mission_main.ToString(), "0");
