@@ -22,6 +22,8 @@ AppManager/PlatformDateTime: PlatformDateTime
 AppManager/ObbevoPreference: ObbevoPreference
 ContentResourceController: ContentResourceController
 ContentResourceController/CutSceneManager: CutSceneManager
+ContentResourceController/pritevioAppManger: -
+ContentResourceController/iMenuObj: PopupEpisodeOption
 AccountManager: AccountManager
 AccountManager/ProfileManager: ProfileManager
 AccountManager/PlayHistoryController: PlayHistoryController
@@ -75,6 +77,13 @@ reportMainController/viewController/baseView/4: RankTagController
 reportMainController/viewController/baseView/5: StatisMainController
 ";
 
+	const string DownLoadRoot = @"
+.: DownLoadScene
+downLoadAndroid: DownLoadAndroid
+downLoadAndroid/strTipTextKeyArray/download_tip
+downLoadAndroid/strCharImgNameArray/download_char
+";
+
 	// Runs until the program quits, or for the seconds given on the command line.
 	public static int Main(string[] args)
 	{
@@ -118,6 +127,7 @@ reportMainController/viewController/baseView/5: StatisMainController
 		});
 		EngineLoop.RegisterScene("DLA_Main", delegate { Prefab.Spawn("MainSceneStarter", MainRoot); });
 		EngineLoop.RegisterScene("DLA_Report_Scene", delegate { Prefab.Spawn("ReportMainController", ReportRoot); });
+		EngineLoop.RegisterScene("DLA_DownLoadScene", delegate { Prefab.Spawn("DownLoadScene", DownLoadRoot); });
 		EngineLoop.LoadScene("DLA_SplashScene");
 	}
 

@@ -102,7 +102,8 @@ namespace UnityEngine
 	// (public or [SerializeField], of a component or GameObject type) that is still empty gets a blank child
 	// object of that type, named after the field (a child of that name already written is used); a
 	// serialized array or list still unset gets the children of the child named after it (each the behaviour of
-	// the item type written on it, or none), or no items.
+	// the item type written on it, or none; strings are the children's names), or no items; a serialized string is
+	// never null. A field the scene leaves empty is written "<path>: -".
 	public static class Prefab
 	{
 		const int FillDepth = 3;
@@ -110,6 +111,7 @@ namespace UnityEngine
 		public static GameObject Build(string name, string text)
 		{
 			var root = new GameObject(name, false);
+			var unset = new List<GameObject>();
 			foreach (string raw in text.Split('\n'))
 			{
 				string line = raw.Trim();
@@ -118,6 +120,7 @@ namespace UnityEngine
 				string path = (colon < 0 ? line : line.Substring(0, colon)).Trim();
 				GameObject go = path == "." ? root : Child(root, path);
 				if (colon < 0) continue;
+				if (line.Substring(colon + 1).Trim() == "-") { unset.Add(go); continue; }
 				foreach (string b in line.Substring(colon + 1).Split(','))
 				{
 					string typeName = b.Trim();
@@ -128,6 +131,7 @@ namespace UnityEngine
 				}
 			}
 			Fill(root);
+			foreach (GameObject go in unset) Object.DestroyImmediate(go);
 			return root;
 		}
 
@@ -162,6 +166,8 @@ namespace UnityEngine
 				{
 					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly) continue;
 					Type ft = f.FieldType;
+					// A serialized string is never null.
+					if (ft == typeof(string) && f.GetValue(owner) == null) { f.SetValue(owner, string.Empty); continue; }
 					// A serialized array or list the scene leaves unset is empty, never null; a child named after it holds its items.
 					bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
 					if ((ft.IsArray || list) && f.GetValue(owner) == null)
@@ -191,7 +197,7 @@ namespace UnityEngine
 			for (int i = 0; i < items.Length; i++)
 			{
 				GameObject go = holder.GetChild(i).gameObject;
-				items.SetValue(type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : (object)go.GetComponent(type), i);
+				items.SetValue(type == typeof(string) ? go.name : type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : (object)go.GetComponent(type), i);
 			}
 			return items;
 		}

@@ -58,6 +58,7 @@ namespace Game.Tests
 			map.OnClickEpisodePlayBtn(cells[0]);
 			EngineLoop.Run(1f);
 			Assert.Equal("DLA_DownLoadScene", Application.loadedLevelName);
+			Assert.True(EngineLoop.RunUntil(() => Application.loadedLevelName == "episode_e101", 100000));
 		}
 
 		// An episode neither free nor bought, with too few points, opens the lead to payment.
