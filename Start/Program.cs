@@ -24,6 +24,14 @@ ContentResourceController: ContentResourceController
 ContentResourceController/CutSceneManager: CutSceneManager
 ContentResourceController/pritevioAppManger: -
 ContentResourceController/iMenuObj: PopupEpisodeOption
+ContentResourceController/iMenuObj/epVoiceRadioButton/buttonArray/0
+ContentResourceController/iMenuObj/epVoiceRadioButton/buttonArray/1
+ContentResourceController/iMenuObj/epVoiceRadioButton/selectArray/0
+ContentResourceController/iMenuObj/epVoiceRadioButton/selectArray/1
+ContentResourceController/iMenuObj/epSubTitleRadioButton/buttonArray/0
+ContentResourceController/iMenuObj/epSubTitleRadioButton/buttonArray/1
+ContentResourceController/iMenuObj/epSubTitleRadioButton/selectArray/0
+ContentResourceController/iMenuObj/epSubTitleRadioButton/selectArray/1
 AccountManager: AccountManager
 AccountManager/ProfileManager: ProfileManager
 AccountManager/PlayHistoryController: PlayHistoryController
@@ -39,6 +47,7 @@ HeartActionController: HeartActionController
 HeartActionController/giftHeart: HeartGift
 HeartActionController/useHeart: HeartUse
 EpisodeExecutor: EpisodeExecutor
+EpisodeSceneChangeObserver: EpisodeSceneChangeObserver
 PurchaseManager: PurchaseManager
 QuestManager: QuestManager
 CouponManager: CouponManager

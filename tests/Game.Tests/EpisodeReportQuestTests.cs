@@ -29,7 +29,7 @@ namespace Game.Tests
 			button.transform.parent = view.transform;
 			button.AddComponent<UIEventTrigger>().onClick.Add(new EventDelegate(view, handler));
 			UICamera.Notify(button, "OnClick", null);
-			EngineLoop.Run(1f);
+			for (int i = 0; i < 30; i++) EngineLoop.Step();
 		}
 
 		public override void Dispose()
@@ -59,6 +59,33 @@ namespace Game.Tests
 			EngineLoop.Run(1f);
 			Assert.Equal("DLA_DownLoadScene", Application.loadedLevelName);
 			Assert.True(EngineLoop.RunUntil(() => Application.loadedLevelName == "episode_e101", 100000));
+		}
+
+		// After play: a chapter finished in the episode comes back in the play history on the main
+		// scene, and the map marks the episode as cleared.
+		[Fact]
+		public void AChapterFinishedInPlayComesBackInThePlayHistory()
+		{
+			Main();
+			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
+			EpisodeMapController map = MainUIManager.instance.CategoryUIController.episodeMapController;
+			map.OnClickEpisodePlayBtn(map.GetComponentsInChildren<EpisodeCell>()[0]);
+			Assert.True(EngineLoop.RunUntil(() => Application.loadedLevelName == "episode_e101", 100000));
+			foreach (string chapter in new[] { "e101_chapter1", "e101_chapter2" })
+			{
+				Application.LoadLevel(chapter);
+				EngineLoop.Run(6f);
+			}
+
+			PopupEpisodeOption menu = PritevioPlatform.GetContentResourceController().iMenuObj.GetComponent<PopupEpisodeOption>();
+			Click(menu, "OnClickShowOption");
+			Assert.Equal(0f, Time.timeScale);
+			Click(menu, "OnClickHome");
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Equal("DLA_Main", Application.loadedLevelName);
+			PlayHistoryController history = PritevioPlatform.AccountManager.PlayHistoryController;
+			Assert.True(EngineLoop.RunUntil(() => history.GetEpisodeChapterProgress("e101") == 1, 100000));
+			Assert.Equal(0, history.GetEpisodeChapterProgress("e102"));
 		}
 
 		// An episode neither free nor bought, with too few points, opens the lead to payment.
