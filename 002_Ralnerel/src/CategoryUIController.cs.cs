@@ -48,7 +48,7 @@ public class CategoryUIController : MainView
         if (cardData.isMoreApp)
         {
             RALNERELSoundPlayer.PlaySoundEff(RALNERELSoundPlayer.SoundName.ON_SOUND_LETSGO);
-            SOLVERELPageSelector.instance.GotoPage(cardData.card_link, cardData.card_id);
+            DLAPageSelector.instance.GotoPage(cardData.card_link, cardData.card_id);
         }
         else
         {
@@ -105,7 +105,7 @@ public class CategoryUIController : MainView
         {
             categoryCardDataList.AddRange(PritevioPlatform.GetTableData().GetCategoryDataController().GetCategoryCardDataBundle());
 
-            if (SOLVERELServiceClient.IsMoreAppsService("1000000005"))
+            if (DLAServiceClient.IsMoreAppsService("1000000005"))
             {
                 MoreAppsData moreAppsData = MoreAppsDataController.GetMoreAppsData("1000000005");
 

@@ -29,7 +29,7 @@ public class CouponStringTableController
 	/// Replaces [p0], [p1] and so on with the parameters in order, e.g. "[p0] days" with {"5"}
 	/// gives "5 days".
 	/// </summary>
-	public string ReturnId(string id,string[] param)
+	public string ReturnId(string id,params string[] param)
 	{
 		string tempString = id.ToLower();
 		

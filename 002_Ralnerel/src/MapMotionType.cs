@@ -12,4 +12,5 @@ public enum MapMotionType
     Once_ContinuousMove,
     Loop_AllMove,
     Loop_VerticalMove,
+    Once_ScaleMoveLoop,
 }

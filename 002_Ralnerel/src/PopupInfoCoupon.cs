@@ -288,7 +288,7 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 			// Other screens listening for "OnChangeShopValue" refresh their shop state from this
 			// event.
 			Messenger.Broadcast("OnChangeShopValue");
-			PritevioPlatform.GetRalnerelPopupManager().RalnerelAlertController.Show(title, submit).PreventEasyClose();
+			PritevioPlatform.GetRalnerelPopupManager().RalnerelAlertController.Show(title, submit, null).PreventEasyClose();
 		}
 		else
 		{

@@ -10,6 +10,7 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text) { return false; }
 		public static void Label(Rect position, string text) { }
 		public static void Label(Rect position, string text, GUIStyle style) { }
+		public static void DrawTexture(Rect position, Texture image) { }
 		public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue) { return value; }
 	}
 
