@@ -12,7 +12,7 @@ public static class Program
 {
 	// The persistent root of DLA_SplashScene and the managers that PritevioPlatform.Awake and the
 	// managers' own Awake look up among their children.
-	const string Platform = @"
+	const string PlatformRoot = @"
 .: PritevioPlatform
 AppManager: AppManager
 AppManager/LocalSessionController: LocalSessionController
@@ -41,15 +41,15 @@ CouponManager: CouponManager
 UI Root/Camera: Camera, UICamera, PlatformUiCamera
 ";
 
-	const string Splash = @"
+	const string SplashRoot = @"
 .: DLASplashSceneController, PatchBundleResourceLoader
 ";
 
-	const string Main = @"
+	const string MainRoot = @"
 .: MainSceneStarter
 ";
 
-	const string Report = @"
+	const string ReportRoot = @"
 .: ReportMainController
 ";
 
@@ -86,13 +86,16 @@ UI Root/Camera: Camera, UICamera, PlatformUiCamera
 	// Registers the scenes that the platform loads by name and loads the first one.
 	public static void SetUpScenes()
 	{
+		// The engine finds behaviours by name among the loaded assemblies: the game's is loaded first.
+		System.Reflection.Assembly.Load(typeof(PritevioPlatform).Assembly.GetName());
 		EngineLoop.RegisterScene("DLA_SplashScene", delegate
 		{
-			Spawn("PritevioPlatform", Platform, root => root.GetComponentInChildren<PlatformUiCamera>().typeGlobalValue = true);
-			Spawn("DLASplashSceneController", Splash, root => root.GetComponent<DLASplashSceneController>().TitleObj.AddComponent<Animator>());
+			Spawn("PritevioPlatform", PlatformRoot, root => root.GetComponentInChildren<PlatformUiCamera>().typeGlobalValue = true);
+			Prefab.Spawn("GALog", ".: GALog");
+			Spawn("DLASplashSceneController", SplashRoot, root => root.GetComponent<DLASplashSceneController>().TitleObj.AddComponent<Animator>());
 		});
-		EngineLoop.RegisterScene("DLA_Main", delegate { Prefab.Spawn("MainSceneStarter", Main); });
-		EngineLoop.RegisterScene("DLA_Report_Scene", delegate { Prefab.Spawn("ReportMainController", Report); });
+		EngineLoop.RegisterScene("DLA_Main", delegate { Prefab.Spawn("MainSceneStarter", MainRoot); });
+		EngineLoop.RegisterScene("DLA_Report_Scene", delegate { Prefab.Spawn("ReportMainController", ReportRoot); });
 		EngineLoop.LoadScene("DLA_SplashScene");
 	}
 

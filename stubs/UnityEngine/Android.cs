@@ -1,16 +1,25 @@
-// Stand-in for the engine's Android bridge: calls return defaults.
+// Stand-in for the engine's Android bridge: the activity exists, a Runnable runs at once (the frame loop is the UI thread), the device's language, country and network are this machine's, other calls return defaults.
 using System;
+using System.Globalization;
 
 namespace UnityEngine
 {
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
-		public void Call(string methodName, params object[] args) { }
-		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
-		public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
+		public void Call(string methodName, params object[] args) { foreach (object a in args) if (a is AndroidJavaRunnable run) run(); }
+		public ReturnType Call<ReturnType>(string methodName, params object[] args)
+		{
+			object answer = methodName == "getLanguage" ? CultureInfo.CurrentCulture.TwoLetterISOLanguageName
+				: methodName == "getCountry" ? RegionInfo.CurrentRegion.TwoLetterISORegionName
+				: methodName == "IsNetworkAccess" ? (object)(Application.internetReachability != NetworkReachability.NotReachable) : null;
+			return answer is ReturnType r ? r : Default<ReturnType>(methodName);
+		}
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Default<ReturnType>(methodName); }
+		public FieldType GetStatic<FieldType>(string fieldName) { return Default<FieldType>(fieldName); }
 		public void Dispose() { }
+
+		static T Default<T>(string name) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(name) : default(T); }
 	}
 	public class AndroidJavaClass : AndroidJavaObject
 	{

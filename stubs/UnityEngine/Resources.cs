@@ -100,7 +100,7 @@ namespace UnityEngine
 	// The plain prefab form: one line an object, "<path under the root, or . for the root>: <Behaviour>[, ...]".
 	// The built hierarchy stays outside the scene until it is instantiated. Each serialized reference field
 	// (public or [SerializeField], of a component or GameObject type) that is still empty gets a blank child
-	// object of that type, named after the field.
+	// object of that type, named after the field; a serialized array still unset gets an empty one.
 	public static class Prefab
 	{
 		const int FillDepth = 3;
@@ -160,6 +160,8 @@ namespace UnityEngine
 				{
 					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly) continue;
 					Type ft = f.FieldType;
+					// A serialized array the scene leaves unset is empty, never null.
+					if (ft.IsArray && f.GetValue(owner) == null) { f.SetValue(owner, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 					if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
 					if (f.GetValue(owner) as Object != null) continue;
 					if (ft.IsAbstract || ft == typeof(Component) || ft.IsAssignableFrom(owner.GetType())) continue;
