@@ -77,11 +77,11 @@ public class PopupSignUp : PopupUIView {
     {
     	// The component passed in is compared with the checkbox fields. Anything else only
     	// re-evaluates the start button.
-    	if (checkObj.Equals (cbTermsAgreeObj))
+    	if (checkObj.Equals (cbTermsAgreeObj.gameObject))
         {
             cbTermsAgreeObj.ChangeCheckBox();
         }
-        else if (checkObj.Equals (cbPersonalAgreeObj))
+        else if (checkObj.Equals (cbPersonalAgreeObj.gameObject))
         {
             cbPersonalAgreeObj.ChangeCheckBox();
         }

@@ -101,6 +101,7 @@ namespace UnityEngine
 	// The built hierarchy stays outside the scene until it is instantiated. Each serialized reference field
 	// (public or [SerializeField], of a component or GameObject type) that is still empty gets a blank child
 	// object of that type, named after the field; a serialized array still unset gets an empty one.
+	// A line "<path>: <Behaviour>.<field> = <path>[, ...]" sets that serialized array to the objects at those paths.
 	public static class Prefab
 	{
 		const int FillDepth = 3;
@@ -108,6 +109,7 @@ namespace UnityEngine
 		public static GameObject Build(string name, string text)
 		{
 			var root = new GameObject(name, false);
+			var arrays = new List<KeyValuePair<GameObject, string>>();
 			foreach (string raw in text.Split('\n'))
 			{
 				string line = raw.Trim();
@@ -116,6 +118,7 @@ namespace UnityEngine
 				string path = (colon < 0 ? line : line.Substring(0, colon)).Trim();
 				GameObject go = path == "." ? root : Child(root, path);
 				if (colon < 0) continue;
+				if (line.IndexOf('=') > colon) { arrays.Add(new KeyValuePair<GameObject, string>(go, line.Substring(colon + 1))); continue; }
 				foreach (string b in line.Substring(colon + 1).Split(','))
 				{
 					string typeName = b.Trim();
@@ -125,8 +128,26 @@ namespace UnityEngine
 					if (go.GetComponent(type) == null || type != typeof(Transform)) go.AddComponent(type);
 				}
 			}
+			foreach (KeyValuePair<GameObject, string> a in arrays) SetArray(root, a.Key, a.Value);
 			Fill(root);
 			return root;
+		}
+
+		static void SetArray(GameObject root, GameObject go, string spec)
+		{
+			string[] sides = spec.Split('=');
+			string[] target = sides[0].Trim().Split('.');
+			Component owner = go.GetComponent(EngineLoop.FindType(target[0]));
+			FieldInfo f = owner.GetType().GetField(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			Type et = f.FieldType.GetElementType();
+			string[] paths = sides[1].Split(',');
+			Array array = Array.CreateInstance(et, paths.Length);
+			for (int i = 0; i < paths.Length; i++)
+			{
+				GameObject e = Child(root, paths[i].Trim());
+				array.SetValue(et == typeof(GameObject) ? (object)e : e.GetComponent(et) ?? e.AddComponent(et), i);
+			}
+			f.SetValue(owner, array);
 		}
 
 		static GameObject Child(GameObject root, string path)

@@ -33,10 +33,29 @@ namespace Game.Tests
 		// A click on the button, wired to the view's handler as the scene wires it (the plain prefab holds no event lists).
 		static void Click(Component button, MonoBehaviour view, string handler)
 		{
-			UIEventTrigger trigger = button.GetComponent<UIEventTrigger>() ?? button.gameObject.AddComponent<UIEventTrigger>();
+			Click(button.gameObject, view, handler);
+		}
+
+		static void Click(GameObject button, MonoBehaviour view, string handler)
+		{
+			UIEventTrigger trigger = button.GetComponent<UIEventTrigger>() ?? button.AddComponent<UIEventTrigger>();
 			trigger.onClick.Clear();
 			trigger.onClick.Add(new EventDelegate(view, handler));
-			UICamera.Notify(button.gameObject, "OnClick", null);
+			UICamera.Notify(button, "OnClick", null);
+		}
+
+		// Text typed into the input, its change wired to the view's handler as the scene wires it.
+		static void Enter(UIInput input, MonoBehaviour view, string handler, string text)
+		{
+			input.onChange.Clear();
+			input.onChange.Add(new EventDelegate(view, handler));
+			input.value = text;
+		}
+
+		static bool AlertShown()
+		{
+			AlertPopup alert = Object.FindObjectOfType<AlertPopup>();
+			return alert != null && alert.gameObject.activeInHierarchy;
 		}
 
 		static void Run(Func<bool> until)
@@ -51,11 +70,50 @@ namespace Game.Tests
 			Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", null);
 		}
 
+		// Guest join: agreeing on first start makes a guest account, logs it in and reads its profiles.
 		[Fact]
-		public void Boots()
+		public void GuestJoinsFromTheUsageAgreement()
 		{
 			Boot();
-			Assert.False(string.IsNullOrEmpty(PritevioPlatform.GetAccountManager().GetAccountId()));
+			Assert.True(PritevioPlatform.GetAccountManager().IsGuestIdMember());
+			Assert.Equal("guest", PritevioPlatform.GetAccountManager().GetProfileManager().GetSelectedProfile().name);
+		}
+
+		// Sign-up from the account page turns the guest into a member (a malformed email is refused first);
+		// the login popup then refuses a wrong password and takes the right one.
+		[Fact]
+		public void SignUpThenLogInWithAWrongAndTheRightPassword()
+		{
+			Boot();
+			AccountManager account = PritevioPlatform.GetAccountManager();
+			PopupLoginInfo info = (PopupLoginInfo)PritevioPlatform.PopupManager.PageModalController.Show("Popup_LoginInfo");
+			Click(info.GuestButton, info, "OnClickSignUp");
+			PopupSignUp signUp = Shown<PopupSignUp>();
+			Enter(signUp.inputEmail, signUp, "OnClickEmailText", "mum.example.com");
+			Enter(signUp.inputPassWord, signUp, "OnClickPassWordText", "secret12");
+			signUp.OnClickCheckBox(signUp.cbTermsAgreeObj.gameObject);
+			signUp.OnClickCheckBox(signUp.cbPersonalAgreeObj.gameObject);
+			Click(signUp.btnStart, signUp, "OnClickSignUpButton");
+			Assert.True(AlertShown());
+
+			Enter(signUp.inputEmail, signUp, "OnClickEmailText", "mum@example.com");
+			Click(signUp.btnStart, signUp, "OnClickSignUpButton");
+			Run(() => account.GetEmail() == "mum@example.com");
+			Assert.False(account.IsGuestIdMember());
+
+			string token = account.GetAccessToken();
+			PopupLogin login = (PopupLogin)PritevioPlatform.PopupManager.PopupController.Show("Popup_Login");
+			Enter(login.inputEmail, login, "GetEmailText", "mum@example.com");
+			Enter(login.inputPassWord, login, "GetPassWordText", "wrong123");
+			Click(login.btnLogin, login, "OnClickEmailLogin");
+			Run(() => !login.gameObject.activeInHierarchy);
+			Assert.Equal(token, account.GetAccessToken());
+
+			login = (PopupLogin)PritevioPlatform.PopupManager.PopupController.Show("Popup_Login");
+			Enter(login.inputEmail, login, "GetEmailText", "mum@example.com");
+			Enter(login.inputPassWord, login, "GetPassWordText", "secret12");
+			Click(login.btnLogin, login, "OnClickEmailLogin");
+			Run(() => account.GetAccessToken() != token);
 		}
 	}
 }
