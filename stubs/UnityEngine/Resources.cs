@@ -101,7 +101,7 @@ namespace UnityEngine
 	// The built hierarchy stays outside the scene until it is instantiated. Each serialized reference field
 	// (public or [SerializeField], of a component or GameObject type) that is still empty gets a blank child
 	// object of that type, named after the field; a serialized array still unset gets an empty one.
-	// A line "<path>: <Behaviour>.<field> = <path>[, ...]" sets that serialized array to the objects at those paths.
+	// A line "<path>: <Behaviour>.<field> = <path>[, ...]" sets that serialized field (or array) to the object(s) at those paths.
 	public static class Prefab
 	{
 		const int FillDepth = 3;
@@ -139,7 +139,7 @@ namespace UnityEngine
 			string[] target = sides[0].Trim().Split('.');
 			Component owner = go.GetComponent(EngineLoop.FindType(target[0]));
 			FieldInfo f = owner.GetType().GetField(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			Type et = f.FieldType.GetElementType();
+			Type et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
 			string[] paths = sides[1].Split(',');
 			Array array = Array.CreateInstance(et, paths.Length);
 			for (int i = 0; i < paths.Length; i++)
@@ -147,7 +147,7 @@ namespace UnityEngine
 				GameObject e = Child(root, paths[i].Trim());
 				array.SetValue(et == typeof(GameObject) ? (object)e : e.GetComponent(et) ?? e.AddComponent(et), i);
 			}
-			f.SetValue(owner, array);
+			f.SetValue(owner, f.FieldType.IsArray ? array : array.GetValue(0));
 		}
 
 		static GameObject Child(GameObject root, string path)

@@ -20,6 +20,7 @@ namespace Game.Tests
 			PopupUsageAgreement agreement = Shown<PopupUsageAgreement>();
 			Click(agreement.btnConfirm, agreement, "OnClickConfirm");
 			Run(() => Application.loadedLevelName == "DLA_Main");
+			Settle();
 		}
 
 		// The view of that type once it is up.
@@ -52,15 +53,82 @@ namespace Game.Tests
 			input.value = text;
 		}
 
-		static bool AlertShown()
+		// The text of the alert on show, or null.
+		static string AlertText()
 		{
-			AlertPopup alert = Object.FindObjectOfType<AlertPopup>();
-			return alert != null && alert.gameObject.activeInHierarchy;
+			AlertPopup alert = Array.Find(Object.FindObjectsOfType<AlertPopup>(), a => a.gameObject.activeInHierarchy);
+			return alert != null ? alert.singleBodyTextLabel.text : null;
+		}
+
+		static string Text(string id)
+		{
+			return PritevioPlatform.GetLocalizeManager().ReturnId(id);
+		}
+
+		// The sign-up popup from the account page, filled in, both agreements checked, sent.
+		static PopupSignUp SignUp(string email, string password)
+		{
+			PopupLoginInfo info = (PopupLoginInfo)PritevioPlatform.PopupManager.PageModalController.Show("Popup_LoginInfo");
+			Click(info.GuestButton, info, "OnClickSignUp");
+			PopupSignUp signUp = Shown<PopupSignUp>();
+			Enter(signUp.inputEmail, signUp, "OnClickEmailText", email);
+			Enter(signUp.inputPassWord, signUp, "OnClickPassWordText", password);
+			signUp.OnClickCheckBox(signUp.cbTermsAgreeObj.gameObject);
+			signUp.OnClickCheckBox(signUp.cbPersonalAgreeObj.gameObject);
+			Click(signUp.btnStart, signUp, "OnClickSignUpButton");
+			Run(() => AlertText() != null || PritevioPlatform.GetAccountManager().GetEmail() == email);
+			Settle();
+			return signUp;
+		}
+
+		// Password change from the options page: a wrong old password is refused, the right one changes it.
+		[Fact]
+		public void PasswordChangeRefusesAWrongOldPassword()
+		{
+			Boot();
+			SignUp("dad@example.com", "secret12");
+			PopupOption option = (PopupOption)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Option");
+			Click(option.gameObject, option, "OnClickChangePassword");
+			PopupChangePassword change = Shown<PopupChangePassword>();
+			Enter(change.valueOldPassword, change, "GetOldPassword", "wrong123");
+			Enter(change.valueNewPassword, change, "GetNewPassword", "secret34");
+			Enter(change.valueCheckNewPassword, change, "GetCheckNewPassword", "secret34");
+			Click(change.btnChange, change, "OnClickChangePassword");
+			Assert.Equal(Text("alert_pwchange_pwwrong"), AlertText());
+
+			Enter(change.valueOldPassword, change, "GetOldPassword", "secret12");
+			Click(change.btnChange, change, "OnClickChangePassword");
+			Run(() => PritevioPlatform.GetAccountManager().GetPassword() == "secret34");
+			Assert.Equal(Text("pop_msg_newpwcomplete"), AlertText());
+		}
+
+		// Password reissue from the login popup: an unknown email is told so, a member's gets a new password sent.
+		[Fact]
+		public void PasswordReissueForAnUnknownAndAKnownEmail()
+		{
+			Boot();
+			SignUp("gran@example.com", "secret12");
+			PopupLogin login = (PopupLogin)PritevioPlatform.PopupManager.PopupController.Show("Popup_Login");
+			Click(login.btnFindPwd, login, "OnClickPasswordReissue");
+			PopupReissuePassword reissue = Shown<PopupReissuePassword>();
+			Enter(reissue.inputEmail, reissue, "GetEmailText", "nobody@example.com");
+			Click(reissue.btnLogin, reissue, "OnClickPasswordReissue");
+			Run(() => AlertText() == Text("error-200017"));
+
+			Enter(reissue.inputEmail, reissue, "GetEmailText", "gran@example.com");
+			Click(reissue.btnLogin, reissue, "OnClickPasswordReissue");
+			Run(() => AlertText() == Text("Alert_pw_newpwsent"));
 		}
 
 		static void Run(Func<bool> until)
 		{
 			Assert.True(EngineLoop.RunUntil(() => { System.Threading.Thread.Sleep(1); return until(); }, 3000));
+		}
+
+		// Lets the flows that follow a step (account info, the main scene again, its requests) run out.
+		static void Settle()
+		{
+			for (int i = 0; i < 120; i++) { System.Threading.Thread.Sleep(1); EngineLoop.Step(); }
 		}
 
 		public override void Dispose()
@@ -86,16 +154,9 @@ namespace Game.Tests
 		{
 			Boot();
 			AccountManager account = PritevioPlatform.GetAccountManager();
-			PopupLoginInfo info = (PopupLoginInfo)PritevioPlatform.PopupManager.PageModalController.Show("Popup_LoginInfo");
-			Click(info.GuestButton, info, "OnClickSignUp");
-			PopupSignUp signUp = Shown<PopupSignUp>();
-			Enter(signUp.inputEmail, signUp, "OnClickEmailText", "mum.example.com");
-			Enter(signUp.inputPassWord, signUp, "OnClickPassWordText", "secret12");
-			signUp.OnClickCheckBox(signUp.cbTermsAgreeObj.gameObject);
-			signUp.OnClickCheckBox(signUp.cbPersonalAgreeObj.gameObject);
-			Click(signUp.btnStart, signUp, "OnClickSignUpButton");
-			Assert.True(AlertShown());
-
+			PopupSignUp signUp = SignUp("mum.example.com", "secret12");
+			Assert.Equal(Text("alert_login_inputemail"), AlertText());
+			Assert.True(account.IsGuestIdMember());
 			Enter(signUp.inputEmail, signUp, "OnClickEmailText", "mum@example.com");
 			Click(signUp.btnStart, signUp, "OnClickSignUpButton");
 			Run(() => account.GetEmail() == "mum@example.com");
