@@ -45,8 +45,8 @@ public class DLAServiceDataParser
 		
 		if (promotionNode == null) return;
 		
-		startDate = DateTime.Parse(promotionNode.SelectSingleNode("start_date").InnerText.Trim());
-		endDate = DateTime.Parse(promotionNode.SelectSingleNode("end_date").InnerText.Trim());
+		DateTime.TryParse(promotionNode.SelectSingleNode("start_date").InnerText, out startDate);
+		DateTime.TryParse(promotionNode.SelectSingleNode("end_date").InnerText, out endDate);
 		
 		XmlNodeList productNodeList = promotionNode.SelectNodes("product");
 		products = new string[productNodeList.Count];

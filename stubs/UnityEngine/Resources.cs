@@ -100,8 +100,9 @@ namespace UnityEngine
 	// The plain prefab form: one line an object, "<path under the root, or . for the root>: <Behaviour>[, ...]".
 	// The built hierarchy stays outside the scene until it is instantiated. Each serialized reference field
 	// (public or [SerializeField], of a component or GameObject type) that is still empty gets a blank child
-	// object of that type, named after the field; a serialized array still unset gets an empty one.
-	// A line "<path>: <Behaviour>.<field> = <path>[, ...]" sets that serialized field (or array) to the object(s) at those paths.
+	// object of that type, named after the field (a child of that name already written is used); a
+	// serialized array still unset gets an empty one.
+	// A line "<path>: <Behaviour>.<field> = <path>[, ...]" sets that serialized array to the objects at those paths.
 	public static class Prefab
 	{
 		const int FillDepth = 3;
@@ -139,7 +140,7 @@ namespace UnityEngine
 			string[] target = sides[0].Trim().Split('.');
 			Component owner = go.GetComponent(EngineLoop.FindType(target[0]));
 			FieldInfo f = owner.GetType().GetField(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			Type et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+			Type et = f.FieldType.GetElementType();
 			string[] paths = sides[1].Split(',');
 			Array array = Array.CreateInstance(et, paths.Length);
 			for (int i = 0; i < paths.Length; i++)
@@ -147,7 +148,7 @@ namespace UnityEngine
 				GameObject e = Child(root, paths[i].Trim());
 				array.SetValue(et == typeof(GameObject) ? (object)e : e.GetComponent(et) ?? e.AddComponent(et), i);
 			}
-			f.SetValue(owner, f.FieldType.IsArray ? array : array.GetValue(0));
+			f.SetValue(owner, array);
 		}
 
 		static GameObject Child(GameObject root, string path)
@@ -186,9 +187,10 @@ namespace UnityEngine
 					if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
 					if (f.GetValue(owner) as Object != null) continue;
 					if (ft.IsAbstract || ft == typeof(Component) || ft.IsAssignableFrom(owner.GetType())) continue;
-					var go = new GameObject(f.Name, false);
-					go.transform.SetParent(owner.transform, false);
-					if (owner.gameObject.inScene) go.AttachToScene();
+					Transform named = owner.transform.Find(f.Name);
+					GameObject go = named != null ? named.gameObject : new GameObject(f.Name, false);
+					if (named == null) go.transform.SetParent(owner.transform, false);
+					if (named == null && owner.gameObject.inScene) go.AttachToScene();
 					if (ft == typeof(GameObject)) { f.SetValue(owner, go); continue; }
 					Component c = ft == typeof(Transform) ? go.transform : go.GetComponent(ft) ?? go.AddComponent(ft);
 					f.SetValue(owner, c);
