@@ -11,7 +11,6 @@ namespace UnityEngine
 		public static void Label(Rect position, string text) { }
 		public static void DrawTexture(Rect position, Texture image) { }
 		public static void Label(Rect position, string text, GUIStyle style) { }
-		public static void DrawTexture(Rect position, Texture image) { }
 		public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue) { return value; }
 	}
 
