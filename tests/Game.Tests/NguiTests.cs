@@ -25,6 +25,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ToastFadesOutThroughTweenAlphaThenCloses()
+		{
+			var toast = new GameObject("Toast");
+			var label = toast.AddComponent<UILabel>();
+			var popup = toast.AddComponent<ToastPopupComponent>();
+
+			popup.SlowClosePopup();  // waits one second, fades for 0.3 s, then closes
+			EngineLoop.Run(1.1f);
+			Assert.InRange(label.alpha, 0.1f, 0.9f);
+			Assert.True(toast.activeSelf);
+			EngineLoop.Run(0.3f);
+			Assert.Equal(0f, label.alpha);
+			Assert.False(toast.activeSelf);
+		}
+
+		[Fact]
 		public void ButtonKeepsItsGapFromTheRightEdgeOfTheRootsVirtualScreen()
 		{
 			Screen.width = 1280;
