@@ -149,11 +149,11 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 		string text;
 		if (num > 30)
 		{
-			text = PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_enddate", couponCardData.endDate);
+			text = PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_enddate", new string[]{couponCardData.endDate});
 		}
 		else
 		{
-			text = PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_dday", num.ToString());
+			text = PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_dday", new string[]{num.ToString()});
 		}
 		textArr[5].text = text;
 	}
