@@ -75,7 +75,7 @@ public class PopupSignUp : PopupUIView {
 
 	public void OnClickCheckBox(GameObject checkObj)
     {
-    	// The component passed in is compared with the checkbox fields. Anything else only
+    	// The object passed in is compared with the checkbox fields' objects. Anything else only
     	// re-evaluates the start button.
     	if (checkObj.Equals (cbTermsAgreeObj.gameObject))
         {
