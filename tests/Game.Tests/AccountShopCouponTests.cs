@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text.Json.Nodes;
 using Server;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -175,6 +179,76 @@ namespace Game.Tests
 			Enter(login.inputPassWord, login, "GetPassWordText", "secret12");
 			Click(login.btnLogin, login, "OnClickEmailLogin");
 			Run(() => account.GetAccessToken() != token);
+		}
+
+		// Profile create from the selector's empty cells: a guest is sent to sign up instead; a member's profiles
+		// are added one after another.
+		[Fact]
+		public void ProfileCreateFromTheSelector()
+		{
+			Boot();
+			PopupProfileSelector selector = (PopupProfileSelector)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Profile_Selector");
+			Settle();
+			selector.OnClickSelect(selector.cells[1].gameObject);
+			Assert.Equal(Text("Pop_guest_profileadd"), AlertText());
+
+			SignUp("aunt@example.com", "secret12");
+			ProfileManager profiles = PritevioPlatform.GetAccountManager().GetProfileManager();
+			foreach (string name in new[] { "Mina", "Joon" })
+			{
+				selector = (PopupProfileSelector)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Profile_Selector");
+				Settle();
+				selector.OnClickSelect(selector.cells[profiles.GetProfileCount()].gameObject);
+				PopupProfileCreate create = Shown<PopupProfileCreate>();
+				Enter(create.inputName, create, "OnClickChangeNameText", name);
+				Click(create.btnComplete, create, "OnClickCompleteButton");
+				Settle();
+			}
+			Assert.Equal(new[] { "guest", "Mina", "Joon" }, profiles.LoadProfileBundle().Select(p => p.name));
+		}
+
+		// A coupon the service made for this account, as its operator would.
+		string NewCoupon()
+		{
+			AccountManager account = PritevioPlatform.GetAccountManager();
+			using (HttpClient http = new HttpClient())
+			{
+				FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { { "account_id", account.GetAccountId() }, { "access_token", account.GetAccessToken() } });
+				return (string)JsonNode.Parse(http.PostAsync(server.BaseUrl + "/slp.coupon.create", form).Result.Content.ReadAsStringAsync().Result)["coupon_code"];
+			}
+		}
+
+		static void EnterCoupon(PopupInputCoupon input, string code)
+		{
+			Enter(input.inputCouponNumber, input, "GetInputBoxText", code);
+			input.inputCouponNumber.onSubmit.Clear();
+			input.inputCouponNumber.onSubmit.Add(new EventDelegate(input, "SubmitInputText"));
+			input.inputCouponNumber.Submit();
+		}
+
+		// Coupon entry from the coupon page: a short code leaves it unchecked, an unknown one is refused,
+		// the service's own is used and listed as the account's.
+		[Fact]
+		public void CouponEnteredOnTheCouponPage()
+		{
+			Boot();
+			SignUp("uncle@example.com", "secret12");
+			string code = NewCoupon();
+			PageCoupon page = (PageCoupon)PritevioPlatform.GetRalnerelPopupManager().GetRalnerelPageModalController().Show("Popup_Page_Coupon");
+			Click(page.gameObject, page, "OnClickAddCoupon");
+			PopupInputCoupon input = Shown<PopupInputCoupon>();
+			EnterCoupon(input, "abcd1234");
+			Assert.False(input.checkCouponNumber);
+
+			EnterCoupon(input, "ZZZZ2222ZZZZ2222");
+			Assert.Equal("ZZZZ-2222-ZZZZ-2222", input.inputCouponNumber.value);
+			Click(input.btnOk, input, "OnClickUseCoupon");
+			Run(() => AlertText() == PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_alert_notuse"));
+
+			EnterCoupon(input, code.ToLower());
+			Click(input.btnOk, input, "OnClickUseCoupon");
+			Run(() => AlertText() == PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_alert_enrollfinish"));
+			Assert.Equal(code, PritevioPlatform.GetCouponManager().ListCouponData.Single().couponCode);
 		}
 	}
 }
