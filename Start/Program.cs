@@ -39,6 +39,7 @@ PurchaseManager: PurchaseManager
 QuestManager: QuestManager
 CouponManager: CouponManager
 UI Root/Camera: Camera, UICamera, PlatformUiCamera
+UI Root/ProgressIndicatorController: ProgressIndicatorController
 ";
 
 	const string SplashRoot = @"

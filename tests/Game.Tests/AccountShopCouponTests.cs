@@ -250,5 +250,30 @@ namespace Game.Tests
 			Run(() => AlertText() == PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_alert_enrollfinish"));
 			Assert.Equal(code, PritevioPlatform.GetCouponManager().ListCouponData.Single().couponCode);
 		}
+
+		// Shop: a guest is warned before buying; a member's pass goes past the parents' lock to the store,
+		// which answers unpaid, so the purchase history stays empty.
+		[Fact]
+		public void ShopPurchaseStaysUnpaid()
+		{
+			Boot();
+			PopupShop shop = (PopupShop)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Shop_s3");
+			Settle();
+			ShopProductCell cell = shop.cellRoot.GetComponentsInChildren<ShopProductCell>()[0];
+			Click(cell, cell, "OnClick");
+			Assert.Equal(Text("Pop_guestwarn_msg"), AlertText());
+
+			SignUp("cousin@example.com", "secret12");
+			shop = (PopupShop)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Shop_s3");
+			Settle();
+			cell = shop.cellRoot.GetComponentsInChildren<ShopProductCell>()[0];
+			Click(cell, cell, "OnClick");
+			PopupKidsLock parentsLock = Shown<PopupKidsLock>();
+			((Action<bool>)typeof(PopupKidsLock).GetField("callback", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(parentsLock))(true);
+			Settle();
+			PritevioPlatform.FlowController.NextFlow(FlowName.purchase_history);
+			Settle();
+			Assert.False(PritevioPlatform.GetPurchaseManager().PurchaseHistoryController.HaveOncePurchase());
+		}
 	}
 }
