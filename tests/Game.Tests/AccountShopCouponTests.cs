@@ -129,7 +129,8 @@ namespace Game.Tests
 			Assert.True(EngineLoop.RunUntil(() => { System.Threading.Thread.Sleep(1); return until(); }, 3000));
 		}
 
-		// Lets the flows that follow a step (account info, the main scene again, its requests) run out.
+		// Lets the flows that follow a step (account info, the main scene again, its requests) and the page
+		// slides run out, as a child's pace would.
 		static void Settle()
 		{
 			for (int i = 0; i < 120; i++) { System.Threading.Thread.Sleep(1); EngineLoop.Step(); }
@@ -193,18 +194,63 @@ namespace Game.Tests
 			Assert.Equal(Text("Pop_guest_profileadd"), AlertText());
 
 			SignUp("aunt@example.com", "secret12");
+			AddProfile("Mina");
+			AddProfile("Joon");
 			ProfileManager profiles = PritevioPlatform.GetAccountManager().GetProfileManager();
-			foreach (string name in new[] { "Mina", "Joon" })
-			{
-				selector = (PopupProfileSelector)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Profile_Selector");
-				Settle();
-				selector.OnClickSelect(selector.cells[profiles.GetProfileCount()].gameObject);
-				PopupProfileCreate create = Shown<PopupProfileCreate>();
-				Enter(create.inputName, create, "OnClickChangeNameText", name);
-				Click(create.btnComplete, create, "OnClickCompleteButton");
-				Settle();
-			}
 			Assert.Equal(new[] { "guest", "Mina", "Joon" }, profiles.LoadProfileBundle().Select(p => p.name));
+		}
+
+		// A profile added from the selector's first empty cell.
+		static void AddProfile(string name)
+		{
+			PopupProfileSelector selector = (PopupProfileSelector)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Profile_Selector");
+			Settle();
+			selector.OnClickSelect(selector.cells[PritevioPlatform.GetAccountManager().GetProfileManager().GetProfileCount()].gameObject);
+			PopupProfileCreate create = Shown<PopupProfileCreate>();
+			Settle();
+			Enter(create.inputName, create, "OnClickChangeNameText", name);
+			Click(create.btnComplete, create, "OnClickCompleteButton");
+			Settle();
+		}
+
+		static AlertPopup Alert()
+		{
+			return Array.Find(Object.FindObjectsOfType<AlertPopup>(), a => a.gameObject.activeInHierarchy);
+		}
+
+		// Profile select, modify and delete from the selector: selecting a cell changes the selected profile;
+		// in edit mode a cell opens the modify popup, whose delete asks first (cancel keeps the profile).
+		[Fact]
+		public void ProfileSelectModifyAndDelete()
+		{
+			Boot();
+			SignUp("niece@example.com", "secret12");
+			AddProfile("Mina");
+			ProfileManager profiles = PritevioPlatform.GetAccountManager().GetProfileManager();
+			PopupProfileSelector selector = (PopupProfileSelector)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Profile_Selector");
+			Settle();
+			selector.OnClickSelect(selector.cells[0].gameObject);
+			Assert.Equal("guest", profiles.GetSelectedProfile().name);
+
+			Click(selector.editContainer, selector, "OnClickEdit");
+			selector.OnClickSelect(selector.cells[1].gameObject);
+			PopupProfileModify modify = Shown<PopupProfileModify>();
+			Settle();
+			Enter(modify.inputName, modify, "OnClickChangeNameText", "Minji");
+			Click(modify.btnComplete, modify, "OnClickCompleteButton");
+			Run(() => profiles.LoadProfileBundle()[1].name == "Minji");
+
+			Click(selector.editContainer, selector, "OnClickEdit");
+			selector.OnClickSelect(selector.cells[1].gameObject);
+			modify = Shown<PopupProfileModify>();
+			Settle();
+			Click(modify.gameObject, modify, "OnClickDeleteButton");
+			Click(Alert().buttonLabels[0].transform.parent.gameObject, Alert(), "OnClickLeftButton");
+			Settle();
+			Assert.Equal(2, profiles.GetProfileCount());
+			Click(modify.gameObject, modify, "OnClickDeleteButton");
+			Click(Alert().buttonLabels[1].transform.parent.gameObject, Alert(), "OnClickRightButton");
+			Run(() => profiles.GetProfileCount() == 1);
 		}
 
 		// A coupon the service made for this account, as its operator would.
