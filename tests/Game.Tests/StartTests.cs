@@ -23,5 +23,11 @@ namespace Game.Tests
 				Assert.NotEqual(0, PritevioPlatform.GetTableData().GetEpisodeDataController().GetEpisodeDataCount());
 			}
 		}
+
+		public override void Dispose()
+		{
+			Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", null);
+			base.Dispose();
+		}
 	}
 }
