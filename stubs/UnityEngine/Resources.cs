@@ -101,7 +101,7 @@ namespace UnityEngine
 	// The built hierarchy stays outside the scene until it is instantiated. Each serialized reference field
 	// (public or [SerializeField], of a component or GameObject type) that is still empty gets a blank child
 	// object of that type, named after the field (a child of that name already written is used); a
-	// serialized array still unset gets an empty one.
+	// serialized array still unset gets the children of a written child of its name, or none.
 	public static class Prefab
 	{
 		const int FillDepth = 3;
@@ -161,8 +161,21 @@ namespace UnityEngine
 				{
 					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly) continue;
 					Type ft = f.FieldType;
-					// A serialized array the scene leaves unset is empty, never null.
-					if (ft.IsArray && f.GetValue(owner) == null) { f.SetValue(owner, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+					// A serialized array the scene leaves unset is empty, never null; one of objects holds the
+					// children of a written child named after the field, in order.
+					if (ft.IsArray && f.GetValue(owner) == null)
+					{
+						Type et = ft.GetElementType();
+						Transform list = et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) ? owner.transform.Find(f.Name) : null;
+						Array items = Array.CreateInstance(et, list == null ? 0 : list.childCount);
+						for (int i = 0; i < items.Length; i++)
+						{
+							GameObject item = list.GetChild(i).gameObject;
+							items.SetValue(et == typeof(GameObject) ? item : (object)(item.GetComponent(et) ?? item.AddComponent(et)), i);
+						}
+						f.SetValue(owner, items);
+						continue;
+					}
 					if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
 					if (f.GetValue(owner) as Object != null) continue;
 					if (ft.IsAbstract || ft == typeof(Component) || ft.IsAssignableFrom(owner.GetType())) continue;
