@@ -57,8 +57,9 @@ MainSceneLandingFlow: MainSceneLandingFlow
 Camera: Camera, UICamera, PlatformUiCamera
 ";
 
+	// DLA_Report_Scene: the report's root, which holds ReportMainController.
 	const string ReportRoot = @"
-.: ReportMainController
+.: ReportUIManager
 ";
 
 	// Runs until the program quits, or for the seconds given on the command line.
@@ -103,7 +104,7 @@ Camera: Camera, UICamera, PlatformUiCamera
 			Prefab.Spawn("DLASplashSceneController", SplashRoot);
 		});
 		EngineLoop.RegisterScene("DLA_Main", delegate { Prefab.Spawn("MainSceneStarter", MainRoot); });
-		EngineLoop.RegisterScene("DLA_Report_Scene", delegate { Prefab.Spawn("ReportMainController", ReportRoot); });
+		EngineLoop.RegisterScene("DLA_Report_Scene", delegate { Prefab.Spawn("ReportUIManager", ReportRoot); });
 		EngineLoop.LoadScene("DLA_SplashScene");
 	}
 

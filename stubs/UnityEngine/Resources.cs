@@ -101,7 +101,7 @@ namespace UnityEngine
 	// The built hierarchy stays outside the scene until it is instantiated. Each serialized reference field
 	// (public or [SerializeField], of a component or GameObject type) that is still empty gets a blank child
 	// object of that type, named after the field (a child of that name already written is used); a
-	// serialized array still unset gets the children of a written child of its name, or none.
+	// serialized array or list still unset gets the children of a written child of its name, or none.
 	public static class Prefab
 	{
 		const int FillDepth = 3;
@@ -161,11 +161,12 @@ namespace UnityEngine
 				{
 					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly) continue;
 					Type ft = f.FieldType;
-					// A serialized array the scene leaves unset is empty, never null; one of objects holds the
-					// children of a written child named after the field, in order.
-					if (ft.IsArray && f.GetValue(owner) == null)
+					// A serialized array or list the scene leaves unset is empty, never null; one of objects
+					// holds the children of a written child named after the field, in order.
+					bool isList = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
+					if ((ft.IsArray || isList) && f.GetValue(owner) == null)
 					{
-						Type et = ft.GetElementType();
+						Type et = isList ? ft.GetGenericArguments()[0] : ft.GetElementType();
 						Transform list = et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) ? owner.transform.Find(f.Name) : null;
 						Array items = Array.CreateInstance(et, list == null ? 0 : list.childCount);
 						for (int i = 0; i < items.Length; i++)
@@ -173,7 +174,7 @@ namespace UnityEngine
 							GameObject item = list.GetChild(i).gameObject;
 							items.SetValue(et == typeof(GameObject) ? item : (object)(item.GetComponent(et) ?? item.AddComponent(et)), i);
 						}
-						f.SetValue(owner, items);
+						f.SetValue(owner, isList ? Activator.CreateInstance(ft, items) : items);
 						continue;
 					}
 					if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
