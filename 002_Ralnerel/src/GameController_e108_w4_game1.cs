@@ -64,7 +64,11 @@ public class GameController_e108_w4_game1 : MonoBehaviour
 
         GameEnd,
         TheEnd,
-        Non = 20
+        Non = 20,
+        // ObjController_e108_w4_1 adds the glass or vase index to these names.
+        SELECT_EF_GLASS_R1 = Success01,
+        SELECT_EF_GLASS = Fail01,
+        DEFAULT_VASE = Select01
     };
 
     // Use this for initialization

@@ -1,9 +1,9 @@
 public class MyObject 
 {
 	/// <summary>
-	/// Only the two-argument constructor sets this, so the parameterless one leaves it null.
+	/// Set by the two-argument constructor and by XmlParser when it reads a record back.
 	/// </summary>
-	public string epName{get; private set;}
+	public string epName{get; set;}
 	public int myID; 
 	public MyObject() {}
 	public MyObject(int i, string ep) 
