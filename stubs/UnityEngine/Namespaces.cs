@@ -1,2 +1,2 @@
-// Stand-in for the engine's namespaces that the files import but use nothing from (compiled into Game).
-namespace UnityEngine.SocialPlatforms { }
+// Stand-in for the engine's namespaces that the files import but use nothing from.
+namespace UnityEngine.SocialPlatforms { public static class NamespaceMarker { } }

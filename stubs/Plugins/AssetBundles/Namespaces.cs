@@ -1,2 +1,2 @@
 // Stands in for the AssetBundles plug-in: ResourceProperty only names its namespace.
-namespace AssetBundles { }
+namespace AssetBundles { public static class NamespaceMarker { } }

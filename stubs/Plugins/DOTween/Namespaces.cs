@@ -1,2 +1,2 @@
 // Stands in for DOTween: the files only name its namespace.
-namespace DG.Tweening { }
+namespace DG.Tweening { public static class NamespaceMarker { } }

@@ -1,3 +1,3 @@
 // Stands in for Doozy UI: the files only name its namespaces.
-namespace Doozy.Engine { }
-namespace Doozy.Engine.UI { }
+namespace Doozy.Engine { public static class NamespaceMarker { } }
+namespace Doozy.Engine.UI { public static class NamespaceMarker { } }

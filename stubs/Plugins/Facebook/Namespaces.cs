@@ -1,2 +1,2 @@
 // Stands in for the Facebook SDK: the files only name its namespace.
-namespace Facebook { }
+namespace Facebook { public static class NamespaceMarker { } }

@@ -1,3 +1,3 @@
 // Stands in for MiniJSON and Facebook.MiniJSON: the files only name their namespaces.
-namespace MiniJSON { }
-namespace Facebook.MiniJSON { }
+namespace MiniJSON { public static class NamespaceMarker { } }
+namespace Facebook.MiniJSON { public static class NamespaceMarker { } }

@@ -1,2 +1,2 @@
 // Stands in for Smart Localization: the files only name its namespace.
-namespace SmartLocalization { }
+namespace SmartLocalization { public static class NamespaceMarker { } }

@@ -1,3 +1,3 @@
 // Stands in for the Spine runtime and Spine.Unity: the files only name their namespaces.
-namespace Spine { }
-namespace Spine.Unity { }
+namespace Spine { public static class NamespaceMarker { } }
+namespace Spine.Unity { public static class NamespaceMarker { } }

@@ -1,2 +1,2 @@
 // Stands in for Coffee UIEffect: the files only name its namespace.
-namespace Coffee.UIEffectInternal { }
+namespace Coffee.UIEffectInternal { public static class NamespaceMarker { } }
