@@ -8,7 +8,8 @@ namespace Game.Tests
 	public class StartTests : EngineTest
 	{
 		// The start's own scenes boot a fresh device from the splash; its user accepts the usage
-		// agreement, and the main scene is reached with the tables loaded.
+		// agreement, the main scene is reached with the tables loaded, and a restart runs the landing
+		// flows through to the main scene's own.
 		[Fact]
 		public void BootReachesTheMainSceneWithTheTablesLoaded()
 		{
@@ -21,6 +22,9 @@ namespace Game.Tests
 				Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<MainSceneStarter>() != null, 200000));
 				Assert.Equal("DLA_Main", Application.loadedLevelName);
 				Assert.NotEqual(0, PritevioPlatform.GetTableData().GetEpisodeDataController().GetEpisodeDataCount());
+				// The restart logs in with the account just made.
+				Application.LoadLevel("DLA_SplashScene");
+				Assert.True(EngineLoop.RunUntil(() => !SystemGlobal.firstMainLanding, 200000));
 			}
 		}
 
