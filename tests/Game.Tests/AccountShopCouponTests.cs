@@ -143,7 +143,7 @@ namespace Game.Tests
 			Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", null);
 		}
 
-		// Guest join: agreeing on first start makes a guest account, logs it in and reads its profiles.
+		// Guest join: agreeing on first start makes a guest account, logs it in, reads its profiles.
 		[Fact]
 		public void GuestJoinsFromTheUsageAgreement()
 		{
