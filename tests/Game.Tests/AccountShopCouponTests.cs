@@ -27,6 +27,25 @@ namespace Game.Tests
 			Settle();
 		}
 
+		public override void Dispose()
+		{
+			base.Dispose();
+			if (server != null) server.Dispose();
+			Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", null);
+		}
+
+		static void Run(Func<bool> until)
+		{
+			Assert.True(EngineLoop.RunUntil(() => { System.Threading.Thread.Sleep(1); return until(); }, 3000));
+		}
+
+		// Lets the flows that follow a step (account info, the main scene again, its requests) and the page
+		// slides run out, as a child's pace would.
+		static void Settle()
+		{
+			for (int i = 0; i < 120; i++) { System.Threading.Thread.Sleep(1); EngineLoop.Step(); }
+		}
+
 		// The view of that type once it is up.
 		static T Shown<T>() where T : MonoBehaviour
 		{
@@ -60,8 +79,13 @@ namespace Game.Tests
 		// The text of the alert on show, or null.
 		static string AlertText()
 		{
-			AlertPopup alert = Array.Find(Object.FindObjectsOfType<AlertPopup>(), a => a.gameObject.activeInHierarchy);
+			AlertPopup alert = Alert();
 			return alert != null ? alert.singleBodyTextLabel.text : null;
+		}
+
+		static AlertPopup Alert()
+		{
+			return Array.Find(Object.FindObjectsOfType<AlertPopup>(), a => a.gameObject.activeInHierarchy);
 		}
 
 		static string Text(string id)
@@ -85,62 +109,36 @@ namespace Game.Tests
 			return signUp;
 		}
 
-		// Password change from the options page: a wrong old password is refused, the right one changes it.
-		[Fact]
-		public void PasswordChangeRefusesAWrongOldPassword()
+		// A profile added from the selector's first empty cell.
+		static void AddProfile(string name)
 		{
-			Boot();
-			SignUp("dad@example.com", "secret12");
-			PopupOption option = (PopupOption)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Option");
-			Click(option.gameObject, option, "OnClickChangePassword");
-			PopupChangePassword change = Shown<PopupChangePassword>();
-			Enter(change.valueOldPassword, change, "GetOldPassword", "wrong123");
-			Enter(change.valueNewPassword, change, "GetNewPassword", "secret34");
-			Enter(change.valueCheckNewPassword, change, "GetCheckNewPassword", "secret34");
-			Click(change.btnChange, change, "OnClickChangePassword");
-			Assert.Equal(Text("alert_pwchange_pwwrong"), AlertText());
-
-			Enter(change.valueOldPassword, change, "GetOldPassword", "secret12");
-			Click(change.btnChange, change, "OnClickChangePassword");
-			Run(() => PritevioPlatform.GetAccountManager().GetPassword() == "secret34");
-			Assert.Equal(Text("pop_msg_newpwcomplete"), AlertText());
+			PopupProfileSelector selector = (PopupProfileSelector)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Profile_Selector");
+			Settle();
+			selector.OnClickSelect(selector.cells[PritevioPlatform.GetAccountManager().GetProfileManager().GetProfileCount()].gameObject);
+			PopupProfileCreate create = Shown<PopupProfileCreate>();
+			Settle();
+			Enter(create.inputName, create, "OnClickChangeNameText", name);
+			Click(create.btnComplete, create, "OnClickCompleteButton");
+			Settle();
 		}
 
-		// Password reissue from the login popup: an unknown email is told so, a member's gets a new password sent.
-		[Fact]
-		public void PasswordReissueForAnUnknownAndAKnownEmail()
+		// A coupon the service made for this account, as its operator would.
+		string NewCoupon()
 		{
-			Boot();
-			SignUp("gran@example.com", "secret12");
-			PopupLogin login = (PopupLogin)PritevioPlatform.PopupManager.PopupController.Show("Popup_Login");
-			Click(login.btnFindPwd, login, "OnClickPasswordReissue");
-			PopupReissuePassword reissue = Shown<PopupReissuePassword>();
-			Enter(reissue.inputEmail, reissue, "GetEmailText", "nobody@example.com");
-			Click(reissue.btnLogin, reissue, "OnClickPasswordReissue");
-			Run(() => AlertText() == Text("error-200017"));
-
-			Enter(reissue.inputEmail, reissue, "GetEmailText", "gran@example.com");
-			Click(reissue.btnLogin, reissue, "OnClickPasswordReissue");
-			Run(() => AlertText() == Text("Alert_pw_newpwsent"));
+			AccountManager account = PritevioPlatform.GetAccountManager();
+			using (HttpClient http = new HttpClient())
+			{
+				FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { { "account_id", account.GetAccountId() }, { "access_token", account.GetAccessToken() } });
+				return (string)JsonNode.Parse(http.PostAsync(server.BaseUrl + "/slp.coupon.create", form).Result.Content.ReadAsStringAsync().Result)["coupon_code"];
+			}
 		}
 
-		static void Run(Func<bool> until)
+		static void EnterCoupon(PopupInputCoupon input, string code)
 		{
-			Assert.True(EngineLoop.RunUntil(() => { System.Threading.Thread.Sleep(1); return until(); }, 3000));
-		}
-
-		// Lets the flows that follow a step (account info, the main scene again, its requests) and the page
-		// slides run out, as a child's pace would.
-		static void Settle()
-		{
-			for (int i = 0; i < 120; i++) { System.Threading.Thread.Sleep(1); EngineLoop.Step(); }
-		}
-
-		public override void Dispose()
-		{
-			base.Dispose();
-			if (server != null) server.Dispose();
-			Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", null);
+			Enter(input.inputCouponNumber, input, "GetInputBoxText", code);
+			input.inputCouponNumber.onSubmit.Clear();
+			input.inputCouponNumber.onSubmit.Add(new EventDelegate(input, "SubmitInputText"));
+			input.inputCouponNumber.Submit();
 		}
 
 		// Guest join: agreeing on first start makes a guest account, logs it in, reads its profiles.
@@ -182,6 +180,45 @@ namespace Game.Tests
 			Run(() => account.GetAccessToken() != token);
 		}
 
+		// Password change from the options page: a wrong old password is refused, the right one changes it.
+		[Fact]
+		public void PasswordChangeRefusesAWrongOldPassword()
+		{
+			Boot();
+			SignUp("dad@example.com", "secret12");
+			PopupOption option = (PopupOption)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Option");
+			Click(option.gameObject, option, "OnClickChangePassword");
+			PopupChangePassword change = Shown<PopupChangePassword>();
+			Enter(change.valueOldPassword, change, "GetOldPassword", "wrong123");
+			Enter(change.valueNewPassword, change, "GetNewPassword", "secret34");
+			Enter(change.valueCheckNewPassword, change, "GetCheckNewPassword", "secret34");
+			Click(change.btnChange, change, "OnClickChangePassword");
+			Assert.Equal(Text("alert_pwchange_pwwrong"), AlertText());
+
+			Enter(change.valueOldPassword, change, "GetOldPassword", "secret12");
+			Click(change.btnChange, change, "OnClickChangePassword");
+			Run(() => PritevioPlatform.GetAccountManager().GetPassword() == "secret34");
+			Assert.Equal(Text("pop_msg_newpwcomplete"), AlertText());
+		}
+
+		// Password reissue from the login popup: an unknown email is told so, a member's gets a new password sent.
+		[Fact]
+		public void PasswordReissueForAnUnknownAndAKnownEmail()
+		{
+			Boot();
+			SignUp("gran@example.com", "secret12");
+			PopupLogin login = (PopupLogin)PritevioPlatform.PopupManager.PopupController.Show("Popup_Login");
+			Click(login.btnFindPwd, login, "OnClickPasswordReissue");
+			PopupReissuePassword reissue = Shown<PopupReissuePassword>();
+			Enter(reissue.inputEmail, reissue, "GetEmailText", "nobody@example.com");
+			Click(reissue.btnLogin, reissue, "OnClickPasswordReissue");
+			Run(() => AlertText() == Text("error-200017"));
+
+			Enter(reissue.inputEmail, reissue, "GetEmailText", "gran@example.com");
+			Click(reissue.btnLogin, reissue, "OnClickPasswordReissue");
+			Run(() => AlertText() == Text("Alert_pw_newpwsent"));
+		}
+
 		// Profile create from the selector's empty cells: a guest is sent to sign up instead; a member's profiles
 		// are added one after another.
 		[Fact]
@@ -198,24 +235,6 @@ namespace Game.Tests
 			AddProfile("Joon");
 			ProfileManager profiles = PritevioPlatform.GetAccountManager().GetProfileManager();
 			Assert.Equal(new[] { "guest", "Mina", "Joon" }, profiles.LoadProfileBundle().Select(p => p.name));
-		}
-
-		// A profile added from the selector's first empty cell.
-		static void AddProfile(string name)
-		{
-			PopupProfileSelector selector = (PopupProfileSelector)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Profile_Selector");
-			Settle();
-			selector.OnClickSelect(selector.cells[PritevioPlatform.GetAccountManager().GetProfileManager().GetProfileCount()].gameObject);
-			PopupProfileCreate create = Shown<PopupProfileCreate>();
-			Settle();
-			Enter(create.inputName, create, "OnClickChangeNameText", name);
-			Click(create.btnComplete, create, "OnClickCompleteButton");
-			Settle();
-		}
-
-		static AlertPopup Alert()
-		{
-			return Array.Find(Object.FindObjectsOfType<AlertPopup>(), a => a.gameObject.activeInHierarchy);
 		}
 
 		// Profile select, modify and delete from the selector: selecting a cell changes the selected profile;
@@ -251,25 +270,6 @@ namespace Game.Tests
 			Click(modify.gameObject, modify, "OnClickDeleteButton");
 			Click(Alert().buttonLabels[1].transform.parent.gameObject, Alert(), "OnClickRightButton");
 			Run(() => profiles.GetProfileCount() == 1);
-		}
-
-		// A coupon the service made for this account, as its operator would.
-		string NewCoupon()
-		{
-			AccountManager account = PritevioPlatform.GetAccountManager();
-			using (HttpClient http = new HttpClient())
-			{
-				FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { { "account_id", account.GetAccountId() }, { "access_token", account.GetAccessToken() } });
-				return (string)JsonNode.Parse(http.PostAsync(server.BaseUrl + "/slp.coupon.create", form).Result.Content.ReadAsStringAsync().Result)["coupon_code"];
-			}
-		}
-
-		static void EnterCoupon(PopupInputCoupon input, string code)
-		{
-			Enter(input.inputCouponNumber, input, "GetInputBoxText", code);
-			input.inputCouponNumber.onSubmit.Clear();
-			input.inputCouponNumber.onSubmit.Add(new EventDelegate(input, "SubmitInputText"));
-			input.inputCouponNumber.Submit();
 		}
 
 		// Coupon entry from the coupon page: a short code leaves it unchecked, an unknown one is refused,
