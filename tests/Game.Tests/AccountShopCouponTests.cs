@@ -273,7 +273,7 @@ namespace Game.Tests
 		}
 
 		// Coupon entry from the coupon page: a short code leaves it unchecked, an unknown one is refused,
-		// the service's own is used and listed as the account's.
+		// the service's own is used, listed as the account's on a card, and the card opens its details.
 		[Fact]
 		public void CouponEnteredOnTheCouponPage()
 		{
@@ -295,6 +295,13 @@ namespace Game.Tests
 			Click(input.btnOk, input, "OnClickUseCoupon");
 			Run(() => AlertText() == PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_alert_enrollfinish"));
 			Assert.Equal(code, PritevioPlatform.GetCouponManager().ListCouponData.Single().couponCode);
+
+			Click(Alert().buttonLabels[2].transform.parent.gameObject, Alert(), "OnClickCenterButton");
+			CouponCardUI card = page.wrap.transform.GetChild(0).GetComponent<CouponCardUI>();
+			Assert.True(card.gameObject.activeSelf);
+			Click(card, card, "OnClickOpenDetailCoupon");
+			PopupInfoCoupon info = Shown<PopupInfoCoupon>();
+			Assert.Equal(code, info.couponCardData.couponData.couponCode);
 		}
 
 		// Shop: a guest is warned before buying; a member's pass goes past the parents' lock to the store,
