@@ -52,6 +52,7 @@ PurchaseManager: PurchaseManager
 QuestManager: QuestManager
 CouponManager: CouponManager
 UI Root/Camera: Camera, UICamera, PlatformUiCamera
+UI Root/ProgressIndicatorController: ProgressIndicatorController
 ";
 
 	const string SplashRoot = @"
@@ -73,6 +74,7 @@ Bottom/Faq: BottomFaqView
 Camera: Camera, UICamera, PlatformUiCamera
 ";
 
+	// DLA_Report_Scene: the report's root, which holds ReportMainController.
 	const string ReportRoot = @"
 .: ReportUIManager
 reportMainController: ReportMainController
@@ -135,7 +137,7 @@ downLoadAndroid/strCharImgNameArray/download_char
 			Prefab.Spawn("DLASplashSceneController", SplashRoot);
 		});
 		EngineLoop.RegisterScene("DLA_Main", delegate { Prefab.Spawn("MainSceneStarter", MainRoot); });
-		EngineLoop.RegisterScene("DLA_Report_Scene", delegate { Prefab.Spawn("ReportMainController", ReportRoot); });
+		EngineLoop.RegisterScene("DLA_Report_Scene", delegate { Prefab.Spawn("ReportUIManager", ReportRoot); });
 		EngineLoop.RegisterScene("DLA_DownLoadScene", delegate { Prefab.Spawn("DownLoadScene", DownLoadRoot); });
 		EngineLoop.LoadScene("DLA_SplashScene");
 	}

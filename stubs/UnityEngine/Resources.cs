@@ -101,9 +101,10 @@ namespace UnityEngine
 	// The built hierarchy stays outside the scene until it is instantiated. Each serialized reference field
 	// (public or [SerializeField], of a component or GameObject type) that is still empty gets a blank child
 	// object of that type, named after the field (a child of that name already written is used); a
-	// serialized array or list still unset gets the children of the child named after it (each the behaviour of
-	// the item type written on it, or none; strings are the children's names), or no items; a serialized string is
-	// never null. A field the scene leaves empty is written "<path>: -".
+	// serialized array or list still unset gets the children of a written child of its name, or none.
+	// A line "<path>: <Behaviour>.<field> = <path>[, ...]" sets that serialized array to the objects at those paths.
+	// A string array's items are the children's names; a serialized string is never null; a field the scene leaves
+	// empty is written "<path>: -".
 	public static class Prefab
 	{
 		const int FillDepth = 3;
@@ -111,6 +112,7 @@ namespace UnityEngine
 		public static GameObject Build(string name, string text)
 		{
 			var root = new GameObject(name, false);
+			var arrays = new List<KeyValuePair<GameObject, string>>();
 			var unset = new List<GameObject>();
 			foreach (string raw in text.Split('\n'))
 			{
@@ -121,6 +123,7 @@ namespace UnityEngine
 				GameObject go = path == "." ? root : Child(root, path);
 				if (colon < 0) continue;
 				if (line.Substring(colon + 1).Trim() == "-") { unset.Add(go); continue; }
+				if (line.IndexOf('=') > colon) { arrays.Add(new KeyValuePair<GameObject, string>(go, line.Substring(colon + 1))); continue; }
 				foreach (string b in line.Substring(colon + 1).Split(','))
 				{
 					string typeName = b.Trim();
@@ -130,9 +133,27 @@ namespace UnityEngine
 					if (go.GetComponent(type) == null || type != typeof(Transform)) go.AddComponent(type);
 				}
 			}
+			foreach (KeyValuePair<GameObject, string> a in arrays) SetArray(root, a.Key, a.Value);
 			Fill(root);
 			foreach (GameObject go in unset) Object.DestroyImmediate(go);
 			return root;
+		}
+
+		static void SetArray(GameObject root, GameObject go, string spec)
+		{
+			string[] sides = spec.Split('=');
+			string[] target = sides[0].Trim().Split('.');
+			Component owner = go.GetComponent(EngineLoop.FindType(target[0]));
+			FieldInfo f = owner.GetType().GetField(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			Type et = f.FieldType.GetElementType();
+			string[] paths = sides[1].Split(',');
+			Array array = Array.CreateInstance(et, paths.Length);
+			for (int i = 0; i < paths.Length; i++)
+			{
+				GameObject e = Child(root, paths[i].Trim());
+				array.SetValue(et == typeof(GameObject) ? (object)e : e.GetComponent(et) ?? e.AddComponent(et), i);
+			}
+			f.SetValue(owner, array);
 		}
 
 		static GameObject Child(GameObject root, string path)
@@ -168,12 +189,20 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					// A serialized string is never null.
 					if (ft == typeof(string) && f.GetValue(owner) == null) { f.SetValue(owner, string.Empty); continue; }
-					// A serialized array or list the scene leaves unset is empty, never null; a child named after it holds its items.
-					bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
-					if ((ft.IsArray || list) && f.GetValue(owner) == null)
+					// A serialized array or list the scene leaves unset is empty, never null; one of objects
+					// holds the children of a written child named after the field, in order.
+					bool isList = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
+					if ((ft.IsArray || isList) && f.GetValue(owner) == null)
 					{
-						Array items = Items(owner.transform.Find(f.Name), list ? ft.GetGenericArguments()[0] : ft.GetElementType());
-						f.SetValue(owner, list ? Activator.CreateInstance(ft, items) : items);
+						Type et = isList ? ft.GetGenericArguments()[0] : ft.GetElementType();
+						Transform list = et == typeof(string) || et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) ? owner.transform.Find(f.Name) : null;
+						Array items = Array.CreateInstance(et, list == null ? 0 : list.childCount);
+						for (int i = 0; i < items.Length; i++)
+						{
+							GameObject item = list.GetChild(i).gameObject;
+							items.SetValue(et == typeof(string) ? item.name : et == typeof(GameObject) ? item : (object)(item.GetComponent(et) ?? item.AddComponent(et)), i);
+						}
+						f.SetValue(owner, isList ? Activator.CreateInstance(ft, items) : items);
 						continue;
 					}
 					if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
@@ -189,17 +218,6 @@ namespace UnityEngine
 					if (depth < FillDepth) FillFields(c, depth + 1);
 				}
 			}
-		}
-
-		static Array Items(Transform holder, Type type)
-		{
-			Array items = Array.CreateInstance(type, holder == null ? 0 : holder.childCount);
-			for (int i = 0; i < items.Length; i++)
-			{
-				GameObject go = holder.GetChild(i).gameObject;
-				items.SetValue(type == typeof(string) ? go.name : type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : (object)go.GetComponent(type), i);
-			}
-			return items;
 		}
 
 		// Builds a hierarchy from the plain form and brings it into the scene: how the start lays out a scene.

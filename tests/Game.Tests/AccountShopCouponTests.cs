@@ -1,0 +1,332 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text.Json.Nodes;
+using Server;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Account, profile, shop and coupon jobs, run from the main scene as the start builds it, against the server stand-in.
+	public class AccountShopCouponTests : EngineTest
+	{
+		ServiceServer server;
+
+		// The start's scenes on a fresh server, run to the main scene.
+		void Boot()
+		{
+			Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", null);
+			server = Program.PointAtThisMachine();
+			Program.SetUpScenes();
+			PopupUsageAgreement agreement = Shown<PopupUsageAgreement>();
+			Click(agreement.btnConfirm, agreement, "OnClickConfirm");
+			Run(() => Application.loadedLevelName == "DLA_Main");
+			Settle();
+		}
+
+		public override void Dispose()
+		{
+			base.Dispose();
+			if (server != null) server.Dispose();
+			Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", null);
+		}
+
+		static void Run(Func<bool> until)
+		{
+			Assert.True(EngineLoop.RunUntil(() => { System.Threading.Thread.Sleep(1); return until(); }, 3000));
+		}
+
+		// Lets the flows that follow a step (account info, the main scene again, its requests) and the page
+		// slides run out, as a child's pace would.
+		static void Settle()
+		{
+			for (int i = 0; i < 120; i++) { System.Threading.Thread.Sleep(1); EngineLoop.Step(); }
+		}
+
+		// The view of that type once it is up.
+		static T Shown<T>() where T : MonoBehaviour
+		{
+			T view = null;
+			Run(() => (view = Object.FindObjectOfType<T>()) != null && view.gameObject.activeInHierarchy);
+			return view;
+		}
+
+		// A click on the button, wired to the view's handler as the scene wires it (the plain prefab holds no event lists).
+		static void Click(Component button, MonoBehaviour view, string handler)
+		{
+			Click(button.gameObject, view, handler);
+		}
+
+		static void Click(GameObject button, MonoBehaviour view, string handler)
+		{
+			UIEventTrigger trigger = button.GetComponent<UIEventTrigger>() ?? button.AddComponent<UIEventTrigger>();
+			trigger.onClick.Clear();
+			trigger.onClick.Add(new EventDelegate(view, handler));
+			UICamera.Notify(button, "OnClick", null);
+		}
+
+		// Text typed into the input, its change wired to the view's handler as the scene wires it.
+		static void Enter(UIInput input, MonoBehaviour view, string handler, string text)
+		{
+			input.onChange.Clear();
+			input.onChange.Add(new EventDelegate(view, handler));
+			input.value = text;
+		}
+
+		// The text of the alert on show, or null.
+		static string AlertText()
+		{
+			AlertPopup alert = Alert();
+			return alert != null ? alert.singleBodyTextLabel.text : null;
+		}
+
+		static AlertPopup Alert()
+		{
+			return Array.Find(Object.FindObjectsOfType<AlertPopup>(), a => a.gameObject.activeInHierarchy);
+		}
+
+		static string Text(string id)
+		{
+			return PritevioPlatform.GetLocalizeManager().ReturnId(id);
+		}
+
+		// The sign-up popup from the account page, filled in, both agreements checked, sent.
+		static PopupSignUp SignUp(string email, string password)
+		{
+			PopupLoginInfo info = (PopupLoginInfo)PritevioPlatform.PopupManager.PageModalController.Show("Popup_LoginInfo");
+			Click(info.GuestButton, info, "OnClickSignUp");
+			PopupSignUp signUp = Shown<PopupSignUp>();
+			Enter(signUp.inputEmail, signUp, "OnClickEmailText", email);
+			Enter(signUp.inputPassWord, signUp, "OnClickPassWordText", password);
+			signUp.OnClickCheckBox(signUp.cbTermsAgreeObj.gameObject);
+			signUp.OnClickCheckBox(signUp.cbPersonalAgreeObj.gameObject);
+			Click(signUp.btnStart, signUp, "OnClickSignUpButton");
+			Run(() => AlertText() != null || PritevioPlatform.GetAccountManager().GetEmail() == email);
+			Settle();
+			return signUp;
+		}
+
+		// A profile added from the selector's first empty cell.
+		static void AddProfile(string name)
+		{
+			PopupProfileSelector selector = (PopupProfileSelector)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Profile_Selector");
+			Settle();
+			selector.OnClickSelect(selector.cells[PritevioPlatform.GetAccountManager().GetProfileManager().GetProfileCount()].gameObject);
+			PopupProfileCreate create = Shown<PopupProfileCreate>();
+			Settle();
+			Enter(create.inputName, create, "OnClickChangeNameText", name);
+			Click(create.btnComplete, create, "OnClickCompleteButton");
+			Settle();
+		}
+
+		// A coupon the service made for this account, as its operator would.
+		string NewCoupon()
+		{
+			AccountManager account = PritevioPlatform.GetAccountManager();
+			using (HttpClient http = new HttpClient())
+			{
+				FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { { "account_id", account.GetAccountId() }, { "access_token", account.GetAccessToken() } });
+				return (string)JsonNode.Parse(http.PostAsync(server.BaseUrl + "/slp.coupon.create", form).Result.Content.ReadAsStringAsync().Result)["coupon_code"];
+			}
+		}
+
+		static void EnterCoupon(PopupInputCoupon input, string code)
+		{
+			Enter(input.inputCouponNumber, input, "GetInputBoxText", code);
+			input.inputCouponNumber.onSubmit.Clear();
+			input.inputCouponNumber.onSubmit.Add(new EventDelegate(input, "SubmitInputText"));
+			input.inputCouponNumber.Submit();
+		}
+
+		// Guest join: agreeing on first start makes a guest account, logs it in, reads its profiles.
+		[Fact]
+		public void GuestJoinsFromTheUsageAgreement()
+		{
+			Boot();
+			Assert.True(PritevioPlatform.GetAccountManager().IsGuestIdMember());
+			Assert.Equal("guest", PritevioPlatform.GetAccountManager().GetProfileManager().GetSelectedProfile().name);
+		}
+
+		// Sign-up from the account page turns the guest into a member (a malformed email is refused first);
+		// the login popup then refuses a wrong password and takes the right one.
+		[Fact]
+		public void SignUpThenLogInWithAWrongAndTheRightPassword()
+		{
+			Boot();
+			AccountManager account = PritevioPlatform.GetAccountManager();
+			PopupSignUp signUp = SignUp("mum.example.com", "secret12");
+			Assert.Equal(Text("alert_login_inputemail"), AlertText());
+			Assert.True(account.IsGuestIdMember());
+			Enter(signUp.inputEmail, signUp, "OnClickEmailText", "mum@example.com");
+			Click(signUp.btnStart, signUp, "OnClickSignUpButton");
+			Run(() => account.GetEmail() == "mum@example.com");
+			Assert.False(account.IsGuestIdMember());
+
+			string token = account.GetAccessToken();
+			PopupLogin login = (PopupLogin)PritevioPlatform.PopupManager.PopupController.Show("Popup_Login");
+			Enter(login.inputEmail, login, "GetEmailText", "mum@example.com");
+			Enter(login.inputPassWord, login, "GetPassWordText", "wrong123");
+			Click(login.btnLogin, login, "OnClickEmailLogin");
+			Run(() => !login.gameObject.activeInHierarchy);
+			Assert.Equal(token, account.GetAccessToken());
+
+			login = (PopupLogin)PritevioPlatform.PopupManager.PopupController.Show("Popup_Login");
+			Enter(login.inputEmail, login, "GetEmailText", "mum@example.com");
+			Enter(login.inputPassWord, login, "GetPassWordText", "secret12");
+			Click(login.btnLogin, login, "OnClickEmailLogin");
+			Run(() => account.GetAccessToken() != token);
+		}
+
+		// Password change from the options page: a wrong old password is refused, the right one changes it.
+		[Fact]
+		public void PasswordChangeRefusesAWrongOldPassword()
+		{
+			Boot();
+			SignUp("dad@example.com", "secret12");
+			PopupOption option = (PopupOption)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Option");
+			Click(option.gameObject, option, "OnClickChangePassword");
+			PopupChangePassword change = Shown<PopupChangePassword>();
+			Enter(change.valueOldPassword, change, "GetOldPassword", "wrong123");
+			Enter(change.valueNewPassword, change, "GetNewPassword", "secret34");
+			Enter(change.valueCheckNewPassword, change, "GetCheckNewPassword", "secret34");
+			Click(change.btnChange, change, "OnClickChangePassword");
+			Assert.Equal(Text("alert_pwchange_pwwrong"), AlertText());
+
+			Enter(change.valueOldPassword, change, "GetOldPassword", "secret12");
+			Click(change.btnChange, change, "OnClickChangePassword");
+			Run(() => PritevioPlatform.GetAccountManager().GetPassword() == "secret34");
+			Assert.Equal(Text("pop_msg_newpwcomplete"), AlertText());
+		}
+
+		// Password reissue from the login popup: an unknown email is told so, a member's gets a new password sent.
+		[Fact]
+		public void PasswordReissueForAnUnknownAndAKnownEmail()
+		{
+			Boot();
+			SignUp("gran@example.com", "secret12");
+			PopupLogin login = (PopupLogin)PritevioPlatform.PopupManager.PopupController.Show("Popup_Login");
+			Click(login.btnFindPwd, login, "OnClickPasswordReissue");
+			PopupReissuePassword reissue = Shown<PopupReissuePassword>();
+			Enter(reissue.inputEmail, reissue, "GetEmailText", "nobody@example.com");
+			Click(reissue.btnLogin, reissue, "OnClickPasswordReissue");
+			Run(() => AlertText() == Text("error-200017"));
+
+			Enter(reissue.inputEmail, reissue, "GetEmailText", "gran@example.com");
+			Click(reissue.btnLogin, reissue, "OnClickPasswordReissue");
+			Run(() => AlertText() == Text("Alert_pw_newpwsent"));
+		}
+
+		// Profile create from the selector's empty cells: a guest is sent to sign up instead; a member's profiles
+		// are added one after another.
+		[Fact]
+		public void ProfileCreateFromTheSelector()
+		{
+			Boot();
+			PopupProfileSelector selector = (PopupProfileSelector)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Profile_Selector");
+			Settle();
+			selector.OnClickSelect(selector.cells[1].gameObject);
+			Assert.Equal(Text("Pop_guest_profileadd"), AlertText());
+
+			SignUp("aunt@example.com", "secret12");
+			AddProfile("Mina");
+			AddProfile("Joon");
+			ProfileManager profiles = PritevioPlatform.GetAccountManager().GetProfileManager();
+			Assert.Equal(new[] { "guest", "Mina", "Joon" }, profiles.LoadProfileBundle().Select(p => p.name));
+		}
+
+		// Profile select, modify and delete from the selector: selecting a cell changes the selected profile;
+		// in edit mode a cell opens the modify popup, whose delete asks first (cancel keeps the profile).
+		[Fact]
+		public void ProfileSelectModifyAndDelete()
+		{
+			Boot();
+			SignUp("niece@example.com", "secret12");
+			AddProfile("Mina");
+			ProfileManager profiles = PritevioPlatform.GetAccountManager().GetProfileManager();
+			PopupProfileSelector selector = (PopupProfileSelector)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Profile_Selector");
+			Settle();
+			selector.OnClickSelect(selector.cells[0].gameObject);
+			Assert.Equal("guest", profiles.GetSelectedProfile().name);
+
+			Click(selector.editContainer, selector, "OnClickEdit");
+			selector.OnClickSelect(selector.cells[1].gameObject);
+			PopupProfileModify modify = Shown<PopupProfileModify>();
+			Settle();
+			Enter(modify.inputName, modify, "OnClickChangeNameText", "Minji");
+			Click(modify.btnComplete, modify, "OnClickCompleteButton");
+			Run(() => profiles.LoadProfileBundle()[1].name == "Minji");
+
+			Click(selector.editContainer, selector, "OnClickEdit");
+			selector.OnClickSelect(selector.cells[1].gameObject);
+			modify = Shown<PopupProfileModify>();
+			Settle();
+			Click(modify.gameObject, modify, "OnClickDeleteButton");
+			Click(Alert().buttonLabels[0].transform.parent.gameObject, Alert(), "OnClickLeftButton");
+			Settle();
+			Assert.Equal(2, profiles.GetProfileCount());
+			Click(modify.gameObject, modify, "OnClickDeleteButton");
+			Click(Alert().buttonLabels[1].transform.parent.gameObject, Alert(), "OnClickRightButton");
+			Run(() => profiles.GetProfileCount() == 1);
+		}
+
+		// Coupon entry from the coupon page: a short code leaves it unchecked, an unknown one is refused,
+		// the service's own is used, listed as the account's on a card, and the card opens its details.
+		[Fact]
+		public void CouponEnteredOnTheCouponPage()
+		{
+			Boot();
+			SignUp("uncle@example.com", "secret12");
+			string code = NewCoupon();
+			PageCoupon page = (PageCoupon)PritevioPlatform.GetRalnerelPopupManager().GetRalnerelPageModalController().Show("Popup_Page_Coupon");
+			Click(page.gameObject, page, "OnClickAddCoupon");
+			PopupInputCoupon input = Shown<PopupInputCoupon>();
+			EnterCoupon(input, "abcd1234");
+			Assert.False(input.checkCouponNumber);
+
+			EnterCoupon(input, "ZZZZ2222ZZZZ2222");
+			Assert.Equal("ZZZZ-2222-ZZZZ-2222", input.inputCouponNumber.value);
+			Click(input.btnOk, input, "OnClickUseCoupon");
+			Run(() => AlertText() == PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_alert_notuse"));
+
+			EnterCoupon(input, code.ToLower());
+			Click(input.btnOk, input, "OnClickUseCoupon");
+			Run(() => AlertText() == PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_alert_enrollfinish"));
+			Assert.Equal(code, PritevioPlatform.GetCouponManager().ListCouponData.Single().couponCode);
+
+			Click(Alert().buttonLabels[2].transform.parent.gameObject, Alert(), "OnClickCenterButton");
+			CouponCardUI card = page.wrap.transform.GetChild(0).GetComponent<CouponCardUI>();
+			Assert.True(card.gameObject.activeSelf);
+			Click(card, card, "OnClickOpenDetailCoupon");
+			PopupInfoCoupon info = Shown<PopupInfoCoupon>();
+			Assert.Equal(code, info.couponCardData.couponData.couponCode);
+		}
+
+		// Shop: a guest is warned before buying; a member's pass goes past the parents' lock to the store,
+		// which answers unpaid, so the purchase history stays empty.
+		[Fact]
+		public void ShopPurchaseStaysUnpaid()
+		{
+			Boot();
+			PopupShop shop = (PopupShop)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Shop_s3");
+			Settle();
+			ShopProductCell cell = shop.cellRoot.GetComponentsInChildren<ShopProductCell>()[0];
+			Click(cell, cell, "OnClick");
+			Assert.Equal(Text("Pop_guestwarn_msg"), AlertText());
+
+			SignUp("cousin@example.com", "secret12");
+			shop = (PopupShop)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Shop_s3");
+			Settle();
+			cell = shop.cellRoot.GetComponentsInChildren<ShopProductCell>()[0];
+			Click(cell, cell, "OnClick");
+			PopupKidsLock parentsLock = Shown<PopupKidsLock>();
+			((Action<bool>)typeof(PopupKidsLock).GetField("callback", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(parentsLock))(true);
+			Settle();
+			PritevioPlatform.FlowController.NextFlow(FlowName.purchase_history);
+			Settle();
+			Assert.False(PritevioPlatform.GetPurchaseManager().PurchaseHistoryController.HaveOncePurchase());
+		}
+	}
+}
