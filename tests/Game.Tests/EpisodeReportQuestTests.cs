@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using Server;
 using UnityEngine;
 using Xunit;
@@ -14,12 +15,26 @@ namespace Game.Tests
 		void Main()
 		{
 			Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", null);
+			FirstLanding();
 			server = Program.PointAtThisMachine();
 			Program.SetUpScenes();
 			Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<PopupUsageAgreement>() != null, 200000));
 			UnityEngine.Object.FindObjectOfType<PopupUsageAgreement>().OnClickConfirm();
-			Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<MainSceneStarter>() != null, 200000));
-			EngineLoop.Run(3f);
+			// The landing flows run, at a child's pace, through to the quests and the day's attendance.
+			Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return Application.loadedLevelName == "DLA_Main" && Attended(); }, 20000));
+			// The attendance's gift, then its board, closed as a child closes them.
+			PopupAttendanceGift gift = null;
+			Assert.True(EngineLoop.RunUntil(() => (gift = UnityEngine.Object.FindObjectOfType<PopupAttendanceGift>()) != null && gift.gameObject.activeInHierarchy, 20000));
+			Click(gift, "OnClickClose");
+			EngineLoop.Run(1f);
+			Click(UnityEngine.Object.FindObjectOfType<PopupAttendanceCheck>(), "CloseView");
+			EngineLoop.Run(1f);
+		}
+
+		static bool Attended()
+		{
+			QuestManager quests = PritevioPlatform.GetQuestManager();
+			return quests.GetQuestController() != null && quests.GetQuestServerDataBundle() != null && !quests.GetQuestController().IsAvailableOfQuestId("checkin_1");
 		}
 
 		// A button wired to the view's handler as the scene wires it, clicked through NGUI.
@@ -32,9 +47,16 @@ namespace Game.Tests
 			for (int i = 0; i < 30; i++) EngineLoop.Step();
 		}
 
+		// The landing flags as a fresh start of the program has them (statics outlive the engine's reset).
+		static void FirstLanding()
+		{
+			SystemGlobal.firstMainLanding = SystemGlobal.firstReportLanding = SystemGlobal.firstRecommendLanding = true;
+		}
+
 		public override void Dispose()
 		{
 			base.Dispose();
+			FirstLanding();
 			if (server != null) server.Dispose();
 		}
 
@@ -116,7 +138,7 @@ namespace Game.Tests
 		{
 			Main();
 			QuestController quests = PritevioPlatform.GetQuestManager().GetQuestController();
-			Assert.True(EngineLoop.RunUntil(() => PritevioPlatform.GetQuestManager().GetQuestServerDataBundle() != null && !quests.IsAvailableOfQuestId("checkin_1"), 100000));
+			Assert.False(quests.IsAvailableOfQuestId("checkin_1"));
 			Assert.True(quests.IsAvailableOfQuestId("m_join"));
 			Assert.Equal(10, PritevioPlatform.PurchaseManager.GetPlatformPoint());
 			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.mission_main.ToString(), "0");
