@@ -106,8 +106,22 @@ namespace Game.Tests
 			Assert.Equal(1f, Time.timeScale);
 			Assert.Equal("DLA_Main", Application.loadedLevelName);
 			PlayHistoryController history = PritevioPlatform.AccountManager.PlayHistoryController;
-			Assert.True(EngineLoop.RunUntil(() => history.GetEpisodeChapterProgress("e101") == 1, 100000));
+			Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return history.GetEpisodeChapterProgress("e101") == 1; }, 20000));
 			Assert.Equal(0, history.GetEpisodeChapterProgress("e102"));
+
+			// The map stars the finished chapter; the category's reward box pays only for a whole
+			// category, and until then says so.
+			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
+			map = MainUIManager.instance.CategoryUIController.episodeMapController;
+			EngineLoop.Run(2f);
+			EpisodeCell cell = map.GetComponentsInChildren<EpisodeCell>()[0];
+			Assert.True(cell.starObj[0].activeSelf);
+			Assert.False(cell.starObj[1].activeSelf);
+			map.OnClickRewardBtn();
+			Assert.True(map.rewardBox.IsOpenBubbleMsg());
+			Assert.Equal(PritevioPlatform.GetLocalizeManager().ReturnId("Reward_box_t"), map.rewardBox.bubbleMsg.text);
+			EngineLoop.Run(1f);
+			Assert.Equal(10, PritevioPlatform.PurchaseManager.GetPlatformPoint());
 		}
 
 		// An episode neither free nor bought, with too few points, opens the lead to payment.
