@@ -142,9 +142,19 @@ namespace Game.Tests
 			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.report_main.ToString(), "0");
 			EngineLoop.Run(2f);
 			Assert.Equal("DLA_Report_Scene", Application.loadedLevelName);
-			Assert.NotNull(ReportUIManager.instance.reportMainController);
+			AllViewController overview = UnityEngine.Object.FindObjectOfType<AllViewController>();
+			Assert.True(overview.gameObject.activeSelf);
+
 			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.report_theme.ToString(), "0");
 			EngineLoop.Run(1f);
+			Assert.False(overview.gameObject.activeSelf);
+			Assert.True(UnityEngine.Object.FindObjectOfType<ThemeController>().gameObject.activeSelf);
+
+			// A page name the selector does not know leaves the page as it is.
+			DLAPageSelector.instance.GotoPage("report_nothing", "0");
+			EngineLoop.Run(1f);
+			Assert.Equal("DLA_Report_Scene", Application.loadedLevelName);
+			Assert.True(UnityEngine.Object.FindObjectOfType<ThemeController>().gameObject.activeSelf);
 		}
 
 		[Fact]
