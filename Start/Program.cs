@@ -44,8 +44,8 @@ ReportManager: ReportManager
 FlowController: FlowController, OptionalXmlFlow
 ApiRequestController: ApiRequestController
 HeartActionController: HeartActionController
-HeartActionController/giftHeart: HeartGift
-HeartActionController/useHeart: HeartUse
+HeartActionController/giftHeart: HeartGift, UISprite
+HeartActionController/useHeart: HeartUse, UISprite
 EpisodeExecutor: EpisodeExecutor
 EpisodeSceneChangeObserver: EpisodeSceneChangeObserver
 PurchaseManager: PurchaseManager

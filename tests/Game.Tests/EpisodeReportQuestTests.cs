@@ -176,6 +176,11 @@ namespace Game.Tests
 			mission.OnClickGivePoint(card.gameObject);
 			Assert.True(EngineLoop.RunUntil(() => !quests.IsAvailableOfQuestId("m_join"), 100000));
 			Assert.Equal(60, PritevioPlatform.PurchaseManager.GetPlatformPoint());
+
+			// A second claim of the one-time mission is refused and pays nothing.
+			mission.OnClickGivePoint(card.gameObject);
+			for (int i = 0; i < 200; i++) { Thread.Sleep(1); EngineLoop.Step(); }
+			Assert.Equal(60, PritevioPlatform.PurchaseManager.GetPlatformPoint());
 		}
 
 		[Fact]
