@@ -328,5 +328,29 @@ namespace Game.Tests
 			Settle();
 			Assert.False(PritevioPlatform.GetPurchaseManager().PurchaseHistoryController.HaveOncePurchase());
 		}
+
+		// Point info and coupon register, each through its request class and ApiRequestController.
+		[Fact]
+		public void PointInfoAndCouponRegisterAnswerIntoTheirResultData()
+		{
+			Boot();
+			ApiResultData answer = null;
+			PritevioPlatform.PostRequest(new ApiRequestPointInfo(r => answer = r));
+			Run(() => answer != null);
+			var point = (CheckPointResultData)answer;
+			Assert.True(point.Success());
+			Assert.Equal(PritevioPlatform.GetAccountManager().GetAccountId(), point.account_id);
+			Assert.True(int.Parse(point.POINT) >= 0);
+
+			answer = null;
+			PritevioPlatform.PostRequest(new ApiRequestCouponRegister("AAAABBBBCCCCDDDD", r => answer = r));
+			Run(() => answer != null);
+			Assert.False(((CouponRegisterResultData)answer).IsSuccessRegi());
+
+			answer = null;
+			PritevioPlatform.PostRequest(new ApiRequestCouponRegister(NewCoupon(), r => answer = r));
+			Run(() => answer != null);
+			Assert.True(((CouponRegisterResultData)answer).IsSuccessRegi());
+		}
 	}
 }
