@@ -18,17 +18,23 @@ namespace Game.Tests
 			FirstLanding();
 			server = Program.PointAtThisMachine();
 			Program.SetUpScenes();
-			Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<PopupUsageAgreement>() != null, 200000));
+			Until(() => UnityEngine.Object.FindObjectOfType<PopupUsageAgreement>() != null);
 			UnityEngine.Object.FindObjectOfType<PopupUsageAgreement>().OnClickConfirm();
 			// The landing flows run, at a child's pace, through to the quests and the day's attendance.
-			Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return Application.loadedLevelName == "DLA_Main" && Attended(); }, 20000));
+			Until(() => Application.loadedLevelName == "DLA_Main" && Attended());
 			// The attendance's gift, then its board, closed as a child closes them.
 			PopupAttendanceGift gift = null;
-			Assert.True(EngineLoop.RunUntil(() => (gift = UnityEngine.Object.FindObjectOfType<PopupAttendanceGift>()) != null && gift.gameObject.activeInHierarchy, 20000));
+			Until(() => (gift = UnityEngine.Object.FindObjectOfType<PopupAttendanceGift>()) != null && gift.gameObject.activeInHierarchy);
 			Click(gift, "OnClickClose");
 			EngineLoop.Run(1f);
 			Click(UnityEngine.Object.FindObjectOfType<PopupAttendanceCheck>(), "CloseView");
 			EngineLoop.Run(1f);
+		}
+
+		// Frames at a child's pace (the server's answers take real time) until the condition holds.
+		static void Until(Func<bool> condition)
+		{
+			Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return condition(); }, 20000));
 		}
 
 		static bool Attended()
@@ -80,7 +86,7 @@ namespace Game.Tests
 			map.OnClickEpisodePlayBtn(cells[0]);
 			EngineLoop.Run(1f);
 			Assert.Equal("DLA_DownLoadScene", Application.loadedLevelName);
-			Assert.True(EngineLoop.RunUntil(() => Application.loadedLevelName == "episode_e101", 100000));
+			Until(() => Application.loadedLevelName == "episode_e101");
 		}
 
 		// After play: a chapter finished in the episode comes back in the play history on the main
@@ -92,7 +98,7 @@ namespace Game.Tests
 			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
 			EpisodeMapController map = MainUIManager.instance.CategoryUIController.episodeMapController;
 			map.OnClickEpisodePlayBtn(map.GetComponentsInChildren<EpisodeCell>()[0]);
-			Assert.True(EngineLoop.RunUntil(() => Application.loadedLevelName == "episode_e101", 100000));
+			Until(() => Application.loadedLevelName == "episode_e101");
 			foreach (string chapter in new[] { "e101_chapter1", "e101_chapter2" })
 			{
 				Application.LoadLevel(chapter);
@@ -106,7 +112,7 @@ namespace Game.Tests
 			Assert.Equal(1f, Time.timeScale);
 			Assert.Equal("DLA_Main", Application.loadedLevelName);
 			PlayHistoryController history = PritevioPlatform.AccountManager.PlayHistoryController;
-			Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return history.GetEpisodeChapterProgress("e101") == 1; }, 20000));
+			Until(() => history.GetEpisodeChapterProgress("e101") == 1);
 			Assert.Equal(0, history.GetEpisodeChapterProgress("e102"));
 
 			// The map stars the finished chapter; the category's reward box pays only for a whole
@@ -174,7 +180,7 @@ namespace Game.Tests
 			Assert.Equal("m_join", card.missionCardData.questId);
 
 			mission.OnClickGivePoint(card.gameObject);
-			Assert.True(EngineLoop.RunUntil(() => !quests.IsAvailableOfQuestId("m_join"), 100000));
+			Until(() => !quests.IsAvailableOfQuestId("m_join"));
 			Assert.Equal(60, PritevioPlatform.PurchaseManager.GetPlatformPoint());
 
 			// A second claim of the one-time mission is refused and pays nothing.
