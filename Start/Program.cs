@@ -88,6 +88,7 @@ reportMainController/viewController/baseView/4: RankTagController
 reportMainController/viewController/baseView/5: StatisMainController
 ";
 
+	// DLA_DownLoadScene: the episode download's screen and its downloader (one tip, one picture).
 	const string DownLoadRoot = @"
 .: DownLoadScene
 downLoadAndroid: DownLoadAndroid
