@@ -101,7 +101,8 @@ namespace UnityEngine
 	// The built hierarchy stays outside the scene until it is instantiated. Each serialized reference field
 	// (public or [SerializeField], of a component or GameObject type) that is still empty gets a blank child
 	// object of that type, named after the field (a child of that name already written is used); a
-	// serialized array or list still unset gets the children of a written child of its name, or none.
+	// serialized array or list gets the children of a written child of its name (over its initial value), or, when
+	// still unset, none.
 	// A line "<path>: <Behaviour>.<field> = <path>[, ...]" sets that serialized array to the objects at those paths.
 	// A string array's items are the children's names; a serialized string is never null; a field the scene leaves
 	// empty is written "<path>: -".
@@ -192,7 +193,7 @@ namespace UnityEngine
 					// A serialized array or list the scene leaves unset is empty, never null; one of objects
 					// holds the children of a written child named after the field, in order.
 					bool isList = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
-					if ((ft.IsArray || isList) && f.GetValue(owner) == null)
+					if ((ft.IsArray || isList) && (f.GetValue(owner) == null || owner.transform.Find(f.Name) != null))
 					{
 						Type et = isList ? ft.GetGenericArguments()[0] : ft.GetElementType();
 						Transform list = et == typeof(string) || et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) ? owner.transform.Find(f.Name) : null;

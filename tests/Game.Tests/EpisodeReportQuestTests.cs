@@ -66,7 +66,8 @@ namespace Game.Tests
 			if (server != null) server.Dispose();
 		}
 
-		// The map opens the first episode not yet cleared (free here) and keeps the next one locked.
+		// The map opens the first episode not yet cleared (free here) and keeps the next one locked: a
+		// tap on it shows its learning objectives instead.
 		[Fact]
 		public void TheMapPlaysTheOpenEpisodeAndKeepsTheNextClosed()
 		{
@@ -81,7 +82,9 @@ namespace Game.Tests
 			map.OnClickEpisodePlayBtn(cells[1]);
 			EngineLoop.Run(1f);
 			Assert.Equal("DLA_Main", Application.loadedLevelName);
-			Assert.IsType<PopupLearningObjective>(PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup());
+			PopupLearningObjective objective = (PopupLearningObjective)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
+			Assert.Equal("e102", objective.listCenterObj[2].GetEpisodeData().ep_id);
+			Assert.Same(objective.listCenterObj[2].gameObject, objective.uiCOC.centeredObject);
 
 			map.OnClickEpisodePlayBtn(cells[0]);
 			EngineLoop.Run(1f);
