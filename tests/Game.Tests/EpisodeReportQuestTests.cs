@@ -153,6 +153,8 @@ namespace Game.Tests
 			Assert.Equal("DLA_Report_Scene", Application.loadedLevelName);
 			AllViewController overview = UnityEngine.Object.FindObjectOfType<AllViewController>();
 			Assert.True(overview.gameObject.activeSelf);
+			// A first visit with no report of its own is offered the sample report.
+			Until(() => PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup() is PopupSampleReport);
 
 			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.report_theme.ToString(), "0");
 			EngineLoop.Run(1f);
