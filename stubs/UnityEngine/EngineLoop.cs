@@ -91,7 +91,7 @@ namespace UnityEngine
 			return condition();
 		}
 
-		// One frame: Start, FixedUpdate, invokes, Update, coroutines, LateUpdate, end of frame, destruction.
+		// One frame: Start, FixedUpdate, invokes, Update, coroutines, LateUpdate, OnGUI, end of frame, destruction.
 		public static void Step()
 		{
 			Time.Advance(FrameTime);
@@ -103,6 +103,7 @@ namespace UnityEngine
 			ForEachBehaviour("Update");
 			ResumeCoroutines(Phase.Update);
 			ForEachBehaviour("LateUpdate");
+			ForEachBehaviour("OnGUI");
 			ResumeCoroutines(Phase.EndOfFrame);
 			RunDestroys();
 			if (pendingScene != null) LoadScene(pendingScene);

@@ -1,4 +1,4 @@
-// Stand-in for the engine's immediate-mode GUI: nothing is drawn and no control is ever clicked or moved.
+// Stand-in for the engine's immediate-mode GUI: nothing is drawn; a button is clicked when the mouse is released over it.
 namespace UnityEngine
 {
 	public static class GUI
@@ -7,7 +7,15 @@ namespace UnityEngine
 		public static Color color { get; set; } = Color.white;
 		public static bool changed { get; set; }
 
-		public static bool Button(Rect position, string text) { return false; }
+		internal static Vector2 areaOffset;
+
+		// True in the frame the left button is released over the button's rect (GUI space: y down from the top).
+		public static bool Button(Rect position, string text)
+		{
+			Vector3 mouse = Input.mousePosition;
+			Vector2 point = new Vector2(mouse.x - areaOffset.x, Screen.height - mouse.y - areaOffset.y);
+			return Input.GetMouseButtonUp(0) && position.Contains(point);
+		}
 		public static void Label(Rect position, string text) { }
 		public static void DrawTexture(Rect position, Texture image) { }
 		public static void Label(Rect position, string text, GUIStyle style) { }
@@ -16,8 +24,8 @@ namespace UnityEngine
 
 	public static class GUILayout
 	{
-		public static void BeginArea(Rect screenRect, string text, GUIStyle style) { }
-		public static void EndArea() { }
+		public static void BeginArea(Rect screenRect, string text, GUIStyle style) { GUI.areaOffset = screenRect.position; }
+		public static void EndArea() { GUI.areaOffset = Vector2.zero; }
 	}
 
 	public class GUISkin : ScriptableObject

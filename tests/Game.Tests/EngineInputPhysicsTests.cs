@@ -15,6 +15,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AClickOnTheLanguageButtonSwitchesTheEpisodesLanguage()
+		{
+			World.langIdx = 0;
+			new GameObject("Language").AddComponent<SelectLanguage>();
+			Click(50f, 300f);  // below the button (GUI space counts down from the top)
+			Assert.Equal(0, World.langIdx);
+			Click(50f, 720f - 25f);
+			Assert.Equal(1, World.langIdx);
+			Click(50f, 720f - 25f);
+			Assert.Equal(0, World.langIdx);
+		}
+
+		[Fact]
 		public void AClickSendsOnMouseDownToTheColliderUnderTheMouse()
 		{
 			var cam = new GameObject("Camera").AddComponent<Camera>();
