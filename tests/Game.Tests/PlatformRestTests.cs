@@ -1,0 +1,107 @@
+using System;
+using System.Threading;
+using Server;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The rest of the platform's jobs from the main scene: hearts, rotation play, fonts, goals and the
+	// main screen's other popups.
+	public class PlatformRestTests : EngineTest
+	{
+		ServiceServer server;
+
+		// Boots to the main scene as EpisodeReportQuestTests does, the day's attendance closed.
+		void Main()
+		{
+			Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", null);
+			FirstLanding();
+			server = Program.PointAtThisMachine();
+			Program.SetUpScenes();
+			Until(() => UnityEngine.Object.FindObjectOfType<PopupUsageAgreement>() != null);
+			UnityEngine.Object.FindObjectOfType<PopupUsageAgreement>().OnClickConfirm();
+			QuestManager quests = PritevioPlatform.GetQuestManager();
+			Until(() => Application.loadedLevelName == "DLA_Main" && quests.GetQuestController() != null && quests.GetQuestServerDataBundle() != null && !quests.GetQuestController().IsAvailableOfQuestId("checkin_1"));
+			PopupAttendanceGift gift = null;
+			Until(() => (gift = UnityEngine.Object.FindObjectOfType<PopupAttendanceGift>()) != null && gift.gameObject.activeInHierarchy);
+			gift.OnClickClose();
+			EngineLoop.Run(1f);
+			UnityEngine.Object.FindObjectOfType<PopupAttendanceCheck>().CloseView();
+			EngineLoop.Run(1f);
+		}
+
+		static void Until(Func<bool> condition)
+		{
+			Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return condition(); }, 20000));
+		}
+
+		// A button wired to the view's handler as the scene wires it, clicked through NGUI.
+		static void Click(MonoBehaviour view, string handler)
+		{
+			GameObject button = new GameObject(handler);
+			button.transform.parent = view.transform;
+			button.AddComponent<UIEventTrigger>().onClick.Add(new EventDelegate(view, handler));
+			UICamera.Notify(button, "OnClick", null);
+			for (int i = 0; i < 30; i++) EngineLoop.Step();
+		}
+
+		static void FirstLanding()
+		{
+			SystemGlobal.firstMainLanding = SystemGlobal.firstReportLanding = SystemGlobal.firstRecommendLanding = true;
+		}
+
+		public override void Dispose()
+		{
+			base.Dispose();
+			FirstLanding();
+			if (server != null) server.Dispose();
+		}
+
+		static UILabel Points()
+		{
+			return MainUIManager.instance.GetComponentInChildren<HeaderPointView>().mainText;
+		}
+
+		// A claimed mission's heart flies to the header, which counts the points when it lands; a
+		// locked episode costs more points than a new user can gather, so none are spent.
+		[Fact]
+		public void HeartsAreGivenOnAClaimAndNotSpentBeyondThePoints()
+		{
+			Main();
+			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.mission_main.ToString(), "0");
+			EngineLoop.Run(1f);
+			PopupMission mission = (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
+			mission.OnClickGivePoint(mission.GetComponentInChildren<MissionCard>().gameObject);
+			HeartGift gift = null;
+			Until(() => (gift = PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartGift>().Length > 1 ? PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartGift>()[1] : null) != null);
+			Assert.Equal("+50", gift.labelPoint.text);
+			EngineLoop.Run(3f);
+			Assert.Equal("60", Points().text);
+			Assert.Single(PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartGift>(true));
+			PritevioPlatform.GetPopupManager().Clear();
+
+			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
+			EpisodeMapController map = MainUIManager.instance.CategoryUIController.episodeMapController;
+			map.OnClickEpisodePlayBtn(map.GetComponentsInChildren<EpisodeCell>()[1]);
+			EngineLoop.Run(1f);
+			PopupLearningObjective objective = (PopupLearningObjective)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
+			objective.OnClickEpisode(objective.listCenterObj[2]);
+			EngineLoop.Run(2f);
+			Assert.Equal("Popup_LeadPayment", PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup().name);
+			Assert.Single(PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartUse>());
+			Assert.Equal(60, PritevioPlatform.PurchaseManager.GetPlatformPoint());
+		}
+
+
+		// The splash's font manager reads the content host's font list, keeps it for an offline start
+		// and, with no font bundle for the language, keeps the built-in fonts and lets the patch go on.
+		[Fact]
+		public void TheSplashKeepsTheBuiltInFontsWithoutABundle()
+		{
+			Main();
+			Assert.Null(UnityEngine.Object.FindObjectOfType<FontManager>());
+			Assert.Contains("<root>", Ralnerel.Util.LocalMemory.Load<string>("dla_font_xmldata"));
+		}
+	}
+}
