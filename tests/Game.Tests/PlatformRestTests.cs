@@ -103,5 +103,21 @@ namespace Game.Tests
 			Assert.Null(UnityEngine.Object.FindObjectOfType<FontManager>());
 			Assert.Contains("<root>", Ralnerel.Util.LocalMemory.Load<string>("dla_font_xmldata"));
 		}
+
+		// A link to a sister app shows its level and age from the app list; its start button, the app
+		// not installed, asks the parents' lock before the store.
+		[Fact]
+		public void TheMoreAppsPopupShowsTheAppAndLocksTheStore()
+		{
+			Main();
+			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.moreapp_dlalv3.ToString(), "1000000005");
+			EngineLoop.Run(1f);
+			PopupMoreApps apps = (PopupMoreApps)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
+			Assert.Equal("Popup_MoreAppsDLA3", apps.name);
+			Assert.Equal("1", apps.msgLabel.text);
+			Assert.Equal("3-7", apps.ageLabel.text);
+			Click(apps, "OnClickStartBtn");
+			Assert.Equal("Popup_KidsLock_s3", PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup().name);
+		}
 	}
 }
