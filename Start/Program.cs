@@ -86,6 +86,22 @@ reportMainController/viewController/baseView/2: ReviewController
 reportMainController/viewController/baseView/3: IntellController
 reportMainController/viewController/baseView/4: RankTagController
 reportMainController/viewController/baseView/5: StatisMainController
+reportMainController/viewController/baseView/5/viewController: StatisViewController
+reportMainController/viewController/baseView/5/viewController/statisViewArray/0: StatisView
+reportMainController/viewController/baseView/5/viewController/statisViewArray/0/goalBtnColor: ApplyColor, UISprite
+reportMainController/viewController/baseView/5/viewController/statisViewArray/0/graphMotion/0: GraphMotion
+reportMainController/viewController/baseView/5/viewController/statisViewArray/0/graphMotion/1: GraphMotion
+reportMainController/viewController/baseView/5/viewController/statisViewArray/0/graphMotion/1/prgBarArray/0: UIProgressBar
+reportMainController/viewController/baseView/5/viewController/statisViewArray/1: StatisView
+reportMainController/viewController/baseView/5/viewController/statisViewArray/1/goalBtnColor: ApplyColor, UISprite
+reportMainController/viewController/baseView/5/viewController/statisViewArray/1/graphMotion/0: GraphMotion
+reportMainController/viewController/baseView/5/viewController/statisViewArray/1/graphMotion/1: GraphMotion
+reportMainController/viewController/baseView/5/viewController/statisViewArray/1/graphMotion/1/prgBarArray/0: UIProgressBar
+reportMainController/viewController/baseView/5/viewController/statisViewArray/2: StatisView
+reportMainController/viewController/baseView/5/viewController/statisViewArray/2/goalBtnColor: ApplyColor, UISprite
+reportMainController/viewController/baseView/5/viewController/statisViewArray/2/graphMotion/0: GraphMotion
+reportMainController/viewController/baseView/5/viewController/statisViewArray/2/graphMotion/1: GraphMotion
+reportMainController/viewController/baseView/5/viewController/statisViewArray/2/graphMotion/1/prgBarArray/0: UIProgressBar
 ";
 
 	// DLA_DownLoadScene: the episode download's screen and its downloader (one tip, one picture).

@@ -46,6 +46,12 @@ namespace Game.Tests
 			for (int i = 0; i < 30; i++) EngineLoop.Step();
 		}
 
+		static void Enter(UIInput input, MonoBehaviour view, string handler, string text)
+		{
+			input.onChange.Add(new EventDelegate(view, handler));
+			input.value = text;
+		}
+
 		static void FirstLanding()
 		{
 			SystemGlobal.firstMainLanding = SystemGlobal.firstReportLanding = SystemGlobal.firstRecommendLanding = true;
@@ -118,6 +124,65 @@ namespace Game.Tests
 			Assert.Equal("3-7", apps.ageLabel.text);
 			Click(apps, "OnClickStartBtn");
 			Assert.Equal("Popup_KidsLock_s3", PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup().name);
+		}
+
+		// The statistics page's goal: a guest's sample report refuses it; a signed-up parent whose
+		// child has played picks one of the four goals, is told of the change, and finds it chosen
+		// when the popup opens again.
+		[Fact]
+		public void AParentSetsTheChildsGoalAndAGuestCannot()
+		{
+			Main();
+			Report(DLAPageSelector.PageType.report_stat);
+			StatisView view = UnityEngine.Object.FindObjectOfType<StatisViewController>().statisViewArray[0];
+			Click(view, "OnClickGoalSettingBtn");
+			Assert.Null(UnityEngine.Object.FindObjectOfType<PopupGoalSetting>());
+
+			PopupLoginInfo info = (PopupLoginInfo)PritevioPlatform.PopupManager.PageModalController.Show("Popup_LoginInfo");
+			Click(info, "OnClickSignUp");
+			PopupSignUp signUp = UnityEngine.Object.FindObjectOfType<PopupSignUp>();
+			Enter(signUp.inputEmail, signUp, "OnClickEmailText", "mum@example.com");
+			Enter(signUp.inputPassWord, signUp, "OnClickPassWordText", "secret12");
+			signUp.OnClickCheckBox(signUp.cbTermsAgreeObj.gameObject);
+			signUp.OnClickCheckBox(signUp.cbPersonalAgreeObj.gameObject);
+			Click(signUp, "OnClickSignUpButton");
+			Until(() => PritevioPlatform.GetAccountManager().GetEmail() == "mum@example.com");
+			PritevioPlatform.EpisodeExecutor.RunEpisode("e101");
+			Until(() => Application.loadedLevelName == "episode_e101");
+			foreach (string chapter in new[] { "e101_chapter1", "e101_chapter2" })
+			{
+				Application.LoadLevel(chapter);
+				EngineLoop.Run(6f);
+			}
+			Click(PritevioPlatform.GetContentResourceController().iMenuObj.GetComponent<PopupEpisodeOption>(), "OnClickHome");
+			Until(() => PritevioPlatform.GetReportManager().IsProfileReportData());
+
+			Report(DLAPageSelector.PageType.report_stat);
+			view = UnityEngine.Object.FindObjectOfType<StatisViewController>().statisViewArray[0];
+			Click(view, "OnClickGoalSettingBtn");
+			PopupGoalSetting goal = (PopupGoalSetting)PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup();
+			ReportDataManager data = ReportStaticManager.Instance.GetReportDataManager();
+			Assert.Equal(10, data.GoalTime_Count);
+			Assert.True(goal.goalRadioButton.selectArray[0].activeSelf);
+			goal.OnClickGoalBtn(2);
+			Assert.Equal(30, data.GoalTime_Count);
+			Click(goal, "CloseView");
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<ToastMessage>());
+
+			Click(view, "OnClickGoalSettingBtn");
+			Assert.True(goal.goalRadioButton.selectArray[2].activeSelf);
+			Assert.False(goal.goalRadioButton.selectArray[0].activeSelf);
+		}
+
+		// The report scene at that page, past the first visit's sample report.
+		static void Report(DLAPageSelector.PageType page)
+		{
+			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.report_main.ToString(), "0");
+			Until(() => Application.loadedLevelName == "DLA_Report_Scene");
+			EngineLoop.Run(2f);
+			PritevioPlatform.GetPopupManager().Clear();
+			DLAPageSelector.instance.GotoPage(page.ToString(), "0");
+			EngineLoop.Run(1f);
 		}
 	}
 }
