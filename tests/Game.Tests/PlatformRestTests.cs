@@ -79,9 +79,9 @@ namespace Game.Tests
 			EngineLoop.Run(1f);
 			PopupMission mission = (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
 			mission.OnClickGivePoint(mission.GetComponentInChildren<MissionCard>().gameObject);
-			HeartGift gift = null;
-			Until(() => (gift = PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartGift>().Length > 1 ? PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartGift>()[1] : null) != null);
-			Assert.Equal("+50", gift.labelPoint.text);
+			HeartGift[] hearts = null;
+			Until(() => (hearts = PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartGift>()).Length > 1);
+			Assert.Equal("+50", hearts[1].labelPoint.text);
 			EngineLoop.Run(3f);
 			Assert.Equal("60", Points().text);
 			Assert.Single(PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartGift>(true));
