@@ -1,6 +1,4 @@
 using System;
-using System.Threading;
-using Server;
 using UnityEngine;
 using Xunit;
 
@@ -8,60 +6,12 @@ namespace Game.Tests
 {
 	// The rest of the platform's jobs from the main scene: hearts, rotation play, fonts, goals and the
 	// main screen's other popups.
-	public class PlatformRestTests : EngineTest
+	public class PlatformRestTests : MainSceneTest
 	{
-		ServiceServer server;
-
-		// Boots to the main scene as EpisodeReportQuestTests does, the day's attendance closed.
-		void Main()
-		{
-			Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", null);
-			FirstLanding();
-			server = Program.PointAtThisMachine();
-			Program.SetUpScenes();
-			Until(() => UnityEngine.Object.FindObjectOfType<PopupUsageAgreement>() != null);
-			UnityEngine.Object.FindObjectOfType<PopupUsageAgreement>().OnClickConfirm();
-			QuestManager quests = PritevioPlatform.GetQuestManager();
-			Until(() => Application.loadedLevelName == "DLA_Main" && quests.GetQuestController() != null && quests.GetQuestServerDataBundle() != null && !quests.GetQuestController().IsAvailableOfQuestId("checkin_1"));
-			PopupAttendanceGift gift = null;
-			Until(() => (gift = UnityEngine.Object.FindObjectOfType<PopupAttendanceGift>()) != null && gift.gameObject.activeInHierarchy);
-			gift.OnClickClose();
-			EngineLoop.Run(1f);
-			UnityEngine.Object.FindObjectOfType<PopupAttendanceCheck>().CloseView();
-			EngineLoop.Run(1f);
-		}
-
-		static void Until(Func<bool> condition)
-		{
-			Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return condition(); }, 20000));
-		}
-
-		// A button wired to the view's handler as the scene wires it, clicked through NGUI.
-		static void Click(MonoBehaviour view, string handler)
-		{
-			GameObject button = new GameObject(handler);
-			button.transform.parent = view.transform;
-			button.AddComponent<UIEventTrigger>().onClick.Add(new EventDelegate(view, handler));
-			UICamera.Notify(button, "OnClick", null);
-			for (int i = 0; i < 30; i++) EngineLoop.Step();
-		}
-
 		static void Enter(UIInput input, MonoBehaviour view, string handler, string text)
 		{
 			input.onChange.Add(new EventDelegate(view, handler));
 			input.value = text;
-		}
-
-		static void FirstLanding()
-		{
-			SystemGlobal.firstMainLanding = SystemGlobal.firstReportLanding = SystemGlobal.firstRecommendLanding = true;
-		}
-
-		public override void Dispose()
-		{
-			base.Dispose();
-			FirstLanding();
-			if (server != null) server.Dispose();
 		}
 
 		static UILabel Points()
