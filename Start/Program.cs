@@ -120,9 +120,17 @@ downLoadAndroid/strCharImgNameArray/download_char
 		{
 			SetUpScenes();
 			Stopwatch clock = Stopwatch.StartNew();
+			FlowName flow = FlowController.currentFlowName;
+			string scene = Application.loadedLevelName;
+			string popup = null;
 			while (!EngineLoop.QuitRequested && Time.time < seconds)
 			{
 				EngineLoop.Step();
+				// The landing flows, the scenes and the popup on top as the program passes them.
+				if (FlowController.currentFlowName != flow) Console.WriteLine("[start] flow: " + (flow = FlowController.currentFlowName));
+				if (Application.loadedLevelName != scene) Console.WriteLine("[start] scene: " + (scene = Application.loadedLevelName));
+				PopupUIView shown = PritevioPlatform.GetPopupManager() != null ? PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup() : null;
+				if (shown != null && shown.name != popup) Console.WriteLine("[start] popup: " + (popup = shown.name));
 				int ahead = (int)((Time.time - clock.Elapsed.TotalSeconds) * 1000);
 				if (ahead > 0) Thread.Sleep(ahead);
 			}
