@@ -304,8 +304,8 @@ namespace Game.Tests
 			Assert.Equal(code, info.couponCardData.couponData.couponCode);
 		}
 
-		// Shop: a guest is warned before buying; a member's pass goes past the parents' lock to the store,
-		// which answers unpaid, so the purchase history stays empty.
+		// Shop: a guest is warned before buying; a member's pass waits for the parents' lock (a wrong answer keeps
+		// it shut), goes to the store, which answers unpaid, so the purchase history brings no pass.
 		[Fact]
 		public void ShopPurchaseStaysUnpaid()
 		{
@@ -322,11 +322,23 @@ namespace Game.Tests
 			cell = shop.cellRoot.GetComponentsInChildren<ShopProductCell>()[0];
 			Click(cell, cell, "OnClick");
 			PopupKidsLock parentsLock = Shown<PopupKidsLock>();
-			((Action<bool>)typeof(PopupKidsLock).GetField("callback", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(parentsLock))(true);
-			Settle();
+			string[] sum = parentsLock.questionLabel.text.Split(" x ");
+			parentsLock.answerInput.value = "1";
+			Click(parentsLock, parentsLock, "OnClickConfirm");
+			Assert.True(parentsLock.gameObject.activeInHierarchy);
+			Assert.Null(ProgressIndicatorController.Instance.currentProgressIndicator);
+
+			parentsLock.answerInput.value = (int.Parse(sum[0]) * int.Parse(sum[1])).ToString();
+			Click(parentsLock, parentsLock, "OnClickConfirm");
+			Assert.NotNull(ProgressIndicatorController.Instance.currentProgressIndicator);
+			Run(() => ProgressIndicatorController.Instance.currentProgressIndicator == null);
+
 			PritevioPlatform.FlowController.NextFlow(FlowName.purchase_history);
-			Settle();
-			Assert.False(PritevioPlatform.GetPurchaseManager().PurchaseHistoryController.HaveOncePurchase());
+			Run(() => FlowController.currentFlowName != FlowName.purchase_history);
+			PurchaseManager purchases = PritevioPlatform.GetPurchaseManager();
+			Assert.Empty(purchases.ListPurchaseHistoryData);
+			Assert.Equal("Pass_upgrade", purchases.PurchaseHistoryController.GetSeasonPassDay());
+			Assert.False(purchases.PermissionController.HavePermissionByEpID("e102"));
 		}
 
 		// Point info and coupon register, each through its request class and ApiRequestController.
