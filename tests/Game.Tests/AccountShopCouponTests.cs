@@ -273,7 +273,8 @@ namespace Game.Tests
 		}
 
 		// Coupon entry from the coupon page: a short code leaves it unchecked, an unknown one is refused,
-		// the service's own is used, listed as the account's on a card, and the card opens its details.
+		// the service's own is used, listed as the account's on a card, and the card opens its details,
+		// whose use button is refused for the coupon already used.
 		[Fact]
 		public void CouponEnteredOnTheCouponPage()
 		{
@@ -302,6 +303,11 @@ namespace Game.Tests
 			Click(card, card, "OnClickOpenDetailCoupon");
 			PopupInfoCoupon info = Shown<PopupInfoCoupon>();
 			Assert.Equal(code, info.couponCardData.couponData.couponCode);
+			Assert.Equal(info.couponCardData.endDate, card.textUILabelArr[3].text);
+			Settle();
+			Assert.Null(AlertText());
+			Click(info.bottomButton, info, "OnClickOkButton");
+			Run(() => AlertText() == PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_alert_notuse"));
 		}
 
 		// Shop: a guest is warned before buying; a member's pass waits for the parents' lock (a wrong answer keeps
@@ -338,7 +344,7 @@ namespace Game.Tests
 			PurchaseManager purchases = PritevioPlatform.GetPurchaseManager();
 			Assert.Empty(purchases.ListPurchaseHistoryData);
 			Assert.Equal("Pass_upgrade", purchases.PurchaseHistoryController.GetSeasonPassDay());
-			Assert.False(purchases.PermissionController.HavePermissionByEpID("e102"));
+			Assert.Empty(purchases.ListEpisodePermissionData);
 		}
 
 		// Point info and coupon register, each through its request class and ApiRequestController.
