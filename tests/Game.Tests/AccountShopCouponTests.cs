@@ -273,7 +273,8 @@ namespace Game.Tests
 		}
 
 		// Coupon entry from the coupon page: a short code leaves it unchecked, an unknown one is refused,
-		// the service's own is used, listed as the account's on a card, and the card opens its details.
+		// the service's own is used, listed as the account's on a card, and the card opens its details,
+		// whose use button is refused for the coupon already used.
 		[Fact]
 		public void CouponEnteredOnTheCouponPage()
 		{
@@ -302,10 +303,15 @@ namespace Game.Tests
 			Click(card, card, "OnClickOpenDetailCoupon");
 			PopupInfoCoupon info = Shown<PopupInfoCoupon>();
 			Assert.Equal(code, info.couponCardData.couponData.couponCode);
+			Assert.Equal(info.couponCardData.endDate, card.textUILabelArr[3].text);
+			Settle();
+			Assert.Null(AlertText());
+			Click(info.bottomButton, info, "OnClickOkButton");
+			Run(() => AlertText() == PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_alert_notuse"));
 		}
 
-		// Shop: a guest is warned before buying; a member's pass goes past the parents' lock to the store,
-		// which answers unpaid, so the purchase history stays empty.
+		// Shop: a guest is warned before buying; a member's pass waits for the parents' lock (a wrong answer keeps
+		// it shut), goes to the store, which answers unpaid, so the purchase history brings no pass.
 		[Fact]
 		public void ShopPurchaseStaysUnpaid()
 		{
@@ -322,11 +328,39 @@ namespace Game.Tests
 			cell = shop.cellRoot.GetComponentsInChildren<ShopProductCell>()[0];
 			Click(cell, cell, "OnClick");
 			PopupKidsLock parentsLock = Shown<PopupKidsLock>();
-			((Action<bool>)typeof(PopupKidsLock).GetField("callback", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(parentsLock))(true);
-			Settle();
+			string[] sum = parentsLock.questionLabel.text.Split(" x ");
+			parentsLock.answerInput.value = "1";
+			Click(parentsLock, parentsLock, "OnClickConfirm");
+			Assert.True(parentsLock.gameObject.activeInHierarchy);
+			Assert.Null(ProgressIndicatorController.Instance.currentProgressIndicator);
+
+			parentsLock.answerInput.value = (int.Parse(sum[0]) * int.Parse(sum[1])).ToString();
+			Click(parentsLock, parentsLock, "OnClickConfirm");
+			Assert.NotNull(ProgressIndicatorController.Instance.currentProgressIndicator);
+			Run(() => ProgressIndicatorController.Instance.currentProgressIndicator == null);
+
 			PritevioPlatform.FlowController.NextFlow(FlowName.purchase_history);
-			Settle();
-			Assert.False(PritevioPlatform.GetPurchaseManager().PurchaseHistoryController.HaveOncePurchase());
+			Run(() => FlowController.currentFlowName != FlowName.purchase_history);
+			PurchaseManager purchases = PritevioPlatform.GetPurchaseManager();
+			Assert.Empty(purchases.ListPurchaseHistoryData);
+			Assert.Equal("Pass_upgrade", purchases.PurchaseHistoryController.GetSeasonPassDay());
+			Assert.Empty(purchases.ListEpisodePermissionData);
+		}
+
+		// Purchase history: a product the service granted (its free point product, bought by the test's own request)
+		// comes into the program's purchases through the purchase history flow, and counts as a pass.
+		[Fact]
+		public void PurchaseHistoryFlowBringsTheBoughtProduct()
+		{
+			Boot();
+			ApiResultData answer = null;
+			PritevioPlatform.PostRequest(new ApiRequestBuyProduct("dla_single_e101", "none", "POINT", r => answer = r));
+			Run(() => answer != null && answer.Success());
+			PritevioPlatform.FlowController.NextFlow(FlowName.purchase_history);
+			Run(() => FlowController.currentFlowName != FlowName.purchase_history);
+			PurchaseManager purchases = PritevioPlatform.GetPurchaseManager();
+			Assert.Equal("dla_single_e101", purchases.ListPurchaseHistoryData.Single().product_id);
+			Assert.True(purchases.PurchaseHistoryController.HaveOncePurchase());
 		}
 
 		// Point info and coupon register, each through its request class and ApiRequestController.
