@@ -2,6 +2,7 @@
 // folders, and a blank placeholder for missing art, sound and fonts.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 
@@ -103,7 +104,8 @@ namespace UnityEngine
 	// object of that type, named after the field (a child of that name already written is used); a
 	// serialized array or list gets the children of a written child of its name (over its initial value), or, when
 	// still unset, none.
-	// A line "<path>: <Behaviour>.<field> = <path>[, ...]" sets that serialized array to the objects at those paths.
+	// A line "<path>: <Behaviour>.<field> = <path>[, ...]" sets that serialized array to the objects at those paths,
+	// or, for an array of numbers or vectors, to those values (a vector's numbers separated by spaces).
 	// A string array's items are the children's names; a serialized string is never null; a field the scene leaves
 	// empty is written "<path>: -".
 	public static class Prefab
@@ -151,10 +153,18 @@ namespace UnityEngine
 			Array array = Array.CreateInstance(et, paths.Length);
 			for (int i = 0; i < paths.Length; i++)
 			{
+				if (et != typeof(GameObject) && !typeof(Component).IsAssignableFrom(et)) { array.SetValue(Value(et, paths[i].Trim()), i); continue; }
 				GameObject e = Child(root, paths[i].Trim());
 				array.SetValue(et == typeof(GameObject) ? (object)e : e.GetComponent(et) ?? e.AddComponent(et), i);
 			}
 			f.SetValue(owner, array);
+		}
+
+		// A plain value: a number, or a vector's numbers separated by spaces.
+		static object Value(Type type, string text)
+		{
+			if (type.IsPrimitive) return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+			return Activator.CreateInstance(type, Array.ConvertAll(text.Split(' ', StringSplitOptions.RemoveEmptyEntries), n => (object)float.Parse(n, CultureInfo.InvariantCulture)));
 		}
 
 		static GameObject Child(GameObject root, string path)

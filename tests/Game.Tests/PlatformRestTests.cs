@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -122,6 +123,42 @@ namespace Game.Tests
 			Click(view, "OnClickGoalSettingBtn");
 			Assert.True(goal.goalRadioButton.selectArray[2].activeSelf);
 			Assert.False(goal.goalRadioButton.selectArray[0].activeSelf);
+		}
+
+		// The header's quick link: a tap on the right app hops the map three times, then, the app not
+		// installed, the parents' lock comes before the store.
+		[Fact]
+		public void TheQuickMoreAppsMapHopsToTheAppAndLocksTheStore()
+		{
+			Main();
+			Click(MainUIManager.instance.GetComponentInChildren<HeaderComponent>(), "OnClickQuickMoreapps");
+			PopupMoreAppsQuick quick = (PopupMoreAppsQuick)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
+			Click(quick, "OnClickRightImage");
+			Until(() => quick.map.transform.localScale.x < 0.95f);
+			Assert.Null(PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup());
+			Until(() => PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup() != null);
+			Assert.Equal("Popup_KidsLock_s3", PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup().name);
+		}
+
+		// The content host's event list: at the end of the landing flows the first event whose
+		// conditions hold opens (one for signed-up members is passed over for a guest) with its
+		// button, and its cancel button closes it.
+		[Fact]
+		public void TheLandingOpensTheEventPopupAndItCloses()
+		{
+			string events = Path.Combine(AppContext.BaseDirectory, "Content", "event", "ralnerel_event_popup.xml");
+			string shipped = File.ReadAllText(events);
+			string popup = "<event_popup><condition>1</condition><expiration_date></expiration_date><img_id></img_id><image_url></image_url>"
+				+ "<invisible_popup_enable>0</invisible_popup_enable><invisible_popup_day>0</invisible_popup_day><platform_state_condition name=\"login\" value=\"{0}\"/>"
+				+ "<button action_type=\"type_cancel\" action=\"\" action_detail=\"\" string_id=\"{1}\" size=\"486\" pos_x=\"0\" color=\"255,255,255\"/></event_popup>";
+			File.WriteAllText(events, "<root>" + string.Format(popup, "1", "Btn_member_event") + string.Format(popup, "0", "Btn_guest_event") + "</root>");
+			try { Main(); }
+			finally { File.WriteAllText(events, shipped); }
+			PopupWebViewEvent view = UnityEngine.Object.FindObjectOfType<PopupWebViewEvent>();
+			Assert.Equal("Btn_guest_event", view.buttonTextUIlabelBundle[0].text);
+			Click(view, "OnClickLeftButton");
+			Assert.False(view.gameObject.activeSelf);
+			Assert.Null(PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup());
 		}
 
 		// The report scene at that page, past the first visit's sample report.
