@@ -84,8 +84,7 @@ namespace Server
 			}
 			catch (Exception)
 			{
-				response.StatusCode = 500;
-				response.Close();
+				response.Abort();
 			}
 		}
 

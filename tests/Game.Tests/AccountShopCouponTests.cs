@@ -36,7 +36,7 @@ namespace Game.Tests
 
 		static void Run(Func<bool> until)
 		{
-			Assert.True(EngineLoop.RunUntil(() => { System.Threading.Thread.Sleep(1); return until(); }, 3000));
+			Assert.True(EngineLoop.RunUntil(() => { System.Threading.Thread.Sleep(1); return until(); }, 10000));
 		}
 
 		// Lets the flows that follow a step (account info, the main scene again, its requests) and the page

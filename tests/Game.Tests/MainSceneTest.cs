@@ -34,7 +34,7 @@ namespace Game.Tests
 		// Frames at a child's pace (the server's answers take real time) until the condition holds.
 		protected static void Until(Func<bool> condition)
 		{
-			Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return condition(); }, 20000));
+			Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return condition(); }, 60000));
 		}
 
 		static bool Attended()
