@@ -84,6 +84,20 @@ namespace Server
 				quests.Add(new Quest { id = Text(q, "quest_id"), unit = Text(q, "duplicate_unit"), point = int.Parse(Text(q, "point")) });
 			foreach (XmlNode e in data.SelectNodes("data/episodes/episode"))
 				episodeCategory[e.Attributes["id"].Value] = e.Attributes["category"].Value;
+			foreach (XmlNode m in data.SelectNodes("data/accounts/account"))
+			{
+				Account a = new Account { id = (nextAccount++).ToString(), email = Text(m, "email"), password = Text(m, "password"), signupPath = "slp", country = Text(m, "country"), point = int.Parse(Setting("start_point")) };
+				a.profiles.Add(new Profile { id = (nextProfile++).ToString(), name = Text(m, "profile"), birthday = "2015-01-01", gender = string.Empty });
+				foreach (XmlNode bought in m.SelectNodes("purchase"))
+				{
+					XmlNode product = Product(bought.InnerText);
+					List<string> episodes = new List<string>(Ids(Text(product, "episode_id")));
+					foreach (string category in Ids(Text(product, "category_id")))
+						episodes.AddRange(episodeCategory.Where(x => x.Value == category).Select(x => x.Key));
+					a.purchases.Add(new Purchase { productId = bought.InnerText, payMethod = "CASH", price = string.Empty, receipt = string.Empty, title = Text(product, "title"), period = Text(product, "period"), episodes = episodes.ToArray(), regDate = DateTime.Now, expiredDate = DateTime.Now.AddDays(int.Parse(Text(product, "period"))) });
+				}
+				accounts.Add(a);
+			}
 		}
 
 		private static string Text(XmlNode node, string path)

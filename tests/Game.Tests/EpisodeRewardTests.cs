@@ -1,0 +1,81 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// After play: the category's reward box, and the episode menu's options.
+	public class EpisodeRewardTests : MainSceneTest
+	{
+		// Plays an open episode from the category's map through its chapters, then home by the episode menu.
+		static void Play(int cell, params string[] chapters)
+		{
+			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
+			EngineLoop.Run(1f);
+			EpisodeMapController map = MainUIManager.instance.CategoryUIController.episodeMapController;
+			map.OnClickEpisodePlayBtn(map.GetComponentsInChildren<EpisodeCell>()[cell]);
+			string episode = map.GetComponentsInChildren<EpisodeCell>()[cell].GetEpisodeData().ep_id;
+			Until(() => Application.loadedLevelName == "episode_" + episode);
+			foreach (string chapter in chapters)
+			{
+				Application.LoadLevel(chapter);
+				EngineLoop.Run(6f);
+			}
+			PopupEpisodeOption menu = PritevioPlatform.GetContentResourceController().iMenuObj.GetComponent<PopupEpisodeOption>();
+			Click(menu, "OnClickShowOption");
+			Click(menu, "OnClickHome");
+			Until(() => PritevioPlatform.AccountManager.PlayHistoryController.IsEpisodeComplete(episode));
+		}
+
+		// A member whose parent bought the month's pass plays every episode of the category; its box
+		// then pays the server's reward once, and the reward popup shows it.
+		[Fact]
+		public void AFinishedCategoryPaysItsRewardBoxOnce()
+		{
+			Main();
+			PopupLogin login = (PopupLogin)PritevioPlatform.GetPopupManager().GetPopupController().Show("Popup_Login");
+			login.inputEmail.value = "parent@learnapp.example";
+			login.GetEmailText();
+			login.inputPassWord.value = "secret12";
+			login.GetPassWordText();
+			Click(login, "OnClickEmailLogin");
+			Until(() => PritevioPlatform.AccountManager.GetEmail() == "parent@learnapp.example" && Application.loadedLevelName == "DLA_Main");
+			// The next start of the program lands the member with its purchases and its day's attendance.
+			SystemGlobal.firstMainLanding = SystemGlobal.firstReportLanding = SystemGlobal.firstRecommendLanding = true;
+			Application.LoadLevel("DLA_SplashScene");
+			PopupAttendanceGift gift = null;
+			Until(() => (gift = UnityEngine.Object.FindObjectOfType<PopupAttendanceGift>()) != null && gift.gameObject.activeInHierarchy);
+			Click(gift, "OnClickClose");
+			EngineLoop.Run(1f);
+			Click(UnityEngine.Object.FindObjectOfType<PopupAttendanceCheck>(), "CloseView");
+			EngineLoop.Run(1f);
+			Assert.True(PritevioPlatform.PurchaseManager.PermissionController.HavePermissionByEpID("e102"));
+			Play(0, "e101_chapter1", "e101_chapter2");
+			Play(1, "e102_chapter1", "e102_chapter2");
+			EpisodeMapController map = MainUIManager.instance.CategoryUIController.episodeMapController;
+			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
+			EngineLoop.Run(2f);
+			int points = PritevioPlatform.PurchaseManager.GetPlatformPoint();
+			map.OnClickRewardBtn();
+			PopupEpisodeReward reward = null;
+			Until(() => (reward = UnityEngine.Object.FindObjectOfType<PopupEpisodeReward>()) != null && reward.gameObject.activeInHierarchy);
+			Assert.Equal("+10", reward.pointLabel.text);
+			Assert.Equal(points + 10, PritevioPlatform.PurchaseManager.GetPlatformPoint());
+
+			// Taking it closes the map and flies the hearts; the box, shown again from the server's
+			// reward history, stays open and pays no more.
+			Click(reward, "OnClickGiveGiftPoint");
+			Assert.False(MainUIManager.instance.IsOpenEpisodeMap());
+			HeartGift[] hearts = null;
+			Until(() => (hearts = PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartGift>()).Length > 1);
+			Assert.Equal("+10", hearts[1].labelPoint.text);
+			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
+			EngineLoop.Run(2f);
+			Assert.Equal("sub_box_open02_btn", map.rewardBox.boxSprite.spriteName);
+			map.OnClickRewardBtn();
+			Assert.Equal(PritevioPlatform.GetLocalizeManager().ReturnId("Reward_box_after"), map.rewardBox.bubbleMsg.text);
+			EngineLoop.Run(1f);
+			Assert.Equal(points + 10, PritevioPlatform.PurchaseManager.GetPlatformPoint());
+		}
+	}
+}
