@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -27,8 +26,8 @@ namespace Game.Tests
 			Until(() => PritevioPlatform.AccountManager.PlayHistoryController.IsEpisodeComplete(episode));
 		}
 
-		// A member whose parent bought the month's pass plays every episode of the category; its box
-		// then pays the server's reward once, and the reward popup shows it.
+		// A child on the account where a parent bought the month's pass plays every episode of the
+		// category; its box then pays the server's reward once, and the reward popup shows it.
 		[Fact]
 		public void AFinishedCategoryPaysItsRewardBoxOnce()
 		{
@@ -40,7 +39,8 @@ namespace Game.Tests
 			login.GetPassWordText();
 			Click(login, "OnClickEmailLogin");
 			Until(() => PritevioPlatform.AccountManager.GetEmail() == "parent@learnapp.example" && Application.loadedLevelName == "DLA_Main");
-			// The next start of the program lands the member with its purchases and its day's attendance.
+			// The program's next start (as its own restart does) lands the account with its purchases
+			// and its day's attendance.
 			SystemGlobal.firstMainLanding = SystemGlobal.firstReportLanding = SystemGlobal.firstRecommendLanding = true;
 			Application.LoadLevel("DLA_SplashScene");
 			PopupAttendanceGift gift = null;
@@ -76,6 +76,32 @@ namespace Game.Tests
 			Assert.Equal(PritevioPlatform.GetLocalizeManager().ReturnId("Reward_box_after"), map.rewardBox.bubbleMsg.text);
 			EngineLoop.Run(1f);
 			Assert.Equal(points + 10, PritevioPlatform.PurchaseManager.GetPlatformPoint());
+		}
+
+		// In play, the episode menu offers an English device only the second voice and caption; a
+		// child's pick is kept and the main scene's options show it.
+		[Fact]
+		public void TheEpisodeMenuKeepsTheVoiceAndCaptionPicked()
+		{
+			Main();
+			PritevioPlatform.EpisodeExecutor.RunEpisode("e101");
+			Until(() => Application.loadedLevelName == "episode_e101");
+			PopupEpisodeOption menu = PritevioPlatform.GetContentResourceController().iMenuObj.GetComponent<PopupEpisodeOption>();
+			Click(menu, "OnClickShowOption");
+			Assert.False(menu.epVoiceRadioButton.buttonArray[0].activeSelf);
+			Assert.True(menu.epVoiceRadioButton.selectArray[0].activeSelf);
+			// A tap on a radio's button calls back the menu with the button's index.
+			menu.epVoiceRadioButton.CallBackSelectButton(1);
+			menu.epSubTitleRadioButton.CallBackSelectButton(1);
+			Assert.True(menu.epVoiceRadioButton.selectArray[1].activeSelf);
+			Assert.False(menu.epVoiceRadioButton.selectArray[0].activeSelf);
+			Click(menu, "OnClickHome");
+			Until(() => Application.loadedLevelName == "DLA_Main");
+
+			PopupOption option = (PopupOption)PritevioPlatform.GetPopupManager().GetPageModalController().Show("Popup_Option");
+			Assert.True(option.epVoiceRadioButton.selectArray[1].activeSelf);
+			Assert.True(option.epSubTitleRadioButton.selectArray[1].activeSelf);
+			Assert.False(option.epSubTitleRadioButton.selectArray[0].activeSelf);
 		}
 	}
 }
