@@ -60,10 +60,9 @@ UI Root/ProgressIndicatorController: ProgressIndicatorController
 TitleObj: Animator
 ";
 
-	// DLA_Main: the starter and the main screen's parts that the landing flows find by their
-	// static instance.
+	// DLA_Main: the main screen's parts that the landing flows find by their static instance, and
+	// the starter, which wakes after them.
 	const string MainRoot = @"
-.: MainSceneStarter
 MainUIManager: MainUIManager, HeaderController, UIPanel
 DLAPageSelector: DLAPageSelector
 LeadDownloadController: LeadDownloadController
@@ -72,6 +71,7 @@ Bottom/Option: BottomOptionView
 Bottom/Notice: BottomNoticeView
 Bottom/Faq: BottomFaqView
 Camera: Camera, UICamera, PlatformUiCamera
+MainSceneStarter: MainSceneStarter
 ";
 
 	// DLA_Report_Scene: the report's root, which holds ReportMainController.
@@ -161,7 +161,7 @@ downLoadAndroid/strCharImgNameArray/download_char
 			Prefab.Spawn("GALog", ".: GALog");
 			Prefab.Spawn("DLASplashSceneController", SplashRoot);
 		});
-		EngineLoop.RegisterScene("DLA_Main", delegate { Prefab.Spawn("MainSceneStarter", MainRoot); });
+		EngineLoop.RegisterScene("DLA_Main", delegate { Prefab.Spawn("DLA_Main", MainRoot); });
 		EngineLoop.RegisterScene("DLA_Report_Scene", delegate { Prefab.Spawn("ReportUIManager", ReportRoot); });
 		EngineLoop.RegisterScene("DLA_DownLoadScene", delegate { Prefab.Spawn("DownLoadScene", DownLoadRoot); });
 		EngineLoop.LoadScene("DLA_SplashScene");

@@ -84,17 +84,22 @@ namespace Server
 				quests.Add(new Quest { id = Text(q, "quest_id"), unit = Text(q, "duplicate_unit"), point = int.Parse(Text(q, "point")) });
 			foreach (XmlNode e in data.SelectNodes("data/episodes/episode"))
 				episodeCategory[e.Attributes["id"].Value] = e.Attributes["category"].Value;
-			foreach (XmlNode m in data.SelectNodes("data/accounts/account"))
+		}
+
+		// A member who joined before this device, with what was bought: only a test's own call adds one.
+		public void AddMember(string email, string password, string profile, params string[] bought)
+		{
+			lock (gate)
 			{
-				Account a = new Account { id = (nextAccount++).ToString(), email = Text(m, "email"), password = Text(m, "password"), signupPath = "slp", country = Text(m, "country"), point = int.Parse(Setting("start_point")) };
-				a.profiles.Add(new Profile { id = (nextProfile++).ToString(), name = Text(m, "profile"), birthday = "2015-01-01", gender = string.Empty });
-				foreach (XmlNode bought in m.SelectNodes("purchase"))
+				Account a = new Account { id = (nextAccount++).ToString(), email = email, password = password, signupPath = "slp", country = "us", point = int.Parse(Setting("start_point")) };
+				a.profiles.Add(new Profile { id = (nextProfile++).ToString(), name = profile, birthday = "2015-01-01", gender = string.Empty });
+				foreach (string productId in bought)
 				{
-					XmlNode product = Product(bought.InnerText);
+					XmlNode product = Product(productId);
 					List<string> episodes = new List<string>(Ids(Text(product, "episode_id")));
 					foreach (string category in Ids(Text(product, "category_id")))
 						episodes.AddRange(episodeCategory.Where(x => x.Value == category).Select(x => x.Key));
-					a.purchases.Add(new Purchase { productId = bought.InnerText, payMethod = "CASH", price = string.Empty, receipt = string.Empty, title = Text(product, "title"), period = Text(product, "period"), episodes = episodes.ToArray(), regDate = DateTime.Now, expiredDate = DateTime.Now.AddDays(int.Parse(Text(product, "period"))) });
+					a.purchases.Add(new Purchase { productId = productId, payMethod = "CASH", price = string.Empty, receipt = string.Empty, title = Text(product, "title"), period = Text(product, "period"), episodes = episodes.ToArray(), regDate = DateTime.Now, expiredDate = DateTime.Now.AddDays(int.Parse(Text(product, "period"))) });
 				}
 				accounts.Add(a);
 			}

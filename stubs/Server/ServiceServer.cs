@@ -17,6 +17,7 @@ namespace Server
 
 		public int Port { get; private set; }
 		public string BaseUrl { get { return "http://127.0.0.1:" + Port; } }
+		public ServiceApi Api { get { return api; } }
 
 		// port 0 takes any free port.
 		public static ServiceServer Start(int port = 0)

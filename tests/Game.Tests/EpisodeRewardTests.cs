@@ -32,6 +32,7 @@ namespace Game.Tests
 		public void AFinishedCategoryPaysItsRewardBoxOnce()
 		{
 			Main();
+			server.Api.AddMember("parent@learnapp.example", "secret12", "kid", "dla_month_1");
 			PopupLogin login = (PopupLogin)PritevioPlatform.GetPopupManager().GetPopupController().Show("Popup_Login");
 			login.inputEmail.value = "parent@learnapp.example";
 			login.GetEmailText();

@@ -9,7 +9,7 @@ namespace Game.Tests
 	// A test that starts from the main scene, booted as the start boots it against the server stand-in.
 	public abstract class MainSceneTest : EngineTest
 	{
-		ServiceServer server;
+		protected ServiceServer server;
 
 		// Boots from the splash to the main scene as the start does, the usage agreement accepted.
 		protected void Main()
