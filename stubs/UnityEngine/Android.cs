@@ -1,6 +1,7 @@
-// Stand-in for the engine's Android bridge: the activity exists, a Runnable runs at once (the frame loop is the UI thread), the device's id, language, country and network are this machine's, other calls return defaults.
+// Stand-in for the engine's Android bridge: the activity exists, a Runnable runs at once (the frame loop is the UI thread), the device's id, language, country and network are this machine's, the photo its camera or gallery gave is the file "photo" in the cache folder, other calls return defaults.
 using System;
 using System.Globalization;
+using System.IO;
 
 namespace UnityEngine
 {
@@ -16,7 +17,11 @@ namespace UnityEngine
 				: methodName == "IsNetworkAccess" ? (object)(Application.internetReachability != NetworkReachability.NotReachable) : null;
 			return answer is ReturnType r ? r : Default<ReturnType>(methodName);
 		}
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Default<ReturnType>(methodName); }
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
+		{
+			string photo = Path.Combine(Application.temporaryCachePath, "photo");
+			return methodName == "getPhotoData" && File.Exists(photo) ? (ReturnType)(object)File.ReadAllBytes(photo) : Default<ReturnType>(methodName);
+		}
 		public FieldType GetStatic<FieldType>(string fieldName) { return Default<FieldType>(fieldName); }
 		public void Dispose() { }
 

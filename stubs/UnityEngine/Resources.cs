@@ -146,7 +146,7 @@ namespace UnityEngine
 			string[] target = sides[0].Trim().Split('.');
 			Component owner = go.GetComponent(EngineLoop.FindType(target[0]));
 			FieldInfo f = owner.GetType().GetField(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			Type et = f.FieldType.GetElementType();
+			Type et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
 			string[] paths = sides[1].Split(',');
 			Array array = Array.CreateInstance(et, paths.Length);
 			for (int i = 0; i < paths.Length; i++)
@@ -154,7 +154,7 @@ namespace UnityEngine
 				GameObject e = Child(root, paths[i].Trim());
 				array.SetValue(et == typeof(GameObject) ? (object)e : e.GetComponent(et) ?? e.AddComponent(et), i);
 			}
-			f.SetValue(owner, array);
+			f.SetValue(owner, f.FieldType.IsArray ? array : array.GetValue(0));
 		}
 
 		static GameObject Child(GameObject root, string path)

@@ -352,5 +352,100 @@ namespace Game.Tests
 			Run(() => answer != null);
 			Assert.True(((CouponRegisterResultData)answer).IsSuccessRegi());
 		}
+
+		// Secession as the program can post it: the server drops the account; on the next start the account's
+		// login is refused, the signup path check answers it seceded, the login is removed and the usage
+		// agreement shows again.
+		[Fact]
+		public void SecessionThenRestartShowsTheUsageAgreement()
+		{
+			Boot();
+			ApiResultData answer = null;
+			PritevioPlatform.PostRequest(new ApiRequestSecession("moved", r => answer = r));
+			Run(() => answer != null);
+			Assert.True(answer.Success());
+			Application.LoadLevel("DLA_SplashScene");
+			Shown<PopupUsageAgreement>();
+			Assert.False(PritevioPlatform.GetAccountManager().IsCheckLoginRecord());
+		}
+
+		// Profile photo from the gallery in the modify popup: the device answers with the photo it holds, the
+		// edit uploads it, the server keeps it for the profile, and the header shows the selected profile's new picture.
+		[Fact]
+		public void ProfilePhotoFromTheGalleryIsUploadedAndShownInTheHeader()
+		{
+			// A fresh start: the app's files folder under its own data folder, a new native bridge and receiver.
+			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", System.IO.Path.Combine(dataPath, "files"));
+			typeof(Ralnerel.RalnerelApplicationContext).GetField("instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+			Boot();
+			SignUp("pic@example.com", "secret12");
+			Texture2D photo = new Texture2D(2, 3);
+			photo.SetPixel(1, 2, Color.red);
+			System.IO.File.WriteAllBytes(System.IO.Path.Combine(Application.temporaryCachePath, "photo"), photo.EncodeToPNG());
+
+			PopupProfileSelector selector = (PopupProfileSelector)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Profile_Selector");
+			Settle();
+			Click(selector.editContainer, selector, "OnClickEdit");
+			selector.OnClickSelect(selector.cells[0].gameObject);
+			PopupProfileModify modify = Shown<PopupProfileModify>();
+			Settle();
+			Click(modify.uITexture, modify, "OnClickGallery");
+			GameObject.Find("NativePluginMessageReceiver").SendMessage("OnFinishMediaActivityAction");
+			Click(modify.btnComplete, modify, "OnClickCompleteButton");
+			Run(() => !modify.gameObject.activeInHierarchy);
+			UITexture header = Object.FindObjectOfType<HeaderProfileView>().GetComponent<UITexture>();
+			Assert.Equal(Color.red, ((Texture2D)header.mainTexture).GetPixel(1, 2));
+
+			ProfileManager profiles = PritevioPlatform.GetAccountManager().GetProfileManager();
+			string url = null;
+			profiles.ProfileDataSetup(r => url = profiles.GetSelectedProfile().img_url);
+			Run(() => url != null);
+			Texture2D stored = new Texture2D(1, 1);
+			using (HttpClient http = new HttpClient()) stored.LoadImage(http.GetByteArrayAsync("http://" + url).Result);
+			Assert.Equal(Color.red, stored.GetPixel(1, 2));
+			Ralnerel.Util.ImageObjectPool.Clear();
+		}
+
+		// Profile create with the pickers: the birth date from the wheels where they stop and the gender from its
+		// check boxes (completing with none checked gives none) reach the server with the new profile.
+		[Fact]
+		public void ProfileCreateWithTheDateAndGenderPickers()
+		{
+			Boot();
+			SignUp("pick@example.com", "secret12");
+			PopupProfileSelector selector = (PopupProfileSelector)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Profile_Selector");
+			Settle();
+			selector.OnClickSelect(selector.cells[1].gameObject);
+			PopupProfileCreate create = Shown<PopupProfileCreate>();
+			Settle();
+			Enter(create.inputName, create, "OnClickChangeNameText", "Hana");
+
+			Click(create.labelBirth, create, "OnClickBirth");
+			PopupDatePicker date = Shown<PopupDatePicker>();
+			Settle();
+			MonthItemPrefabData month = date.childMonth.transform.GetChild(1).GetComponent<MonthItemPrefabData>();
+			MonthItemPrefabData day = date.childDay.transform.GetChild(2).GetComponent<MonthItemPrefabData>();
+			string birthday = string.Format("2000-{0:D2}-{1:D2}", month.number, day.number);
+			date.childMonth.CenterOn(month.transform);
+			date.childDay.CenterOn(day.transform);
+			Click(date.gameObject, date, "OnClickOkButton");
+
+			Click(create.labelGender, create, "OnClickGender");
+			PopupGenderPicker gender = Shown<PopupGenderPicker>();
+			Click(gender.gameObject, gender, "OnClickButtonComplete");
+			Assert.Equal(string.Empty, create.serverApiParameterGender);
+			Click(create.labelGender, create, "OnClickGender");
+			gender.OnClickCheckToggleBox(gender.objSelectArray[1]);
+			Click(gender.gameObject, gender, "OnClickButtonComplete");
+
+			Click(create.btnComplete, create, "OnClickCompleteButton");
+			ProfileManager profiles = PritevioPlatform.GetAccountManager().GetProfileManager();
+			Run(() => profiles.GetProfileCount() == 2);
+			string url = null;
+			profiles.ProfileDataSetup(r => url = string.Empty);
+			Run(() => url != null);
+			Assert.Equal(birthday, profiles.LoadProfileBundle()[1].birthday);
+			Assert.Equal("f", profiles.LoadProfileBundle()[1].gender);
+		}
 	}
 }
