@@ -389,7 +389,8 @@ namespace Game.Tests
 			selector.OnClickSelect(selector.cells[0].gameObject);
 			PopupProfileModify modify = Shown<PopupProfileModify>();
 			Settle();
-			Click(modify.uITexture, modify, "OnClickGallery");
+			Click(modify.uITexture, modify, "OnClickProfileImg");
+			Click(modify.objImgSeletor, modify, "OnClickGallery");
 			GameObject.Find("NativePluginMessageReceiver").SendMessage("OnFinishMediaActivityAction");
 			Click(modify.btnComplete, modify, "OnClickCompleteButton");
 			Run(() => !modify.gameObject.activeInHierarchy);
