@@ -1,20 +1,33 @@
-// Stand-in for the engine's Android bridge: the activity exists, a Runnable runs at once (the frame loop is the UI thread), the device's id, language, country and network are this machine's, the photo its camera or gallery gave is the file "photo" in the cache folder, other calls return defaults.
+// Stand-in for the engine's Android bridge: the activity exists, a Runnable runs at once (the frame loop is the UI thread), the device's id, language, country and network are this machine's, the photo its camera or gallery gave is the file "photo" in the cache folder, the accounts the account plug-in keeps on the device are in the file "device_accounts" in the data folder, other calls return defaults.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Text.Json;
 
 namespace UnityEngine
 {
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
-		public void Call(string methodName, params object[] args) { foreach (object a in args) if (a is AndroidJavaRunnable run) run(); }
+		public void Call(string methodName, params object[] args)
+		{
+			foreach (object a in args) if (a is AndroidJavaRunnable run) run();
+			if (methodName == "addRalnerelAccount" || methodName == "changeRalnerelPassword" || methodName == "removeRalnerelAccount")
+			{
+				List<string> accounts = Accounts();
+				accounts.RemoveAll(line => line.Split('\t')[0] == (string)args[0]);
+				if (methodName != "removeRalnerelAccount") accounts.Add(args[0] + "\t" + args[1]);
+				File.WriteAllLines(AccountsFile, accounts);
+			}
+		}
 		public ReturnType Call<ReturnType>(string methodName, params object[] args)
 		{
 			object answer = methodName == "getLanguage" ? CultureInfo.CurrentCulture.TwoLetterISOLanguageName
 				: methodName == "getCountry" ? RegionInfo.CurrentRegion.TwoLetterISORegionName
 				: methodName == "getAndroidUUID" ? SystemInfo.deviceUniqueIdentifier
-				: methodName == "IsNetworkAccess" ? (object)(Application.internetReachability != NetworkReachability.NotReachable) : null;
+				: methodName == "IsNetworkAccess" ? (object)(Application.internetReachability != NetworkReachability.NotReachable)
+				: methodName == "getRecentlyUsedAccount" && Accounts().Count > 0 ? Recent(Accounts()[Accounts().Count - 1].Split('\t')) : null;
 			return answer is ReturnType r ? r : Default<ReturnType>(methodName);
 		}
 		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
@@ -24,6 +37,11 @@ namespace UnityEngine
 		}
 		public FieldType GetStatic<FieldType>(string fieldName) { return Default<FieldType>(fieldName); }
 		public void Dispose() { }
+
+		// The device's accounts, one "id<tab>password" line each, the most recently used last.
+		static string AccountsFile { get { return Path.Combine(Application.persistentDataPath, "device_accounts"); } }
+		static List<string> Accounts() { return File.Exists(AccountsFile) ? new List<string>(File.ReadAllLines(AccountsFile)) : new List<string>(); }
+		static string Recent(string[] account) { return JsonSerializer.Serialize(new Dictionary<string, string> { { "account_name", account[0] }, { "password", account[1] } }); }
 
 		static T Default<T>(string name) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(name) : default(T); }
 	}

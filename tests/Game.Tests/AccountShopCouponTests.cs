@@ -482,5 +482,23 @@ namespace Game.Tests
 			Assert.Equal(birthday, profiles.LoadProfileBundle()[1].birthday);
 			Assert.Equal("f", profiles.LoadProfileBundle()[1].gender);
 		}
+
+		// A new install on a device that keeps the member's account: the start logs it in again without
+		// asking the usage agreement.
+		[Fact]
+		public void ANewInstallLogsInWithTheAccountTheDeviceKeeps()
+		{
+			Boot();
+			SignUp("gran@example.com", "secret12");
+			string accounts = System.IO.File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, "device_accounts"));
+			EngineLoop.Reset();
+			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", System.IO.Path.Combine(dataPath, "reinstalled"));
+			System.IO.Directory.CreateDirectory(Application.persistentDataPath);
+			System.IO.File.WriteAllText(System.IO.Path.Combine(Application.persistentDataPath, "device_accounts"), accounts);
+			SystemGlobal.LockRalnerelAutoLogin = false;
+			Program.SetUpScenes();
+			Run(() => PritevioPlatform.GetAccountManager() != null && PritevioPlatform.GetAccountManager().GetEmail() == "gran@example.com" && Application.loadedLevelName == "DLA_Main");
+			Assert.Null(Object.FindObjectOfType<PopupUsageAgreement>());
+		}
 	}
 }
