@@ -74,34 +74,26 @@ Bottom/Faq: BottomFaqView
 Camera: Camera, UICamera, PlatformUiCamera
 ";
 
-	// DLA_Report_Scene: the report's root, which holds ReportMainController.
+	// DLA_Report_Scene: the report's root, which holds ReportMainController. Its views' slots stay empty:
+	// ReportViewController loads each view's prefab the first time its tab is chosen. The top view's
+	// profile picture is a root of its own, awake before the report's root draws its first view.
 	const string ReportRoot = @"
 .: ReportUIManager
 reportMainController: ReportMainController
-reportMainController/topView/profileUI: SelectedProfileUI, UITexture
+reportMainController/topView/profileUI: -
 reportMainController/viewController: ReportViewController
-reportMainController/viewController/baseView/0: AllViewController
-reportMainController/viewController/baseView/1: ThemeController
-reportMainController/viewController/baseView/2: ReviewController
-reportMainController/viewController/baseView/3: IntellController
-reportMainController/viewController/baseView/4: RankTagController
-reportMainController/viewController/baseView/5: StatisMainController
-reportMainController/viewController/baseView/5/viewController: StatisViewController
-reportMainController/viewController/baseView/5/viewController/statisViewArray/0: StatisView
-reportMainController/viewController/baseView/5/viewController/statisViewArray/0/goalBtnColor: ApplyColor, UISprite
-reportMainController/viewController/baseView/5/viewController/statisViewArray/0/graphMotion/0: GraphMotion
-reportMainController/viewController/baseView/5/viewController/statisViewArray/0/graphMotion/1: GraphMotion
-reportMainController/viewController/baseView/5/viewController/statisViewArray/0/graphMotion/1/prgBarArray/0: UIProgressBar
-reportMainController/viewController/baseView/5/viewController/statisViewArray/1: StatisView
-reportMainController/viewController/baseView/5/viewController/statisViewArray/1/goalBtnColor: ApplyColor, UISprite
-reportMainController/viewController/baseView/5/viewController/statisViewArray/1/graphMotion/0: GraphMotion
-reportMainController/viewController/baseView/5/viewController/statisViewArray/1/graphMotion/1: GraphMotion
-reportMainController/viewController/baseView/5/viewController/statisViewArray/1/graphMotion/1/prgBarArray/0: UIProgressBar
-reportMainController/viewController/baseView/5/viewController/statisViewArray/2: StatisView
-reportMainController/viewController/baseView/5/viewController/statisViewArray/2/goalBtnColor: ApplyColor, UISprite
-reportMainController/viewController/baseView/5/viewController/statisViewArray/2/graphMotion/0: GraphMotion
-reportMainController/viewController/baseView/5/viewController/statisViewArray/2/graphMotion/1: GraphMotion
-reportMainController/viewController/baseView/5/viewController/statisViewArray/2/graphMotion/1/prgBarArray/0: UIProgressBar
+reportMainController/viewController/baseView/0: -
+reportMainController/viewController/baseView/1: -
+reportMainController/viewController/baseView/2: -
+reportMainController/viewController/baseView/3: -
+reportMainController/viewController/baseView/4: -
+reportMainController/viewController/baseView/5: -
+reportMainController/viewController/allView: -
+reportMainController/viewController/themeView: -
+reportMainController/viewController/reviewView: -
+reportMainController/viewController/intellView: -
+reportMainController/viewController/rankView: -
+reportMainController/viewController/statisView: -
 ";
 
 	// DLA_DownLoadScene: the episode download's screen and its downloader (one tip, one picture).
@@ -154,7 +146,11 @@ downLoadAndroid/strCharImgNameArray/download_char
 			Prefab.Spawn("DLASplashSceneController", SplashRoot);
 		});
 		EngineLoop.RegisterScene("DLA_Main", delegate { Prefab.Spawn("MainSceneStarter", MainRoot); });
-		EngineLoop.RegisterScene("DLA_Report_Scene", delegate { Prefab.Spawn("ReportUIManager", ReportRoot); });
+		EngineLoop.RegisterScene("DLA_Report_Scene", delegate
+		{
+			SelectedProfileUI profile = Prefab.Spawn("profileUI", ".: SelectedProfileUI, UITexture").GetComponent<SelectedProfileUI>();
+			Spawn("ReportUIManager", ReportRoot, root => root.GetComponentInChildren<ReportTopView>().profileUI = profile);
+		});
 		EngineLoop.RegisterScene("DLA_DownLoadScene", delegate { Prefab.Spawn("DownLoadScene", DownLoadRoot); });
 		EngineLoop.LoadScene("DLA_SplashScene");
 	}

@@ -43,6 +43,7 @@ public class DLAColor
 		intell5, intell5_a80, intell5_a70,
 		intell6, intell6_a80, intell6_a70,
 		intell7, intell7_a80, intell7_a70,
+		intell8, intell8_a80, intell8_a70,
 	}
 
 	public static Color white 				= FloatColorValue(255, 255, 255);
@@ -78,12 +79,14 @@ public class DLAColor
 		PlatformColor.intell4, PlatformColor.intell4_a80, PlatformColor.intell4_a70,
 		PlatformColor.intell5, PlatformColor.intell5_a80, PlatformColor.intell5_a70,
 		PlatformColor.intell6, PlatformColor.intell6_a80, PlatformColor.intell6_a70,
-		PlatformColor.intell7, PlatformColor.intell7_a80, PlatformColor.intell7_a70
+		PlatformColor.intell7, PlatformColor.intell7_a80, PlatformColor.intell7_a70,
+		PlatformColor.intell8, PlatformColor.intell8_a80, PlatformColor.intell8_a70
 	};
 
 	public static PlatformColor[] intellColor70Array = new PlatformColor[]{
 		PlatformColor.intell0_a70, PlatformColor.intell1_a70, PlatformColor.intell2_a70, PlatformColor.intell3_a70,
-		PlatformColor.intell4_a70, PlatformColor.intell5_a70, PlatformColor.intell6_a70, PlatformColor.intell7_a70
+		PlatformColor.intell4_a70, PlatformColor.intell5_a70, PlatformColor.intell6_a70, PlatformColor.intell7_a70,
+		PlatformColor.intell8_a70
 	};
 
 	// The report's tabs on its overview.
@@ -136,6 +139,7 @@ public class DLAColor
 		FloatColorValue(26, 121, 218), FloatColorValue(26, 121, 218, 204), FloatColorValue(26, 121, 218, 178),
 		FloatColorValue(157, 129, 235), FloatColorValue(157, 129, 235, 204), FloatColorValue(157, 129, 235, 178),
 		FloatColorValue(235, 78, 36), FloatColorValue(235, 78, 36, 204), FloatColorValue(235, 78, 36, 178),
+		FloatColorValue(140, 98, 57), FloatColorValue(140, 98, 57, 204), FloatColorValue(140, 98, 57, 178),
 	};
 
 	public static Color FloatColorValue(int nR, int nG, int nB, int nA=255)

@@ -219,6 +219,6 @@ public class PopupLearningObjective : PageModalView
 		{
 			return;
 		}
-		PritevioPlatform.HeartActionController.GiftHeartAction(playEpisode.gameObject, cost);
+		PritevioPlatform.HeartActionController.UseHeartAction(playEpisode.gameObject, cost);
 	}
 }

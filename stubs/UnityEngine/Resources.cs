@@ -146,6 +146,7 @@ namespace UnityEngine
 			string[] target = sides[0].Trim().Split('.');
 			Component owner = go.GetComponent(EngineLoop.FindType(target[0]));
 			FieldInfo f = owner.GetType().GetField(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (!f.FieldType.IsArray) { f.SetValue(owner, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, sides[1].Trim()) : Convert.ChangeType(sides[1].Trim(), f.FieldType)); return; }
 			Type et = f.FieldType.GetElementType();
 			string[] paths = sides[1].Split(',');
 			Array array = Array.CreateInstance(et, paths.Length);

@@ -1,0 +1,116 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The report scene's views, fed by what a child played, and the report's popups.
+	public class ReportTests : MainSceneTest
+	{
+		static T Popup<T>() where T : class
+		{
+			return PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup() as T;
+		}
+
+		static void Enter(UIInput input, MonoBehaviour view, string handler, string text)
+		{
+			input.onChange.Add(new EventDelegate(view, handler));
+			input.value = text;
+		}
+
+		static void Report()
+		{
+			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.report_main.ToString(), "0");
+			Until(() => Application.loadedLevelName == "DLA_Report_Scene");
+			EngineLoop.Run(2f);
+		}
+
+		static T Shown<T>() where T : Component
+		{
+			foreach (T view in Object.FindObjectsOfType<T>())
+				if (view.gameObject.activeInHierarchy) return view;
+			return null;
+		}
+
+		// A guest's first visit offers the sample report, whose button signs the parent up; once the
+		// child has played two chapters of the first episode, each view shows that play as the
+		// server's play history gives it, reached by the overview's buttons, back, and the tabs.
+		[Fact]
+		public void TheReportsViewsShowWhatTheChildPlayed()
+		{
+			Main();
+			Report();
+			PopupSampleReport sample = null;
+			Until(() => (sample = Popup<PopupSampleReport>()) != null);
+			Click(sample, "OnClickRightButton");
+			PopupSignUp signUp = Popup<PopupSignUp>();
+			Enter(signUp.inputEmail, signUp, "OnClickEmailText", "mum@example.com");
+			Enter(signUp.inputPassWord, signUp, "OnClickPassWordText", "secret12");
+			signUp.OnClickCheckBox(signUp.cbTermsAgreeObj.gameObject);
+			signUp.OnClickCheckBox(signUp.cbPersonalAgreeObj.gameObject);
+			Click(signUp, "OnClickSignUpButton");
+			Until(() => PritevioPlatform.GetAccountManager().GetEmail() == "mum@example.com" && Application.loadedLevelName == "DLA_Main");
+			EngineLoop.Run(2f);
+			PritevioPlatform.EpisodeExecutor.RunEpisode("e101");
+			Until(() => Application.loadedLevelName == "episode_e101");
+			foreach (string chapter in new[] { "e101_chapter1", "e101_chapter2" })
+			{
+				Application.LoadLevel(chapter);
+				EngineLoop.Run(6f);
+			}
+			Click(PritevioPlatform.GetContentResourceController().iMenuObj.GetComponent<PopupEpisodeOption>(), "OnClickHome");
+			Until(() => PritevioPlatform.GetReportManager().IsProfileReportData());
+
+			// The overview: the episode's three sentences this week, one of the two episodes cleared.
+			Report();
+			AllViewController overview = Shown<AllViewController>();
+			Assert.False(overview.sampleArray[0].activeSelf);
+			Assert.Equal("3", overview.avgViewArray[1].graphMotion.label.text);
+			Assert.Equal("50%", overview.avgViewArray[3].dataValueLabel.text);
+			ReportTopView top = ReportUIManager.instance.reportMainController.topView;
+			Click(overview, "OnClickProgress");
+			Assert.Equal("(1/2)", Shown<ThemeAllViewController>().episodeProgressLabel.text);
+			Click(top, "OnClickPrevBtn");
+			Click(overview, "OnClickGraphView");
+			Assert.False(Shown<IntellAllViewController>().sampleObj.activeSelf);
+			Click(top, "OnClickPrevBtn");
+			Click(overview, "OnClickLearningSentence");
+			Assert.Equal("3", Shown<StatisView>().kidsCountLabel.text);
+
+			// The review tab: one card, the episode played; bookmarked, it is the bookmark tab's card.
+			ReportUIManager.instance.reportMainController.OnClickTap(1);
+			EngineLoop.Run(1f);
+			ReviewController review = Shown<ReviewController>();
+			ReviewCardView[] cards = review.viewControllerArray[0].GetComponentsInChildren<ReviewCardView>(true);
+			Assert.Equal("Episode 1", cards[0].themeContent.text);
+			Assert.False(cards[1].gameObject.activeSelf);
+			review.OnClickActiveBookMark(cards[0]);
+			review.OnClickTap(1);
+			EngineLoop.Run(1f);
+			Assert.True(Shown<ReviewCardView>().bookmarkSprite.activeSelf);
+			Assert.Equal("Episode 1", Shown<ReviewCardView>().themeContent.text);
+
+			// The tag tab, as the report's lead to tags opens it: the played episode's tags.
+			ReportUIManager.instance.SelectPage(3, 1);
+			EngineLoop.Run(1f);
+			Assert.Equal("stuff", Shown<TagViewController>().tagCloud.tagViewList[0].tagLabel.text);
+		}
+
+		// Points spent on an episode from the learning objectives popup show the spending heart with
+		// the cost, as the map does (the server grants no purchase, so the cost is reported as the
+		// executor reports a purchase's).
+		[Fact]
+		public void PointsSpentFromTheLearningObjectivesShowTheSpendingHeart()
+		{
+			Main();
+			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
+			EpisodeMapController map = MainUIManager.instance.CategoryUIController.episodeMapController;
+			map.OnClickEpisodePlayBtn(map.GetComponentsInChildren<EpisodeCell>()[1]);
+			EngineLoop.Run(1f);
+			PopupLearningObjective objective = (PopupLearningObjective)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
+			objective.OnClickEpisode(objective.listCenterObj[2]);
+			PritevioPlatform.EpisodeExecutor.onHeartAction(30);
+			Assert.Single(PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartGift>());
+			Assert.Equal("-30", PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartUse>()[1].labelPoint.text);
+		}
+	}
+}
