@@ -89,10 +89,13 @@ namespace Game.Tests
 			Assert.True(Shown<ReviewCardView>().bookmarkSprite.activeSelf);
 			Assert.Equal("Episode 1", Shown<ReviewCardView>().themeContent.text);
 
-			// The tag tab, as the report's lead to tags opens it: the played episode's tags.
+			// The tag tab, as the report's lead to tags opens it: the played episode's tags; the child's
+			// ranking, with one episode played, says there is too little to rank.
 			ReportUIManager.instance.SelectPage(3, 1);
 			EngineLoop.Run(1f);
 			Assert.Equal("stuff", Shown<TagViewController>().tagCloud.tagViewList[0].tagLabel.text);
+			Shown<RankTagController>().OnClickTap(0);
+			Assert.True(Shown<RankingViewController>().noDataObject.activeSelf);
 		}
 
 		// Points spent on an episode from the learning objectives popup show the spending heart with
