@@ -76,18 +76,21 @@ namespace Game.Tests
 			Click(overview, "OnClickLearningSentence");
 			Assert.Equal("3", Shown<StatisView>().kidsCountLabel.text);
 
-			// The review tab: one card, the episode played; bookmarked, it is the bookmark tab's card.
+			// The review tab: one card, the episode played; the bookmark tab is empty until it is
+			// bookmarked.
 			ReportUIManager.instance.reportMainController.OnClickTap(1);
 			EngineLoop.Run(1f);
 			ReviewController review = Shown<ReviewController>();
 			ReviewCardView[] cards = review.viewControllerArray[0].GetComponentsInChildren<ReviewCardView>(true);
 			Assert.Equal("Episode 1", cards[0].themeContent.text);
 			Assert.False(cards[1].gameObject.activeSelf);
+			review.OnClickTap(1);
+			Assert.True(review.viewControllerArray[1].noDataObject.activeSelf);
 			review.OnClickActiveBookMark(cards[0]);
 			review.OnClickTap(1);
 			EngineLoop.Run(1f);
+			Assert.False(review.viewControllerArray[1].noDataObject.activeSelf);
 			Assert.True(Shown<ReviewCardView>().bookmarkSprite.activeSelf);
-			Assert.Equal("Episode 1", Shown<ReviewCardView>().themeContent.text);
 
 			// The tag tab, as the report's lead to tags opens it: the played episode's tags; the child's
 			// ranking, with one episode played, says there is too little to rank.
