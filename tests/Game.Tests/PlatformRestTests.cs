@@ -96,8 +96,10 @@ namespace Game.Tests
 			Enter(signUp.inputPassWord, signUp, "OnClickPassWordText", "secret12");
 			signUp.OnClickCheckBox(signUp.cbTermsAgreeObj.gameObject);
 			signUp.OnClickCheckBox(signUp.cbPersonalAgreeObj.gameObject);
+			MainSceneStarter main = UnityEngine.Object.FindObjectOfType<MainSceneStarter>();
 			Click(signUp, "OnClickSignUpButton");
-			Until(() => PritevioPlatform.GetAccountManager().GetEmail() == "mum@example.com");
+			// The member's account info reloads the main scene.
+			Until(() => PritevioPlatform.GetAccountManager().GetEmail() == "mum@example.com" && UnityEngine.Object.FindObjectOfType<MainSceneStarter>() != main);
 			PritevioPlatform.EpisodeExecutor.RunEpisode("e101");
 			Until(() => Application.loadedLevelName == "episode_e101");
 			foreach (string chapter in new[] { "e101_chapter1", "e101_chapter2" })
