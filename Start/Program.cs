@@ -115,11 +115,14 @@ downLoadAndroid/strCharImgNameArray/download_char
 			FlowName flow = FlowController.currentFlowName;
 			string scene = Application.loadedLevelName;
 			string popup = null;
+			int episodes = 0;
 			while (!EngineLoop.QuitRequested && Time.time < seconds)
 			{
 				EngineLoop.Step();
-				// The landing flows, the scenes and the popup on top as the program passes them.
+				// The tables once parsed, the landing flows, the scenes and the popup on top as the program passes them.
 				if (FlowController.currentFlowName != flow) Console.WriteLine("[start] flow: " + (flow = FlowController.currentFlowName));
+				if (episodes == 0 && PritevioPlatform.GetTableData() != null && PritevioPlatform.GetTableData().GetEpisodeDataController() != null && (episodes = PritevioPlatform.GetTableData().GetEpisodeDataController().GetEpisodeDataCount()) > 0)
+					Console.WriteLine("[start] tables: " + episodes + " episodes");
 				if (Application.loadedLevelName != scene) Console.WriteLine("[start] scene: " + (scene = Application.loadedLevelName));
 				PopupUIView shown = PritevioPlatform.GetPopupManager() != null ? PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup() : null;
 				if (shown != null && shown.name != popup) Console.WriteLine("[start] popup: " + (popup = shown.name));
