@@ -6,26 +6,6 @@ namespace Game.Tests
 	// After play: the category's reward box, and the episode menu's options.
 	public class EpisodeRewardTests : MainSceneTest
 	{
-		// Plays an open episode from the category's map through its chapters, then home by the episode menu.
-		static void Play(int cell, params string[] chapters)
-		{
-			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
-			EngineLoop.Run(1f);
-			EpisodeMapController map = MainUIManager.instance.CategoryUIController.episodeMapController;
-			map.OnClickEpisodePlayBtn(map.GetComponentsInChildren<EpisodeCell>()[cell]);
-			string episode = map.GetComponentsInChildren<EpisodeCell>()[cell].GetEpisodeData().ep_id;
-			Until(() => Application.loadedLevelName == "episode_" + episode);
-			foreach (string chapter in chapters)
-			{
-				Application.LoadLevel(chapter);
-				EngineLoop.Run(6f);
-			}
-			PopupEpisodeOption menu = PritevioPlatform.GetContentResourceController().iMenuObj.GetComponent<PopupEpisodeOption>();
-			Click(menu, "OnClickShowOption");
-			Click(menu, "OnClickHome");
-			Until(() => PritevioPlatform.AccountManager.PlayHistoryController.IsEpisodeComplete(episode));
-		}
-
 		// A child on the account where a parent bought the month's pass plays every episode of the
 		// category; its box then pays the server's reward once, and the reward popup shows it.
 		[Fact]
@@ -44,12 +24,7 @@ namespace Game.Tests
 			// and its day's attendance.
 			SystemGlobal.firstMainLanding = SystemGlobal.firstReportLanding = SystemGlobal.firstRecommendLanding = true;
 			Application.LoadLevel("DLA_SplashScene");
-			PopupAttendanceGift gift = null;
-			Until(() => (gift = UnityEngine.Object.FindObjectOfType<PopupAttendanceGift>()) != null && gift.gameObject.activeInHierarchy);
-			Click(gift, "OnClickClose");
-			EngineLoop.Run(1f);
-			Click(UnityEngine.Object.FindObjectOfType<PopupAttendanceCheck>(), "CloseView");
-			EngineLoop.Run(1f);
+			CloseAttendance();
 			Assert.True(PritevioPlatform.PurchaseManager.PermissionController.HavePermissionByEpID("e102"));
 			Play(0, "e101_chapter1", "e101_chapter2");
 			Play(1, "e102_chapter1", "e102_chapter2");

@@ -22,7 +22,12 @@ namespace Game.Tests
 			UnityEngine.Object.FindObjectOfType<PopupUsageAgreement>().OnClickConfirm();
 			// The landing flows run, at a child's pace, through to the quests and the day's attendance.
 			Until(() => Application.loadedLevelName == "DLA_Main" && Attended());
-			// The attendance's gift, then its board, closed as a child closes them.
+			CloseAttendance();
+		}
+
+		// The attendance's gift, then its board, closed as a child closes them.
+		protected static void CloseAttendance()
+		{
 			PopupAttendanceGift gift = null;
 			Until(() => (gift = UnityEngine.Object.FindObjectOfType<PopupAttendanceGift>()) != null && gift.gameObject.activeInHierarchy);
 			Click(gift, "OnClickClose");
@@ -51,6 +56,45 @@ namespace Game.Tests
 			button.AddComponent<UIEventTrigger>().onClick.Add(new EventDelegate(view, handler));
 			UICamera.Notify(button, "OnClick", null);
 			for (int i = 0; i < 30; i++) EngineLoop.Step();
+		}
+
+		protected static void Enter(UIInput input, MonoBehaviour view, string handler, string text)
+		{
+			input.onChange.Add(new EventDelegate(view, handler));
+			input.value = text;
+		}
+
+		// The parent signs up in the sign-up popup on show, both agreements checked; the member's
+		// account info reloads the main scene.
+		protected static void SignUp(PopupSignUp signUp, string email)
+		{
+			Enter(signUp.inputEmail, signUp, "OnClickEmailText", email);
+			Enter(signUp.inputPassWord, signUp, "OnClickPassWordText", "secret12");
+			signUp.OnClickCheckBox(signUp.cbTermsAgreeObj.gameObject);
+			signUp.OnClickCheckBox(signUp.cbPersonalAgreeObj.gameObject);
+			MainSceneStarter main = UnityEngine.Object.FindObjectOfType<MainSceneStarter>();
+			Click(signUp, "OnClickSignUpButton");
+			Until(() => PritevioPlatform.GetAccountManager().GetEmail() == email && UnityEngine.Object.FindObjectOfType<MainSceneStarter>() != main);
+		}
+
+		// Plays an open episode from the category's map through its chapters, then home by the episode menu.
+		protected static void Play(int cell, params string[] chapters)
+		{
+			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
+			EngineLoop.Run(1f);
+			EpisodeMapController map = MainUIManager.instance.CategoryUIController.episodeMapController;
+			map.OnClickEpisodePlayBtn(map.GetComponentsInChildren<EpisodeCell>()[cell]);
+			string episode = map.GetComponentsInChildren<EpisodeCell>()[cell].GetEpisodeData().ep_id;
+			Until(() => Application.loadedLevelName == "episode_" + episode);
+			foreach (string chapter in chapters)
+			{
+				Application.LoadLevel(chapter);
+				EngineLoop.Run(6f);
+			}
+			PopupEpisodeOption menu = PritevioPlatform.GetContentResourceController().iMenuObj.GetComponent<PopupEpisodeOption>();
+			Click(menu, "OnClickShowOption");
+			Click(menu, "OnClickHome");
+			Until(() => PritevioPlatform.AccountManager.PlayHistoryController.IsEpisodeComplete(episode));
 		}
 
 		// The landing flags as a fresh start of the program has them (statics outlive the engine's reset).

@@ -9,12 +9,6 @@ namespace Game.Tests
 	// main screen's other popups.
 	public class PlatformRestTests : MainSceneTest
 	{
-		static void Enter(UIInput input, MonoBehaviour view, string handler, string text)
-		{
-			input.onChange.Add(new EventDelegate(view, handler));
-			input.value = text;
-		}
-
 		static UILabel Points()
 		{
 			return MainUIManager.instance.GetComponentInChildren<HeaderPointView>().mainText;
@@ -48,6 +42,11 @@ namespace Game.Tests
 			Assert.Equal("Popup_LeadPayment", PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup().name);
 			Assert.Single(PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartUse>());
 			Assert.Equal(60, PritevioPlatform.PurchaseManager.GetPlatformPoint());
+			// Points spent from the popup (the server grants no purchase, so the cost is reported as the
+			// executor reports a purchase's) show the spending heart with the cost, as the map does.
+			PritevioPlatform.EpisodeExecutor.onHeartAction(30);
+			Assert.Single(PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartGift>());
+			Assert.Equal("-30", PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartUse>()[1].labelPoint.text);
 		}
 
 
@@ -91,23 +90,8 @@ namespace Game.Tests
 
 			PopupLoginInfo info = (PopupLoginInfo)PritevioPlatform.PopupManager.PageModalController.Show("Popup_LoginInfo");
 			Click(info, "OnClickSignUp");
-			PopupSignUp signUp = UnityEngine.Object.FindObjectOfType<PopupSignUp>();
-			Enter(signUp.inputEmail, signUp, "OnClickEmailText", "mum@example.com");
-			Enter(signUp.inputPassWord, signUp, "OnClickPassWordText", "secret12");
-			signUp.OnClickCheckBox(signUp.cbTermsAgreeObj.gameObject);
-			signUp.OnClickCheckBox(signUp.cbPersonalAgreeObj.gameObject);
-			MainSceneStarter main = UnityEngine.Object.FindObjectOfType<MainSceneStarter>();
-			Click(signUp, "OnClickSignUpButton");
-			// The member's account info reloads the main scene.
-			Until(() => PritevioPlatform.GetAccountManager().GetEmail() == "mum@example.com" && UnityEngine.Object.FindObjectOfType<MainSceneStarter>() != main);
-			PritevioPlatform.EpisodeExecutor.RunEpisode("e101");
-			Until(() => Application.loadedLevelName == "episode_e101");
-			foreach (string chapter in new[] { "e101_chapter1", "e101_chapter2" })
-			{
-				Application.LoadLevel(chapter);
-				EngineLoop.Run(6f);
-			}
-			Click(PritevioPlatform.GetContentResourceController().iMenuObj.GetComponent<PopupEpisodeOption>(), "OnClickHome");
+			SignUp(UnityEngine.Object.FindObjectOfType<PopupSignUp>(), "mum@example.com");
+			Play(0, "e101_chapter1", "e101_chapter2");
 			Until(() => PritevioPlatform.GetReportManager().IsProfileReportData());
 
 			Report(DLAPageSelector.PageType.report_stat);

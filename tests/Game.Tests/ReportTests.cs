@@ -11,12 +11,6 @@ namespace Game.Tests
 			return PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup() as T;
 		}
 
-		static void Enter(UIInput input, MonoBehaviour view, string handler, string text)
-		{
-			input.onChange.Add(new EventDelegate(view, handler));
-			input.value = text;
-		}
-
 		static void Report()
 		{
 			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.report_main.ToString(), "0");
@@ -42,22 +36,9 @@ namespace Game.Tests
 			PopupSampleReport sample = null;
 			Until(() => (sample = Popup<PopupSampleReport>()) != null);
 			Click(sample, "OnClickRightButton");
-			PopupSignUp signUp = Popup<PopupSignUp>();
-			Enter(signUp.inputEmail, signUp, "OnClickEmailText", "mum@example.com");
-			Enter(signUp.inputPassWord, signUp, "OnClickPassWordText", "secret12");
-			signUp.OnClickCheckBox(signUp.cbTermsAgreeObj.gameObject);
-			signUp.OnClickCheckBox(signUp.cbPersonalAgreeObj.gameObject);
-			Click(signUp, "OnClickSignUpButton");
-			Until(() => PritevioPlatform.GetAccountManager().GetEmail() == "mum@example.com" && Application.loadedLevelName == "DLA_Main");
+			SignUp(Popup<PopupSignUp>(), "mum@example.com");
 			EngineLoop.Run(2f);
-			PritevioPlatform.EpisodeExecutor.RunEpisode("e101");
-			Until(() => Application.loadedLevelName == "episode_e101");
-			foreach (string chapter in new[] { "e101_chapter1", "e101_chapter2" })
-			{
-				Application.LoadLevel(chapter);
-				EngineLoop.Run(6f);
-			}
-			Click(PritevioPlatform.GetContentResourceController().iMenuObj.GetComponent<PopupEpisodeOption>(), "OnClickHome");
+			Play(0, "e101_chapter1", "e101_chapter2");
 			Until(() => PritevioPlatform.GetReportManager().IsProfileReportData());
 
 			// The overview: the episode's three sentences this week, one of the two episodes cleared.
@@ -99,24 +80,6 @@ namespace Game.Tests
 			Assert.Equal("stuff", Shown<TagViewController>().tagCloud.tagViewList[0].tagLabel.text);
 			Shown<RankTagController>().OnClickTap(0);
 			Assert.True(Shown<RankingViewController>().noDataObject.activeSelf);
-		}
-
-		// Points spent on an episode from the learning objectives popup show the spending heart with
-		// the cost, as the map does (the server grants no purchase, so the cost is reported as the
-		// executor reports a purchase's).
-		[Fact]
-		public void PointsSpentFromTheLearningObjectivesShowTheSpendingHeart()
-		{
-			Main();
-			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
-			EpisodeMapController map = MainUIManager.instance.CategoryUIController.episodeMapController;
-			map.OnClickEpisodePlayBtn(map.GetComponentsInChildren<EpisodeCell>()[1]);
-			EngineLoop.Run(1f);
-			PopupLearningObjective objective = (PopupLearningObjective)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
-			objective.OnClickEpisode(objective.listCenterObj[2]);
-			PritevioPlatform.EpisodeExecutor.onHeartAction(30);
-			Assert.Single(PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartGift>());
-			Assert.Equal("-30", PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartUse>()[1].labelPoint.text);
 		}
 	}
 }
