@@ -104,8 +104,9 @@ namespace UnityEngine
 	// object of that type, named after the field (a child of that name already written is used); a
 	// serialized array or list gets the children of a written child of its name (over its initial value), or, when
 	// still unset, none.
-	// A line "<path>: <Behaviour>.<field> = <path>[, ...]" sets that serialized array to the objects at those paths,
-	// or, for an array of numbers or vectors, to those values (a vector's numbers separated by spaces).
+	// A line "<path>: <Behaviour>.<field> = <path>[, ...]" sets that serialized array to the objects at those paths
+	// (a single reference field to the object at one path), or, for an array of numbers or vectors, to those values
+	// (a vector's numbers separated by spaces); "<Behaviour>.<field> = <value>" sets a number, flag or enum field.
 	// A string array's items are the children's names; a serialized string is never null; a field the scene leaves
 	// empty is written "<path>: -".
 	public static class Prefab
