@@ -53,6 +53,13 @@ namespace Game.Tests
 			Click(top, "OnClickPrevBtn");
 			Click(overview, "OnClickGraphView");
 			Assert.False(Shown<IntellAllViewController>().sampleObj.activeSelf);
+			// Two chapters of a one-point episode earn no whole point, so the tie goes to the last
+			// intelligence; its tab and another show their rows of the table.
+			IntellController intell = Shown<IntellController>();
+			intell.OnClickMaxIntell(Shown<IntellAllViewController>());
+			Assert.Equal("Existence", Shown<IntellSubViewController>().intellTitleLabel.text);
+			intell.OnClickTap(2);
+			Assert.Equal("Logic", Shown<IntellSubViewController>().intellTitleLabel.text);
 			Click(top, "OnClickPrevBtn");
 			Click(overview, "OnClickLearningSentence");
 			Assert.Equal("3", Shown<StatisView>().kidsCountLabel.text);
