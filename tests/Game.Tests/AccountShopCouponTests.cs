@@ -490,13 +490,7 @@ namespace Game.Tests
 		{
 			Boot();
 			SignUp("gran@example.com", "secret12");
-			string accounts = System.IO.File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, "device_accounts"));
-			EngineLoop.Reset();
-			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", System.IO.Path.Combine(dataPath, "reinstalled"));
-			System.IO.Directory.CreateDirectory(Application.persistentDataPath);
-			System.IO.File.WriteAllText(System.IO.Path.Combine(Application.persistentDataPath, "device_accounts"), accounts);
-			SystemGlobal.LockRalnerelAutoLogin = false;
-			Program.SetUpScenes();
+			Reinstall();
 			Run(() => PritevioPlatform.GetAccountManager() != null && PritevioPlatform.GetAccountManager().GetEmail() == "gran@example.com" && Application.loadedLevelName == "DLA_Main");
 			Assert.Null(Object.FindObjectOfType<PopupUsageAgreement>());
 		}

@@ -18,6 +18,20 @@ namespace Game.Tests
 			EngineLoop.Reset();
 		}
 
+		// The program installed anew on this device and started: a new data folder that keeps only the
+		// accounts the device holds, the statics as a new process has them.
+		protected void Reinstall()
+		{
+			string accounts = File.ReadAllText(Path.Combine(Application.persistentDataPath, "device_accounts"));
+			EngineLoop.Reset();
+			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(dataPath, "reinstalled"));
+			Directory.CreateDirectory(Application.persistentDataPath);
+			File.WriteAllText(Path.Combine(Application.persistentDataPath, "device_accounts"), accounts);
+			SystemGlobal.firstMainLanding = SystemGlobal.firstReportLanding = SystemGlobal.firstRecommendLanding = true;
+			SystemGlobal.LockRalnerelAutoLogin = false;
+			Program.SetUpScenes();
+		}
+
 		public virtual void Dispose()
 		{
 			EngineLoop.Reset();

@@ -14,12 +14,19 @@ namespace Game.Tests
 		// Boots from the splash to the main scene as the start does, the usage agreement accepted.
 		protected void Main()
 		{
+			Main<PopupUsageAgreement>(agreement => agreement.OnClickConfirm());
+		}
+
+		// The same boot with the agreement of that kind answered as given.
+		protected void Main<T>(Action<T> agree) where T : MonoBehaviour
+		{
 			Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", null);
 			FirstLanding();
 			server = Program.PointAtThisMachine();
 			Program.SetUpScenes();
-			Until(() => UnityEngine.Object.FindObjectOfType<PopupUsageAgreement>() != null);
-			UnityEngine.Object.FindObjectOfType<PopupUsageAgreement>().OnClickConfirm();
+			T agreement = null;
+			Until(() => (agreement = UnityEngine.Object.FindObjectOfType<T>()) != null);
+			agree(agreement);
 			// The landing flows run, at a child's pace, through to the quests and the day's attendance.
 			Until(() => Application.loadedLevelName == "DLA_Main" && Attended());
 			CloseAttendance();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -145,6 +146,47 @@ namespace Game.Tests
 			Click(view, "OnClickLeftButton");
 			Assert.False(view.gameObject.activeSelf);
 			Assert.Null(PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup());
+		}
+
+		// A Korean device (this machine's region) asks for push consent with the usage agreement; the
+		// parent's choice (the push box left unticked) is kept and the landing goes on to the main scene;
+		// a new install, logged in by the device's account without the agreement, asks in a popup of its own.
+		[Fact]
+		public void AKoreanDeviceAsksForPushConsentWithTheAgreement()
+		{
+			CultureInfo machine = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("en-KR");
+			CultureInfo.CurrentCulture.ClearCachedData();
+			NewDevice();
+			try
+			{
+				Main<PopupUsageAgreementPushAllow>(agreement => Click(agreement, "OnClickConfirm"));
+				Assert.Null(UnityEngine.Object.FindObjectOfType<PopupUsageAgreement>());
+				Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefKeyData.PushMessageOnff, 1));
+
+				// A new install that the device's account logs in, with no agreement, asks it on its own.
+				PopupLoginInfo info = (PopupLoginInfo)PritevioPlatform.PopupManager.PageModalController.Show("Popup_LoginInfo");
+				Click(info, "OnClickSignUp");
+				SignUp(UnityEngine.Object.FindObjectOfType<PopupSignUp>(), "mum@example.com");
+				Reinstall();
+				PopupAppPushAgree push = null;
+				Until(() => (push = UnityEngine.Object.FindObjectOfType<PopupAppPushAgree>()) != null && push.gameObject.activeInHierarchy);
+				Click(push, "OnClickYes");
+				Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefKeyData.PushMessageOnff));
+				Until(() => !SystemGlobal.firstMainLanding);
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = machine;
+				machine.ClearCachedData();
+				NewDevice();
+			}
+		}
+
+		// The device's country is read once by the service environment of the native bridge: a new one reads it again.
+		static void NewDevice()
+		{
+			typeof(Ralnerel.RalnerelApplicationContext).GetField("instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		}
 
 		// The report scene at that page, past the first visit's sample report.
