@@ -35,21 +35,33 @@ namespace Game.Tests
 			Report();
 			PopupSampleReport sample = null;
 			Until(() => (sample = Popup<PopupSampleReport>()) != null);
+			// The guest's sample tags are a table episode's; the sample ranks take the table's
+			// episodes 1-8 for the child and 17-24 for the world.
+			ReportUIManager.instance.SelectPage(3, 1);
+			EngineLoop.Run(1f);
+			Assert.Equal("stuff", Shown<TagViewController>().tagCloud.tagViewList[0].tagLabel.text);
+			RankTagController rankTag = Shown<RankTagController>();
+			rankTag.OnClickTap(0);
+			RankingViewController ranking = Shown<RankingViewController>();
+			Assert.Equal("Episode 1", ranking.rankViewArray[0].episodeTitle.text);
+			Assert.Equal("Episode 8", ranking.rankViewArray[7].episodeTitle.text);
+			rankTag.OnClickTap(2);
+			Assert.Equal("Episode 24", ranking.rankViewArray[7].episodeTitle.text);
 			Click(sample, "OnClickRightButton");
 			SignUp(Popup<PopupSignUp>(), "mum@example.com");
 			EngineLoop.Run(2f);
 			Play(0, "e101_chapter1", "e101_chapter2");
 			Until(() => PritevioPlatform.GetReportManager().IsProfileReportData());
 
-			// The overview: the episode's three sentences this week, one of the two episodes cleared.
+			// The overview: the episode's three sentences this week, one of the 24 episodes cleared.
 			Report();
 			AllViewController overview = Shown<AllViewController>();
 			Assert.False(overview.sampleArray[0].activeSelf);
 			Assert.Equal("3", overview.avgViewArray[1].graphMotion.label.text);
-			Assert.Equal("50%", overview.avgViewArray[3].dataValueLabel.text);
+			Assert.Equal("4%", overview.avgViewArray[3].dataValueLabel.text);
 			ReportTopView top = ReportUIManager.instance.reportMainController.topView;
 			Click(overview, "OnClickProgress");
-			Assert.Equal("(1/2)", Shown<ThemeAllViewController>().episodeProgressLabel.text);
+			Assert.Equal("(1/24)", Shown<ThemeAllViewController>().episodeProgressLabel.text);
 			Click(top, "OnClickPrevBtn");
 			Click(overview, "OnClickGraphView");
 			Assert.False(Shown<IntellAllViewController>().sampleObj.activeSelf);

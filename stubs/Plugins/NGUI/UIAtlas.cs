@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIAtlas and its sprite entries.
+// Stand-in for NGUI's UIAtlas and its sprite entries (a blank entry for a sprite whose art is absent).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,7 +9,7 @@ public class UIAtlas : MonoBehaviour
 	internal UISpriteData GetSprite(string name)
 	{
 		foreach (UISpriteData sp in spriteList) if (sp.name == name) return sp;
-		return null;
+		return new UISpriteData { name = name };
 	}
 }
 
