@@ -14,6 +14,10 @@ namespace Game.Tests
 		public void TheMapPlaysTheOpenEpisodeAndKeepsTheNextClosed()
 		{
 			Main();
+			// A three-episode category's map shows all three of its cells.
+			MainUIManager.instance.CategoryUIController.OpenMapUI("c03");
+			Assert.Equal(new[] { "e105", "e106", "e107" }, Array.ConvertAll(MainUIManager.instance.CategoryUIController.episodeMapController.GetComponentsInChildren<EpisodeCell>(), c => c.GetEpisodeData().ep_id));
+			MainUIManager.instance.CategoryUIController.CloseMapUI();
 			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
 			EpisodeMapController map = MainUIManager.instance.CategoryUIController.episodeMapController;
 			EpisodeCell[] cells = map.GetComponentsInChildren<EpisodeCell>();
