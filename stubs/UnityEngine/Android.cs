@@ -27,7 +27,7 @@ namespace UnityEngine
 				: methodName == "getCountry" ? RegionInfo.CurrentRegion.TwoLetterISORegionName
 				: methodName == "getAndroidUUID" ? SystemInfo.deviceUniqueIdentifier
 				: methodName == "IsNetworkAccess" ? (object)(Application.internetReachability != NetworkReachability.NotReachable)
-				: methodName == "getRecentlyUsedAccount" && Accounts().Count > 0 ? Recent(Accounts()[Accounts().Count - 1].Split('\t')) : null;
+				: methodName == "getRecentlyUsedAccount" ? Recent(Accounts()) : null;
 			return answer is ReturnType r ? r : Default<ReturnType>(methodName);
 		}
 		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
@@ -41,7 +41,12 @@ namespace UnityEngine
 		// The device's accounts, one "id<tab>password" line each, the most recently used last.
 		static string AccountsFile { get { return Path.Combine(Application.persistentDataPath, "device_accounts"); } }
 		static List<string> Accounts() { return File.Exists(AccountsFile) ? new List<string>(File.ReadAllLines(AccountsFile)) : new List<string>(); }
-		static string Recent(string[] account) { return JsonSerializer.Serialize(new Dictionary<string, string> { { "account_name", account[0] }, { "password", account[1] } }); }
+		static string Recent(List<string> accounts)
+		{
+			if (accounts.Count == 0) return null;
+			string[] account = accounts[accounts.Count - 1].Split('\t');
+			return JsonSerializer.Serialize(new Dictionary<string, string> { { "account_name", account[0] }, { "password", account[1] } });
+		}
 
 		static T Default<T>(string name) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(name) : default(T); }
 	}

@@ -410,7 +410,7 @@ namespace Game.Tests
 		{
 			// A fresh start: the app's files folder under its own data folder, a new native bridge and receiver.
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", System.IO.Path.Combine(dataPath, "files"));
-			typeof(Ralnerel.RalnerelApplicationContext).GetField("instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+			NewDevice();
 			Boot();
 			SignUp("pic@example.com", "secret12");
 			Texture2D photo = new Texture2D(2, 3);

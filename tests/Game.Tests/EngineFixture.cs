@@ -18,6 +18,19 @@ namespace Game.Tests
 			EngineLoop.Reset();
 		}
 
+		// The landing flags as a fresh start of the program has them (statics outlive the engine's reset).
+		protected static void FirstLanding()
+		{
+			SystemGlobal.firstMainLanding = SystemGlobal.firstReportLanding = SystemGlobal.firstRecommendLanding = true;
+		}
+
+		// A new native bridge, as a new process makes: it reads the device (its country, its message
+		// receiver) again.
+		protected static void NewDevice()
+		{
+			typeof(Ralnerel.RalnerelApplicationContext).GetField("instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+		}
+
 		// The program installed anew on this device and started: a new data folder that keeps only the
 		// accounts the device holds, the statics as a new process has them.
 		protected void Reinstall()
@@ -27,7 +40,7 @@ namespace Game.Tests
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(dataPath, "reinstalled"));
 			Directory.CreateDirectory(Application.persistentDataPath);
 			File.WriteAllText(Path.Combine(Application.persistentDataPath, "device_accounts"), accounts);
-			SystemGlobal.firstMainLanding = SystemGlobal.firstReportLanding = SystemGlobal.firstRecommendLanding = true;
+			FirstLanding();
 			SystemGlobal.LockRalnerelAutoLogin = false;
 			Program.SetUpScenes();
 		}

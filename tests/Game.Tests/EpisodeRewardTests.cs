@@ -22,7 +22,7 @@ namespace Game.Tests
 			Until(() => PritevioPlatform.AccountManager.GetEmail() == "parent@learnapp.example" && Application.loadedLevelName == "DLA_Main");
 			// The program's next start (as its own restart does) lands the account with its purchases
 			// and its day's attendance.
-			SystemGlobal.firstMainLanding = SystemGlobal.firstReportLanding = SystemGlobal.firstRecommendLanding = true;
+			FirstLanding();
 			Application.LoadLevel("DLA_SplashScene");
 			CloseAttendance();
 			Assert.True(PritevioPlatform.PurchaseManager.PermissionController.HavePermissionByEpID("e102"));

@@ -104,12 +104,6 @@ namespace Game.Tests
 			Until(() => PritevioPlatform.AccountManager.PlayHistoryController.IsEpisodeComplete(episode));
 		}
 
-		// The landing flags as a fresh start of the program has them (statics outlive the engine's reset).
-		static void FirstLanding()
-		{
-			SystemGlobal.firstMainLanding = SystemGlobal.firstReportLanding = SystemGlobal.firstRecommendLanding = true;
-		}
-
 		public override void Dispose()
 		{
 			base.Dispose();

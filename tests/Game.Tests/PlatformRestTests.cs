@@ -183,12 +183,6 @@ namespace Game.Tests
 			}
 		}
 
-		// The device's country is read once by the service environment of the native bridge: a new one reads it again.
-		static void NewDevice()
-		{
-			typeof(Ralnerel.RalnerelApplicationContext).GetField("instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
-		}
-
 		// The report scene at that page, past the first visit's sample report.
 		static void Report(DLAPageSelector.PageType page)
 		{
