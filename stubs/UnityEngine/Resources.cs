@@ -149,7 +149,7 @@ namespace UnityEngine
 			string[] target = sides[0].Trim().Split('.');
 			Component owner = go.GetComponent(EngineLoop.FindType(target[0]));
 			FieldInfo f = owner.GetType().GetField(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (!f.FieldType.IsArray && f.FieldType != typeof(GameObject) && !typeof(Component).IsAssignableFrom(f.FieldType)) { f.SetValue(owner, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, sides[1].Trim()) : Convert.ChangeType(sides[1].Trim(), f.FieldType, CultureInfo.InvariantCulture)); return; }
+			if (!f.FieldType.IsArray && f.FieldType != typeof(GameObject) && !typeof(Component).IsAssignableFrom(f.FieldType)) { f.SetValue(owner, Value(f.FieldType, sides[1].Trim())); return; }
 			Type et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
 			string[] paths = sides[1].Split(',');
 			Array array = Array.CreateInstance(et, paths.Length);
@@ -162,10 +162,11 @@ namespace UnityEngine
 			f.SetValue(owner, f.FieldType.IsArray ? array : array.GetValue(0));
 		}
 
-		// A plain value: a number, or a vector's numbers separated by spaces.
+		// A plain value: a number, flag, text or enum name, or a vector's numbers separated by spaces.
 		static object Value(Type type, string text)
 		{
-			if (type.IsPrimitive) return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+			if (type.IsEnum) return Enum.Parse(type, text);
+			if (type.IsPrimitive || type == typeof(string)) return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
 			return Activator.CreateInstance(type, Array.ConvertAll(text.Split(' ', StringSplitOptions.RemoveEmptyEntries), n => (object)float.Parse(n, CultureInfo.InvariantCulture)));
 		}
 
