@@ -16,12 +16,15 @@ namespace Game.Tests
 		{
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
 			EngineLoop.Reset();
+			FirstLanding();
 		}
 
-		// The landing flags as a fresh start of the program has them (statics outlive the engine's reset).
+		// The landing flags and the auto-login lock as a fresh start of the program has them (statics
+		// outlive the engine's reset).
 		protected static void FirstLanding()
 		{
 			SystemGlobal.firstMainLanding = SystemGlobal.firstReportLanding = SystemGlobal.firstRecommendLanding = true;
+			SystemGlobal.LockRalnerelAutoLogin = false;
 		}
 
 		// A new native bridge, as a new process makes: it reads the device (its country, its message
@@ -41,7 +44,6 @@ namespace Game.Tests
 			Directory.CreateDirectory(Application.persistentDataPath);
 			File.WriteAllText(Path.Combine(Application.persistentDataPath, "device_accounts"), accounts);
 			FirstLanding();
-			SystemGlobal.LockRalnerelAutoLogin = false;
 			Program.SetUpScenes();
 		}
 

@@ -21,7 +21,6 @@ namespace Game.Tests
 		protected void Main<T>(Action<T> agree) where T : MonoBehaviour
 		{
 			Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", null);
-			FirstLanding();
 			server = Program.PointAtThisMachine();
 			Program.SetUpScenes();
 			T agreement = null;
@@ -107,7 +106,6 @@ namespace Game.Tests
 		public override void Dispose()
 		{
 			base.Dispose();
-			FirstLanding();
 			if (server != null) server.Dispose();
 		}
 	}
