@@ -62,6 +62,9 @@ namespace Game.Tests
 
 		static void Click(GameObject button, MonoBehaviour view, string handler)
 		{
+			// Only a button that takes touches is tapped.
+			Collider touch = button.GetComponent<Collider>();
+			Assert.True(touch == null || touch.enabled, button.name + " is disabled");
 			UIEventTrigger trigger = button.GetComponent<UIEventTrigger>() ?? button.AddComponent<UIEventTrigger>();
 			trigger.onClick.Clear();
 			trigger.onClick.Add(new EventDelegate(view, handler));
@@ -118,6 +121,14 @@ namespace Game.Tests
 			PopupProfileCreate create = Shown<PopupProfileCreate>();
 			Settle();
 			Enter(create.inputName, create, "OnClickChangeNameText", name);
+			Click(create.labelBirth, create, "OnClickBirth");
+			PopupDatePicker date = Shown<PopupDatePicker>();
+			Settle();
+			Click(date.gameObject, date, "OnClickOkButton");
+			Click(create.labelGender, create, "OnClickGender");
+			PopupGenderPicker gender = Shown<PopupGenderPicker>();
+			gender.OnClickCheckToggleBox(gender.objSelectArray[0]);
+			Click(gender.gameObject, gender, "OnClickButtonComplete");
 			Click(create.btnComplete, create, "OnClickCompleteButton");
 			Settle();
 		}
@@ -387,18 +398,34 @@ namespace Game.Tests
 			Assert.True(((CouponRegisterResultData)answer).IsSuccessRegi());
 		}
 
-		// Secession as the program can post it: the server drops the account; on the next start the account's
-		// login is refused, the signup path check answers it seceded, the login is removed and the usage
-		// agreement shows again.
+		// Leaving from the options page: the member's leave button opens the leave popup (cancel keeps the member);
+		// confirming sends the reason and logs out to the usage agreement; on the next start the server no longer
+		// logs in the account the device keeps, so the agreement shows again.
 		[Fact]
-		public void SecessionThenRestartShowsTheUsageAgreement()
+		public void LeavingFromTheOptionsPageThenTheNextStartShowsTheUsageAgreement()
 		{
 			Boot();
-			ApiResultData answer = null;
-			PritevioPlatform.PostRequest(new ApiRequestSecession("moved", r => answer = r));
-			Run(() => answer != null);
-			Assert.True(answer.Success());
-			Application.LoadLevel("DLA_SplashScene");
+			SignUp("leaver@example.com", "secret12");
+			PopupOption option = (PopupOption)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Option");
+			GameObject leaveButton = option.objButtonArray[1];
+			Assert.True(leaveButton.activeInHierarchy);
+			Click(leaveButton, option, "OnClickLeave");
+			PopupLeave leave = Shown<PopupLeave>();
+			Click(leave.gameObject, leave, "OnClickCancel");
+			Run(() => !leave.gameObject.activeInHierarchy);
+			Assert.True(PritevioPlatform.GetAccountManager().IsCheckLoginRecord());
+
+			Click(leaveButton, option, "OnClickLeave");
+			leave = Shown<PopupLeave>();
+			leave.inputReason.value = "We moved";
+			Click(leave.gameObject, leave, "OnClickConfirm");
+			Shown<PopupUsageAgreement>();
+			Assert.False(PritevioPlatform.GetAccountManager().IsCheckLoginRecord());
+
+			EngineLoop.Reset();
+			FirstLanding();
+			NewDevice();
+			Program.SetUpScenes();
 			Shown<PopupUsageAgreement>();
 			Assert.False(PritevioPlatform.GetAccountManager().IsCheckLoginRecord());
 		}
@@ -458,9 +485,12 @@ namespace Game.Tests
 			Click(create.labelBirth, create, "OnClickBirth");
 			PopupDatePicker date = Shown<PopupDatePicker>();
 			Settle();
+			MonthItemPrefabData year = date.childYear.transform.GetChild(1).GetComponent<MonthItemPrefabData>();
 			MonthItemPrefabData month = date.childMonth.transform.GetChild(1).GetComponent<MonthItemPrefabData>();
 			MonthItemPrefabData day = date.childDay.transform.GetChild(2).GetComponent<MonthItemPrefabData>();
-			string birthday = string.Format("2000-{0:D2}-{1:D2}", month.number, day.number);
+			Assert.InRange(int.Parse(year.numberTargetText.text), 2000, DateTime.Today.Year);
+			string birthday = string.Format("{0}-{1:D2}-{2:D2}", year.numberTargetText.text, month.number, day.number);
+			date.childYear.CenterOn(year.transform);
 			date.childMonth.CenterOn(month.transform);
 			date.childDay.CenterOn(day.transform);
 			Click(date.gameObject, date, "OnClickOkButton");
