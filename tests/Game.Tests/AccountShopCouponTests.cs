@@ -249,7 +249,8 @@ namespace Game.Tests
 		}
 
 		// Profile select, modify and delete from the selector: selecting a cell changes the selected profile;
-		// in edit mode a cell opens the modify popup, whose delete asks first (cancel keeps the profile).
+		// in edit mode a cell opens the modify popup, where a rename enables Complete and delete asks first (cancel
+		// keeps the profile).
 		[Fact]
 		public void ProfileSelectModifyAndDelete()
 		{
@@ -468,8 +469,9 @@ namespace Game.Tests
 			Ralnerel.Util.ImageObjectPool.Clear();
 		}
 
-		// Profile create with the pickers: the birth date from the wheels where they stop and the gender from its
-		// check boxes (completing with none checked gives none) reach the server with the new profile.
+		// Profile create with the pickers: the birth date from the wheels where they stop (years from 2000) and the
+		// gender from its check boxes (completing with none checked gives none) enable Complete and reach the server
+		// with the new profile.
 		[Fact]
 		public void ProfileCreateWithTheDateAndGenderPickers()
 		{
