@@ -66,6 +66,7 @@ namespace UnityEngine
 			scenes.Clear(); sceneOrder.Clear();
 			pendingScene = null;
 			mouseTarget = null;
+			Physics.contacts.Clear();
 			QuitRequested = false;
 			Application.loadedLevelName = "";
 			Application.loadedLevel = -1;
@@ -91,13 +92,18 @@ namespace UnityEngine
 			return condition();
 		}
 
-		// One frame: Start, FixedUpdate, invokes, Update, coroutines, LateUpdate, OnGUI, end of frame, destruction.
+		// One frame: Start, the fixed steps that fit in the time passed (FixedUpdate, trigger and collision
+		// messages), invokes, Update, coroutines, LateUpdate, OnGUI, end of frame, destruction.
 		public static void Step()
 		{
 			Time.Advance(FrameTime);
 			RunStarts();
-			ForEachBehaviour("FixedUpdate");
-			ResumeCoroutines(Phase.Fixed);
+			while (Time.NextFixedStep())
+			{
+				ForEachBehaviour("FixedUpdate");
+				Physics.SendContacts();
+				ResumeCoroutines(Phase.Fixed);
+			}
 			RunInvokes();
 			SendMouseEvents();
 			ForEachBehaviour("Update");

@@ -1,4 +1,5 @@
-// Stand-in for the engine's physics types: raycasts against the colliders' boxes; nothing moves or collides by itself.
+// Stand-in for the engine's physics types: raycasts against the colliders' boxes, trigger and collision messages
+// where the boxes overlap; nothing moves by itself.
 using System;
 using System.Collections.Generic;
 
@@ -164,6 +165,49 @@ namespace UnityEngine
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
 
 		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+
+		internal class Contact { public Collider a, b; public bool trigger; }
+
+		// The pairs of colliders that touched in the last fixed step, by their instance ids.
+		internal static Dictionary<long, Contact> contacts = new Dictionary<long, Contact>();
+
+		// After each fixed step, as the engine sends them: for each pair of enabled colliders on active objects
+		// whose world boxes overlap, one of the two objects with a Rigidbody, Enter on the first step of the
+		// overlap, Stay while it lasts, Exit when it ends or a collider is disabled or gone; trigger messages when
+		// either is a trigger, collision messages otherwise; to both objects, each with the other's collider.
+		internal static void SendContacts()
+		{
+			var colliders = new List<Collider>();
+			var bodies = new List<bool>();
+			foreach (Collider c in EngineLoop.FindAll(typeof(Collider), false))
+				if (c.enabled) { colliders.Add(c); bodies.Add(c.GetComponent<Rigidbody>() != null); }
+			var boxes = new Bounds?[colliders.Count];
+			Bounds Box(int k) { return (boxes[k] ?? (boxes[k] = colliders[k].bounds)).Value; }
+			var now = new Dictionary<long, Contact>();
+			for (int i = 0; i < colliders.Count; i++)
+			{
+				if (!bodies[i]) continue;
+				for (int j = 0; j < colliders.Count; j++)
+				{
+					if (j == i || (bodies[j] && j < i) || colliders[j].gameObject == colliders[i].gameObject || !Box(i).Intersects(Box(j))) continue;
+					Collider a = colliders[i], b = colliders[j];
+					if (a.GetInstanceID() > b.GetInstanceID()) { a = colliders[j]; b = colliders[i]; }
+					now[((long)a.GetInstanceID() << 32) | (uint)b.GetInstanceID()] = new Contact { a = a, b = b, trigger = a.isTrigger || b.isTrigger };
+				}
+			}
+			Dictionary<long, Contact> last = contacts;
+			contacts = now;
+			// A pair whose kind changed (a trigger turned solid) ends as the one and begins as the other.
+			foreach (var pair in now) Send(pair.Value, last.TryGetValue(pair.Key, out Contact was) && was.trigger == pair.Value.trigger ? "Stay" : "Enter");
+			foreach (var pair in last) if (!now.TryGetValue(pair.Key, out Contact still) || still.trigger != pair.Value.trigger) Send(pair.Value, "Exit");
+		}
+
+		static void Send(Contact contact, string phase)
+		{
+			string message = (contact.trigger ? "OnTrigger" : "OnCollision") + phase;
+			EngineLoop.Send(contact.a.gameObject, message, contact.trigger ? (object)contact.b : new Collision { collider = contact.b });
+			EngineLoop.Send(contact.b.gameObject, message, contact.trigger ? (object)contact.a : new Collision { collider = contact.a });
+		}
 
 		// Every enabled collider on an active object whose layer is in the mask, nearest first.
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return RaycastAll(ray, maxDistance, DefaultRaycastLayers); }
