@@ -27,7 +27,16 @@ namespace UnityEngine
 			held[name] = pressed;
 			(pressed ? downFrame : upFrame)[name] = Time.frameCount + 1;
 		}
-		public static void SetTouches(params Touch[] touches) { touchList = touches; touchFrame = Time.frameCount + 1; }
+		// The first touch is also mouse button 0 at its position, as the engine's mouse simulation reports it:
+		// a touch that begins is a new press, one that ends (or no touch) a release.
+		public static void SetTouches(params Touch[] touches)
+		{
+			touchList = touches;
+			touchFrame = Time.frameCount + 1;
+			if (touches.Length > 0) mousePosition = touches[0].position;
+			if (touches.Length > 0 && touches[0].phase == TouchPhase.Began) held["mouse 0"] = false;
+			SetMouseButton(0, touches.Length > 0 && touches[0].phase != TouchPhase.Ended && touches[0].phase != TouchPhase.Canceled);
+		}
 		public static void SetAcceleration(Vector3 value) { acceleration = value; }
 		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
 
