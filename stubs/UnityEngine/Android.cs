@@ -1,4 +1,4 @@
-// Stand-in for the engine's Android bridge: the activity exists, a Runnable runs at once (the frame loop is the UI thread), the device's id, language, country and network are this machine's, the photo its camera or gallery gave is the file "photo" in the cache folder, the accounts the account plug-in keeps on the device are in the file "device_accounts" in the data folder, other calls return defaults.
+// Stand-in for the engine's Android bridge: the activity exists, a Runnable runs at once (the frame loop is the UI thread), the device's id, language, country and network are this machine's, the photo its camera or gallery gave is the file "photo" in the cache folder, the accounts the account plug-in keeps on the device are in the file "device_accounts" in the data folder, the web view keeps the last page it was asked to load and logs it, other calls return defaults.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,10 +9,18 @@ namespace UnityEngine
 {
 	public class AndroidJavaObject : IDisposable
 	{
+		// The last page the web view was asked to load.
+		public static string WebviewUrl { get; private set; }
+
 		public AndroidJavaObject(string className, params object[] args) { }
 		public void Call(string methodName, params object[] args)
 		{
 			foreach (object a in args) if (a is AndroidJavaRunnable run) run();
+			if (methodName == "load")
+			{
+				WebviewUrl = (string)args[0];
+				Debug.Log("[webview] " + WebviewUrl);
+			}
 			if (methodName == "addRalnerelAccount" || methodName == "changeRalnerelPassword" || methodName == "removeRalnerelAccount")
 			{
 				List<string> accounts = Accounts();
