@@ -165,5 +165,20 @@ namespace Game.Tests
 			EngineLoop.Run(0.5f);
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<ToastMessage>());
 		}
+
+		// The options page's FAQ opens the service's FAQ page in the web view, which logs it.
+		[Fact]
+		public void TheOptionsFaqOpensItsPageInTheWebView()
+		{
+			Main();
+			Click(UnityEngine.Object.FindObjectOfType<BottomOptionView>(), "OnClickOption");
+			PopupOption option = (PopupOption)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
+			var log = new System.Collections.Generic.List<string>();
+			Action<LogType, string> keep = (type, line) => log.Add(line);
+			Debug.logged += keep;
+			try { Click(option, "OnClickFAQ"); }
+			finally { Debug.logged -= keep; }
+			Assert.Contains("[webview] http://www.learnapp.example/faq.html", log);
+		}
 	}
 }

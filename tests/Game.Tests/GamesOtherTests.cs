@@ -221,5 +221,200 @@ namespace Game.Tests
 			Assert.False(bridge.Char_Isa.GetComponent<Collider>().enabled);
 			Assert.False(bridge.Dialog_ClearBenny.activeSelf);
 		}
+
+		// Fixed steps: the sea game's idle hint counts its ten seconds in fixed steps, and a background that
+		// scrolls in FixedUpdate by its speed times Time.deltaTime keeps its speed a second.
+		[Fact]
+		public void FixedStepsKeepTheGamesTimersAndSpeedsToGameTime()
+		{
+			var game = Plain("GameController").AddComponent<GameController_010_c3>();
+			game.DialogData = Plains("Dialog", 9);
+			game.touchCheckBoxes = new[] { new SecondStepArray { Obj = new[] { Plain("Whale") } } };
+			game.effWaits = new[] { new SecondStepArray { Obj = new[] { Plain("WhaleWait") } } };
+			game.sndTouchWait = game.gameObject.AddComponent<AudioSource>();
+			var background = Plain("Background").AddComponent<LoopBackgrounds>();
+			background.targetBackground = new[] { new GameObject("Sky0"), new GameObject("Sky1") };
+			background.targetBackground[1].transform.localPosition = new Vector3(20f, 0f, 0f);
+			background.speed = 3f;
+			background.direction = "Left";
+			game.gameObject.SetActive(true);
+			background.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("ActionTouch01");  // as the opening cut ends
+			EngineLoop.Run(1f);
+			Assert.InRange(background.targetBackground[0].transform.localPosition.x, -3.1f, -2.9f);
+
+			EngineLoop.Run(8.9f);
+			Assert.False(game.DialogData[(int)GameController_010_c3.SCENE_TYPE.AutoWait].activeSelf);
+			EngineLoop.Run(0.2f);
+			Assert.True(game.DialogData[(int)GameController_010_c3.SCENE_TYPE.AutoWait].activeSelf);
+		}
+
+		// The river game: a log carried down the hero's lane by the game's own FixedUpdate stops the river when it
+		// reaches the hero (OnTriggerEnter); the hero then steps aside and, parted (OnTriggerExit), the river flows on.
+		[Fact]
+		public void ALogThatReachesTheHeroStopsTheRiverUntilTheHeroStepsAside()
+		{
+			var manager = Plain("GameManager").AddComponent<ep202C3_Game_Manager>();
+			var log = Plain("Log");
+			log.transform.position = new Vector3(0f, 0f, -5f);  // parked at the lane's start
+			log.AddComponent<BoxCollider>();
+			log.AddComponent<ep202C3_ConfigMoveObject>();
+			manager.object_Log = log;
+			manager.object_Log1 = Plain("Log1");
+			manager.start_Position = new[] { new GameObject("Lane1") };
+			manager.start_Position[0].transform.position = new Vector3(0f, 0f, -5f);
+			manager.other_Animal = manager.rock = new GameObject[0];
+			manager.failDialog = Plain("Fail");
+			var touch = Plain("TouchMgr").AddComponent<ep202C3_Touch_Mgr>();
+			manager.touch_Mng = touch.gameObject.AddComponent<Camera>();
+			touch.hero = new GameObject("Tico");
+			touch.hero.transform.position = new Vector3(0f, 0.137f, 0f);
+			touch.hero.AddComponent<BoxCollider>().isTrigger = true;
+			touch.hero.AddComponent<Rigidbody>().isKinematic = true;
+			touch.hero.AddComponent<ep202C3_Colleder_Listenter>().GameManager = manager.gameObject;
+			touch.heroLeaf = new GameObject("Leaf");
+			touch.heroPosition = new[] { new GameObject("Left"), new GameObject("Middle"), new GameObject("Right") };
+			touch.heroPosition[0].transform.position = new Vector3(-1.5f, 0f, 0f);
+			touch.touch_Button = Plains("TouchPad", 2);
+			touch.move_SE = Plain("MoveSound");
+			foreach (var go in new[] { manager.gameObject, log, touch.gameObject }) go.SetActive(true);
+			EngineLoop.Step();
+			manager.SendMessage("Set_Start_Log");  // as the spawn timer does
+
+			EngineLoop.Run(1.5f);
+			Assert.False(manager.failDialog.activeSelf);
+			EngineLoop.Run(1f);
+			Assert.True(manager.failDialog.activeSelf);
+			Assert.Equal(0f, manager._MOVE_SPEED);
+			EngineLoop.Run(1.5f);
+			Assert.Equal(-1.5f, touch.hero.transform.position.x);
+			Assert.Equal(0.04f, manager._MOVE_SPEED);
+		}
+
+		// The acorn game: the child's voice makes the character dodge, its collider off, so the acorn falls past
+		// it to the ground; the round ends there and the next one drops a new acorn.
+		[Fact]
+		public void TheAcornFallsPastTheDodgingCharacterToTheGroundAndTheNextRoundStarts()
+		{
+			var manager = Plain("GameManager").AddComponent<e102w2_GameManager>();
+			var acorn = new GameObject("Acorn");
+			acorn.transform.position = new Vector3(0f, 5f, 0f);  // up in the tree
+			var acornBox = acorn.AddComponent<BoxCollider>();
+			acornBox.size = new Vector3(0.2f, 0.2f, 0.2f);
+			acornBox.isTrigger = true;
+			acorn.AddComponent<Rigidbody>().isKinematic = true;
+			var listener = acorn.AddComponent<e102w2_ColliderListener>();
+			var input = Plain("InputManager").AddComponent<e102w2_InputManager>();
+			manager.acorn = input.acorn = acorn;
+			manager.f_sound = Plain("FailSound");
+			manager.FailActionItem = manager.TimeWaitActionItem = listener.TimeWaitActionItem = listener.originSpeedActionItem = Plain("ActionItem");
+			input.SuccessActionItem = input.TimeWaitActionItem = input.TouchScreenActionItem = manager.FailActionItem;
+			input.InputSoundscene = listener.InputSoundCutscene = Plain("SoundScene");
+			input.m_sound = Plain("Sound");
+			input.cutscene = Plains("Dodge", 3);
+			input.mgr = listener.Mgr = manager.gameObject;
+			listener.InputMgr = input.gameObject;
+			input.tico = new GameObject("Tico");
+			input.ticoPosition = new[] { new GameObject("P0"), new GameObject("P1"), new GameObject("P2") };
+			for (int i = 0; i < 3; i++) input.ticoPosition[i].transform.position = new Vector3(2f * i - 2f, -1.5f, 0f);
+			input.ticocollider = new GameObject("collider_tico");
+			input.ticocollider.transform.parent = input.tico.transform;
+			input.ticocollider.AddComponent<BoxCollider>().size = new Vector3(1f, 0.4f, 1f);
+			input.tico.transform.position = new Vector3(0f, -1.5f, 0f);  // in the middle
+			var ground = new GameObject("Cube");
+			ground.transform.position = new Vector3(0f, -2.2f, 0f);
+			ground.transform.localScale = new Vector3(10f, 1f, 10f);
+			ground.AddComponent<BoxCollider>();
+			manager.gameObject.SetActive(true);
+			input.gameObject.SetActive(true);
+			EngineLoop.Run(0.5f);
+			Assert.InRange(acorn.transform.position.y, -0.87f, -0.85f);  // 0.002 a fixed step
+			input.SendMessage("soundInputOn");  // as the sound scene does on the child's voice
+
+			EngineLoop.Run(8f);
+			Assert.False(acorn.activeSelf);
+			Assert.False(manager.f_sound.activeSelf);
+			EngineLoop.Run(2f);
+			Assert.True(acorn.activeSelf);
+			Assert.InRange(acorn.transform.position.y, -0.9f, -0.8f);
+		}
+
+		// The catch game: a ball that flew as a trigger and lands on the floor as a solid body hits the floor
+		// (OnCollisionEnter); the dropped ball is carried off and removed.
+		[Fact]
+		public void ABallThatLandsOnTheFloorIsCarriedOff()
+		{
+			var floor = new GameObject("Floor");
+			floor.transform.localScale = new Vector3(10f, 1f, 10f);
+			floor.AddComponent<BoxCollider>();
+			floor.AddComponent<e208w201_FloorTrigger>();
+			var ball = Plain("Ball");
+			var thrown = ball.AddComponent<e208w201_Ball>();
+			thrown.core = new GameObject("Core");
+			thrown.core.transform.parent = ball.transform;
+			thrown.core.AddComponent<SphereCollider>().isTrigger = true;
+			thrown.core.AddComponent<Rigidbody>().isKinematic = true;
+			thrown.arrivalTransform = new[] { new GameObject("Arrival").transform };
+			thrown.arrivalTransform[0].position = new Vector3(0f, 0.8f, 0f);
+			thrown.controller = new GameObject("Controller");
+			var creator = new GameObject("Creator").AddComponent<e208w201_BallCreator>();
+			creator.ball = ball;
+			creator.createTransform = new GameObject("Hand").transform;
+			creator.createTransform.position = new Vector3(0f, 3f, 5f);
+			EngineLoop.Step();
+			creator.SendMessage("Create");  // as the game throws
+
+			EngineLoop.Run(1.5f);
+			GameObject landed = GameObject.Find("Ball(Clone)");
+			Assert.Equal(0.8f, landed.transform.position.y, 3);
+			EngineLoop.Run(4f);
+			Assert.True(landed == null);
+		}
+
+		// The sorting game: a finger's tap on a toy is read by the toy, which reads the mouse, and marks it with
+		// an arrow; a tap on the toy box, which reads touches, sorts it and the arrow goes.
+		[Fact]
+		public void AFingerIsReadAsTheMouseByTheToyAndAsATouchByTheBox()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("Mgr").AddComponent<Controller_classify_game>();
+			game.successActionItem = new[] { new GameObject("Success0") };
+			game.item = Plains("Item", 2);
+			game.tutorialActionItem = Plains("Tutorial", 2);
+			game.startActionItem = new GameObject("StartAction");
+			game.touchWait = Plain("TouchWait");
+			var toy = new GameObject("Object_benny");
+			toy.transform.position = new Vector3(-2f, 0f, 0f);
+			toy.AddComponent<BoxCollider>();
+			var check = toy.AddComponent<Check_item_S202_C1>();
+			check.minigameMgr = game;
+			check.checkItem = toy;
+			check.cam = cam;
+			check.arrow = new GameObject("Particle");
+			check.particleParent = check.particlePoint = new GameObject("ArrowPoint");
+			check.touchSound = toy.AddComponent<AudioSource>();
+			var box = new GameObject("ToyBox");
+			box.transform.position = new Vector3(2f, 0f, 0f);
+			box.AddComponent<BoxCollider>();
+			var boxCheck = box.AddComponent<Check_success_box_S202_C1>();
+			boxCheck.minigameMgr = game;
+			boxCheck.index = 1;
+			boxCheck.checkItem = box;
+			boxCheck.cam = cam;
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("GameStart");  // as the opening cut ends
+
+			foreach (GameObject target in new[] { toy, box })
+			{
+				Vector2 point = cam.WorldToScreenPoint(target.transform.position);
+				Tap(point);
+				Input.SetTouches(new Touch { position = point, phase = TouchPhase.Ended });
+				EngineLoop.Step();
+				Assert.Equal(target == toy, GameObject.Find("Particle(Clone)") != null);
+			}
+		}
 	}
 }
