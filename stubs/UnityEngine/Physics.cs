@@ -1,5 +1,4 @@
-// Stand-in for the engine's physics types: raycasts against the colliders' boxes, trigger and collision messages
-// where the boxes overlap; nothing moves by itself.
+// Stand-in for the engine's physics types: raycasts against the colliders' boxes, trigger and collision messages where they overlap; nothing moves by itself.
 using System;
 using System.Collections.Generic;
 
