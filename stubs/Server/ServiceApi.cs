@@ -105,6 +105,13 @@ namespace Server
 			}
 		}
 
+		// Points an account earned outside this app: only a test's own call gives them.
+		public void AddPoint(string accountId, int point)
+		{
+			lock (gate)
+				accounts.First(a => a.id == accountId).point += point;
+		}
+
 		private static string Text(XmlNode node, string path)
 		{
 			XmlNode n = node.SelectSingleNode(path);
@@ -565,11 +572,13 @@ namespace Server
 			return text == "null" || text == string.Empty ? new string[0] : text.Split(',');
 		}
 
-		// Nothing here confirms a payment: only a product whose point cost is 0 is granted.
+		// No store confirms a receipt here, so a CASH request is refused; a POINT product is granted for
+		// its price in the member's points.
 		private JsonObject BuyProduct(Dictionary<string, string> f, Account a)
 		{
 			XmlNode product = Product(Field(f, "product_id"));
-			if (product == null || product.SelectSingleNode("point") == null || Text(product, "point") != "0") return Res(FAIL);
+			if (product == null || Field(f, "pay_method") != "POINT" || !int.TryParse(Text(product, "point"), out int price) || a.point < price) return Res(FAIL);
+			a.point -= price;
 			List<string> episodes = new List<string>(Ids(Text(product, "episode_id")));
 			foreach (string category in Ids(Text(product, "category_id")))
 				episodes.AddRange(episodeCategory.Where(x => x.Value == category).Select(x => x.Key));
@@ -577,7 +586,7 @@ namespace Server
 			int period = int.Parse(Text(product, "period"));
 			a.purchases.Add(new Purchase
 			{
-				productId = Text(product, "id"), payMethod = Field(f, "pay_method"), price = "0", receipt = Field(f, "reciept"),
+				productId = Text(product, "id"), payMethod = Field(f, "pay_method"), price = price.ToString(), receipt = Field(f, "reciept"),
 				title = Text(product, "title"), period = period.ToString(), episodes = episodes.Distinct().ToArray(),
 				regDate = now, expiredDate = Text(product, "using_unit") == "month" ? now.AddMonths(period) : now.AddDays(period)
 			});
@@ -659,7 +668,8 @@ namespace Server
 
 		private const string CouponLetters = "ABCDEFGHJKLMNPQRSTUVWXYZ23456789";
 
-		// A coupon made here carries no product, so using one grants nothing.
+		// A coupon made here carries the service's coupon product and skin; the product is the free first
+		// episode's, so using one grants nothing.
 		private JsonObject CouponCreate(Dictionary<string, string> f, Account a)
 		{
 			StringBuilder code = new StringBuilder();
@@ -675,7 +685,7 @@ namespace Server
 		{
 			return new JsonObject
 			{
-				["coupon_title"] = string.Empty, ["app_id"] = appId, ["product_id"] = string.Empty, ["skin_id"] = string.Empty,
+				["coupon_title"] = string.Empty, ["app_id"] = appId, ["product_id"] = Setting("coupon_product_id"), ["skin_id"] = Setting("coupon_skin_id"),
 				["special_skin_code"] = string.Empty, ["start_date"] = Date(c.start), ["end_date"] = Date(c.end),
 				["reg_date"] = c.owner == null ? string.Empty : Date(c.regDate), ["coupon_code"] = c.code
 			};

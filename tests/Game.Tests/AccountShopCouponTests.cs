@@ -347,22 +347,6 @@ namespace Game.Tests
 			Assert.Empty(purchases.ListEpisodePermissionData);
 		}
 
-		// Purchase history: a product the service granted (its free point product, bought by the test's own request)
-		// comes into the program's purchases through the purchase history flow, and counts as a pass.
-		[Fact]
-		public void PurchaseHistoryFlowBringsTheBoughtProduct()
-		{
-			Boot();
-			ApiResultData answer = null;
-			PritevioPlatform.PostRequest(new ApiRequestBuyProduct("dla_single_e101", "none", "POINT", r => answer = r));
-			Run(() => answer != null && answer.Success());
-			PritevioPlatform.FlowController.NextFlow(FlowName.purchase_history);
-			Run(() => FlowController.currentFlowName != FlowName.purchase_history);
-			PurchaseManager purchases = PritevioPlatform.GetPurchaseManager();
-			Assert.Equal("dla_single_e101", purchases.ListPurchaseHistoryData.Single().product_id);
-			Assert.True(purchases.PurchaseHistoryController.HaveOncePurchase());
-		}
-
 		// Point info and coupon register, each through its request class and ApiRequestController.
 		[Fact]
 		public void PointInfoAndCouponRegisterAnswerIntoTheirResultData()

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -88,6 +89,45 @@ namespace Game.Tests
 			EngineLoop.Run(1f);
 			Assert.Equal("DLA_Main", Application.loadedLevelName);
 			Assert.Equal("Popup_LeadPayment", PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup().name);
+		}
+
+		// The server grants nothing unpaid: a forged store receipt and a point purchase short of points are
+		// refused. A child who earned 100 points opens the next episode from the map: the heart spends
+		// them, the header and the server's balance drop by 100, and no pass comes of it.
+		[Fact]
+		public void AnEpisodeIsBoughtWithPointsAndNothingUnpaid()
+		{
+			Main();
+			Assert.Equal("1", (string)Post("sdla/buy/buyProduct", "product_id", "dla_month_1", "pay_method", "CASH", "reciept", "forged")["res"]);
+			Assert.Equal("1", (string)Post("sdla/buy/buyProduct", "product_id", "dla_single_e102", "pay_method", "POINT", "reciept", "none")["res"]);
+			Assert.Empty(Post("sdla/episode/permlist")["ep_list"].AsArray());
+			Assert.Equal("10", (string)Post("slp.user.get.my.point")["POINT"]);
+
+			// The program's next start lands the points the child earned.
+			server.Api.AddPoint(PritevioPlatform.GetAccountManager().GetAccountId(), 90);
+			FirstLanding();
+			Application.LoadLevel("DLA_SplashScene");
+			Until(() => Application.loadedLevelName == "DLA_Main" && PritevioPlatform.PurchaseManager.GetPlatformPoint() == 100);
+			Play(0, "e101_chapter1", "e101_chapter2");
+			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
+			EngineLoop.Run(1f);
+			HeaderPointView header = UnityEngine.Object.FindObjectOfType<HeaderPointView>();
+			Assert.Equal("100", header.mainText.text);
+			EpisodeMapController map = MainUIManager.instance.CategoryUIController.episodeMapController;
+			EpisodeCell cell = map.GetComponentsInChildren<EpisodeCell>()[1];
+			Assert.True(cell.heartObj.activeSelf);
+			map.OnClickEpisodePlayBtn(cell);
+			HeartUse[] hearts = null;
+			Until(() => (hearts = PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartUse>()).Length > 1);
+			Assert.Equal("-100", hearts[1].labelPoint.text);
+			Until(() => header.mainText.text == "0");
+			Assert.Equal("0", (string)Post("slp.user.get.my.point")["POINT"]);
+			Until(() => Application.loadedLevelName == "episode_e102");
+
+			PritevioPlatform.FlowController.NextFlow(FlowName.purchase_history);
+			Until(() => FlowController.currentFlowName != FlowName.purchase_history);
+			Assert.Equal("dla_single_e102", PritevioPlatform.GetPurchaseManager().ListPurchaseHistoryData.Single().product_id);
+			Assert.False(PritevioPlatform.GetPurchaseManager().PurchaseHistoryController.HaveOncePurchase());
 		}
 
 		[Fact]

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text.Json.Nodes;
 using System.Threading;
 using Server;
 using UnityEngine;
@@ -101,6 +104,16 @@ namespace Game.Tests
 			Click(menu, "OnClickShowOption");
 			Click(menu, "OnClickHome");
 			Until(() => PritevioPlatform.AccountManager.PlayHistoryController.IsEpisodeComplete(episode));
+		}
+
+		// A request of the test's own to the server stand-in, signed as the program's account.
+		protected JsonNode Post(string api, params string[] fields)
+		{
+			AccountManager account = PritevioPlatform.GetAccountManager();
+			Dictionary<string, string> form = new Dictionary<string, string> { { "account_id", account.GetAccountId() }, { "access_token", account.GetAccessToken() } };
+			for (int i = 0; i < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
+			using (HttpClient http = new HttpClient())
+				return JsonNode.Parse(http.PostAsync(server.BaseUrl + "/" + api, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result);
 		}
 
 		public override void Dispose()
