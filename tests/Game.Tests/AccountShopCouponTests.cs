@@ -290,24 +290,28 @@ namespace Game.Tests
 			EnterCoupon(input, "ZZZZ2222ZZZZ2222");
 			Assert.Equal("ZZZZ-2222-ZZZZ-2222", input.inputCouponNumber.value);
 			Click(input.btnOk, input, "OnClickUseCoupon");
-			Run(() => AlertText() == PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_alert_notuse"));
+			Run(() => AlertText() == "This coupon cannot be used.");
 
 			EnterCoupon(input, code.ToLower());
 			Click(input.btnOk, input, "OnClickUseCoupon");
-			Run(() => AlertText() == PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_alert_enrollfinish"));
+			Run(() => AlertText() == "The coupon has been registered.");
 			Assert.Equal(code, PritevioPlatform.GetCouponManager().ListCouponData.Single().couponCode);
 
 			Click(Alert().buttonLabels[2].transform.parent.gameObject, Alert(), "OnClickCenterButton");
+			// The card of the service's episode coupon shows the episode, its end date and the days left.
 			CouponCardUI card = page.wrap.transform.GetChild(0).GetComponent<CouponCardUI>();
 			Assert.True(card.gameObject.activeSelf);
+			Assert.True(card.imageUI.imageTypeArr[1].activeSelf);
+			Assert.StartsWith(DateTime.Now.AddDays(30).ToString("yyyy-MM-dd"), card.textUILabelArr[3].text);
+			Assert.Equal("29 days left", card.textUILabelArr[4].text);
 			Click(card, card, "OnClickOpenDetailCoupon");
 			PopupInfoCoupon info = Shown<PopupInfoCoupon>();
 			Assert.Equal(code, info.couponCardData.couponData.couponCode);
-			Assert.Equal(info.couponCardData.endDate, card.textUILabelArr[3].text);
+			Assert.Equal("29 days left", info.textArr[5].text);
 			Settle();
 			Assert.Null(AlertText());
 			Click(info.bottomButton, info, "OnClickOkButton");
-			Run(() => AlertText() == PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_alert_notuse"));
+			Run(() => AlertText() == "This coupon cannot be used.");
 		}
 
 		// Shop: a guest is warned before buying; a member's pass waits for the parents' lock (a wrong answer keeps
