@@ -88,11 +88,6 @@ namespace Game.Tests
 			return Array.Find(Object.FindObjectsOfType<AlertPopup>(), a => a.gameObject.activeInHierarchy);
 		}
 
-		static string Text(string id)
-		{
-			return PritevioPlatform.GetLocalizeManager().ReturnId(id);
-		}
-
 		// The sign-up popup from the account page, filled in, both agreements checked, sent.
 		static PopupSignUp SignUp(string email, string password)
 		{
@@ -158,7 +153,7 @@ namespace Game.Tests
 			Boot();
 			AccountManager account = PritevioPlatform.GetAccountManager();
 			PopupSignUp signUp = SignUp("mum.example.com", "secret12");
-			Assert.Equal(Text("alert_login_inputemail"), AlertText());
+			Assert.Equal("Please enter a valid email.", AlertText());
 			Assert.True(account.IsGuestIdMember());
 			Enter(signUp.inputEmail, signUp, "OnClickEmailText", "mum@example.com");
 			Click(signUp.btnStart, signUp, "OnClickSignUpButton");
@@ -193,12 +188,12 @@ namespace Game.Tests
 			Enter(change.valueNewPassword, change, "GetNewPassword", "secret34");
 			Enter(change.valueCheckNewPassword, change, "GetCheckNewPassword", "secret34");
 			Click(change.btnChange, change, "OnClickChangePassword");
-			Assert.Equal(Text("alert_pwchange_pwwrong"), AlertText());
+			Assert.Equal("The current password is wrong.", AlertText());
 
 			Enter(change.valueOldPassword, change, "GetOldPassword", "secret12");
 			Click(change.btnChange, change, "OnClickChangePassword");
 			Run(() => PritevioPlatform.GetAccountManager().GetPassword() == "secret34");
-			Assert.Equal(Text("pop_msg_newpwcomplete"), AlertText());
+			Assert.Equal("Your password has been changed.", AlertText());
 		}
 
 		// Password reissue from the login popup: an unknown email is told so, a member's gets a new password sent.
@@ -212,11 +207,11 @@ namespace Game.Tests
 			PopupReissuePassword reissue = Shown<PopupReissuePassword>();
 			Enter(reissue.inputEmail, reissue, "GetEmailText", "nobody@example.com");
 			Click(reissue.btnLogin, reissue, "OnClickPasswordReissue");
-			Run(() => AlertText() == Text("error-200017"));
+			Run(() => AlertText() == "No account uses this email.");
 
 			Enter(reissue.inputEmail, reissue, "GetEmailText", "gran@example.com");
 			Click(reissue.btnLogin, reissue, "OnClickPasswordReissue");
-			Run(() => AlertText() == Text("Alert_pw_newpwsent"));
+			Run(() => AlertText() == "A new password has been sent to your email.");
 		}
 
 		// Profile create from the selector's empty cells: a guest is sent to sign up instead; a member's profiles
@@ -228,7 +223,7 @@ namespace Game.Tests
 			PopupProfileSelector selector = (PopupProfileSelector)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Profile_Selector");
 			Settle();
 			selector.OnClickSelect(selector.cells[1].gameObject);
-			Assert.Equal(Text("Pop_guest_profileadd"), AlertText());
+			Assert.Equal("Sign up to add more profiles.", AlertText());
 
 			SignUp("aunt@example.com", "secret12");
 			AddProfile("Mina");
@@ -324,7 +319,7 @@ namespace Game.Tests
 			Settle();
 			ShopProductCell cell = shop.cellRoot.GetComponentsInChildren<ShopProductCell>()[0];
 			Click(cell, cell, "OnClick");
-			Assert.Equal(Text("Pop_guestwarn_msg"), AlertText());
+			Assert.Equal("Purchases made as a guest may be lost. Sign up first?", AlertText());
 
 			SignUp("cousin@example.com", "secret12");
 			shop = (PopupShop)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Shop_s3");

@@ -75,7 +75,7 @@ namespace Game.Tests
 			Assert.False(cell.starObj[1].activeSelf);
 			map.OnClickRewardBtn();
 			Assert.True(map.rewardBox.IsOpenBubbleMsg());
-			Assert.Equal(PritevioPlatform.GetLocalizeManager().ReturnId("Reward_box_t"), map.rewardBox.bubbleMsg.text);
+			Assert.Equal("Finish every episode here to open the box!", map.rewardBox.bubbleMsg.text);
 			EngineLoop.Run(1f);
 			Assert.Equal(10, PritevioPlatform.PurchaseManager.GetPlatformPoint());
 		}
@@ -112,7 +112,7 @@ namespace Game.Tests
 			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
 			EngineLoop.Run(1f);
 			HeaderPointView header = UnityEngine.Object.FindObjectOfType<HeaderPointView>();
-			Assert.Equal("100", header.mainText.text);
+			Until(() => header.mainText.text == "100");
 			EpisodeMapController map = MainUIManager.instance.CategoryUIController.episodeMapController;
 			EpisodeCell cell = map.GetComponentsInChildren<EpisodeCell>()[1];
 			Assert.True(cell.heartObj.activeSelf);

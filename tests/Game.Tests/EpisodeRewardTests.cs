@@ -49,7 +49,7 @@ namespace Game.Tests
 			EngineLoop.Run(2f);
 			Assert.Equal("sub_box_open02_btn", map.rewardBox.boxSprite.spriteName);
 			map.OnClickRewardBtn();
-			Assert.Equal(PritevioPlatform.GetLocalizeManager().ReturnId("Reward_box_after"), map.rewardBox.bubbleMsg.text);
+			Assert.Equal("You already opened this box.", map.rewardBox.bubbleMsg.text);
 			EngineLoop.Run(1f);
 			Assert.Equal(points + 10, PritevioPlatform.PurchaseManager.GetPlatformPoint());
 		}

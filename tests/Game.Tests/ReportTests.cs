@@ -75,6 +75,17 @@ namespace Game.Tests
 			Click(top, "OnClickPrevBtn");
 			Click(overview, "OnClickLearningSentence");
 			Assert.Equal("3", Shown<StatisView>().kidsCountLabel.text);
+			// The time tab shows the week's time goal in minutes, and its goal setting offers the goal
+			// table's times in minutes and hours.
+			Click(top, "OnClickPrevBtn");
+			Click(overview, "OnClickLearningTime");
+			StatisView time = Shown<StatisView>();
+			Assert.Equal("10 min", time.goalCountLabel.text);
+			Click(time, "OnClickGoalSettingBtn");
+			PopupGoalSetting goals = Popup<PopupGoalSetting>();
+			Assert.Equal("(10 min)", goals.goalFigureLabels[0].text);
+			Assert.Equal("(1 hr)", goals.goalFigureLabels[3].text);
+			Click(goals, "CloseView");
 
 			// The review tab: one card, the episode played; the bookmark tab is empty until it is
 			// bookmarked.
