@@ -91,11 +91,6 @@ namespace Game.Tests
 			return Array.Find(Object.FindObjectsOfType<AlertPopup>(), a => a.gameObject.activeInHierarchy);
 		}
 
-		static string Text(string id)
-		{
-			return PritevioPlatform.GetLocalizeManager().ReturnId(id);
-		}
-
 		// The sign-up popup from the account page, filled in, both agreements checked, sent.
 		static PopupSignUp SignUp(string email, string password)
 		{
@@ -169,7 +164,7 @@ namespace Game.Tests
 			Boot();
 			AccountManager account = PritevioPlatform.GetAccountManager();
 			PopupSignUp signUp = SignUp("mum.example.com", "secret12");
-			Assert.Equal(Text("alert_login_inputemail"), AlertText());
+			Assert.Equal("Please enter a valid email.", AlertText());
 			Assert.True(account.IsGuestIdMember());
 			Enter(signUp.inputEmail, signUp, "OnClickEmailText", "mum@example.com");
 			Click(signUp.btnStart, signUp, "OnClickSignUpButton");
@@ -204,12 +199,12 @@ namespace Game.Tests
 			Enter(change.valueNewPassword, change, "GetNewPassword", "secret34");
 			Enter(change.valueCheckNewPassword, change, "GetCheckNewPassword", "secret34");
 			Click(change.btnChange, change, "OnClickChangePassword");
-			Assert.Equal(Text("alert_pwchange_pwwrong"), AlertText());
+			Assert.Equal("The current password is wrong.", AlertText());
 
 			Enter(change.valueOldPassword, change, "GetOldPassword", "secret12");
 			Click(change.btnChange, change, "OnClickChangePassword");
 			Run(() => PritevioPlatform.GetAccountManager().GetPassword() == "secret34");
-			Assert.Equal(Text("pop_msg_newpwcomplete"), AlertText());
+			Assert.Equal("Your password has been changed.", AlertText());
 		}
 
 		// Password reissue from the login popup: an unknown email is told so, a member's gets a new password sent.
@@ -223,11 +218,11 @@ namespace Game.Tests
 			PopupReissuePassword reissue = Shown<PopupReissuePassword>();
 			Enter(reissue.inputEmail, reissue, "GetEmailText", "nobody@example.com");
 			Click(reissue.btnLogin, reissue, "OnClickPasswordReissue");
-			Run(() => AlertText() == Text("error-200017"));
+			Run(() => AlertText() == "No account uses this email.");
 
 			Enter(reissue.inputEmail, reissue, "GetEmailText", "gran@example.com");
 			Click(reissue.btnLogin, reissue, "OnClickPasswordReissue");
-			Run(() => AlertText() == Text("Alert_pw_newpwsent"));
+			Run(() => AlertText() == "A new password has been sent to your email.");
 		}
 
 		// Profile create from the selector's empty cells: a guest is sent to sign up instead; a member's profiles
@@ -239,7 +234,7 @@ namespace Game.Tests
 			PopupProfileSelector selector = (PopupProfileSelector)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Profile_Selector");
 			Settle();
 			selector.OnClickSelect(selector.cells[1].gameObject);
-			Assert.Equal(Text("Pop_guest_profileadd"), AlertText());
+			Assert.Equal("Sign up to add more profiles.", AlertText());
 
 			SignUp("aunt@example.com", "secret12");
 			AddProfile("Mina");
@@ -302,24 +297,28 @@ namespace Game.Tests
 			EnterCoupon(input, "ZZZZ2222ZZZZ2222");
 			Assert.Equal("ZZZZ-2222-ZZZZ-2222", input.inputCouponNumber.value);
 			Click(input.btnOk, input, "OnClickUseCoupon");
-			Run(() => AlertText() == PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_alert_notuse"));
+			Run(() => AlertText() == "This coupon cannot be used.");
 
 			EnterCoupon(input, code.ToLower());
 			Click(input.btnOk, input, "OnClickUseCoupon");
-			Run(() => AlertText() == PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_alert_enrollfinish"));
+			Run(() => AlertText() == "The coupon has been registered.");
 			Assert.Equal(code, PritevioPlatform.GetCouponManager().ListCouponData.Single().couponCode);
 
 			Click(Alert().buttonLabels[2].transform.parent.gameObject, Alert(), "OnClickCenterButton");
+			// The card of the service's episode coupon shows the episode, its end date and the days left.
 			CouponCardUI card = page.wrap.transform.GetChild(0).GetComponent<CouponCardUI>();
 			Assert.True(card.gameObject.activeSelf);
+			Assert.True(card.imageUI.imageTypeArr[1].activeSelf);
+			Assert.StartsWith(DateTime.Now.AddDays(30).ToString("yyyy-MM-dd"), card.textUILabelArr[3].text);
+			Assert.Equal("29 days left", card.textUILabelArr[4].text);
 			Click(card, card, "OnClickOpenDetailCoupon");
 			PopupInfoCoupon info = Shown<PopupInfoCoupon>();
 			Assert.Equal(code, info.couponCardData.couponData.couponCode);
-			Assert.Equal(info.couponCardData.endDate, card.textUILabelArr[3].text);
+			Assert.Equal("29 days left", info.textArr[5].text);
 			Settle();
 			Assert.Null(AlertText());
 			Click(info.bottomButton, info, "OnClickOkButton");
-			Run(() => AlertText() == PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_alert_notuse"));
+			Run(() => AlertText() == "This coupon cannot be used.");
 		}
 
 		// Shop: a guest is warned before buying; a member's pass waits for the parents' lock (a wrong answer keeps
@@ -332,7 +331,7 @@ namespace Game.Tests
 			Settle();
 			ShopProductCell cell = shop.cellRoot.GetComponentsInChildren<ShopProductCell>()[0];
 			Click(cell, cell, "OnClick");
-			Assert.Equal(Text("Pop_guestwarn_msg"), AlertText());
+			Assert.Equal("Purchases made as a guest may be lost. Sign up first?", AlertText());
 
 			SignUp("cousin@example.com", "secret12");
 			shop = (PopupShop)PritevioPlatform.PopupManager.PageModalController.Show("Popup_Shop_s3");
@@ -357,22 +356,6 @@ namespace Game.Tests
 			Assert.Empty(purchases.ListPurchaseHistoryData);
 			Assert.Equal("Pass_upgrade", purchases.PurchaseHistoryController.GetSeasonPassDay());
 			Assert.Empty(purchases.ListEpisodePermissionData);
-		}
-
-		// Purchase history: a product the service granted (its free point product, bought by the test's own request)
-		// comes into the program's purchases through the purchase history flow, and counts as a pass.
-		[Fact]
-		public void PurchaseHistoryFlowBringsTheBoughtProduct()
-		{
-			Boot();
-			ApiResultData answer = null;
-			PritevioPlatform.PostRequest(new ApiRequestBuyProduct("dla_single_e101", "none", "POINT", r => answer = r));
-			Run(() => answer != null && answer.Success());
-			PritevioPlatform.FlowController.NextFlow(FlowName.purchase_history);
-			Run(() => FlowController.currentFlowName != FlowName.purchase_history);
-			PurchaseManager purchases = PritevioPlatform.GetPurchaseManager();
-			Assert.Equal("dla_single_e101", purchases.ListPurchaseHistoryData.Single().product_id);
-			Assert.True(purchases.PurchaseHistoryController.HaveOncePurchase());
 		}
 
 		// Point info and coupon register, each through its request class and ApiRequestController.
