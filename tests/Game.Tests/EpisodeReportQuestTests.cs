@@ -38,6 +38,20 @@ namespace Game.Tests
 			Until(() => Application.loadedLevelName == "episode_e101");
 		}
 
+		// The category row lays the table's categories on its pooled cards; a tap on a card opens
+		// that category's map.
+		[Fact]
+		public void ATapOnACategoryCardOpensItsMap()
+		{
+			Main();
+			CategoryUIController categories = MainUIManager.instance.CategoryUIController;
+			CategoryCard card = Array.Find(categories.categoryCardController.wrapContent.GetComponentsInChildren<CategoryCard>(), c => c.categoryTitle.text == "Category 2");
+			Assert.True(card.gameObject.activeInHierarchy);
+			categories.OnClickCategory(card);
+			Assert.True(MainUIManager.instance.IsOpenEpisodeMap());
+			Assert.Equal(new[] { "e103", "e104" }, Array.ConvertAll(categories.episodeMapController.GetComponentsInChildren<EpisodeCell>(), c => c.GetEpisodeData().ep_id));
+		}
+
 		// After play: a chapter finished in the episode comes back in the play history on the main
 		// scene, and the map marks the episode as cleared.
 		[Fact]

@@ -75,6 +75,9 @@ namespace Game.Tests
 			Assert.Equal("3-7", apps.ageLabel.text);
 			Click(apps, "OnClickStartBtn");
 			Assert.Equal("Popup_KidsLock_s3", PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup().name);
+			// Each sister app's page shows its own row of the list.
+			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.moreapp_dlalv1.ToString(), "1000000003");
+			Assert.Equal("2-5", ((PopupMoreApps)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup()).ageLabel.text);
 		}
 
 		// The statistics page's goal: a guest's sample report refuses it; a signed-up parent whose
