@@ -513,7 +513,7 @@ public class RecommendController : MonoBehaviour, IPlatformFlow
 	{
 		recommendData = null;
 		clearEpiList.Clear();
-		IsFirstLandDirectMap = true;
+		IsFirstLandDirectMap = false;
 		lastRmEpisodeId = string.Empty;
 		rewardPoint = string.Empty;
 		PritevioPlatform.AccountManager.PlayHistoryController.ClearOriginPlayHistory();

@@ -48,6 +48,15 @@ namespace Game.Tests
 			PritevioPlatform.EpisodeExecutor.onHeartAction(30);
 			Assert.Single(PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartGift>());
 			Assert.Equal("-30", PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartUse>()[1].labelPoint.text);
+
+			// The map closed after the refused play throws nothing: no recommendation is left to scroll to.
+			string thrown = null;
+			Action<LogType, string> log = (type, text) => { if (type == LogType.Exception) thrown = text; };
+			Debug.logged += log;
+			Click(MainUIManager.instance.CategoryUIController, "CloseMapUI");
+			EngineLoop.Run(1f);
+			Debug.logged -= log;
+			Assert.Null(thrown);
 		}
 
 
