@@ -122,6 +122,19 @@ namespace Game.Tests
 			Click(view, "OnClickGoalSettingBtn");
 			Assert.True(goal.goalRadioButton.selectArray[2].activeSelf);
 			Assert.False(goal.goalRadioButton.selectArray[0].activeSelf);
+
+			// The sentence tab's goal starts at the first of its four and keeps the last one picked.
+			Click(goal, "CloseView");
+			UnityEngine.Object.FindObjectOfType<StatisMainController>().OnClickTapBtn(2);
+			view = UnityEngine.Object.FindObjectOfType<StatisViewController>().statisViewArray[2];
+			Click(view, "OnClickGoalSettingBtn");
+			Assert.Equal(10, data.GoalSentencee_Count);
+			Assert.True(goal.goalRadioButton.selectArray[0].activeSelf);
+			goal.OnClickGoalBtn(3);
+			Click(goal, "CloseView");
+			Click(view, "OnClickGoalSettingBtn");
+			Assert.Equal(50, data.GoalSentencee_Count);
+			Assert.True(goal.goalRadioButton.selectArray[3].activeSelf);
 		}
 
 		// The header's quick link: a tap on the right app hops the map three times, then, the app not
