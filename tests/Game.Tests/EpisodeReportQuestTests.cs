@@ -136,13 +136,18 @@ namespace Game.Tests
 			Assert.False(quests.IsAvailableOfQuestId("checkin_1"));
 			Assert.True(quests.IsAvailableOfQuestId("m_join"));
 			Assert.Equal(10, PritevioPlatform.PurchaseManager.GetPlatformPoint());
+			Assert.Equal("+10", PritevioPlatform.GetPopupManager().GetComponentInChildren<PopupAttendanceGift>(true).labelPoint.text);
 			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.mission_main.ToString(), "0");
 			EngineLoop.Run(1f);
 			PopupMission mission = (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
 			Assert.Equal("10", mission.currentMyPoint.text);
-			Assert.Equal("50", mission.chancePoint.text);
+			Assert.Equal("440", mission.chancePoint.text);
 			MissionCard card = mission.GetComponentInChildren<MissionCard>();
 			Assert.Equal("m_join", card.missionCardData.questId);
+			// The guest's join mission links to the sign-up.
+			Assert.True(card.btnPageLink.activeSelf);
+			mission.OnClickPageLink(card.gameObject);
+			Assert.Equal("Popup_SignUp", PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup().name);
 
 			mission.OnClickGivePoint(card.gameObject);
 			Until(() => !quests.IsAvailableOfQuestId("m_join"));
@@ -152,6 +157,33 @@ namespace Game.Tests
 			mission.OnClickGivePoint(card.gameObject);
 			for (int i = 0; i < 200; i++) { Thread.Sleep(1); EngineLoop.Step(); }
 			Assert.Equal(60, PritevioPlatform.PurchaseManager.GetPlatformPoint());
+		}
+
+		// A new child's second mission, the report overview's, links to the report; once the child
+		// has looked and come back, its card pays its points.
+		[Fact]
+		public void ANewChildEarnsAMissionsPointsByDoingWhatItAsks()
+		{
+			Main();
+			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.mission_main.ToString(), "0");
+			EngineLoop.Run(1f);
+			PopupMission mission = (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
+			MissionCard card = Array.Find(mission.GetComponentsInChildren<MissionCard>(), c => c.labelMissionTitle.text == "Look at the report overview");
+			Assert.True(card.btnPageLink.activeSelf);
+			mission.OnClickPageLink(card.gameObject);
+			Until(() => Application.loadedLevelName == "DLA_Report_Scene");
+			EngineLoop.Run(2f);
+			PritevioPlatform.GetPopupManager().Clear();
+			Click(ReportUIManager.instance.reportMainController.topView, "OnClickPrevBtn");
+			Until(() => Application.loadedLevelName == "DLA_Main");
+
+			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.mission_main.ToString(), "0");
+			EngineLoop.Run(1f);
+			mission = (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
+			card = Array.Find(mission.GetComponentsInChildren<MissionCard>(), c => c.labelMissionTitle.text == "Look at the report overview");
+			Assert.True(card.btnGivePoint.activeSelf);
+			mission.OnClickGivePoint(card.gameObject);
+			Until(() => PritevioPlatform.PurchaseManager.GetPlatformPoint() == 15);
 		}
 
 		[Fact]
