@@ -137,9 +137,7 @@ namespace Game.Tests
 			Assert.True(quests.IsAvailableOfQuestId("m_join"));
 			Assert.Equal(10, PritevioPlatform.PurchaseManager.GetPlatformPoint());
 			Assert.Equal("+10", PritevioPlatform.GetPopupManager().GetComponentInChildren<PopupAttendanceGift>(true).labelPoint.text);
-			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.mission_main.ToString(), "0");
-			EngineLoop.Run(1f);
-			PopupMission mission = (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
+			PopupMission mission = Missions();
 			Assert.Equal("10", mission.currentMyPoint.text);
 			Assert.Equal("440", mission.chancePoint.text);
 			MissionCard card = mission.GetComponentInChildren<MissionCard>();
@@ -165,10 +163,9 @@ namespace Game.Tests
 		public void ANewChildEarnsAMissionsPointsByDoingWhatItAsks()
 		{
 			Main();
-			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.mission_main.ToString(), "0");
-			EngineLoop.Run(1f);
-			PopupMission mission = (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
-			MissionCard card = Array.Find(mission.GetComponentsInChildren<MissionCard>(), c => c.labelMissionTitle.text == "Look at the report overview");
+			PopupMission mission = Missions();
+			Func<MissionCard> overview = () => Array.Find(mission.GetComponentsInChildren<MissionCard>(), c => c.labelMissionTitle.text == "Look at the report overview");
+			MissionCard card = overview();
 			Assert.True(card.btnPageLink.activeSelf);
 			mission.OnClickPageLink(card.gameObject);
 			Until(() => Application.loadedLevelName == "DLA_Report_Scene");
@@ -177,10 +174,8 @@ namespace Game.Tests
 			Click(ReportUIManager.instance.reportMainController.topView, "OnClickPrevBtn");
 			Until(() => Application.loadedLevelName == "DLA_Main");
 
-			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.mission_main.ToString(), "0");
-			EngineLoop.Run(1f);
-			mission = (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
-			card = Array.Find(mission.GetComponentsInChildren<MissionCard>(), c => c.labelMissionTitle.text == "Look at the report overview");
+			mission = Missions();
+			card = overview();
 			Assert.True(card.btnGivePoint.activeSelf);
 			mission.OnClickGivePoint(card.gameObject);
 			Until(() => PritevioPlatform.PurchaseManager.GetPlatformPoint() == 15);

@@ -83,6 +83,14 @@ namespace Game.Tests
 			Until(() => PritevioPlatform.GetAccountManager().GetEmail() == email && UnityEngine.Object.FindObjectOfType<MainSceneStarter>() != main);
 		}
 
+		// The missions page, as its link opens it.
+		protected static PopupMission Missions()
+		{
+			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.mission_main.ToString(), "0");
+			EngineLoop.Run(1f);
+			return (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
+		}
+
 		// Plays an open episode from the category's map through its chapters, then home by the episode menu.
 		protected static void Play(int cell, params string[] chapters)
 		{

@@ -21,9 +21,7 @@ namespace Game.Tests
 		public void HeartsAreGivenOnAClaimAndNotSpentBeyondThePoints()
 		{
 			Main();
-			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.mission_main.ToString(), "0");
-			EngineLoop.Run(1f);
-			PopupMission mission = (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
+			PopupMission mission = Missions();
 			mission.OnClickGivePoint(mission.GetComponentInChildren<MissionCard>().gameObject);
 			HeartGift[] hearts = null;
 			Until(() => (hearts = PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartGift>()).Length > 1);
