@@ -39,6 +39,20 @@ namespace Game.Tests
 			Until(() => Application.loadedLevelName == "episode_e101");
 		}
 
+		// The category row lays the table's categories on its pooled cards; a tap on a card opens
+		// that category's map.
+		[Fact]
+		public void ATapOnACategoryCardOpensItsMap()
+		{
+			Main();
+			CategoryUIController categories = MainUIManager.instance.CategoryUIController;
+			CategoryCard card = Array.Find(categories.categoryCardController.wrapContent.GetComponentsInChildren<CategoryCard>(), c => c.categoryTitle.text == "Category 2");
+			Assert.True(card.gameObject.activeInHierarchy);
+			categories.OnClickCategory(card);
+			Assert.True(MainUIManager.instance.IsOpenEpisodeMap());
+			Assert.Equal(new[] { "e103", "e104" }, Array.ConvertAll(categories.episodeMapController.GetComponentsInChildren<EpisodeCell>(), c => c.GetEpisodeData().ep_id));
+		}
+
 		// After play: a chapter finished in the episode comes back in the play history on the main
 		// scene, and the map marks the episode as cleared.
 		[Fact]
@@ -162,13 +176,16 @@ namespace Game.Tests
 			Assert.False(quests.IsAvailableOfQuestId("checkin_1"));
 			Assert.True(quests.IsAvailableOfQuestId("m_join"));
 			Assert.Equal(10, PritevioPlatform.PurchaseManager.GetPlatformPoint());
-			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.mission_main.ToString(), "0");
-			EngineLoop.Run(1f);
-			PopupMission mission = (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
+			Assert.Equal("+10", PritevioPlatform.GetPopupManager().GetComponentInChildren<PopupAttendanceGift>(true).labelPoint.text);
+			PopupMission mission = Missions();
 			Assert.Equal("10", mission.currentMyPoint.text);
-			Assert.Equal("50", mission.chancePoint.text);
+			Assert.Equal("440", mission.chancePoint.text);
 			MissionCard card = mission.GetComponentInChildren<MissionCard>();
 			Assert.Equal("m_join", card.missionCardData.questId);
+			// The guest's join mission links to the sign-up.
+			Assert.True(card.btnPageLink.activeSelf);
+			mission.OnClickPageLink(card.gameObject);
+			Assert.Equal("Popup_SignUp", PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup().name);
 
 			mission.OnClickGivePoint(card.gameObject);
 			Until(() => !quests.IsAvailableOfQuestId("m_join"));
@@ -178,6 +195,30 @@ namespace Game.Tests
 			mission.OnClickGivePoint(card.gameObject);
 			for (int i = 0; i < 200; i++) { Thread.Sleep(1); EngineLoop.Step(); }
 			Assert.Equal(60, PritevioPlatform.PurchaseManager.GetPlatformPoint());
+		}
+
+		// A new child's second mission, the report overview's, links to the report; once the child
+		// has looked and come back, its card pays its points.
+		[Fact]
+		public void ANewChildEarnsAMissionsPointsByDoingWhatItAsks()
+		{
+			Main();
+			PopupMission mission = Missions();
+			Func<MissionCard> overview = () => Array.Find(mission.GetComponentsInChildren<MissionCard>(), c => c.labelMissionTitle.text == "Look at the report overview");
+			MissionCard card = overview();
+			Assert.True(card.btnPageLink.activeSelf);
+			mission.OnClickPageLink(card.gameObject);
+			Until(() => Application.loadedLevelName == "DLA_Report_Scene");
+			EngineLoop.Run(2f);
+			PritevioPlatform.GetPopupManager().Clear();
+			Click(ReportUIManager.instance.reportMainController.topView, "OnClickPrevBtn");
+			Until(() => Application.loadedLevelName == "DLA_Main");
+
+			mission = Missions();
+			card = overview();
+			Assert.True(card.btnGivePoint.activeSelf);
+			mission.OnClickGivePoint(card.gameObject);
+			Until(() => PritevioPlatform.PurchaseManager.GetPlatformPoint() == 15);
 		}
 
 		[Fact]

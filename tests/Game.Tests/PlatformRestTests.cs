@@ -21,9 +21,7 @@ namespace Game.Tests
 		public void HeartsAreGivenOnAClaimAndNotSpentBeyondThePoints()
 		{
 			Main();
-			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.mission_main.ToString(), "0");
-			EngineLoop.Run(1f);
-			PopupMission mission = (PopupMission)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
+			PopupMission mission = Missions();
 			mission.OnClickGivePoint(mission.GetComponentInChildren<MissionCard>().gameObject);
 			HeartGift[] hearts = null;
 			Until(() => (hearts = PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartGift>()).Length > 1);
@@ -48,6 +46,15 @@ namespace Game.Tests
 			PritevioPlatform.EpisodeExecutor.onHeartAction(30);
 			Assert.Single(PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartGift>());
 			Assert.Equal("-30", PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartUse>()[1].labelPoint.text);
+
+			// The map closed after the refused play throws nothing: no recommendation is left to scroll to.
+			string thrown = null;
+			Action<LogType, string> log = (type, text) => { if (type == LogType.Exception) thrown = text; };
+			Debug.logged += log;
+			Click(MainUIManager.instance.CategoryUIController, "CloseMapUI");
+			EngineLoop.Run(1f);
+			Debug.logged -= log;
+			Assert.Null(thrown);
 		}
 
 
@@ -75,6 +82,9 @@ namespace Game.Tests
 			Assert.Equal("3-7", apps.ageLabel.text);
 			Click(apps, "OnClickStartBtn");
 			Assert.Equal("Popup_KidsLock_s3", PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup().name);
+			// Each sister app's page shows its own row of the list.
+			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.moreapp_dlalv1.ToString(), "1000000003");
+			Assert.Equal("2-5", ((PopupMoreApps)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup()).ageLabel.text);
 		}
 
 		// The statistics page's goal: a guest's sample report refuses it; a signed-up parent whose
@@ -110,6 +120,19 @@ namespace Game.Tests
 			Click(view, "OnClickGoalSettingBtn");
 			Assert.True(goal.goalRadioButton.selectArray[2].activeSelf);
 			Assert.False(goal.goalRadioButton.selectArray[0].activeSelf);
+
+			// The sentence tab's goal starts at the first of its four and keeps the last one picked.
+			Click(goal, "CloseView");
+			UnityEngine.Object.FindObjectOfType<StatisMainController>().OnClickTapBtn(2);
+			view = UnityEngine.Object.FindObjectOfType<StatisViewController>().statisViewArray[2];
+			Click(view, "OnClickGoalSettingBtn");
+			Assert.Equal(10, data.GoalSentencee_Count);
+			Assert.True(goal.goalRadioButton.selectArray[0].activeSelf);
+			goal.OnClickGoalBtn(3);
+			Click(goal, "CloseView");
+			Click(view, "OnClickGoalSettingBtn");
+			Assert.Equal(50, data.GoalSentencee_Count);
+			Assert.True(goal.goalRadioButton.selectArray[3].activeSelf);
 		}
 
 		// The header's quick link: a tap on the right app hops the map three times, then, the app not
