@@ -121,7 +121,8 @@ namespace Game.Tests
 			server.Api.AddPoint(PritevioPlatform.GetAccountManager().GetAccountId(), 90);
 			FirstLanding();
 			Application.LoadLevel("DLA_SplashScene");
-			Until(() => Application.loadedLevelName == "DLA_Main" && PritevioPlatform.PurchaseManager.GetPlatformPoint() == 100);
+			Until(() => Application.loadedLevelName == "DLA_Main" && !SystemGlobal.firstMainLanding);
+			Assert.Equal(100, PritevioPlatform.PurchaseManager.GetPlatformPoint());
 			Play(0, "e101_chapter1", "e101_chapter2");
 			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
 			EngineLoop.Run(1f);
