@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
-using System.Text.Json.Nodes;
 using Server;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -131,12 +129,7 @@ namespace Game.Tests
 		// A coupon the service made for this account, as its operator would.
 		string NewCoupon()
 		{
-			AccountManager account = PritevioPlatform.GetAccountManager();
-			using (HttpClient http = new HttpClient())
-			{
-				FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { { "account_id", account.GetAccountId() }, { "access_token", account.GetAccessToken() } });
-				return (string)JsonNode.Parse(http.PostAsync(server.BaseUrl + "/slp.coupon.create", form).Result.Content.ReadAsStringAsync().Result)["coupon_code"];
-			}
+			return (string)Post(server, "slp.coupon.create")["coupon_code"];
 		}
 
 		static void EnterCoupon(PopupInputCoupon input, string code)

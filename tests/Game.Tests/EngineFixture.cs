@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net.Http;
+using System.Text.Json.Nodes;
+using Server;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +49,16 @@ namespace Game.Tests
 			File.WriteAllText(Path.Combine(Application.persistentDataPath, "device_accounts"), accounts);
 			FirstLanding();
 			Program.SetUpScenes();
+		}
+
+		// A request of the test's own to the server stand-in, signed as the program's account.
+		protected static JsonNode Post(ServiceServer server, string api, params string[] fields)
+		{
+			AccountManager account = PritevioPlatform.GetAccountManager();
+			Dictionary<string, string> form = new Dictionary<string, string> { { "account_id", account.GetAccountId() }, { "access_token", account.GetAccessToken() } };
+			for (int i = 0; i < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
+			using (HttpClient http = new HttpClient())
+				return JsonNode.Parse(http.PostAsync(server.BaseUrl + "/" + api, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result);
 		}
 
 		public virtual void Dispose()

@@ -112,10 +112,10 @@ namespace Game.Tests
 		public void AnEpisodeIsBoughtWithPointsAndNothingUnpaid()
 		{
 			Main();
-			Assert.Equal("1", (string)Post("sdla/buy/buyProduct", "product_id", "dla_month_1", "pay_method", "CASH", "reciept", "forged")["res"]);
-			Assert.Equal("1", (string)Post("sdla/buy/buyProduct", "product_id", "dla_single_e102", "pay_method", "POINT", "reciept", "none")["res"]);
-			Assert.Empty(Post("sdla/episode/permlist")["ep_list"].AsArray());
-			Assert.Equal("10", (string)Post("slp.user.get.my.point")["POINT"]);
+			Assert.Equal("1", (string)Post(server, "sdla/buy/buyProduct", "product_id", "dla_month_1", "pay_method", "CASH", "reciept", "forged")["res"]);
+			Assert.Equal("1", (string)Post(server, "sdla/buy/buyProduct", "product_id", "dla_single_e102", "pay_method", "POINT", "reciept", "none")["res"]);
+			Assert.Empty(Post(server, "sdla/episode/permlist")["ep_list"].AsArray());
+			Assert.Equal("10", (string)Post(server, "slp.user.get.my.point")["POINT"]);
 
 			// The program's next start lands the points the child earned.
 			server.Api.AddPoint(PritevioPlatform.GetAccountManager().GetAccountId(), 90);
@@ -136,7 +136,7 @@ namespace Game.Tests
 			Until(() => (hearts = PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartUse>()).Length > 1);
 			Assert.Equal("-100", hearts[1].labelPoint.text);
 			Until(() => header.mainText.text == "0");
-			Assert.Equal("0", (string)Post("slp.user.get.my.point")["POINT"]);
+			Assert.Equal("0", (string)Post(server, "slp.user.get.my.point")["POINT"]);
 			Until(() => Application.loadedLevelName == "episode_e102");
 
 			PritevioPlatform.FlowController.NextFlow(FlowName.purchase_history);
@@ -255,12 +255,7 @@ namespace Game.Tests
 			Main();
 			Click(UnityEngine.Object.FindObjectOfType<BottomOptionView>(), "OnClickOption");
 			PopupOption option = (PopupOption)PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup();
-			var log = new System.Collections.Generic.List<string>();
-			Action<LogType, string> keep = (type, line) => log.Add(line);
-			Debug.logged += keep;
-			try { Click(option, "OnClickFAQ"); }
-			finally { Debug.logged -= keep; }
-			Assert.Contains("[webview] http://www.learnapp.example/faq.html", log);
+			Assert.Contains(Logged(() => Click(option, "OnClickFAQ")), l => l.line == "[webview] http://www.learnapp.example/faq.html");
 		}
 	}
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Net.Http;
-using System.Text.Json.Nodes;
 using System.Threading;
 using Server;
 using UnityEngine;
@@ -114,14 +112,15 @@ namespace Game.Tests
 			Until(() => PritevioPlatform.AccountManager.PlayHistoryController.IsEpisodeComplete(episode));
 		}
 
-		// A request of the test's own to the server stand-in, signed as the program's account.
-		protected JsonNode Post(string api, params string[] fields)
+		// What the program logs while the action runs.
+		protected static List<(LogType type, string line)> Logged(Action action)
 		{
-			AccountManager account = PritevioPlatform.GetAccountManager();
-			Dictionary<string, string> form = new Dictionary<string, string> { { "account_id", account.GetAccountId() }, { "access_token", account.GetAccessToken() } };
-			for (int i = 0; i < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
-			using (HttpClient http = new HttpClient())
-				return JsonNode.Parse(http.PostAsync(server.BaseUrl + "/" + api, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result);
+			var lines = new List<(LogType type, string line)>();
+			Action<LogType, string> keep = (type, line) => lines.Add((type, line));
+			Debug.logged += keep;
+			try { action(); }
+			finally { Debug.logged -= keep; }
+			return lines;
 		}
 
 		public override void Dispose()

@@ -48,13 +48,11 @@ namespace Game.Tests
 			Assert.Equal("-30", PritevioPlatform.HeartActionController.GetComponentsInChildren<HeartUse>()[1].labelPoint.text);
 
 			// The map closed after the refused play throws nothing: no recommendation is left to scroll to.
-			string thrown = null;
-			Action<LogType, string> log = (type, text) => { if (type == LogType.Exception) thrown = text; };
-			Debug.logged += log;
-			Click(MainUIManager.instance.CategoryUIController, "CloseMapUI");
-			EngineLoop.Run(1f);
-			Debug.logged -= log;
-			Assert.Null(thrown);
+			Assert.DoesNotContain(Logged(() =>
+			{
+				Click(MainUIManager.instance.CategoryUIController, "CloseMapUI");
+				EngineLoop.Run(1f);
+			}), l => l.type == LogType.Exception);
 		}
 
 
