@@ -304,6 +304,18 @@ namespace Game.Tests
 			Assert.True(card.imageUI.imageTypeArr[1].activeSelf);
 			Assert.StartsWith(DateTime.Now.AddDays(30).ToString("yyyy-MM-dd"), card.textUILabelArr[3].text);
 			Assert.Equal("29 days left", card.textUILabelArr[4].text);
+			// With three more coupons entered, the page shows a card for each of the four.
+			for (int i = 0; i < 3; i++)
+			{
+				Settle();
+				Click(page.gameObject, page, "OnClickAddCoupon");
+				input = Shown<PopupInputCoupon>();
+				EnterCoupon(input, NewCoupon());
+				Click(input.btnOk, input, "OnClickUseCoupon");
+				Run(() => AlertText() == "The coupon has been registered.");
+				Click(Alert().buttonLabels[2].transform.parent.gameObject, Alert(), "OnClickCenterButton");
+			}
+			Assert.Equal(4, page.wrap.GetComponentsInChildren<CouponCardUI>().Count(c => c.textUILabelArr[4].text == "29 days left"));
 			Click(card, card, "OnClickOpenDetailCoupon");
 			PopupInfoCoupon info = Shown<PopupInfoCoupon>();
 			Assert.Equal(code, info.couponCardData.couponData.couponCode);

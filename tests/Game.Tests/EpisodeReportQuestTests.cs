@@ -205,6 +205,9 @@ namespace Game.Tests
 		{
 			Main();
 			PopupMission mission = Missions();
+			// The page shows its pool of seven cards, the first seven of the missions.
+			Assert.Equal(new[] { "Sign up", "Look at the report overview", "Look at the report of categories", "Look at the report of intelligences", "Look at the review in the report", "Look at the ranking in the report", "Look at the statistics in the report" },
+				Array.ConvertAll(mission.GetComponentsInChildren<MissionCard>(), c => c.labelMissionTitle.text));
 			Func<MissionCard> overview = () => Array.Find(mission.GetComponentsInChildren<MissionCard>(), c => c.labelMissionTitle.text == "Look at the report overview");
 			MissionCard card = overview();
 			Assert.True(card.btnPageLink.activeSelf);
