@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -23,6 +24,13 @@ namespace Game.Tests
 			foreach (T view in Object.FindObjectsOfType<T>())
 				if (view.gameObject.activeInHierarchy) return view;
 			return null;
+		}
+
+		// No label shown reads as a string id the table lacks.
+		static void NoRawIds()
+		{
+			foreach (UILabel label in Object.FindObjectsOfType<UILabel>())
+				Assert.DoesNotMatch("^(tab_c|Intell_)", label.text);
 		}
 
 		// A guest's first visit offers the sample report, whose button signs the parent up; once the
@@ -60,13 +68,33 @@ namespace Game.Tests
 			Assert.Equal("3", overview.avgViewArray[1].graphMotion.label.text);
 			Assert.Equal("4%", overview.avgViewArray[3].dataValueLabel.text);
 			ReportTopView top = ReportUIManager.instance.reportMainController.topView;
+			// The theme overview: an all tab and a tab per category, named as the category table names
+			// them, and a bar per category, the played one first at half; a category's tab shows its three
+			// episodes and their tags.
 			Click(overview, "OnClickProgress");
+			EngineLoop.Run(1f);
 			Assert.Equal("(1/24)", Shown<ThemeAllViewController>().episodeProgressLabel.text);
+			ThemeController theme = Shown<ThemeController>();
+			Assert.Equal(11, theme.GetComponentsInChildren<TapComponent>().Length);
+			for (int i = 1; i <= 10; i++)
+				Assert.Equal("Category " + i, theme.tapController.tapComponentList[i].GetComponentInChildren<UILabel>().text);
+			ThemeProgressView[] bars = Shown<ThemeAllViewController>().GetComponentsInChildren<ThemeProgressView>();
+			Assert.Equal(Enumerable.Range(1, 10).Select(i => "Category " + i), bars.Select(bar => bar.categoryNameLabel.text));
+			Assert.Equal(0.5f, bars[0].GetComponentInChildren<UIProgressBar>().value);
+			NoRawIds();
+			theme.OnClickTap(3);
+			Assert.Equal(3, Shown<ThemeDetailViewController>().GetComponentsInChildren<ThemeTagView>().Length);
+			Assert.Equal("Episode 7", Shown<ThemeDetailViewController>().GetComponentsInChildren<ThemeEpisodeView>()[2].epiTitle.text);
 			Click(top, "OnClickPrevBtn");
 			Click(overview, "OnClickGraphView");
-			Assert.False(Shown<IntellAllViewController>().sampleObj.activeSelf);
-			// Two chapters of a one-point episode earn no whole point, so the tie goes to the last
-			// intelligence; its tab and another show their rows of the table.
+			IntellAllViewController areas = Shown<IntellAllViewController>();
+			Assert.False(areas.sampleObj.activeSelf);
+			// Two chapters of a one-point episode earn no whole point, so the tie names the last
+			// intelligence highest and the first lowest; the highest's tab and another show their rows
+			// of the table.
+			Assert.Equal("Existence", areas.highestLabel.text);
+			Assert.Equal("Language", areas.lowestLabel.text);
+			NoRawIds();
 			IntellController intell = Shown<IntellController>();
 			intell.OnClickMaxIntell(Shown<IntellAllViewController>());
 			Assert.Equal("Existence", Shown<IntellSubViewController>().intellTitleLabel.text);
@@ -93,6 +121,8 @@ namespace Game.Tests
 			EngineLoop.Run(1f);
 			ReviewController review = Shown<ReviewController>();
 			ReviewCardView[] cards = review.viewControllerArray[0].GetComponentsInChildren<ReviewCardView>(true);
+			Assert.Equal(5, cards.Length);
+			Assert.Equal(5, review.viewControllerArray[1].GetComponentsInChildren<ReviewCardView>(true).Length);
 			Assert.Equal("Episode 1", cards[0].themeContent.text);
 			Assert.False(cards[1].gameObject.activeSelf);
 			review.OnClickTap(1);
