@@ -100,8 +100,7 @@ public class DLAServiceClient
 	
 	static DLAServiceClient instance = null;
 	/// <summary>
-	/// Replaces the static instance, but the version fields are set on the object this is called
-	/// on, not on the new instance.
+	/// Replaces the static instance and sets the version fields on the new instance.
 	/// </summary>
 	public void SetServiceClient(AppVersionCheckResultData result)
 	{
@@ -113,14 +112,14 @@ public class DLAServiceClient
 		
 		if (result.Success())
 		{
-			submitMode = false;
-			forceUpdate = result.forceUpdate == "0" ? false : true;
-			latestVersion = result.ver;
+			instance.submitMode = false;
+			instance.forceUpdate = result.forceUpdate == "0" ? false : true;
+			instance.latestVersion = result.ver;
 		}
 		else
 		{
-			submitMode = false;
-			forceUpdate = false;
+			instance.submitMode = false;
+			instance.forceUpdate = false;
 		}
 	}
 	

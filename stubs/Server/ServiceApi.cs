@@ -112,6 +112,16 @@ namespace Server
 				accounts.First(a => a.id == accountId).point += point;
 		}
 
+		// A version record other than the shipped one: only a test's own call sets one.
+		public void SetVersion(string latestVer, string forceUpdate)
+		{
+			lock (gate)
+			{
+				data.SelectSingleNode("data/version/latest_ver").InnerText = latestVer;
+				data.SelectSingleNode("data/version/cur_force_update").InnerText = forceUpdate;
+			}
+		}
+
 		private static string Text(XmlNode node, string path)
 		{
 			XmlNode n = node.SelectSingleNode(path);

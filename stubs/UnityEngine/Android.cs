@@ -1,4 +1,4 @@
-// Stand-in for the engine's Android bridge: the activity exists, a Runnable runs at once (the frame loop is the UI thread), the device's id, language, country and network are this machine's, the photo its camera or gallery gave is the file "photo" in the cache folder, the accounts the account plug-in keeps on the device are in the file "device_accounts" in the data folder, the web view keeps the last page it was asked to load and logs it, other calls return defaults.
+// Stand-in for the engine's Android bridge: the activity exists, a Runnable runs at once (the frame loop is the UI thread), the device's id, language, country and network are this machine's, the photo its camera or gallery gave is the file "photo" in the cache folder, the accounts the account plug-in keeps on the device are in the file "device_accounts" in the data folder, the web view keeps the last page it was asked to load and logs it, the store the last app whose page it was asked to open, other calls return defaults.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,6 +11,8 @@ namespace UnityEngine
 	{
 		// The last page the web view was asked to load.
 		public static string WebviewUrl { get; private set; }
+		// The last app whose store page was asked to open.
+		public static string StoreApp { get; private set; }
 
 		public AndroidJavaObject(string className, params object[] args) { }
 		public void Call(string methodName, params object[] args)
@@ -21,6 +23,7 @@ namespace UnityEngine
 				WebviewUrl = (string)args[0];
 				Debug.Log("[webview] " + WebviewUrl);
 			}
+			if (methodName == "openAppStore") StoreApp = (string)args[0];
 			if (methodName == "addRalnerelAccount" || methodName == "changeRalnerelPassword" || methodName == "removeRalnerelAccount")
 			{
 				List<string> accounts = Accounts();

@@ -58,35 +58,12 @@ namespace Game.Tests
 			Click(button.gameObject, view, handler);
 		}
 
-		static void Click(GameObject button, MonoBehaviour view, string handler)
-		{
-			// Only a button that takes touches is tapped.
-			Collider touch = button.GetComponent<Collider>();
-			Assert.True(touch == null || touch.enabled, button.name + " is disabled");
-			UIEventTrigger trigger = button.GetComponent<UIEventTrigger>() ?? button.AddComponent<UIEventTrigger>();
-			trigger.onClick.Clear();
-			trigger.onClick.Add(new EventDelegate(view, handler));
-			UICamera.Notify(button, "OnClick", null);
-		}
-
 		// Text typed into the input, its change wired to the view's handler as the scene wires it.
 		static void Enter(UIInput input, MonoBehaviour view, string handler, string text)
 		{
 			input.onChange.Clear();
 			input.onChange.Add(new EventDelegate(view, handler));
 			input.value = text;
-		}
-
-		// The text of the alert on show, or null.
-		static string AlertText()
-		{
-			AlertPopup alert = Alert();
-			return alert != null ? alert.singleBodyTextLabel.text : null;
-		}
-
-		static AlertPopup Alert()
-		{
-			return Array.Find(Object.FindObjectsOfType<AlertPopup>(), a => a.gameObject.activeInHierarchy);
 		}
 
 		// The sign-up popup from the account page, filled in, both agreements checked, sent.

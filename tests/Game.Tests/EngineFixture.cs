@@ -61,6 +61,30 @@ namespace Game.Tests
 				return JsonNode.Parse(http.PostAsync(server.BaseUrl + "/" + api, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result);
 		}
 
+		// A click on the button, wired to the view's handler as the scene wires it (the plain prefab holds no event lists).
+		protected static void Click(GameObject button, MonoBehaviour view, string handler)
+		{
+			// Only a button that takes touches is tapped.
+			Collider touch = button.GetComponent<Collider>();
+			Assert.True(touch == null || touch.enabled, button.name + " is disabled");
+			UIEventTrigger trigger = button.GetComponent<UIEventTrigger>() ?? button.AddComponent<UIEventTrigger>();
+			trigger.onClick.Clear();
+			trigger.onClick.Add(new EventDelegate(view, handler));
+			UICamera.Notify(button, "OnClick", null);
+		}
+
+		// The text of the alert on show, or null.
+		protected static string AlertText()
+		{
+			AlertPopup alert = Alert();
+			return alert != null ? alert.singleBodyTextLabel.text : null;
+		}
+
+		protected static AlertPopup Alert()
+		{
+			return Array.Find(UnityEngine.Object.FindObjectsOfType<AlertPopup>(), a => a.gameObject.activeInHierarchy);
+		}
+
 		public virtual void Dispose()
 		{
 			EngineLoop.Reset();

@@ -28,6 +28,28 @@ namespace Game.Tests
 			}
 		}
 
+		// A version check that answers a forced update to another version stops the boot at the update
+		// alert, before the landing flows; its Update button opens the app's store page and quits.
+		[Fact]
+		public void AForcedUpdateStopsTheBootAtTheUpdateAlert()
+		{
+			Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", null);
+			using (ServiceServer server = Program.PointAtThisMachine())
+			{
+				server.Api.SetVersion("1.2.0", "1");
+				Program.SetUpScenes();
+				Assert.True(EngineLoop.RunUntil(() => AlertText() != null, 200000));
+				Assert.Equal("A new version is out. Please update the app.", AlertText());
+				EngineLoop.Run(5f);
+				// No landing flow's popup (on a fresh device, the usage agreement) comes up behind it.
+				Assert.Null(PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup());
+				Assert.Equal("Update", Alert().buttonLabels[2].text);
+				Click(Alert().buttonLabels[2].transform.parent.gameObject, Alert(), "OnClickCenterButton");
+				Assert.Equal("com.syratec.dla.s3", AndroidJavaObject.StoreApp);
+				Assert.True(EngineLoop.QuitRequested);
+			}
+		}
+
 		public override void Dispose()
 		{
 			Environment.SetEnvironmentVariable("UNITY_SERVICE_URL", null);
