@@ -11,7 +11,8 @@ using UnityEngine;
 public static class Program
 {
 	// The persistent root of DLA_SplashScene and the managers that PritevioPlatform.Awake and the
-	// managers' own Awake look up among their children.
+	// managers' own Awake look up among their children, and the page selector, which routes a link
+	// across a scene change.
 	const string PlatformRoot = @"
 .: PritevioPlatform
 AppManager: AppManager
@@ -51,6 +52,7 @@ EpisodeSceneChangeObserver: EpisodeSceneChangeObserver
 PurchaseManager: PurchaseManager
 QuestManager: QuestManager
 CouponManager: CouponManager
+DLAPageSelector: DLAPageSelector
 UI Root/Camera: Camera, UICamera, PlatformUiCamera
 UI Root/ProgressIndicatorController: ProgressIndicatorController
 ";
@@ -64,7 +66,6 @@ TitleObj: Animator
 	// the starter, which wakes after them.
 	const string MainRoot = @"
 MainUIManager: MainUIManager, HeaderController, UIPanel
-DLAPageSelector: DLAPageSelector
 LeadDownloadController: LeadDownloadController
 MainSceneLandingFlow: MainSceneLandingFlow
 Bottom/Option: BottomOptionView
@@ -152,7 +153,12 @@ downLoadAndroid/strCharImgNameArray/download_char
 		System.Reflection.Assembly.Load(typeof(PritevioPlatform).Assembly.GetName());
 		EngineLoop.RegisterScene("DLA_SplashScene", delegate
 		{
-			Spawn("PritevioPlatform", PlatformRoot, root => root.GetComponentInChildren<PlatformUiCamera>().typeGlobalValue = true);
+			Spawn("PritevioPlatform", PlatformRoot, root =>
+			{
+				root.GetComponentInChildren<PlatformUiCamera>().typeGlobalValue = true;
+				// The offline controller's prefab stays out of the scene until offline mode instantiates it.
+				root.GetComponentInChildren<ApiRequestController>().offlineControllerPref = Prefab.Build("OfflineModeController", ".: OfflineModeController");
+			});
 			Prefab.Spawn("GALog", ".: GALog");
 			Prefab.Spawn("DLASplashSceneController", SplashRoot);
 		});

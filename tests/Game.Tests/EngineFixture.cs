@@ -23,12 +23,13 @@ namespace Game.Tests
 			FirstLanding();
 		}
 
-		// The landing flags and the auto-login lock as a fresh start of the program has them (statics
-		// outlive the engine's reset).
+		// The landing flags, the auto-login lock and online mode as a fresh start of the program has them
+		// (statics outlive the engine's reset).
 		protected static void FirstLanding()
 		{
 			SystemGlobal.firstMainLanding = SystemGlobal.firstReportLanding = SystemGlobal.firstRecommendLanding = true;
 			SystemGlobal.LockRalnerelAutoLogin = false;
+			SystemGlobal.offlineMode = false;
 		}
 
 		// A new native bridge, as a new process makes: it reads the device (its country, its message

@@ -94,6 +94,39 @@ namespace Game.Tests
 			Assert.Equal(10, PritevioPlatform.PurchaseManager.GetPlatformPoint());
 		}
 
+		// A device that played the free episode online starts again with no network and the service
+		// gone: it lands offline on what it kept and says so, plays the downloaded episode, and once the
+		// network is back offers the restart.
+		[Fact]
+		public void AnOfflineStartPlaysTheDownloadedEpisodeAndOffersTheRestartOnceOnline()
+		{
+			Main();
+			Play(0, "e101_chapter1", "e101_chapter2");
+			server.Dispose();
+			Application.internetReachability = NetworkReachability.NotReachable;
+			try
+			{
+				Assert.DoesNotContain(Logged(() =>
+				{
+					// The program started again on the same data.
+					EngineLoop.Reset();
+					FirstLanding();
+					Program.SetUpScenes();
+					Until(() => Application.loadedLevelName == "DLA_Main" && AlertText() == "This does not work offline.");
+					Click(Alert().buttonLabels[2].transform.parent.gameObject, Alert(), "OnClickCenterButton");
+					// Once landed, the episode plays; back home, the main scene says again that it is offline.
+					Until(() => !SystemGlobal.firstMainLanding);
+					Play(0);
+					Until(() => AlertText() == "This does not work offline.");
+					Click(Alert().buttonLabels[2].transform.parent.gameObject, Alert(), "OnClickCenterButton");
+
+					Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+					Until(() => AlertText() == "The network is back. Tap OK to go online.");
+				}), l => l.type == LogType.Exception);
+			}
+			finally { Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; }
+		}
+
 		// An episode neither free nor bought, with too few points, opens the lead to payment.
 		[Fact]
 		public void AnUnpaidEpisodeStaysClosed()

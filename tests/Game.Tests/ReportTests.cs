@@ -141,5 +141,39 @@ namespace Game.Tests
 			Shown<RankTagController>().OnClickTap(0);
 			Assert.True(Shown<RankingViewController>().noDataObject.activeSelf);
 		}
+
+		// A link to a page of the other scene opens that page once the scene has loaded: from the main
+		// scene the categories mission's link opens the report's theme page, and from the report a
+		// review's go-to-play opens its episode's category map on the main scene.
+		[Fact]
+		public void ALinkToTheOtherSceneOpensItsPage()
+		{
+			Main();
+			Click(PritevioPlatform.PopupManager.PageModalController.Show("Popup_LoginInfo"), "OnClickSignUp");
+			SignUp(Popup<PopupSignUp>(), "mum@example.com");
+			Play(0, "e101_chapter1", "e101_chapter2");
+			Until(() => PritevioPlatform.GetReportManager().IsProfileReportData());
+			PopupMission mission = Missions();
+			MissionCard card = mission.GetComponentsInChildren<MissionCard>().Single(c => c.labelMissionTitle.text == "Look at the report of categories");
+			Assert.True(card.btnPageLink.activeSelf);
+
+			Assert.DoesNotContain(Logged(() =>
+			{
+				mission.OnClickPageLink(card.gameObject);
+				Until(() => Application.loadedLevelName == "DLA_Report_Scene" && Shown<ThemeAllViewController>() != null);
+				Assert.Equal("(1/24)", Shown<ThemeAllViewController>().episodeProgressLabel.text);
+				Assert.Null(Shown<AllViewController>());
+
+				ReportUIManager.instance.reportMainController.OnClickTap(1);
+				EngineLoop.Run(1f);
+				ReviewController review = Shown<ReviewController>();
+				review.OnClickReviewMore(review.viewControllerArray[0].GetComponentInChildren<ReviewCardView>());
+				PopupReviewMore more = Popup<PopupReviewMore>();
+				Assert.Equal("Episode 1", more.episodeTitle.text);
+				Click(more, "OnClickGotoPlay");
+				Until(() => Application.loadedLevelName == "DLA_Main" && MainUIManager.instance.IsOpenEpisodeMap());
+				Assert.Equal(new[] { "e101", "e102" }, MainUIManager.instance.CategoryUIController.episodeMapController.GetComponentsInChildren<EpisodeCell>().Select(c => c.GetEpisodeData().ep_id));
+			}), l => l.type == LogType.Exception);
+		}
 	}
 }
