@@ -1,4 +1,4 @@
-// Stand-in for the engine's Android bridge: the activity exists, a Runnable runs at once (the frame loop is the UI thread), the device's id, language, country and network are this machine's, the photo its camera or gallery gave is the file "photo" in the cache folder, the accounts the account plug-in keeps on the device are in the file "device_accounts" in the data folder, the web view keeps the last page it was asked to load and logs it, the store the last app whose page it was asked to open, other calls return defaults.
+// Stand-in for the engine's Android bridge: the activity exists, a Runnable runs at once (the frame loop is the UI thread), the device's id, language and country are this machine's and its network Application.internetReachability, the photo its camera or gallery gave is the file "photo" in the cache folder, the accounts the account plug-in keeps on the device are in the file "device_accounts" in the data folder, the web view keeps the last page it was asked to load and logs it, the store the last app whose page it was asked to open, other calls return defaults.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
