@@ -274,7 +274,7 @@ namespace Game.Tests
 			Run(() => AlertText() == "The coupon has been registered.");
 			Assert.Equal(code, PritevioPlatform.GetCouponManager().ListCouponData.Single().couponCode);
 
-			Click(Alert().buttonLabels[2].transform.parent.gameObject, Alert(), "OnClickCenterButton");
+			ClickAlertCenterButton();
 			// The card of the service's episode coupon shows the episode, its end date and the days left.
 			CouponCardUI card = page.wrap.transform.GetChild(0).GetComponent<CouponCardUI>();
 			Assert.True(card.gameObject.activeSelf);
@@ -290,7 +290,7 @@ namespace Game.Tests
 				EnterCoupon(input, NewCoupon());
 				Click(input.btnOk, input, "OnClickUseCoupon");
 				Run(() => AlertText() == "The coupon has been registered.");
-				Click(Alert().buttonLabels[2].transform.parent.gameObject, Alert(), "OnClickCenterButton");
+				ClickAlertCenterButton();
 			}
 			Assert.Equal(4, page.wrap.GetComponentsInChildren<CouponCardUI>().Count(c => c.textUILabelArr[4].text == "29 days left"));
 			Click(card, card, "OnClickOpenDetailCoupon");
@@ -388,10 +388,7 @@ namespace Game.Tests
 			Shown<PopupUsageAgreement>();
 			Assert.False(PritevioPlatform.GetAccountManager().IsCheckLoginRecord());
 
-			EngineLoop.Reset();
-			FirstLanding();
-			NewDevice();
-			Program.SetUpScenes();
+			Restart();
 			Shown<PopupUsageAgreement>();
 			Assert.False(PritevioPlatform.GetAccountManager().IsCheckLoginRecord());
 		}

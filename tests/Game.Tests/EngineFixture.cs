@@ -52,6 +52,16 @@ namespace Game.Tests
 			Program.SetUpScenes();
 		}
 
+		// The program started again on this device: the engine, the statics and the native bridge as a
+		// new process has them, on the same data.
+		protected static void Restart()
+		{
+			EngineLoop.Reset();
+			FirstLanding();
+			NewDevice();
+			Program.SetUpScenes();
+		}
+
 		// A request of the test's own to the server stand-in, signed as the program's account.
 		protected static JsonNode Post(ServiceServer server, string api, params string[] fields)
 		{
@@ -84,6 +94,12 @@ namespace Game.Tests
 		protected static AlertPopup Alert()
 		{
 			return Array.Find(UnityEngine.Object.FindObjectsOfType<AlertPopup>(), a => a.gameObject.activeInHierarchy);
+		}
+
+		// A tap on the centre button of the alert on show (its OK, confirm or Update).
+		protected static void ClickAlertCenterButton()
+		{
+			Click(Alert().buttonLabels[2].transform.parent.gameObject, Alert(), "OnClickCenterButton");
 		}
 
 		public virtual void Dispose()

@@ -108,17 +108,14 @@ namespace Game.Tests
 			{
 				Assert.DoesNotContain(Logged(() =>
 				{
-					// The program started again on the same data.
-					EngineLoop.Reset();
-					FirstLanding();
-					Program.SetUpScenes();
+					Restart();
 					Until(() => Application.loadedLevelName == "DLA_Main" && AlertText() == "This does not work offline.");
-					Click(Alert().buttonLabels[2].transform.parent.gameObject, Alert(), "OnClickCenterButton");
+					ClickAlertCenterButton();
 					// Once landed, the episode plays; back home, the main scene says again that it is offline.
 					Until(() => !SystemGlobal.firstMainLanding);
 					Play(0);
 					Until(() => AlertText() == "This does not work offline.");
-					Click(Alert().buttonLabels[2].transform.parent.gameObject, Alert(), "OnClickCenterButton");
+					ClickAlertCenterButton();
 
 					Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 					Until(() => AlertText() == "The network is back. Tap OK to go online.");

@@ -44,7 +44,7 @@ namespace Game.Tests
 				// No landing flow's popup (on a fresh device, the usage agreement) comes up behind it.
 				Assert.Null(PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup());
 				Assert.Equal("Update", Alert().buttonLabels[2].text);
-				Click(Alert().buttonLabels[2].transform.parent.gameObject, Alert(), "OnClickCenterButton");
+				ClickAlertCenterButton();
 				Assert.Equal("com.syratec.dla.s3", AndroidJavaObject.StoreApp);
 				Assert.True(EngineLoop.QuitRequested);
 			}
