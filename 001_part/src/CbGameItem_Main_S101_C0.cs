@@ -14,7 +14,7 @@ public class CbGameItem_Main_S101_C0 : CbGameItemBase
     //===============================================
     //  private
     //===============================================
-    static float startWaitingTime_fixed = 0.0f;
+    float startWaitingTime_fixed = 0.0f;
 
     //===================================================
     public override void Awake()
