@@ -20,6 +20,7 @@ public class CbInteractionItem_CheckBox_103 : MonoBehaviour
 	public bool bReplayCheckItem;//-- 재실행 가능 여부
 	public bool bBackgroundTouch;
 	private int count_CheckItem;
+	private ArrayList hitCheckItems = new ArrayList();
 	//--------------------------------------------------------
 	private Ray 	ray;
 	private RaycastHit hit;
@@ -44,6 +45,7 @@ public class CbInteractionItem_CheckBox_103 : MonoBehaviour
 	public virtual void ResetData()
 	{
 		count_CheckItem = 0;
+		hitCheckItems.Clear();
 		
 		for(int i=0; i<checkCollisionItems.Length; i++)
 			checkCollisionItems[i].SetActive(true);	
@@ -115,9 +117,10 @@ public class CbInteractionItem_CheckBox_103 : MonoBehaviour
 		for(int i=0; i<checkCollisionItems.Length; i++)			
 		{
 			// The activeSelf test keeps a hidden item from being counted twice; with replay on,
-			// items stay active and repeated taps on one item keep counting.
-			if(checkCollisionItems[i].activeSelf == true && hit.transform.gameObject == checkCollisionItems[i])			
+			// items stay active and the hit list keeps repeated taps on one item from counting again.
+			if(checkCollisionItems[i].activeSelf == true && hit.transform.gameObject == checkCollisionItems[i] && !hitCheckItems.Contains(checkCollisionItems[i]))			
 			{
+				hitCheckItems.Add(checkCollisionItems[i]);
 				if(bReplayCheckItem == false)
 					checkCollisionItems[i].SetActive(false);
 				count_CheckItem++;
@@ -142,6 +145,7 @@ public class CbInteractionItem_CheckBox_103 : MonoBehaviour
 	{
 		// Reset before playing so a replayable box needs a full new round before it fires again.
 		count_CheckItem = 0;
+		hitCheckItems.Clear();
 		ActionPlay();
 	}
 
