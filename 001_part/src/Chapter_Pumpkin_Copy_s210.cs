@@ -53,7 +53,7 @@ public class Chapter_Pumpkin_Copy_s210 : MonoBehaviour
 		clonePumpkin [0] = Instantiate (daisyPumpkin, daisyPumpkin.transform.position, daisyPumpkin.transform.rotation) as GameObject;
 		clonePumpkin [1] = Instantiate (farmerPumpkin, farmerPumpkin.transform.position, farmerPumpkin.transform.rotation) as GameObject;
 		clonePumpkin [2] = Instantiate (ticoPumpkin, ticoPumpkin.transform.position, ticoPumpkin.transform.rotation) as GameObject;
-		if (ghostOldPumpkin != null)
+		if (ghostOldPumpkin != null && ghostPumpkin != null)
 			clonePumpkin [3] = Instantiate (ghostPumpkin, ghostPumpkin.transform.position, ghostPumpkin.transform.rotation) as GameObject;
 		
 		// Resetting to the origin before parenting gives a predictable local transform; the world
@@ -89,9 +89,9 @@ public class Chapter_Pumpkin_Copy_s210 : MonoBehaviour
 		ticoOldPumpkin.SetActive (false);
 		clonePumpkin [2].transform.localScale = ticoOldPumpkin.transform.localScale;
 		
-		// Must match the condition used for the ghost lookup and cloning above, or clonePumpkin[3]
+		// Must match the condition used for the ghost cloning above, or clonePumpkin[3]
 		// would be null here.
-		if (ghostOldPumpkin != null) {
+		if (ghostOldPumpkin != null && ghostPumpkin != null) {
 			clonePumpkin [3].transform.position = new Vector3 (0, 0, 0);
 			clonePumpkin [3].transform.parent = ghostHierarchy.transform;
 			Quaternion ghostRotation = clonePumpkin [3].transform.localRotation;
