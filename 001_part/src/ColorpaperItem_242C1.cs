@@ -26,9 +26,16 @@ public class ColorpaperItem_242C1 : UnityEngine.MonoBehaviour
     
     public virtual void Start ()
 	{
-		// The start anchor is this object's own Transform, not a snapshot of it. Moving the piece
-		// moves its start point with it, unless ChangeTransform replaces the anchor.
-		startTransform = transform;
+		// The start anchor is the one set in the inspector, or else a snapshot of this object's
+		// starting pose, so moving the piece does not move its start point. ChangeTransform can
+		// replace the anchor.
+		if (startTransform == null) {
+			UnityEngine.GameObject anchor = new UnityEngine.GameObject(name + "_start");
+			anchor.transform.SetParent(transform.parent, false);
+			anchor.transform.position = transform.position;
+			anchor.transform.rotation = transform.rotation;
+			startTransform = anchor.transform;
+		}
 	}
     
     public virtual void Update ()
