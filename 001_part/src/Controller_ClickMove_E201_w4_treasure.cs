@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -29,6 +30,7 @@ public class Controller_ClickMove_E201_w4_treasure : MonoBehaviour
 	GameObject targetObject = null ;
 	
 	int findCount = 0 ;
+	HashSet<GameObject> foundAnswers = new HashSet<GameObject>() ;
 	
 	bool onclick = false ;
 	
@@ -117,9 +119,8 @@ public class Controller_ClickMove_E201_w4_treasure : MonoBehaviour
 						
 						actionItem_MoveCam.SendMessage( "SetTarget", temp_CamPos, SendMessageOptions.DontRequireReceiver ) ;
 						
-						// Nothing here stops a count twice, so clicking the same answer object
-						// again raises findCount again.
-						findCount++ ;
+						// Each answer object raises findCount only the first time it is clicked.
+						if( foundAnswers.Add( go ) ) findCount++ ;
 						
 						actionItem_FindItem.SendMessage( "SetIndex", answer_count, SendMessageOptions.DontRequireReceiver ) ;
 						actionItem_FindItem.SendMessage( "ActionStart", SendMessageOptions.DontRequireReceiver ) ;
