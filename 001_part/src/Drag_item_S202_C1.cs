@@ -67,6 +67,7 @@ public class Drag_item_S202_C1 : MonoBehaviour
 		if ( Physics.Raycast( ray2, out hit2, 20 ) )
 		{
 			if(Time.timeScale == 0)	return false;
+			if(target == hit2.transform.gameObject)	return true;
 		}
 		
 		return false;
