@@ -94,9 +94,9 @@ public class DrawLineProcess_222C2 : MonoBehaviour {
 		}
 		else
 		{
-			// Success only when the touched point has the same name as the start point; the
-			// starting point itself also has that name.
-			if(string.Equals(lineStartObject.name.ToString(),other.gameObject.name.ToString()))//-----> 判斷是否畫到線
+			// Success only when the touched point has the same name as the start point and is
+			// not the starting point itself.
+			if(other.gameObject!=lineStartObject && string.Equals(lineStartObject.name.ToString(),other.gameObject.name.ToString()))//-----> 判斷是否畫到線
 			{
 				lineEndObject=other.gameObject;
 				
