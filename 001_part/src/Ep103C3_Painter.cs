@@ -124,6 +124,7 @@ public class Ep103C3_Painter : MonoBehaviour
             // Every collider along the ray is collected so stacked planes can all be painted in
             // one stroke.
             hit = Physics.RaycastAll(camera.ScreenPointToRay(mouse), 100.0f);
+            System.Array.Sort(hit, (a, b) => a.distance.CompareTo(b.distance));
 
             if(hit.Length == 0)
             {
@@ -136,6 +137,9 @@ public class Ep103C3_Painter : MonoBehaviour
                 if (Time.timeScale == 0) return;
 
 				RaycastHit hitCheck = new RaycastHit();
+				System.Array.Clear(textures, 0, textures.Length);
+				bool colorSelected = false;
+				bool uvSet = false;
 				i = 0;
 				for(i=0; i<hit.Length; i++)
 				{
@@ -143,25 +147,25 @@ public class Ep103C3_Painter : MonoBehaviour
 	                tempRenderer = hitCheck.collider.renderer;
 	                tempMeshCollider = hitCheck.collider as MeshCollider;
 					
-					// One unusable hit aborts the whole frame, including those later in the list.
+					// An unusable hit is skipped; the later hits in the list are still used.
 					if(tempRenderer == null || tempRenderer.sharedMaterial == null || tempRenderer.sharedMaterial.mainTexture == null || tempMeshCollider == null)
-						return;
+						continue;
 
 					// At most textures.Length hit planes are recorded; pixelUV always comes from
-					// the first hit, so every texture receives the same pixel coordinates.
+					// the first usable hit, so every texture receives the same pixel coordinates.
 					if(i < textures.Length)
 					{
 						textures[i] = (Texture2D)tempRenderer.material.mainTexture;
 						// Only these two formats are painted.
 						if(textures[i].format != TextureFormat.ARGB32 && textures[i].format != TextureFormat.RGB24)
-							return;
+							continue;
 						
-						if(i == 0)
+						if(!uvSet)
 						{
-							textures[0] = (Texture2D)tempRenderer.material.mainTexture;
+							uvSet = true;
 		                	pixelUV = hitCheck.textureCoord;
-		                	pixelUV.x *= textures[0].width;
-		                	pixelUV.y *= textures[0].height;
+		                	pixelUV.x *= textures[i].width;
+		                	pixelUV.y *= textures[i].height;
 						}
 					}
 					
@@ -179,7 +183,11 @@ public class Ep103C3_Painter : MonoBehaviour
 	                {	
 	                    dragStart.x = Mathf.Round(pixelUV.x);
 	                    dragStart.y = Mathf.Round(pixelUV.y);
-	                    SelectIndexColor();	
+	                    if (!colorSelected)
+	                    {
+	                        colorSelected = true;
+	                        SelectIndexColor();
+	                    }
 						
 						if(sound_Touch != null)
 	                    	sound_Touch.Stop();
@@ -298,6 +306,8 @@ public class Ep103C3_Painter : MonoBehaviour
     {
         if (clearTex != null)
         {
+            if (clone_ClearTexture != null)
+                Object.Destroy(clone_ClearTexture);
             clone_ClearTexture = (Texture2D)Object.Instantiate(clearTex, new Vector3(0, 0, 0), Quaternion.identity);
             if (obj_ClearPlane != null)
                 obj_ClearPlane.renderer.material.mainTexture = clone_ClearTexture;
@@ -310,9 +320,9 @@ public class Ep103C3_Painter : MonoBehaviour
     public virtual void SetClearPicture()
     {
         Drawing.NumSamples = Samples.Samples32;
-        // Clears baseTex itself and the most recent tutorial texture, not the painted copy.
-        Drawing.PaintAllTexture(resetColor, eraser.hardness, baseTex);
-        baseTex.Apply();
+        // Clears the painted copy and the most recent tutorial texture.
+        Drawing.PaintAllTexture(resetColor, eraser.hardness, clone_PaintTexture);
+        clone_PaintTexture.Apply();
 
         if (tex != null)
         {
