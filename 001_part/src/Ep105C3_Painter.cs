@@ -53,6 +53,7 @@ public class Ep105C3_Painter : MonoBehaviour
     int indexColor;
     public bool bStart;
     public GameObject timerChecker;
+    private bool bTimerStopped;
 
     public virtual void Start()
     {
@@ -143,6 +144,7 @@ public class Ep105C3_Painter : MonoBehaviour
 		            mouse = Input.touches[0].position;
 					RaycastHit[] hits = null;
 					hits = Physics.RaycastAll(GetComponent<Camera>().ScreenPointToRay(mouse), 100.0f);
+					System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
 		
 					// Touching empty space ends the stroke so the next hit does not draw a line
 					// from the old point.
@@ -150,20 +152,26 @@ public class Ep105C3_Painter : MonoBehaviour
 			            dragStart = Vector2.zero;
 			            dragEnd = Vector2.zero;
 			            preDrag = dragEnd;
+			            if (Input.touches[0].phase == TouchPhase.Ended || Input.touches[0].phase == TouchPhase.Canceled)
+			                ReleaseStroke();
 			        }
 					else {
 						if (Time.timeScale == 0)
 			            	return;
 					
 						RaycastHit hit = new RaycastHit();
-			            // Hits are walked in RaycastAll order, which is not sorted by distance;
-			            // the first texture found at index 0 gives the brush position.
+			            // Hits are walked nearest first; the texture at index 0 gives the brush
+			            // position.
+			            System.Array.Clear(textures, 0, textures.Length);
 			            for(i=0; i<hits.Length; i++) {
                 			hit = hits[i];
 
 							// 試好用障礙物
-							if (hit.transform.gameObject.tag == "CollisionBox")
+							if (hit.transform.gameObject.tag == "CollisionBox") {
+								if (Input.touches[0].phase == TouchPhase.Ended || Input.touches[0].phase == TouchPhase.Canceled)
+									ReleaseStroke();
                 				return;
+							}
 							
 			                tempRenderer = hit.collider.renderer;
 			                tempMeshCollider = hit.collider as MeshCollider;
@@ -171,8 +179,7 @@ public class Ep105C3_Painter : MonoBehaviour
 			                // Render texture?
 			                if (tempRenderer == null || tempRenderer.sharedMaterial == null || tempRenderer.sharedMaterial.mainTexture == null || tempMeshCollider == null) {
 			                    // Stops at the first hit that has no texture or mesh collider;
-			                    // textures already filled in from earlier frames stay in the array
-			                    // and are still painted.
+			                    // the hits behind it are not painted this frame.
 			                    break;
 			                }
 
@@ -209,6 +216,7 @@ public class Ep105C3_Painter : MonoBehaviour
 					            sound_Touch.Stop();
 						// The timer is paused while a finger is down and resumed on release.
 						timerChecker.SendMessage("TimerStop", SendMessageOptions.DontRequireReceiver);
+						bTimerStopped = true;
 			            }
 			            else if (Input.touches[0].phase == TouchPhase.Moved)
 			            {
@@ -252,6 +260,7 @@ public class Ep105C3_Painter : MonoBehaviour
 
 							if (sound_Touch != null && sound_Touch.isPlaying)
 					            sound_Touch.Stop();
+						bTimerStopped = false;
 						timerChecker.SendMessage("TimerStart", SendMessageOptions.DontRequireReceiver);
 			            }
 			
@@ -263,23 +272,30 @@ public class Ep105C3_Painter : MonoBehaviour
 				mouse = Input.mousePosition;
 				RaycastHit[] hits = null;
 				hits = Physics.RaycastAll(GetComponent<Camera>().ScreenPointToRay(mouse), 100.0f);
+				System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
 
 				if (hits.Length == 0) {
 			        dragStart = Vector2.zero;
 			        dragEnd = Vector2.zero;
 			        preDrag = dragEnd;
+			        if (Input.GetKeyUp("mouse 0"))
+			            ReleaseStroke();
 				}
 				else {
 					if (Time.timeScale == 0)
 			            return;
 					
 					RaycastHit hit = new RaycastHit();
+					System.Array.Clear(textures, 0, textures.Length);
 		            for(i=0; i<hits.Length; i++) {
                 		hit = hits[i];
 
 						// 試好用障礙物
-						if (hit.transform.gameObject.tag == "CollisionBox")
+						if (hit.transform.gameObject.tag == "CollisionBox") {
+							if (Input.GetKeyUp("mouse 0"))
+								ReleaseStroke();
                 			return;
+						}
 						
 		                tempRenderer = hit.collider.renderer;
 		                tempMeshCollider = hit.collider as MeshCollider;
@@ -319,6 +335,7 @@ public class Ep105C3_Painter : MonoBehaviour
 						if (sound_Touch != null)
 	                        sound_Touch.Stop();
 						timerChecker.SendMessage("TimerStop", SendMessageOptions.DontRequireReceiver);
+						bTimerStopped = true;
 				    } else if (Input.GetKey("mouse 0")) {
 				        // Holding the button without a started stroke stops any sound still
 				        // playing.
@@ -348,8 +365,8 @@ public class Ep105C3_Painter : MonoBehaviour
 
 					}
 
-			        // Release is handled only for a stroke that began, so TimerStart is not sent
-			        // without an earlier TimerStop.
+			        // A release after a started stroke also refreshes the clear planes; TimerStart
+			        // is sent only after an earlier TimerStop.
 			        if (Input.GetKeyUp("mouse 0") && dragStart != Vector2.zero) {
 			            dragStart = Vector2.zero;
 			            dragEnd = Vector2.zero;
@@ -359,7 +376,11 @@ public class Ep105C3_Painter : MonoBehaviour
 
 			            if (sound_Touch != null)
                             sound_Touch.Stop();
+						bTimerStopped = false;
 						timerChecker.SendMessage("TimerStart", SendMessageOptions.DontRequireReceiver);
+			        }
+			        else if (Input.GetKeyUp("mouse 0")) {
+			            ReleaseStroke();
 			        }
 
 			        preDrag = dragEnd;
@@ -383,6 +404,17 @@ public class Ep105C3_Painter : MonoBehaviour
         dragStart = Vector2.zero;
         dragEnd = Vector2.zero;
         preDrag = Vector2.zero;
+	}
+
+	private void ReleaseStroke()
+	{
+		if (sound_Touch != null && sound_Touch.isPlaying)
+			sound_Touch.Stop();
+		DragReset();
+		if (bTimerStopped) {
+			bTimerStopped = false;
+			timerChecker.SendMessage("TimerStart", SendMessageOptions.DontRequireReceiver);
+		}
 	}
 
 	public virtual void DragStart()
@@ -442,6 +474,8 @@ public class Ep105C3_Painter : MonoBehaviour
 		if (clearTex != null) {
 			// A new clone is made each time rather than clearing the old one, so any paint on the
 			// clear planes is dropped.
+			if (clone_ClearTexture != null)
+				Destroy(clone_ClearTexture);
 			clone_ClearTexture = (Texture2D)Instantiate(clearTex, new Vector3(0, 0, 0), Quaternion.identity);
 			
 			if (obj_ClearPlane != null)
@@ -456,8 +490,8 @@ public class Ep105C3_Painter : MonoBehaviour
     {
 		// The full reset uses 32 samples whatever AntiAlias is set to.
 		Drawing.NumSamples = Samples.Samples32;
-		Drawing.PaintAllTexture(resetColor, eraser.hardness, baseTex);
-        baseTex.Apply();
+		Drawing.PaintAllTexture(resetColor, eraser.hardness, clone_PaintTexture);
+        clone_PaintTexture.Apply();
 		
 		if (tex != null) {
 			Drawing.PaintAllTexture(resetColor, eraser.hardness, tex);
