@@ -76,7 +76,8 @@ public class GameController_208C3_1 : MonoBehaviour
                 // sets it to repeat every 13 seconds.
                 Waiting_Dialog();
                 StartStage();
-                Set_eTouchListner();
+                if (gameSTATE != GameSTATE_208C3_1.eEnd)
+                    Set_eTouchListner();
                 break;
 
 
