@@ -101,7 +101,8 @@ public class GameController_208C3_2 : MonoBehaviour
 
             case GameSTATE_208C3_2.eStartStage:
                 StartStage();
-                Set_eTouchListner();
+                if (gameSTATE != GameSTATE_208C3_2.eEnd)
+                    Set_eTouchListner();
                 break;
 
 
@@ -154,7 +155,7 @@ public class GameController_208C3_2 : MonoBehaviour
             // A press counts only while the machine animator is in the state with this hash and
             // the button tapped is the lit one. A miss does nothing.
             if (fixit_machine.gameObject.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).nameHash == 1432961145
-                && now_active_button == tmpInt)
+                && tmpInt >= 0 && now_active_button == tmpInt)
             {
               action_button[tmpInt].SetActive(true);
               machine_sound[tmpInt].SetActive(true);
