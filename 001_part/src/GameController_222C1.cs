@@ -111,6 +111,9 @@ public class GameController_222C1 : MonoBehaviour {
 
 	public void PlayHiveEffect ()
 	{
+		if(isEnding==true)
+			return;
+		
 		hiveCell[completeCount].SetActive(true);
 		hiveEffect[completeCount].SetActive(true);
 		
