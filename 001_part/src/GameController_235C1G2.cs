@@ -58,6 +58,10 @@ public class GameController_235C1G2 : MonoBehaviour
         float           distance        = 0f;
         if (hitObject)
         {
+            nowNearObjectNumber             = -1;
+            ui_mouseOver[0].SetActive(false);
+            ui_mouseOver[1].SetActive(false);
+            ui_mouseOver[2].SetActive(false);
             foreach (var more in lockCenterPoint)
             {
                 //현재 키 위치와 잠금 위치의 거리를 계산함.
