@@ -103,7 +103,7 @@ public class GameController_235C3_01 : MonoBehaviour
 		
 		if (hitObject)
 		{
-			if (Vector3.Distance(hitObject.transform.position, isSuccessDistancePoint.transform.position) <= _successDistance)
+			if (!IsInvoking("isSuccess") && Vector3.Distance(hitObject.transform.position, isSuccessDistancePoint.transform.position) <= _successDistance)
 			{
 				successObject[_successCount] = hitObject.gameObject; 
 				(hitObject.GetComponent(typeof(Object_235C3_01)) as Object_235C3_01).GotoTargetPosition(stagePoint[_successCount].transform.position);
