@@ -221,7 +221,7 @@ public class GameController_e109W2G1 : MonoBehaviour
 		for(i = 0; i < checkArray.Length; i += 3){
 			count = 0;
 			for(j = i; j < i + 3; j ++){
-				if((userItem[checkArray[j]].GetComponent(typeof(CellItem_e109W2G1)) as CellItem_e109W2G1).GetCheckBoolean() == success) count ++;		
+				if((userItem[userQuestionArray[checkArray[j]]].GetComponent(typeof(CellItem_e109W2G1)) as CellItem_e109W2G1).GetCheckBoolean() == success) count ++;		
 			}
 			if(count >= 3){
 				ClearCheckBoolean();
