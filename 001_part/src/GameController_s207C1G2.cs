@@ -151,8 +151,9 @@ public virtual IEnumerator ResultProcess( GameObject target )
                 if (EndStage((string)arrStageName[complete_count - 1]))
                 {
                     check_button.SetActive(false);
+                    int stageAtDrop = complete_count;
                     yield return new WaitForSeconds(1.1f);								
-                    PlayNextStage();
+                    if (stageAtDrop == complete_count) PlayNextStage();
                 }
             }
             else
@@ -220,7 +221,7 @@ public virtual void ModifyObjectPosition ( GameObject target , Transform[] targe
             {
                 case "EyeLeftPos":
                 case "EyeRightPos":
-                    if (k.position.y > target.transform.position.y)
+                    if (k.position.y < target.transform.position.y)
                     {
                         hueihue = Random.Range(0.01f, 0.05f);
                         hueihue -= 0.025f;
@@ -233,7 +234,7 @@ public virtual void ModifyObjectPosition ( GameObject target , Transform[] targe
                     }
                     break;
                 case "LipsPos":
-                    if (k.position.x > target.transform.position.x)
+                    if (k.position.x < target.transform.position.x)
                     {
                         eheyehey = Random.Range(0.01f, 0.05f);
                         eheyehey -= 0.025f;
@@ -245,7 +246,7 @@ public virtual void ModifyObjectPosition ( GameObject target , Transform[] targe
                     }
                     break;
                 case "NosePos":
-                    if (k.position.x > target.transform.position.x)
+                    if (k.position.x < target.transform.position.x)
                     {
                         target.gameObject.SendMessage("Goto_Position", new Vector3(target.transform.position.x + 0.15f, target.transform.position.y - 0.1f, target.transform.position.z));
                     }
