@@ -128,7 +128,7 @@ public class IceCream_223C1 : MonoBehaviour
 
 	/// <summary>
 	/// Returns 0..size-1 in random order. The integer Random.Range excludes its upper bound, so the
-	/// swap index is below the current index, and index 0 only swaps with itself.
+	/// bound is one past the current index, and the swap index may equal the current index.
 	/// </summary>
 	public virtual int[] Shuffle(int size)
 	{
@@ -148,7 +148,7 @@ public class IceCream_223C1 : MonoBehaviour
 		num3 = 0;
 		while (num3 < array.Length)
 		{
-			num = UnityEngine.Random.Range(0, num3);
+			num = UnityEngine.Random.Range(0, num3 + 1);
 			num2 = array[num];
 			array[num] = array[num3];
 			array[num3] = num2;
