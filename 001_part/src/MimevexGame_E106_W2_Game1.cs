@@ -438,6 +438,11 @@ public class e106_w2_game1_painter : MonoBehaviour
 
         if (clearTex != null)
         {
+            if (clone_ClearTexture != null)
+            {
+                UnityEngine.Object.Destroy(clone_ClearTexture);
+            }
+
             clone_ClearTexture = (Texture2D)UnityEngine.Object.Instantiate(clearTex, new Vector3(0, 0, 0), Quaternion.identity);
 
             if (obj_ClearPlane != null)
@@ -458,8 +463,8 @@ public class e106_w2_game1_painter : MonoBehaviour
     public virtual void SetClearPicture()
     {
         Drawing.NumSamples = Samples.Samples32;
-        Drawing.PaintAllTexture(resetColor, eraser.hardness, baseTex);
-        baseTex.Apply();
+        Drawing.PaintAllTexture(resetColor, eraser.hardness, clone_PaintTexture);
+        clone_PaintTexture.Apply();
 
         if(tex != null)
         {
