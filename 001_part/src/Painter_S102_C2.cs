@@ -140,6 +140,7 @@ public class Painter_S102_C2 : MonoBehaviour {
 	        // Collects every hit up to 100 units away, so stacked painted meshes can all receive
 	        // the stroke.
 	        hits = Physics.RaycastAll(camera.ScreenPointToRay(mouse), 100f);
+	        System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
 					
 	        // Leaving every collider resets the drag; a zero dragStart then blocks painting until
 	        // a new press begins.
@@ -154,14 +155,19 @@ public class Painter_S102_C2 : MonoBehaviour {
 						if(Time.timeScale == 0) return;
 						
 			            RaycastHit hitData = new RaycastHit();
+			            System.Array.Clear(textures, 0, textures.Length);
 			            for (i = 0; i < hits.Length; i++)
 			            {
 			                hitData = hits[i];
 			
 			                // One hit tagged CollisionBox anywhere along the ray cancels painting
-			                // for the whole frame.
+			                // for the whole frame; a lifted finger still ends the stroke.
 			                if (hitData.transform.gameObject.tag == "CollisionBox") //피니시 카메라 이상한 색칠 방지
+			                {
+			                    if (Input.touches[0].phase == TouchPhase.Canceled || Input.touches[0].phase == TouchPhase.Ended)
+			                        break;
 			                    return;
+			                }
 			
 			                tempRenderer = hitData.collider.renderer;
 			                tempMeshCollider = hitData.collider as MeshCollider;
@@ -175,9 +181,7 @@ public class Painter_S102_C2 : MonoBehaviour {
 			                    break;
 			                }
 			
-			                // Textures past the length of the textures array are ignored. Entries
-			                // from earlier frames are not cleared, so a texture hit before can
-			                // still be painted.
+			                // Textures past the length of the textures array are ignored.
 			                if (i < textures.Length)
 			                {
 			                    textures[i] = tempRenderer.material.mainTexture as Texture2D;
@@ -267,6 +271,7 @@ public class Painter_S102_C2 : MonoBehaviour {
 		
 		        RaycastHit[] hits = null;
 		        hits = Physics.RaycastAll(camera.ScreenPointToRay(mouse), 100f);
+		        System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
 		
 		        if (hits.Length == 0)
 		        {
@@ -280,12 +285,17 @@ public class Painter_S102_C2 : MonoBehaviour {
 						if(Time.timeScale == 0) return;
 												
 		            RaycastHit hitData = new RaycastHit();
+		            System.Array.Clear(textures, 0, textures.Length);
 		            for (i = 0; i < hits.Length; i++)
 		            {
 		                hitData = hits[i];
 		
 		                if (hitData.transform.gameObject.tag == "CollisionBox") //피니시 카메라 이상한 색칠 방지
+		                {
+		                    if (Input.GetKeyUp("mouse 0"))
+		                        break;
 		                    return;
+		                }
 		
 		                tempRenderer = hitData.collider.renderer;
 		                tempMeshCollider = hitData.collider as MeshCollider;
@@ -462,7 +472,9 @@ public class Painter_S102_C2 : MonoBehaviour {
 		if (clearTex != null)
 		{
 			// Each call makes a new copy of clearTex, which discards any changes on the old copy;
-			// the previous copy is not destroyed.
+			// the previous copy is destroyed.
+			if (clone_ClearTexture != null)
+				Destroy(clone_ClearTexture);
 			clone_ClearTexture 		= Instantiate(clearTex, new Vector3(0, 0, 0), Quaternion.identity)as Texture2D;
 			
 			if (obj_ClearPlane != null)
@@ -478,10 +490,10 @@ public class Painter_S102_C2 : MonoBehaviour {
         // Full-texture fills use the highest sample count regardless of AntiAlias, and this
         // setting stays in place for later strokes.
         Drawing.NumSamples = Samples.Samples32;
-        Drawing.PaintAllTexture(resetColor, eraser.hardness, baseTex);
-        baseTex.Apply();
+        Drawing.PaintAllTexture(resetColor, eraser.hardness, clone_PaintTexture);
+        clone_PaintTexture.Apply();
 
-        // tex is set only by tutorial mode, so outside it only baseTex is filled.
+        // tex is set only by tutorial mode, so outside it only the painted copy is filled.
         if (tex != null)
         {
             Drawing.PaintAllTexture(resetColor, eraser.hardness, tex);
