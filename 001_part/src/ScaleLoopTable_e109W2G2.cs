@@ -49,14 +49,14 @@ public class ScaleLoopTable_e109W2G2 : MonoBehaviour
     }
 
     /// <summary>
-    /// Stop is called on each table object, then the mesh is tweened back to defaultScale after
+    /// Stop is called on each table's mesh, then the mesh is tweened back to defaultScale after
     /// delayTime.
     /// </summary>
     public virtual void StopAction()
     {
         foreach (GameObject ui in table)
         {
-            iTween.Stop(ui.gameObject);
+            iTween.Stop(((Table_e109W2G2)ui.GetComponent(typeof(Table_e109W2G2))).GetMesh());
             iTween.ScaleTo(((Table_e109W2G2)ui.GetComponent(typeof(Table_e109W2G2))).GetMesh(), iTween.Hash("scale", defaultScale, "delay", delayTime, "time", playTime));
         }
     }
