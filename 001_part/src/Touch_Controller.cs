@@ -194,7 +194,7 @@ public class Touch_Controller : MonoBehaviour
 			{
 				mousePos.x = oldMousePos.x + (Input.mousePosition.x - oldMousePos.x) * dragSlowSpeed;
 				mousePos.y = oldMousePos.y + (Input.mousePosition.y - oldMousePos.y) * dragSlowSpeed;
-				mousePos.z = targetScreenPos.z + (Input.mousePosition.z - oldMousePos.z) * dragSlowSpeed;
+				mousePos.z = targetScreenPos.z;
 			}
 			Vector3 vector = targetCamera.ScreenToWorldPoint(mousePos) + targetOffset;
 			// A limit of 0 or less is ignored, so a bound can never be set at or below zero.
