@@ -216,7 +216,7 @@ public class Touch_Controller_235C3_01 : MonoBehaviour {
 					// 100, pointer 200 gives 150, then 175 on the next frame.
 					mousePos.x = oldMousePos.x + (Input.mousePosition.x - oldMousePos.x) * dragSlowSpeed;
 					mousePos.y = oldMousePos.y + (Input.mousePosition.y - oldMousePos.y) * dragSlowSpeed;
-					mousePos.z = targetScreenPos.z + (Input.mousePosition.z - oldMousePos.z) * dragSlowSpeed;
+					mousePos.z = targetScreenPos.z;
 
 			} else {
 				// Pointer height between the two markers' screen heights. Markers at y 100 and 500
