@@ -204,7 +204,7 @@ public class Touch_Controller_Multi : MonoBehaviour {
 						// last x 100, pointer 200 gives 125.
 						mousePos.x = oldMousePos.x + (Input.mousePosition.x - oldMousePos.x) * dragSlowSpeed;
 						mousePos.y = oldMousePos.y + (Input.mousePosition.y - oldMousePos.y) * dragSlowSpeed;
-						mousePos.z = targetScreenPos.z + (Input.mousePosition.z - oldMousePos.z) * dragSlowSpeed;
+						mousePos.z = targetScreenPos.z;
 
 				}
 				// The point is clamped next. Each bound counts only when it is above 0, so 0 or a
