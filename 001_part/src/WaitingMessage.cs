@@ -18,7 +18,7 @@ public class WaitingMessage : MonoBehaviour {
 	// Use this for initialization
 	public virtual void Start () {
 		if(autoStart) {
-			WaitingStart();
+			WaitingRestart();
 		}
 	}
 
