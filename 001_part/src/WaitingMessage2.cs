@@ -19,7 +19,7 @@ public class WaitingMessage2 : MonoBehaviour {
 
 	// Use this for initialization
 	public virtual void Start () {
-		if(autoStart) {
+		if(autoStart && !IsInvoking("WaitingStart") && !IsInvoking("WaitingDialog")) {
 		  // The first dialog comes after startIntervalTime plus waitTime, for example 2 + 10 = 12
 		  // seconds.
 		  Invoke("WaitingStart", startIntervalTime);
