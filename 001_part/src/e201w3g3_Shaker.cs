@@ -60,8 +60,12 @@ public class e201w3g3_Shaker : MonoBehaviour
 		bool next;
 		next = true;
 		Debug.Log("i : " + i);
-		// This loop has no cap. If no ticket still returns true, it never exits and the frame
-		// hangs.
+		// This loop has no cap, so it only runs while some ticket still returns true.
+		bool any = false;
+		for(int j=0;j<shakeObject.Length;j++){
+			if(shakeObject[j].GetComponent<e201w3g3_Applebool>().GetBool()) any = true;
+		}
+		if(!any) return;
 		while(next){
 			random = UnityEngine.Random.Range(0, shakeObject.Length);
 				if(shakeObject[random].GetComponent<e201w3g3_Applebool>().GetBool()){
