@@ -76,8 +76,8 @@ public class e201w4_match_SubGame01_Manager : MonoBehaviour
 			case (int)e201w4_match_sub_GameSTATE.eSetup:
 			{
 				Disable_Touch();
-				// Shuffle_Key only adds to random_key_Positions, so a second setup starts from
-				// whatever slots the last one left behind.
+				// Shuffle_Key refills random_key_Positions from scratch, so each setup starts
+				// from the full set of slots.
 				Shuffle_Key();
 				gameSTATE = e201w4_match_sub_GameSTATE.eStart;
 				break;
@@ -274,6 +274,7 @@ public class e201w4_match_SubGame01_Manager : MonoBehaviour
 	public virtual void Shuffle_Key()
 	{
 		int i = 0;
+		random_key_Positions.Clear();
 		for (i = 0; i < key_Positions.Length; i++)
 		{
 			random_key_Positions.Push(key_Positions[i].gameObject);
