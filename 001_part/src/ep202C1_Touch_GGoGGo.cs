@@ -33,8 +33,7 @@ public class ep202C1_Touch_GGoGGo : MonoBehaviour
         {
             onMouseDrag = true;
             touch_Icon.SetActive(true);
-            // Starts on every press, hit or miss, but is cancelled only on a release while
-            // something is held, so a press on empty space leaves the hearts repeating.
+            // Starts on every press, hit or miss, and is cancelled on the matching release.
             InvokeRepeating("Make_Effect", 0f, 2f);
             if (Physics.Raycast(ray, out hit, 50f))
             {
@@ -53,7 +52,7 @@ public class ep202C1_Touch_GGoGGo : MonoBehaviour
         }
         else
         {
-            if (((bool)target) && Input.GetMouseButtonUp(0))
+            if (onMouseDrag && Input.GetMouseButtonUp(0))
             {
                 onMouseDrag = false;
                 touch_Icon.SetActive(false);
