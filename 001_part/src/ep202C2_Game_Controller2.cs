@@ -137,7 +137,8 @@ public class ep202C2_Game_Controller2 : MonoBehaviour {
 				question_Scene[questionNumber].SetActive(true);
 				// Input stays idle here until something calls Set_eTouchListner, usually the shown
 				// question scene.
-				gameSTATE	=	ep202C1GameSTATE2.eNothing;
+				if( gameSTATE == ep202C1GameSTATE2.eQuestion )
+					gameSTATE	=	ep202C1GameSTATE2.eNothing;
 				
 				break;
 			
@@ -306,6 +307,7 @@ public class ep202C2_Game_Controller2 : MonoBehaviour {
 					nowSelectObject.gameObject.name.ToString() == goodAnsure[questionNumber].ToString() )
 				{
 					
+					gameSTATE	=	ep202C1GameSTATE2.eNothing;
 					Success_Effect(); 
 					// Short pause so the effect shows before the eating animation starts.
 					yield return new WaitForSeconds(.3f);
