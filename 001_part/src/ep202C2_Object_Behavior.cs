@@ -77,8 +77,7 @@ public class ep202C2_Object_Behavior : MonoBehaviour {
 			// 滑鼠抬起
 			case ep202C2ObjectSTATE.eMouseUp:
 				
-				// Scale is reset at once, so SizeDown after an active SizeUp tween may be
-				// overwritten while the tween still runs.
+				// Scale is reset at once; SizeDown first stops any SizeUp tween that still runs.
 				SizeDown();										// 物件變小
 				
 				if( Get_onSizeUp() ){
@@ -268,6 +267,7 @@ public class ep202C2_Object_Behavior : MonoBehaviour {
 	public virtual void		SizeDown()
 	{
 		// Snaps straight back to the saved scale with no tween.
+		iTween.Stop(gameObject, "scale");
 		gameObject.transform.localScale	=	myScale;
 		
 	}

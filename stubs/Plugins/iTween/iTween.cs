@@ -646,6 +646,7 @@ public class iTween : MonoBehaviour
 	}
 
 	public static void Stop(GameObject target) { foreach (iTween item in On(target)) item.Dispose(); }
+	public static void Stop(GameObject target, string type) { foreach (iTween item in On(target)) if (item.IsType(type)) item.Dispose(); }
 	public static void StopByName(GameObject target, string name) { foreach (iTween item in On(target)) if (item._name == name) item.Dispose(); }
 
 	public static void Pause() { foreach (iTween item in Live()) item.isPaused = true; }
@@ -654,6 +655,9 @@ public class iTween : MonoBehaviour
 	public static void Resume(GameObject target) { foreach (iTween item in On(target)) item.isPaused = false; }
 
 	public static int Count() { return Live().Length; }
+
+	// A type names the tween's kind, or its kind and method ("scale", "scaleto").
+	bool IsType(string type) { return (this.type + method).StartsWith(type, StringComparison.OrdinalIgnoreCase); }
 
 	// A copy made by Instantiate carries the arguments but is no tween of its own.
 	void Awake() { if (args != null && !tweens.Contains(this)) Destroy(this); }
