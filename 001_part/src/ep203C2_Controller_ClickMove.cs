@@ -35,11 +35,13 @@ public class ep203C2_Controller_ClickMove : MonoBehaviour
 	private bool bInput = true;
 	private GameObject targetObject;
 	private int findCount;
+	private bool[] bFoundAnswers;
 	
 	
 	public virtual void Start()
 	{
 		findCount = 0;
+		bFoundAnswers = new bool[answerItems.Length];
 	}
     
     // Update is called once per frame
@@ -107,9 +109,11 @@ public class ep203C2_Controller_ClickMove : MonoBehaviour
 							temp_CamPos.transform.position = new Vector3(temp_CamPos.transform.position.x, temp_CamPos.transform.position.y, temp_CamPos.transform.position.z-1f);
 						actionItem_MoveCam.SendMessage("SetTarget", temp_CamPos, SendMessageOptions.DontRequireReceiver);
 
-						// A repeat tap on the same answer is counted again, so findCount can reach
-						// the total without every item being found.
-						findCount++;
+						// Each answer is counted only the first time it is found.
+						if(!bFoundAnswers[i]) {
+							bFoundAnswers[i] = true;
+							findCount++;
+						}
 						//아이템 애니메이션	
 						actionItem_FindItem.SendMessage("SetIndex", i, SendMessageOptions.DontRequireReceiver);
 						actionItem_FindItem.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
