@@ -161,6 +161,7 @@ public class ep204C2_Painter : MonoBehaviour
 	                mouse = Input.touches[0].position;
 	                RaycastHit[] hits = null;
 					hits = Physics.RaycastAll(camera.ScreenPointToRay(mouse), 100.0f);
+					Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
 					// A miss clears the stroke, so the next hit starts a new line instead of
 					// joining across the gap.
 					if (hits.Length == 0) {
@@ -171,13 +172,18 @@ public class ep204C2_Painter : MonoBehaviour
 						// While the game is paused (timeScale 0), hits are ignored and stroke
 						// state is left as it was.
 						if (Time.timeScale == 0)   return;
+						Array.Clear(textures, 0, textures.Length);
 						RaycastHit hitTemp = new RaycastHit();
 						for (n = 0; n < hits.Length; n ++) {
 							hitTemp = hits[n];
 							// Any hit tagged CollisionBox blocks painting for the whole frame,
-							// even if a paintable surface was hit first.
-							if (hitTemp.transform.gameObject.tag == "CollisionBox")
+							// even if a paintable surface was hit first; a lifted finger still
+							// ends the stroke.
+							if (hitTemp.transform.gameObject.tag == "CollisionBox") {
+								if (Input.touches[0].phase == TouchPhase.Ended || Input.touches[0].phase == TouchPhase.Canceled)
+									break;
 								return;
+							}
 	                
 							tempRenderer = hitTemp.collider.renderer;
 							tempMeshCollider = hitTemp.collider as MeshCollider;
@@ -185,7 +191,7 @@ public class ep204C2_Painter : MonoBehaviour
 							if (tempRenderer != null && tempRenderer.sharedMaterial != null
 								&& tempRenderer.sharedMaterial.mainTexture != null
 								&& tempMeshCollider != null) {
-								// textures[n] follows the order of the RaycastAll results.
+								// textures[n] follows the hits, nearest first.
 								// Collection stops at the first hit that is not a paintable mesh,
 								// or whose texture format Brush would skip.
 								if (n < textures.Length) {
@@ -266,6 +272,7 @@ public class ep204C2_Painter : MonoBehaviour
 				
 				RaycastHit[] hits = null;
 				hits = Physics.RaycastAll(camera.ScreenPointToRay(mouse), 100.0f);
+				Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
 				if (hits.Length == 0) {
 					dragStart = Vector2.zero;
 					dragEnd = Vector2.zero;
@@ -273,11 +280,15 @@ public class ep204C2_Painter : MonoBehaviour
 				} else {
 					if (Time.timeScale == 0)   return;
 
+					Array.Clear(textures, 0, textures.Length);
 					RaycastHit hitTemp = new RaycastHit();
 					for (n = 0; n < hits.Length; n ++) {
 						hitTemp = hits[n];
-						if (hitTemp.transform.gameObject.tag == "CollisionBox")
+						if (hitTemp.transform.gameObject.tag == "CollisionBox") {
+							if (Input.GetKeyUp("mouse 0"))
+								break;
 							return;
+						}
 						
 						tempRenderer = hitTemp.collider.renderer;
 						tempMeshCollider = hitTemp.collider as MeshCollider;
@@ -464,7 +475,9 @@ public class ep204C2_Painter : MonoBehaviour
 		if(clearTex != null)
 		{
 			
-			// A new clone is made on each call. The previous one is no longer referenced here.
+			// A new clone is made on each call. The previous one is destroyed first.
+			if(clone_ClearTexture != null)
+				Destroy(clone_ClearTexture);
 			clone_ClearTexture = (Texture2D)Instantiate(
 						clearTex, 
 						new Vector3(0, 0, 0),
