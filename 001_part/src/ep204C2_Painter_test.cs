@@ -192,7 +192,7 @@ public class ep204C2_Painter_test : MonoBehaviour
 							}
 							else 
 							{
-								preDrag = dragStart;
+								preDrag = Vector2.zero;
 							} 
 						}
 						
@@ -429,6 +429,8 @@ public class ep204C2_Painter_test : MonoBehaviour
 		Debug.Log("SetClearTexture");
 		if (clearTex != null)
 		{
+			if (clone_ClearTexture != null)
+				UnityEngine.Object.Destroy(clone_ClearTexture);
 			clone_ClearTexture = UnityEngine.Object.Instantiate(clearTex, new Vector3(0f, 0f, 0f), Quaternion.identity) as Texture2D;
 			
 			if (obj_ClearPlane != null)
@@ -445,8 +447,8 @@ public class ep204C2_Painter_test : MonoBehaviour
 		// calls only until one of them sets NumSamples back to AntiAlias.
 		Drawing.NumSamples = Samples.Samples32;
 		
-		Drawing.PaintAllTexture(resetColor, eraser.hardness, baseTex);
-		baseTex.Apply();
+		Drawing.PaintAllTexture(resetColor, eraser.hardness, clone_PaintTexture);
+		clone_PaintTexture.Apply();
 		if(tex != null){
 			Drawing.PaintAllTexture(resetColor, eraser.hardness, tex);
 			tex.Apply();
