@@ -342,8 +342,9 @@ public class ep209C1_Painter : MonoBehaviour
 
         if (clearTex != null)
         {
-            // A new clone is made on every call, and the old one is dropped without being
-            // destroyed.
+            // A new clone is made on every call, and the old one is destroyed.
+            if (clone_ClearTexture != null)
+                Destroy(clone_ClearTexture);
             clone_ClearTexture = (Texture2D)Instantiate(clearTex, new Vector3(0, 0, 0), Quaternion.identity);
 
             // 색칠 판
@@ -358,10 +359,10 @@ public class ep209C1_Painter : MonoBehaviour
     public void SetClearPicture()
     {
         Drawing.NumSamples = Samples.Samples32;
-        // The whole of baseTex and the last tutorial-hit texture are flooded with resetColor at
+        // The whole painted copy and the last tutorial-hit texture are flooded with resetColor at
         // the highest sample count.
-        Drawing.PaintAllTexture(resetColor, eraser.hardness, baseTex);
-        baseTex.Apply();
+        Drawing.PaintAllTexture(resetColor, eraser.hardness, clone_PaintTexture);
+        clone_PaintTexture.Apply();
         if (tex != null)
         {
             Drawing.PaintAllTexture(resetColor, eraser.hardness, tex);
