@@ -157,9 +157,10 @@ public class gameManager_110c1 : MonoBehaviour
 							yield return new WaitForSeconds(0.5f);
 							SuccessAction.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 						}
+						yield break;
 					}
 				}
-				// This is sent on every click that hits any collider, including successful ones.
+				// This is sent on every click that hits a collider that is not a target.
 				FailAction.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 			}
 		}
