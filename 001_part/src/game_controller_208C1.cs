@@ -201,6 +201,7 @@ public class game_controller_208C1 : MonoBehaviour
         this.isAzzle_move_animation = false;
 
         this.azzle_animation[0].SetActive(true);
+        this.azzle_animation[1].SetActive(false);
 
         azzle_move_sound.SetActive(false);
     }
@@ -210,6 +211,7 @@ public class game_controller_208C1 : MonoBehaviour
         this.isAzzle_move_animation = true;
 
         this.azzle_animation[1].SetActive(true);
+        this.azzle_animation[0].SetActive(false);
 
 
         azzle_move_sound.SetActive(true);
