@@ -161,6 +161,7 @@ public class painter : MonoBehaviour {
 		
 		RaycastHit[] hits;
 		hits = Physics.RaycastAll(camera.ScreenPointToRay(mouse), 100.0f);
+		Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
 		
 		if (hits.Length == 0){
 			dragStart = Vector2.zero;
@@ -173,18 +174,22 @@ public class painter : MonoBehaviour {
 			if(Time.timeScale == 0)return;
 			
 			RaycastHit hit_temp = new RaycastHit();
+			Array.Clear(textures, 0, textures.Length);
 			for(j = 0; j < hits.Length;j++){
 				
 				hit_temp = hits[j];
 				// A hit tagged "CollisionBox" anywhere along the ray blocks painting for this
 				// frame, even if a paintable surface was hit first.
-				if(hit_temp.transform.gameObject.tag == "CollisionBox")return;
+				if(hit_temp.transform.gameObject.tag == "CollisionBox"){
+					if(Input.GetKeyUp("mouse 0") || (Input.touchCount > 0 && (Input.touches[0].phase == TouchPhase.Ended || Input.touches[0].phase == TouchPhase.Canceled))) break;
+					return;
+				}
 				
 				tempRenderer =  hit_temp.collider.renderer;
 				tempMeshCollider = hit_temp.collider as MeshCollider;
 				
 				// The loop stops at the first hit that cannot be painted, so surfaces behind it
-				// keep whatever textures[] held from earlier frames and are still painted below.
+				// are not painted this frame.
 				if (tempRenderer == null || tempRenderer.sharedMaterial == null || tempRenderer.sharedMaterial.mainTexture == null || tempMeshCollider == null){
 					break;
 				}else{
@@ -389,7 +394,8 @@ public class painter : MonoBehaviour {
 		Debug.Log("SetClearTexture");
 		if(clearTex != null){
 			// A fresh copy of clearTex brings back the overlay after each stroke. The previous
-			// copy is not destroyed here.
+			// copy is destroyed here.
+			if(clone_ClearTexture != null)Destroy(clone_ClearTexture);
 			clone_ClearTexture = (Texture2D) Instantiate(clearTex, new Vector3(0,0,0), Quaternion.identity);
 			if(obj_ClearPlane != null)obj_ClearPlane.renderer.material.mainTexture = clone_ClearTexture;
 			
@@ -406,8 +412,8 @@ public class painter : MonoBehaviour {
 		// Brush call sets AntiAlias again.
 		Drawing.NumSamples =  Samples.Samples32;
 		
-		Drawing.PaintAllTexture(resetColor, eraser.hardness, baseTex);
-		baseTex.Apply ();
+		Drawing.PaintAllTexture(resetColor, eraser.hardness, clone_PaintTexture);
+		clone_PaintTexture.Apply ();
 		
 		// tex holds the texture last hit in tutorial mode, so the clear reaches it only after
 		// tutorial painting has set it.
