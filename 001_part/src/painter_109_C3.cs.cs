@@ -177,6 +177,7 @@ public class painter_109_C3 : MonoBehaviour
 					mouse = Input.touches[0].position;
 					var hitInfo = (RaycastHit[]) null;
 					hitInfo = Physics.RaycastAll(camera.ScreenPointToRay(((Vector3)(mouse))), 100.0f);
+					Array.Sort(hitInfo, (a, b) => a.distance.CompareTo(b.distance));
 					// A touch that hits nothing ends the stroke, so the next hit starts fresh
 					// instead of joining a line across the gap.
 					if (hitInfo.Length == 0)
@@ -191,15 +192,20 @@ public class painter_109_C3 : MonoBehaviour
 						{
 							return;
 						}
+						Array.Clear(textures, 0, textures.Length);
 						var model = ((RaycastHit)default(RaycastHit));
 						i = 0;
 						for (; i < hitInfo.Length; i++)
 						{
 							model = hitInfo[i];
 							// A CollisionBox anywhere along the ray blocks painting for the whole
-							// frame.
+							// frame; a lifted finger still ends the stroke.
 							if ((model.transform.gameObject.tag == "CollisionBox"))
 							{
+								if (((Input.touches[0].phase == TouchPhase.Ended) || (Input.touches[0].phase == TouchPhase.Canceled)))
+								{
+									break;
+								}
 								return;
 							}
 							tempRenderer = model.collider.renderer;
@@ -313,6 +319,7 @@ public class painter_109_C3 : MonoBehaviour
 				mouse = ((Vector2)(Input.mousePosition));
 				var hitInfo2 = (RaycastHit[]) null;
 				hitInfo2 = Physics.RaycastAll(camera.ScreenPointToRay(((Vector3)(mouse))), 100.0f);
+				Array.Sort(hitInfo2, (a, b) => a.distance.CompareTo(b.distance));
 				if (hitInfo2.Length == 0)
 				{
 					dragStart = Vector2.zero;
@@ -325,6 +332,7 @@ public class painter_109_C3 : MonoBehaviour
 					{
 						return;
 					}
+					Array.Clear(textures, 0, textures.Length);
 					var model2 = ((RaycastHit)default(RaycastHit));
 					i = 0;
 					for (; i < hitInfo2.Length; i++)
@@ -332,6 +340,10 @@ public class painter_109_C3 : MonoBehaviour
 						model2 = hitInfo2[i];
 						if ((model2.transform.gameObject.tag == "CollisionBox"))
 						{
+							if (Input.GetKeyUp("mouse 0"))
+							{
+								break;
+							}
 							return;
 						}
 						tempRenderer = model2.collider.renderer;
@@ -520,6 +532,10 @@ public class painter_109_C3 : MonoBehaviour
 	public virtual void  SetClearTexture()
 	{
 		Debug.Log("SetClearTexture");
+		if ((clone_ClearTexture != null))
+		{
+			Destroy(clone_ClearTexture);
+		}
 		if ((clearTex != null))
 		{
 			clone_ClearTexture = ((Texture2D)(Instantiate(clearTex, Vector3.zero, Quaternion.identity)));
@@ -535,13 +551,13 @@ public class painter_109_C3 : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Fills baseTex and the last tutorial-mode texture with resetColor at 32 samples.
+	/// Fills the painted copy and the last tutorial-mode texture with resetColor at 32 samples.
 	/// </summary>
 	public virtual void  SetClearPicture()
 	{
 		Drawing.NumSamples = Samples.Samples32;
-		Drawing.PaintAllTexture(resetColor, eraser.hardness, baseTex);
-		baseTex.Apply();
+		Drawing.PaintAllTexture(resetColor, eraser.hardness, clone_PaintTexture);
+		clone_PaintTexture.Apply();
 		if ((tex != null))
 		{
 			Drawing.PaintAllTexture(resetColor, eraser.hardness, tex);
