@@ -81,9 +81,11 @@ public class painter_231_c3 : MonoBehaviour
 	{
         // Painting goes to a fresh copy of baseTex, so the asset itself is not changed; every call
         // makes a new copy.
+        Texture oldTex              = (obj_PaintPlane != null) ? obj_PaintPlane.renderer.material.mainTexture : null;
         clone_PaintTexture          = (Texture2D) Instantiate(baseTex, new Vector3(0,0,0), Quaternion.identity);
 
         if(obj_PaintPlane       != null)    obj_PaintPlane.renderer.material.mainTexture        = clone_PaintTexture;
+        if(oldTex != null && oldTex != clone_PaintTexture && oldTex.name.EndsWith("(Clone)"))    Destroy(oldTex);
         if(obj_LinkPaintPlane   != null)    obj_LinkPaintPlane.renderer.material.mainTexture    = clone_PaintTexture;
         // All linked planes share one texture, so a stroke on one shows on all of them.
         if(obj_LinkPaintPlanes.Length >= 1)
@@ -149,18 +151,17 @@ public class painter_231_c3 : MonoBehaviour
                 {
                     break;
                 }
-                // The hit index is also used as the slot in textures, so hits beyond
-                // textures.Length are never stored.
-                if (i < textures.Length)
+                // The plane's texture always goes to slot 0 of textures, so nothing is stored when
+                // textures is empty.
+                if (textures.Length > 0)
                 {
-                    textures[i]         = tempRenderer.material.mainTexture as Texture2D;                
-                    if (textures[i].format != TextureFormat.ARGB32 && textures[i].format != TextureFormat.RGBA32)
+                    textures[0]         = tempRenderer.material.mainTexture as Texture2D;                
+                    if (textures[0].format != TextureFormat.ARGB32 && textures[0].format != TextureFormat.RGBA32)
                     {
                         break;
                     }
 
                     //DrawBrush의 경우 0번째 객체만 해당된다.
-                    if (i == 0)
                     {
                         textures[0]             = tempRenderer.material.mainTexture as Texture2D;
                         pixelUV                 = hit.textureCoord;
@@ -227,15 +228,14 @@ public class painter_231_c3 : MonoBehaviour
             if (tempRenderer == null || tempRenderer.sharedMaterial == null || tempRenderer.sharedMaterial.mainTexture == null || tempMeshCollider == null) 
                 return;
             
-            if (i < textures.Length)
+            if (textures.Length > 0)
             {
-                textures[i]             = tempRenderer.material.mainTexture as Texture2D;
+                textures[0]             = tempRenderer.material.mainTexture as Texture2D;
                                                 
-                if (textures[i].format != TextureFormat.ARGB32 && textures[i].format != TextureFormat.RGBA32) 
+                if (textures[0].format != TextureFormat.ARGB32 && textures[0].format != TextureFormat.RGBA32) 
                     return;
 
                 //터치 작동이오브젝트들 중에 0번째 오브젝트만 해당된다..
-                if (i == 0)
                 { 
                     textures[0]         = tempRenderer.material.mainTexture as Texture2D;
                     pixelUV             = hit.textureCoord;
@@ -406,8 +406,8 @@ public class painter_231_c3 : MonoBehaviour
         // Clearing the whole texture uses the highest sample count, whatever the AntiAlias setting
         // is.
         Drawing.NumSamples          = Samples.Samples32;
-        Drawing.PaintAllTexture(resetColor, eraser.hardness, baseTex);
-        baseTex.Apply();
+        Drawing.PaintAllTexture(resetColor, eraser.hardness, clone_PaintTexture);
+        clone_PaintTexture.Apply();
 
         if (tex != null)
         {
