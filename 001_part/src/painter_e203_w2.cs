@@ -80,8 +80,10 @@ public class painter_e203_w2 : MonoBehaviour {
  /// SetClearPicture. Every linked plane gets the same copy, so one stroke shows on all of them.
  /// </summary>
  public virtual void  ResetData (){
+  Texture oldTex = (obj_PaintPlane != null) ? obj_PaintPlane.renderer.material.mainTexture : null;
   clone_PaintTexture = (Texture2D)UnityEngine.Object.Instantiate(baseTex, new Vector3(0, 0, 0), Quaternion.identity);
   if(obj_PaintPlane != null) obj_PaintPlane.renderer.material.mainTexture = clone_PaintTexture;
+  if(oldTex != null && oldTex != clone_PaintTexture && oldTex.name.EndsWith("(Clone)")) UnityEngine.Object.Destroy(oldTex);
   if(obj_LinkPaintPlane != null) obj_LinkPaintPlane.renderer.material.mainTexture = clone_PaintTexture;
   int i = 0;
   if(obj_LinkPaintPlanes.Length != 0){
@@ -126,16 +128,16 @@ public class painter_e203_w2 : MonoBehaviour {
       break;
      }
      
-     // Only the hit at index 0 paints. Later hits on the plane only fill textures[i], and that
-     // needs the array to be at least that long.
-     if(i < textures.Length){
-      textures[i] = (Texture2D)tempRenderer.material.mainTexture;
+     // The plane's texture goes into textures[0], whichever hit index found the plane, and that
+     // needs the array to hold at least one entry.
+     if(textures.Length > 0){
+      textures[0] = (Texture2D)tempRenderer.material.mainTexture;
       
       // Drawing writes raw pixels, so only 32-bit RGBA layouts are painted.
-      if (textures[i].format != TextureFormat.ARGB32 && textures[i].format != TextureFormat.RGBA32) {
+      if (textures[0].format != TextureFormat.ARGB32 && textures[0].format != TextureFormat.RGBA32) {
        break;
       }
-      if (i == 0) {
+      {
        textures[0] = (Texture2D)tempRenderer.material.mainTexture;
        // Turns UV into texel space. For example, UV (0.5, 0.25) on a 512x256 texture gives (256,
        // 64).
@@ -184,11 +186,11 @@ public class painter_e203_w2 : MonoBehaviour {
      tempMeshCollider = obj_PaintPlane.collider as MeshCollider;
      
      if(tempRenderer == null || tempRenderer.sharedMaterial == null || tempRenderer.sharedMaterial.mainTexture == null || tempMeshCollider == null) return;
-     if(i < textures.Length){
-      textures[i] = (Texture2D)tempRenderer.material.mainTexture;
+     if(textures.Length > 0){
+      textures[0] = (Texture2D)tempRenderer.material.mainTexture;
       
-      if (textures[i].format != TextureFormat.ARGB32 && textures[i].format != TextureFormat.RGBA32) return;
-      if(i == 0) {
+      if (textures[0].format != TextureFormat.ARGB32 && textures[0].format != TextureFormat.RGBA32) return;
+      {
        textures[0] = (Texture2D)tempRenderer.material.mainTexture;
        pixelUV = hit.textureCoord;
        pixelUV.x *= textures[0].width;
