@@ -60,8 +60,10 @@ public class painter_e203_w2_1 : MonoBehaviour {
  /// unchanged.
  /// </summary>
  public virtual void  ResetData (){
+  Texture oldTex = (obj_PaintPlane != null) ? obj_PaintPlane.renderer.material.mainTexture : null;
   clone_PaintTexture = (Texture2D)UnityEngine.Object.Instantiate(baseTex, new Vector3(0, 0, 0), Quaternion.identity);
   if(obj_PaintPlane != null) obj_PaintPlane.renderer.material.mainTexture = clone_PaintTexture;
+  if(oldTex != null && oldTex != clone_PaintTexture && oldTex.name.EndsWith("(Clone)")) UnityEngine.Object.Destroy(oldTex);
   if(obj_LinkPaintPlane != null) obj_LinkPaintPlane.renderer.material.mainTexture = clone_PaintTexture;
   int i = 0;
   if(obj_LinkPaintPlanes.Length != 0){
@@ -104,15 +106,15 @@ public class painter_e203_w2_1 : MonoBehaviour {
       break;
      }
      
-     // Only the hit at index 0 paints.
-     if(i < textures.Length){
-      textures[i] = (Texture2D)tempRenderer.material.mainTexture;
+     // The plane's texture is kept in textures[0], whatever the hit index.
+     if(0 < textures.Length){
+      textures[0] = (Texture2D)tempRenderer.material.mainTexture;
       
       // Only 32-bit RGBA layouts can be painted.
-      if ((textures[i].format != TextureFormat.ARGB32 && textures[i].format != TextureFormat.RGBA32)) {
+      if ((textures[0].format != TextureFormat.ARGB32 && textures[0].format != TextureFormat.RGBA32)) {
        break;
       }
-      if(i == 0){
+      {
        textures[0] = (Texture2D)tempRenderer.material.mainTexture;
        pixelUV = hit.textureCoord;
        pixelUV.x *= textures[0].width;
@@ -155,11 +157,11 @@ public class painter_e203_w2_1 : MonoBehaviour {
      tempMeshCollider = obj_PaintPlane.collider as MeshCollider;
      
      if(tempRenderer == null || tempRenderer.sharedMaterial == null || tempRenderer.sharedMaterial.mainTexture == null || tempMeshCollider == null) return;
-     if(i < textures.Length){
-      textures[i] = (Texture2D)tempRenderer.material.mainTexture;
+     if(0 < textures.Length){
+      textures[0] = (Texture2D)tempRenderer.material.mainTexture;
       
-      if (textures[i].format != TextureFormat.ARGB32 && textures[i].format != TextureFormat.RGBA32) return;
-      if(i == 0) {
+      if (textures[0].format != TextureFormat.ARGB32 && textures[0].format != TextureFormat.RGBA32) return;
+      {
        textures[0] = (Texture2D)tempRenderer.material.mainTexture;
        pixelUV = hit.textureCoord;
        pixelUV.x *= textures[0].width;
