@@ -216,16 +216,15 @@ public class painter_e203_w3 : MonoBehaviour
 						break; 
 					}
 					
-					if(i < textures.Length)
+					if(textures.Length > 0)
 					{
-						textures[i] = tempRenderer.material.mainTexture as Texture2D; 
+						textures[0] = tempRenderer.material.mainTexture as Texture2D; 
 							
-						if (textures[i].format != TextureFormat.ARGB32 &&
-							textures[i].format != TextureFormat.RGBA32)
+						if (textures[0].format != TextureFormat.ARGB32 &&
+							textures[0].format != TextureFormat.RGBA32)
 						{
 							break; 
 						}
-						if(i == 0)
 						{
 							textures[0] = tempRenderer.material.mainTexture as Texture2D; 
 							 
@@ -442,9 +441,9 @@ public class painter_e203_w3 : MonoBehaviour
 		
 		//처음 시작 했을때는 p2값을 빼준다.
 		if (p2 == (Vector2)Vector3.zero) p2 = p1;
-		// Erasing writes white straight into baseTex, the shared asset, not the per-reset copy.
-		Drawing.PaintLine(p1, p2, eraser.width, Color.white, eraser.hardness, baseTex);
-		baseTex.Apply();
+		// Erasing writes white into the per-reset copy that the planes show.
+		Drawing.PaintLine(p1, p2, eraser.width, Color.white, eraser.hardness, clone_PaintTexture);
+		clone_PaintTexture.Apply();
 	}
 	 
 	public void SetClearTexture()
