@@ -136,10 +136,10 @@ public class painter_s105c2game : MonoBehaviour {
 				if(Time.timeScale == 0) return;
 				
 				RaycastHit hit = new RaycastHit();
-				if(Physics.Raycast(ray,out hit,100)){
+				if(Physics.Raycast(ray,out hit,100) && !(hit.transform.gameObject.tag == "CollisionBox" && (Input.touches[0].phase == TouchPhase.Canceled || Input.touches[0].phase == TouchPhase.Ended))){
 				
-				// Hits on "CollisionBox" objects block painting and leave the stroke state as it
-				// is.
+				// Hits on "CollisionBox" objects block painting; a finger lifted over one skips this
+				// block, so the stroke still ends below.
 				if(hit.transform.gameObject.tag == "CollisionBox") return;
 				
 				    tempRenderer = hit.collider.renderer;
@@ -232,7 +232,7 @@ public class painter_s105c2game : MonoBehaviour {
 			if(Time.timeScale == 0) return;
 			
 			RaycastHit hit = new RaycastHit();
-			if(Physics.Raycast(ray,out hit,100)){
+			if(Physics.Raycast(ray,out hit,100) && !(hit.transform.gameObject.tag == "CollisionBox" && Input.GetKeyUp("mouse 0"))){
 				
 				if(hit.transform.gameObject.tag == "CollisionBox") return;
 				
@@ -408,6 +408,7 @@ public class painter_s105c2game : MonoBehaviour {
 		Debug.Log("SetClearTexture");
 		if(clearTex != null)
 		{
+			if(clone_ClearTexture != null) Destroy(clone_ClearTexture);
 			clone_ClearTexture = (Texture2D)Instantiate(clearTex, new Vector3(0,0,0), Quaternion.identity);
 			
 			if(obj_ClearPlane != null) obj_ClearPlane.renderer.material.mainTexture = clone_ClearTexture;
@@ -423,8 +424,8 @@ public class painter_s105c2game : MonoBehaviour {
 		Drawing.NumSamples = Samples.Samples32;
 		
 		// WHITE OUT THE TEXTURE
-		Drawing.PaintAllTexture(resetColor,eraser.hardness,baseTex);
-		baseTex.Apply();
+		Drawing.PaintAllTexture(resetColor,eraser.hardness,clone_PaintTexture);
+		clone_PaintTexture.Apply();
 		
 		// 이미지는 다시 white로 만든다.
 		if(tex != null)
