@@ -24,20 +24,20 @@ public class s104C3_game_manager : MonoBehaviour
 		bBackgroundFlow = false;
 		backgroundMgr.SendMessage("AnimationStop", SendMessageOptions.DontRequireReceiver);
 		// index selects the next game and then advances. CloseStep reads the advanced value, so
-		// its ice cube is one slot ahead of the game that just closed.
+		// it steps back one slot to find the ice cube of the game that just closed.
 		controller_game[index].SetActive(true);
 		
 		index++;
 	}
 	
 	virtual public void CloseStep(bool bSuccess){
+		if(bSuccess)
+			icecube_obj[index - 1].SetActive(true);
 		// After the last game, CloseStep no longer restarts the background.
 		if(index >= controller_game.Length)
 			return;
 		bBackgroundFlow = true;
 		backgroundMgr.SendMessage("AnimationStart", SendMessageOptions.DontRequireReceiver);
-		if(bSuccess)
-			icecube_obj[index].SetActive(true);
 	}
 	
 	virtual public void Main (){
