@@ -171,6 +171,7 @@ public class s205C2_Painter : MonoBehaviour
 						// The ray reaches only 100 units, so surfaces farther from this camera are
 						// never painted.
 						hits = Physics.RaycastAll(camera.ScreenPointToRay(mouse), 100);
+						System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
 
 						if(hits.Length == 0)
 							{
@@ -190,14 +191,19 @@ public class s205C2_Painter : MonoBehaviour
 								//잠시 멈춘 상태인 경우
 								if(Time.timeScale == 0) return;
 
+								System.Array.Clear(textures, 0, textures.Length);
 								for(i=0; i<hits.Length; i++)
 									{
 										var hit = hits[i];
 
 										// A "CollisionBox" hit anywhere in the hit list cancels
 										// painting for the whole frame, even if a paintable
-										// surface was hit first.
-										if(hit.transform.gameObject.tag == "CollisionBox") return;
+										// surface was hit first; a lifted finger still ends the stroke.
+										if(hit.transform.gameObject.tag == "CollisionBox")
+											{
+												if(Input.touches[0].phase == TouchPhase.Ended || Input.touches[0].phase == TouchPhase.Canceled) break;
+												return;
+											}
 
 										tempRenderer = hit.collider.renderer;
 										tempMeshCollider = hit.collider as MeshCollider;
@@ -251,8 +257,12 @@ public class s205C2_Painter : MonoBehaviour
 													Brush(dragEnd, preDrag, t);
 
 													// Only spawns the effect while the sound is stopped,
-													// and nothing on this path starts the sound.
-													if(sound_Touch != null && sound_Touch.isPlaying == false && dragStart != dragEnd && effect_Touch != null)	Instantiate(effect_Touch, hits[0].point, effect_Touch.rotation);
+													// and starts the sound together with it.
+													if(sound_Touch != null && sound_Touch.isPlaying == false && dragStart != dragEnd)
+														{
+															sound_Touch.Play();
+															if(effect_Touch != null)	Instantiate(effect_Touch, hits[0].point, effect_Touch.rotation);
+														}
 												}
 									}
 								if (Input.touches[0].phase == TouchPhase.Ended || Input.touches[0].phase == TouchPhase.Canceled)
@@ -282,6 +292,7 @@ public class s205C2_Painter : MonoBehaviour
 				mouse = Input.mousePosition;
 				RaycastHit[] hits = null;
 				hits = Physics.RaycastAll(camera.ScreenPointToRay(mouse), 100);
+				System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
 
 				if(hits.Length == 0)
 					{
@@ -301,11 +312,16 @@ public class s205C2_Painter : MonoBehaviour
 						//잠시 멈춘 상태인 경우
 						if(Time.timeScale == 0) return;
 
+						System.Array.Clear(textures, 0, textures.Length);
 						for(i=0; i<hits.Length; i++)
 							{
 								var hit = hits[i];
 
-								if(hit.transform.gameObject.tag == "CollisionBox") return;
+								if(hit.transform.gameObject.tag == "CollisionBox")
+									{
+										if(Input.GetKeyUp("mouse 0")) break;
+										return;
+									}
 
 								tempRenderer = hit.collider.renderer;
 								tempMeshCollider = hit.collider as MeshCollider;
@@ -467,6 +483,7 @@ public class s205C2_Painter : MonoBehaviour
 			{
 				// A new copy is made on each call, which throws away anything drawn on the
 				// previous clear texture.
+				if(clone_ClearTexture != null)	Destroy(clone_ClearTexture);
 				clone_ClearTexture = (Texture2D)Instantiate(clearTex, new Vector3(0, 0, 0), Quaternion.identity);//안해주면 원본도 그리는 상황발생, 원본 + 복사본 = 같이 그림 그려짐
 				if(obj_ClearPlane != null)	obj_ClearPlane.renderer.material.mainTexture = clone_ClearTexture;
 				for( int i=0; i<obj_ClearPlanes.Length; i++ )
@@ -479,8 +496,8 @@ public class s205C2_Painter : MonoBehaviour
 		// Raises the sample count for later Brush calls only until they set NumSamples back to
 		// AntiAlias.
 		Drawing.NumSamples = Samples.Samples32;
-		Drawing.PaintAllTexture(resetColor, eraser.hardness, baseTex);
-		baseTex.Apply();
+		Drawing.PaintAllTexture(resetColor, eraser.hardness, clone_PaintTexture);
+		clone_PaintTexture.Apply();
 
 		//두번째 그림
 		if(tex != null)
