@@ -49,5 +49,6 @@ public class ActiveJump : MonoBehaviour {
 		idleJumpCount = idleCount;
 		GetComponent<ActorChar>().Action(startIndex, false, null);
 		yield return new WaitForSeconds(0.2f);
+		isActive = true;
 	}
 }
