@@ -24,7 +24,7 @@ public class AlertAction_E204_C1 : MonoBehaviour {
 
 
 		//target sequence counter 
-		seqCounter = new float[4];
+		seqCounter = new float[targetItemList.Length];
 	}
 
 
@@ -55,7 +55,7 @@ public class AlertAction_E204_C1 : MonoBehaviour {
 		for (int i=0; i<targetItemList.Length; i++) {
 			iTween.Stop (targetItemList [i]);
 
-			// seqCounter has 4 slots, so more than 4 targets overflow the array.
+			// seqCounter has one slot per target item.
 			seqCounter[i] = 0.0f;
 		}
 
