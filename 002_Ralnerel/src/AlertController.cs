@@ -92,6 +92,7 @@ public class AlertController : ViewController
 				popup.CloseView();
 			}
 		}
+		CheckDim();
 		
 		CheckGoogleLog();
 	}
