@@ -38,6 +38,10 @@ public class AlertPopup : AlertView
 		// Callbacks and the close guard are cleared so a reused popup does not keep the previous
 		// caller's handlers.
 		ReleaseDelegateCallback ();
+		if (preventEasyClose)
+		{
+			xBtn.SetActive ( true );
+		}
 		preventEasyClose = false;
 		base.CloseView ();
 	}		
