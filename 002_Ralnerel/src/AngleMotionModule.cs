@@ -64,6 +64,7 @@ public class AngleMotionModule : MonoBehaviour {
 	
 	
 	void StopAction () {
+		StopAllCoroutines();
 		iTween.Stop(Target);
 		if(returnOriginAngle){
 			iTween.RotateTo(Target, iTween.Hash ("rotation", originAngle, "time", time, "easeType", easeType));	
