@@ -64,11 +64,11 @@ public class ApiRequestRotationPlayList : BaseApiRequest
 		for (int i = 0; i < maxCount; i++){
 			RotationProgressData tempData = new RotationProgressData(profileId);
 			tempData.categoryId = nodeJ["rotation_play_history"][i]["CATEGORY_ID"].Value;
-			tempData.episodeId = nodeJ["rotation_play_history"][i]["EPISODE_LIST"][i]["EPISODE_ID"].Value;
-			int chpaterMaxCount = nodeJ["rotation_play_history"][i]["EPISODE_LIST"][i]["CHAPTER"].Count;
+			tempData.episodeId = nodeJ["rotation_play_history"][i]["EPISODE_LIST"][0]["EPISODE_ID"].Value;
+			int chpaterMaxCount = nodeJ["rotation_play_history"][i]["EPISODE_LIST"][0]["CHAPTER"].Count;
 			if(chpaterMaxCount > 3) return;
 			for (int j = 0; j < chpaterMaxCount; j++) {
-				  int chapterNumber = int.Parse (nodeJ ["rotation_play_history"] [i] ["EPISODE_LIST"] [i] ["CHAPTER"] [j] ["CHAPTER_ID"].Value);
+				  int chapterNumber = int.Parse (nodeJ ["rotation_play_history"] [i] ["EPISODE_LIST"] [0] ["CHAPTER"] [j] ["CHAPTER_ID"].Value);
 				  tempData.SetChpaterComplete(chapterNumber);
 			}
 			
