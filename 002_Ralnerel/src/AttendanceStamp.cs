@@ -72,6 +72,9 @@ public class AttendanceStamp : MainView
         }
         else
         {
+            heartobj.SetActive(true);
+            epObj.SetActive(false);
+
             labelPoint.text = "+" + checkinCardData.npu_reward;
         }
         
