@@ -111,6 +111,7 @@ public class BkPlaneMove_e108_w2 : MonoBehaviour {
 			Ray ray = DragCamera.ScreenPointToRay(Input.mousePosition);
 			if (Physics.Raycast(ray, out hit))
 			{
+				isMove = isTouchDown = (Time.timeScale != 0.0f);
 				if(Time.timeScale == 0.0f)
 				{
  	            	return;
