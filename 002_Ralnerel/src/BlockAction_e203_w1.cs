@@ -77,17 +77,19 @@ public class BlockAction_e203_w1 : MonoBehaviour
 		{
 			Blocks[i] = transform.GetChild(i).gameObject;
 
-			// Bob limits are recorded in UpDownBlocks row order, so the row entries must appear in
-			// ascending child order or later entries are never matched. Row {5,4,9,8} only records
-			// 5, because 4 comes before 5 in the loop.
+			// Bob limits are recorded in the UpDownBlocks column whose entry matches this child,
+			// so the row entries may appear in any order.
 			if (index < UPDOWN_BLOCK_COUNT)
 			{
-				if (i == UpDownBlocks[nameIndex, index])
+				for (int j = 0; j < UPDOWN_BLOCK_COUNT; j++)
 				{
-					// Example: a block at y 2.0 bobs between 1.4 and 2.6.
-					downYs[index] = Blocks[i].transform.position.y - 0.6f;
-					upYs[index] = Blocks[i].transform.position.y + 0.6f;
-					index++;
+					if (i == UpDownBlocks[nameIndex, j])
+					{
+						// Example: a block at y 2.0 bobs between 1.4 and 2.6.
+						downYs[j] = Blocks[i].transform.position.y - 0.6f;
+						upYs[j] = Blocks[i].transform.position.y + 0.6f;
+						index++;
+					}
 				}
 			}
 
