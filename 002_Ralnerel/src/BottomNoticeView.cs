@@ -7,8 +7,8 @@ public class BottomNoticeView : MainView
 
 	public void OnClickNotice()
 	{
-		// Without a notices list, the tap does nothing and nothing is logged.
-		if (ServiceUrlController.GetUrlData().notices == null)
+		// Without a notices list of at least three entries, the tap does nothing and nothing is logged.
+		if (ServiceUrlController.GetUrlData().notices == null || ServiceUrlController.GetUrlData().notices.Length < 3)
 			return;
 
 		// Always opens the third notices entry, so the list needs at least three items.
