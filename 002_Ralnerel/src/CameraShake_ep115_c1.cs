@@ -48,7 +48,7 @@ public class CameraShake_ep115_c1 : UnityEngine.MonoBehaviour
 		this.count = 0;
 		this.isAlreadyDone = false;
 		// OnEnable resets the whole state so the shake can replay each time the object is enabled.
-		this.totalcheckCount = 6;
+		this.totalcheckCount = this.totalCount + 1;
 		this.StopCoroutine("TimeCheck");
 		this.StartCoroutine("TimeCheck");
 	}
@@ -62,9 +62,10 @@ public class CameraShake_ep115_c1 : UnityEngine.MonoBehaviour
 	private void Start()
 	{
 		this.StopCoroutine("TimeCheck");
-		// Each back-and-forth is two steps, so with the default 3 a burst is 6 steps. Start runs
-		// only once, so the doubling is not repeated.
+		// Each back-and-forth is two steps, so with the default 3 a burst is 6 steps and a closing
+		// one. Start runs only once, so the doubling is not repeated.
 		this.totalCount *= 2;
+		this.totalcheckCount = this.totalCount + 1;
 	}
 
 	private void Update()
@@ -73,7 +74,7 @@ public class CameraShake_ep115_c1 : UnityEngine.MonoBehaviour
 		{
 			return;
 		}
-		// After totalcheckCount steps (6 by default) the coroutine stops. Enabling again restarts
+		// After totalcheckCount steps (7 by default) the coroutine stops. Enabling again restarts
 		// it.
 		if (this.totalcheckCount <= 0)
 		{
