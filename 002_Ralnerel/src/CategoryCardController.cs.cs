@@ -41,8 +41,9 @@ public class CategoryCardController : MainView
             return;
 
         // A changed data count needs the full layout pass in ResetView; otherwise active children
-        // just redraw with data at their child index.
-        if (categoryGroupList.Count != nDataCount)
+        // just redraw with data at the real index their position stands for.
+        int sourceCount = MainUIManager.instance.CategoryUIController != null ? MainUIManager.instance.CategoryUIController.GetCategoryCardDataList().Count : 0;
+        if (sourceCount != nDataCount)
         {
             ResetView();
         }
@@ -54,7 +55,7 @@ public class CategoryCardController : MainView
                 tmp = wrapContent.transform.GetChild(i).gameObject;
                 if (tmp.activeInHierarchy)
                 {
-                    tmp.GetComponent<CategoryCard>().ResetView(categoryGroupList[i], i);
+                    OnInitializeItem(tmp, i, Mathf.RoundToInt(tmp.transform.localPosition.x / wrapContent.itemSize));
                 }
             }
         }
