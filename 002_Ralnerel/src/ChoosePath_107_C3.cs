@@ -60,7 +60,7 @@ public class ChoosePath_107_C3 : MonoBehaviour {
 
 	void Update () {
 		if (Input.GetMouseButtonDown (0)) {
-			if (sayLastTime.activeSelf)
+			if (sayLastTime && sayLastTime.activeSelf)
 				return;
 			
 			RaycastHit hit;
