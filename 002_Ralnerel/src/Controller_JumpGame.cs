@@ -156,9 +156,9 @@ public class Controller_JumpGame : MonoBehaviour
 	{
 		if(ui_Camera != null)
 		{
-			// Fires every frame the button is held, not once per tap; bTouchEffect and bClap only
+			// Fires once per tap, on the frame the button goes down; bTouchEffect and bClap also
 			// limit the effect and the clap.
-			if(Input.GetKey(KeyCode.Mouse0) && Input.GetMouseButton(0))
+			if(Input.GetMouseButtonDown(0))
 			{
         if(bIsTutorial) return;
 				RaycastHit hit;
