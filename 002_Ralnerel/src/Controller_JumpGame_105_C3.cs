@@ -156,8 +156,8 @@ public class Controller_JumpGame_105_C3 : MonoBehaviour {
 	void Update ()
 	{
 		if (ui_Camera != null) {
-			// Uses held-button state, so a jump fires on every frame the button is down.
-			if (Input.GetKey(KeyCode.Mouse0) && Input.GetMouseButton(0)) {
+			// Uses press state, so a jump fires once per press.
+			if (Input.GetKeyDown(KeyCode.Mouse0) && Input.GetMouseButtonDown(0)) {
 				if (bIsTutorial) return;
 				RaycastHit hit;
 				Ray ray = ui_Camera.ScreenPointToRay(Input.mousePosition);
