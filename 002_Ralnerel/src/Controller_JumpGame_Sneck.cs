@@ -35,6 +35,7 @@ public class Controller_JumpGame_Sneck : MonoBehaviour {
 	public	Transform	pos_End				= null;
 	public	float		speed_Pritevio = 1.0f;
 	private	float		speed_Boots = 1.0f ;
+	private	float[]		speed_members = new float[5];
 	
 	private	Transform	pos_Pritevio 			= null;
 	private Transform	pos_Boots 			= null;
@@ -158,21 +159,21 @@ public class Controller_JumpGame_Sneck : MonoBehaviour {
 			distance  =  pos_actors[i].position.x -pos_actors[i+1].position.x;
 				
 			if(distance >= 2.0f){
-				speed_Boots = speed_Pritevio * 5.0f;
-				actors[i+1].MoveTo(pos_End.position, speed_Boots , null);
+				speed_members[i+1] = speed_Pritevio * 5.0f;
+				actors[i+1].MoveTo(pos_End.position, speed_members[i+1] , null);
 				
 			}else if(distance <2.0f && distance >=0.7f){
 				
-				speed_Boots = speed_Pritevio * 2.0f;
-				actors[i+1].MoveTo(pos_End.position, speed_Boots , null);
+				speed_members[i+1] = speed_Pritevio * 2.0f;
+				actors[i+1].MoveTo(pos_End.position, speed_members[i+1] , null);
 				
 			}else if(distance < 0.7f){
 				// Speed drops back to normal only if it was raised before, so MoveTo is not called
 				// again every tick.
-				if( (speed_Boots == speed_Pritevio * 2.0f)  ||   (speed_Boots == speed_Pritevio * 5.0f) ){
-					speed_Boots = speed_Pritevio;
+				if( (speed_members[i+1] == speed_Pritevio * 2.0f)  ||   (speed_members[i+1] == speed_Pritevio * 5.0f) ){
+					speed_members[i+1] = speed_Pritevio;
 
-					actors[i+1].MoveTo(pos_End.position, speed_Boots , null);
+					actors[i+1].MoveTo(pos_End.position, speed_members[i+1] , null);
 				}
 					
 			}	
@@ -204,7 +205,7 @@ public class Controller_JumpGame_Sneck : MonoBehaviour {
 	
 	void Update()
 	{
-		bool bdraPlayUserShortCut = Input.GetKey(KeyCode.Mouse0);
+		bool bdraPlayUserShortCut = Input.GetKeyDown(KeyCode.Mouse0);
 		
 		if (ui_Camera == null)
 			return ;
