@@ -98,6 +98,7 @@ public class Controller_JumpGame_S101_C2 : MonoBehaviour {	//Pritevio, Boots, Be
 	public Camera ui_Camera;
 	public Transform preUfo;
 	private float speed_Boots = 1.0f;
+	private float[] speed_Followers = new float[5];
 	private bool bTouchEffect = false;
 	private Vector3 touchPos;
 	//** @} */ // group end 
@@ -228,19 +229,22 @@ public class Controller_JumpGame_S101_C2 : MonoBehaviour {	//Pritevio, Boots, Be
 			distance = pos_actors[i].position.x - pos_actors[i+1].position.x ;
 			if(distance >= 2f){
 				
-				// speed_Boots is shared by all followers, so the value one follower sets is what
-				// the next follower's under-0.7 branch compares against.
+				// speed_Boots is shared by all followers; each follower's own last speed is kept
+				// in speed_Followers for its under-0.7 branch.
 				speed_Boots = speed_Pritevio * 5;
 				actors[i+1].MoveTo(pos_End.position, speed_Boots, null);
+				speed_Followers[i+1] = speed_Boots;
 			} else if(distance < 2f && distance >= 0.7f){
 				speed_Boots = speed_Pritevio * 2;
 				actors[i+1].MoveTo(pos_End.position, speed_Boots, null);
+				speed_Followers[i+1] = speed_Boots;
 			} else if(distance < 0.7f){
 					// A new move is issued only when the speed actually changes from a boosted
 					// value, so a follower that is already close does not get a new MoveTo every
 					// tick.
-					if(speed_Boots == speed_Pritevio*2 || speed_Boots == speed_Pritevio*5){
+					if(speed_Followers[i+1] == speed_Pritevio*2 || speed_Followers[i+1] == speed_Pritevio*5){
 						speed_Boots = speed_Pritevio;
+						speed_Followers[i+1] = speed_Boots;
 						actors[i+1].MoveTo(pos_End.position, speed_Boots, null);
 					}
 				}
@@ -300,7 +304,8 @@ public class Controller_JumpGame_S101_C2 : MonoBehaviour {	//Pritevio, Boots, Be
 					// disables jumping or the tambourine.
 					if(hit.transform.name=="BGPlane")
 					{
-						JumpAction();
+						if(Input.GetMouseButtonDown(0))
+						{	JumpAction();		}
 						
 						touchPos = hit.point;
 						StartCoroutine("TouchEffect", touchPos);
