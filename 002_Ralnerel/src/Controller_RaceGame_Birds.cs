@@ -160,7 +160,7 @@ public class Controller_RaceGame_Birds : MonoBehaviour
 			}
 		}
 
-		if (ui_Camera != null && Input.GetKey (KeyCode.Mouse0) && Input.GetMouseButton (0)) {
+		if (ui_Camera != null && Input.GetKey (KeyCode.Mouse0) && Input.GetMouseButtonDown (0)) {
 			RaycastHit hit;
 			Ray ray = ui_Camera.ScreenPointToRay (Input.mousePosition);
 			if (Physics.Raycast (ray, out hit, 100)) 
