@@ -25,9 +25,10 @@ public class CrashObjectChecker_228C3 : MonoBehaviour {
 
 	void OnTriggerEnter(Collider coll)
 	{
-		// The speed is sampled on every hit. A second crash within 0.5 s samples 0, and the
-		// background then restarts at 0.
-		originBackgroundVal = background.speed;
+		// The speed is sampled on every hit while the background is moving, so a hit during
+		// the pause keeps the last moving speed.
+		if(background.speed != 0.0F)
+			originBackgroundVal = background.speed;
 		Debug.Log("Crash!! -- > " + coll.name);
 		if(coll.name.Equals("ScoreColl"))
 		{
