@@ -483,7 +483,7 @@ public class DLAPageSelector : MonoBehaviour {
 	/// card scroll to finish.
 	/// </summary>
 	private void GotoMain() {
-		if (pageType == DLAPageSelector.PageType.main_categorycard_episodemap) {
+		if (pageType == DLAPageSelector.PageType.main_categorycard_episodemap || pageType == DLAPageSelector.PageType.main_categorycard_episodemap_learningobjective) {
 			MainUIManager.instance.CategoryUIScrollCard(connectionID, delegate {
 				GotoMap();
 			});
