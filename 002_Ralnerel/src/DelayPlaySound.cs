@@ -31,6 +31,7 @@ public class DelayPlaySound : MonoBehaviour
         // The extra time stays in delay and also applies to later enables, e.g. a delay of 1 plus
         // 2 gives 3 from now on.
         delay += addDelay;
+        StopAllCoroutines();
         StartCoroutine(PlaySound(delay));
     }
 }
