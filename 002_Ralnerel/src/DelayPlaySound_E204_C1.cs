@@ -27,6 +27,7 @@ public class DelayPlaySound_E204_C1 : MonoBehaviour {
 		// Delay is cumulative: 1 plus 0.5 gives 1.5, and later enables keep the longer delay.
 		delay = delay + addDelay;
 		
+		StopAllCoroutines();
 		StartCoroutine(PlaySound(delay));
 	}
 }
