@@ -57,7 +57,11 @@ public class DotMove_008 : MonoBehaviour
 	void Update()
 	{		
 		if(isProcessBlock)
+		{
+			movePos = transform.position;
+			moveAngle = transform.eulerAngles;
 			return;
+		}
 
         // Probes one collider width ahead along the local right axis, so a dot turns before its
         // edge leaves the boundary.
@@ -126,7 +130,7 @@ public class DotMove_008 : MonoBehaviour
 		transform.eulerAngles = moveAngle;
 		
 		// Moves from movePos, not transform.position, so movePos must be in step with the
-		// transform when wandering starts; Start copies it once.
+		// transform when wandering starts; Update copies it while isProcessBlock is set.
 		movePos += transform.right * (Time.smoothDeltaTime * speed);
 		transform.position = movePos;
 	}
