@@ -89,8 +89,8 @@ public class DotMove_009 : MonoBehaviour
 	{
 		if(!isTrunRight)
 		{
-			// moveAngle keeps growing and is passed to Rotate as a relative rotation each frame,
-			// so the turn rate itself increases with each frame.
+			// moveAngle keeps the accumulated heading; only this frame's step is passed to Rotate,
+			// so the turn rate stays constant.
 			moveAngle.z += moveAngleZ;
 		}
 		else
@@ -98,7 +98,7 @@ public class DotMove_009 : MonoBehaviour
 			moveAngle.z -= moveAngleZ;
 		}
 		
-		transform.Rotate(moveAngle);
+		transform.Rotate(0f, 0f, isTrunRight ? -moveAngleZ : moveAngleZ);
 		transform.position += transform.up * (Time.deltaTime * speed);
 	}
 	
