@@ -397,8 +397,8 @@ public class DragFruitGameCon_e_lv1_Review_2nd_C3 : MonoBehaviour {
 	void MoveIcons() {
 		icons[0].collider.enabled = true;
 
-		// For round 1, the path points are taken from form 0 upward rather than from
-		// lastPathIndexes.
+		// For round 1, the path points run from lastPathIndexes up to currentPathIndexes,
+		// both included.
 		if(playCnt == 1) { 
 			for(int i = 0; i < playCnt + 1; i++) {
 				currentPathIndexes[i] = (currentPathIndexes[playCnt + 1] - 1) - i;
@@ -408,7 +408,7 @@ public class DragFruitGameCon_e_lv1_Review_2nd_C3 : MonoBehaviour {
 				Vector3[] movePath = new Vector3[currentPathIndexes[i] - lastPathIndexes[i] + 1];
 				
 				for(int j = 0; j < movePath.Length; j++) {
-					movePath[j] = new Vector3(path.forms[j].position.x, path.forms[j].position.y, iconsParent[i].transform.position.z);
+					movePath[j] = new Vector3(path.forms[lastPathIndexes[i] + j].position.x, path.forms[lastPathIndexes[i] + j].position.y, iconsParent[i].transform.position.z);
 				}
 
 				if(movePath.Length == 1) {
