@@ -198,7 +198,7 @@ public class DragGameCon_S106_C3 : MonoBehaviour
                         correctCnt++;
                         // 정답을 맞춘 경우, 정해진 자리로 이동하고,
                         iTween.MoveTo(hitObj, iTween.Hash(
-                        "position", hit.transform.gameObject.transform.position + moveOffSets[i]));
+                        "position", hit.transform.gameObject.transform.position + moveOffSets[index]));
                         break;
                     }
 
