@@ -229,7 +229,7 @@ public class DragRainManager_136C2: MonoBehaviour
 	{
 		limitTime_d -= Time.deltaTime;
 
-		if(bTime && limitTime_d < 0)
+		if(bStart && limitTime_d < 0)
 		{
 			limitTime_d = dialogTime;
 
