@@ -29,6 +29,7 @@ public class E101W1_TouchManager : MonoBehaviour
 	private bool	bGameEnd;
 	private	bool	bTouchEnable = true;
 	private	bool	bTimerStart;
+	private	bool	bBootsMoving;
 
 	/// <summary>
 	/// Marks which check items were already tapped, by checkItem index; SetTouchEffect reads it by
@@ -108,6 +109,7 @@ public class E101W1_TouchManager : MonoBehaviour
 	{
 		// MoveBy with an x delta moves only horizontally: boots at x 2 and the hit item at x 5
 		// gives a move of 3.
+		bBootsMoving = true;
 		iTween.MoveBy(boots, iTween.Hash("x", hitObj.transform.position.x - boots.transform.position.x, "oncomplete", "OnCompleteMove", "oncompletetarget", gameObject) );
 	}
 
@@ -124,6 +126,7 @@ public class E101W1_TouchManager : MonoBehaviour
 	{
 		// The item starts falling only after the move completes; hitObj must still be the last
 		// tapped item here.
+		bBootsMoving = false;
 		hitObj.rigidbody.useGravity = true;
 		hitObj.rigidbody.isKinematic = false;
 	}
@@ -136,9 +139,13 @@ public class E101W1_TouchManager : MonoBehaviour
 		{
 			for (int i = 0; i < checkItem.Length; i++)
 			{
-				if (checkItem[i] == hit.transform.gameObject)
+				if (checkItem[i] == hit.transform.gameObject && selectedIndex[i] == 0)
 				{
 					selectedIndex[i] = 1;
+
+					// An item still waiting for the boots falls now, before hitObj moves on.
+					if (bBootsMoving)
+						OnCompleteMove();
 
 					(Instantiate(successEffect, hit.transform.position, Quaternion.identity) as GameObject).SetActive(true);
 
