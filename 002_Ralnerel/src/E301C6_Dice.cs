@@ -28,7 +28,7 @@ public class E301C6_Dice : MonoBehaviour {
 
     void ActionStart() {
         iTween.MoveTo(gameObject,
-            iTween.Hash("islocal", true,
+            iTween.Hash("islocal", false,
                         "position", startTransform.position,
                         "oncomplete", "StartMoveComplete",
                         "oncompletetarget", gameObject));
