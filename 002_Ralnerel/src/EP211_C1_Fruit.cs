@@ -61,8 +61,8 @@ public class EP211_C1_Fruit : MonoBehaviour {
 	void Update () {
 		if(isDrag){
 		    RaycastHit hitInfo = new RaycastHit();
-			// LayerMask.NameToLayer gives a layer number, which is used here directly as the mask.
-			if (Physics.Raycast(TouchCamera.transform.position, FruitObj.transform.position - TouchCamera.transform.position, out hitInfo,Mathf.Infinity,LayerMask.NameToLayer("TransparentFX"))) {
+			// LayerMask.NameToLayer gives a layer number, which is shifted into a mask.
+			if (Physics.Raycast(TouchCamera.transform.position, FruitObj.transform.position - TouchCamera.transform.position, out hitInfo,Mathf.Infinity,1 << LayerMask.NameToLayer("TransparentFX"))) {
 	   	    	Debug.Log("HitCollisionBox.name : " + hitInfo.collider.gameObject.name );
 				if(hitInfo.collider.gameObject.name.Contains(strCheckObjName) == true) {
 		           
@@ -147,7 +147,7 @@ public class EP211_C1_Fruit : MonoBehaviour {
 	public void GiveFruit(){
 		RaycastHit hitInfo = new RaycastHit();
 		
-		if (Physics.Raycast(TouchCamera.transform.position, FruitObj.transform.position - TouchCamera.transform.position, out hitInfo,Mathf.Infinity,LayerMask.NameToLayer("Floor2"))) {
+		if (Physics.Raycast(TouchCamera.transform.position, FruitObj.transform.position - TouchCamera.transform.position, out hitInfo,Mathf.Infinity,1 << LayerMask.NameToLayer("Floor2"))) {
    	        Debug.Log("HitCollisionBox.name : " + hitInfo.collider.gameObject.name );
 			 if(hitInfo.collider.gameObject.name.Contains(strCheckObjName) == true) {
 				HitObj = hitInfo.collider.gameObject;
