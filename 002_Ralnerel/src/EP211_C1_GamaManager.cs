@@ -141,6 +141,7 @@ public string o___________o2 = "------------------------";
 				// while choosing a target.
 				if (!Application.isEditor && 0 < Input.touchCount) {
 		            if (Input.touches[Input.touchCount-1].phase.Equals(TouchPhase.Began)) {
+		            	CurrentTouch = Input.touches[Input.touchCount-1];
 		            	TouchCheck(Input.touches[Input.touchCount-1].position);
 		            }
 				} else if (Application.isEditor && Input.GetMouseButtonDown(0)) {
@@ -180,8 +181,8 @@ public string o___________o2 = "------------------------";
 				TouchDrag(Input.mousePosition);				
 			} else if (!Application.isEditor) {
 				for (int i = 0; i < Input.touchCount; i++) {
-					// CurrentTouch is never assigned here, so this matches whichever touch has
-					// that struct's default fingerId.
+					// CurrentTouch is stored when a press begins, so this follows the finger
+					// that made that press.
 					if (Input.touches[i].fingerId == CurrentTouch.fingerId) {
 						if (Input.touches[i].phase.Equals(TouchPhase.Moved)) {
 							TouchDrag(Input.touches[i].position);
@@ -257,9 +258,9 @@ public string o___________o2 = "------------------------";
 					Ray aRay = TouchCamera.ScreenPointToRay(TouchPos);
 					
 					RaycastHit aRayHit;	
-					// The layer index from NameToLayer is passed as a layer mask, so the bits it
-					// sets are those of the index's value, not of that one layer.
-					if (Physics.Raycast(aRay, out aRayHit, Mathf.Infinity, LayerMask.NameToLayer(strTouchObjLayer))) {
+					// The layer index from NameToLayer is shifted into a layer mask, so only that
+					// one layer is tested.
+					if (Physics.Raycast(aRay, out aRayHit, Mathf.Infinity, 1 << LayerMask.NameToLayer(strTouchObjLayer))) {
 						if (aRayHit.collider.gameObject.tag.Contains(strTouchPlaneTag)) {
 							HitObj.transform.position = aRayHit.point;						
 						}		
@@ -286,7 +287,7 @@ public string o___________o2 = "------------------------";
 					Ray aRay = TouchCamera.ScreenPointToRay(TouchPos);
 					
 					RaycastHit aRayHit;	
-					if (Physics.Raycast(aRay, out aRayHit, Mathf.Infinity, LayerMask.NameToLayer(strTouchObjLayer))) {
+					if (Physics.Raycast(aRay, out aRayHit, Mathf.Infinity, 1 << LayerMask.NameToLayer(strTouchObjLayer))) {
 						if (aRayHit.collider.gameObject.tag.Contains(strTouchPlaneTag)) {
 							HitObj.transform.position = aRayHit.point;						
 						}		
