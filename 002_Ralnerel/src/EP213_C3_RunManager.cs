@@ -202,9 +202,9 @@ public class EP213_C3_RunManager : MonoBehaviour {
 		SE_Horse.audio.pitch = DefaultPitch;
 		CurrentSpeedIndex = 0;
 		ActionObj.GetComponent<Animator>().speed = 1;
-		// CurrentSpeed is set directly but NextSpeed is left as it was, so Update may reapply the
-		// old faster speed on the next frame.
+		// CurrentSpeed and NextSpeed are both set directly, so Update keeps the reset speed.
 		CurrentSpeed = ActionObj.GetComponent<Animator>().speed;
+		NextSpeed = CurrentSpeed;
 		
 		if(Eff_Run !=null)
 		{
