@@ -15,9 +15,8 @@ public class EP225_C3_1_SaveFrameNumber : MonoBehaviour
 	
 	public void SaveFrameNumArray(List<int> list)
 	{
-		// Appends rather than replaces, so saving twice doubles the entries and the index
-		// positions then read stale data.
-		nFrameNum_Array.AddRange(list);
+		// Replaces the stored picks with a copy of the given list.
+		nFrameNum_Array = new List<int>(list);
 	}
 	
 	public List<int> GetFrameNumArray()
