@@ -107,7 +107,7 @@ public class EP230_C2_ActionButton : MonoBehaviour {
     public float FlyOutIconAction()
     {
         StartCoroutine("FlyOutCoroutine");
-        return fActionTime * 0.5f;
+        return fActionTime;
     }
     IEnumerator FlyOutCoroutine()
     {
