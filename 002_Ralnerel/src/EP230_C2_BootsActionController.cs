@@ -34,8 +34,14 @@ public class EP230_C2_BootsActionController : MonoBehaviour {
     IEnumerator CheckAction()
     {
         // Waits for the length of the clip currently in layer 0 plus fActionAfterDelay. It is read
-        // right after Action is set, so it is the clip playing at that moment.
-        yield return new WaitForSeconds(GetComponent<Animator>().GetCurrentAnimationClipState(0)[0].clip.length + fActionAfterDelay);
+        // once the transition started by Action has finished, so it is the action clip.
+        yield return null;
+        while (GetComponent<Animator>().IsInTransition(0))
+        {
+            yield return null;
+        }
+        var clipStates = GetComponent<Animator>().GetCurrentAnimationClipState(0);
+        yield return new WaitForSeconds((clipStates.Length > 0 ? clipStates[0].clip.length : 0f) + fActionAfterDelay);
         GetComponent<Animator>().SetBool("Action", false);
         // Returns to the loop dance that was last chosen.
         if(GetComponent<Animator>().GetBool("LoopAction"))

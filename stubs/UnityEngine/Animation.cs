@@ -113,6 +113,8 @@ namespace UnityEngine
 		public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
 		private float GetFloat(int id) { object v; return parameters.TryGetValue(id, out v) ? (float)v : 0f; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { name = state, startTime = stateStart, speed = speed }; }
+		// States change at once: no transition is ever under way.
+		public bool IsInTransition(int layerIndex) { return false; }
 		public AnimationInfo[] GetCurrentAnimationClipState(int layerIndex) { return new[] { new AnimationInfo { clip = stateClip } }; }
 
 		public static int StringToHash(string name)
