@@ -126,7 +126,7 @@ public class EP230_C2_GameManager : MonoBehaviour {
 
                     SetIsTouchEnable(false);
                     nStep++;
-                    StartCoroutine("NextStep");
+                    NextStepOrStage();
                 }
             }
 
@@ -319,6 +319,11 @@ public class EP230_C2_GameManager : MonoBehaviour {
         yield return new WaitForSeconds(2f);
         nStep++;
         // Stage 1 always lasts nTotalDanceNumber rounds, right or wrong.
+        NextStepOrStage();
+    }
+
+    void NextStepOrStage()
+    {
         if (nStep < nTotalDanceNumber)
         {
             StartCoroutine("NextStep");
