@@ -187,6 +187,7 @@ public class EP230_C2_MiniGameManager : MonoBehaviour {
 		SE_Thorn.audio.Play ();
 		iTween.ShakeRotation(Dragon, iTween.Hash("y",1f,"time",0.5f));
 		iTween.MoveAdd (hitobj, iTween.Hash("z",1f, "time", 1.0f,"islocal",true));
+		hitobj.collider.enabled = false;
 
 		yield return new WaitForSeconds (0.5f);
 		Play_CS_Success ();
