@@ -127,9 +127,12 @@ public class EP230_C3_Numbers : MonoBehaviour {
 	//-------------------
 	void HideComplete(int nIndex)
 	{
-		// Any position set by SetCurrentPosition is dropped here, so it has to be set again before
-		// the next ShowNumber.
-		vCurrentPosition = vDefaultPosition;
+		// When no number is shown, any position set by SetCurrentPosition is dropped here, so it has
+		// to be set again before the next ShowNumber.
+		if(nCurrentNumber == 0)
+		{
+			vCurrentPosition = vDefaultPosition;
+		}
 
 		CountNumber_Array[nIndex].transform.localScale = vDefaultScale;
 		CountNumber_Array[nIndex].transform.position = vDefaultPosition;
