@@ -52,6 +52,8 @@ public class EP232_C2_BlackHoleAction : MonoBehaviour {
             Debris_List.Clear();
         }
 
+		StopCoroutine("CreateDebrisCoroutine");
+		fCheckRegenTime = 0;
 		CreateDebris();
 		StartCoroutine("CreateDebrisCoroutine");
 	}
