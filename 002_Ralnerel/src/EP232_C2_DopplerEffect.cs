@@ -58,5 +58,6 @@ public class EP232_C2_DopplerEffect : MonoBehaviour {
 		isStart = false;
 		DopplerSound.audio.Stop();
 		DopplerSound.audio.volume = fDefaultVolume;
+		fCheckTime = 0f;
 	}
 }
