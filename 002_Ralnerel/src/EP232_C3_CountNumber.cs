@@ -56,6 +56,7 @@ public class EP232_C3_CountNumber : MonoBehaviour
         }
 
         CountNumber_Array[nNumberIndex].SetActive(true);
+        iTween.Stop(CountNumber_Array[nNumberIndex], "scale");
         CountNumber_Array[nNumberIndex].transform.localScale = this.vDefaultScale;
         CountNumber_Array[nNumberIndex].transform.position = this.vCurrentPosition;
 
