@@ -89,8 +89,8 @@ public class EP232_C3_GameManager : MonoBehaviour {
 
     public void ChangedBatteriesCount()
     {
-        // Passes the step index minus one to the stage-clear voice line. The first step gives -1.
-        int nCount = nStep - 1;
+        // Passes the step index to the stage-clear voice line. The first step gives 0.
+        int nCount = nStep;
         SEManager.SendMessage("Play_CS_StageClearCount", nCount.ToString());
     }
 
