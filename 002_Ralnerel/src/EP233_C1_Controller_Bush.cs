@@ -194,8 +194,8 @@ public class EP233_C1_Controller_Bush : MonoBehaviour
 			isShow = true;
 		}
 
-		// Once isShow is set, every later drag frame repeats the animation and dialog until
-		// CheckEnd resets it.
+		// Once isShow is set, every later drag frame repeats the animation until CheckEnd resets
+		// it. The success dialog is sent only when no spawn is running.
 		if (isShow) {	
 			BushObj.GetComponent<Animator>().SetFloat("ActionType", BushActionType);
 			BushObj.GetComponent<Animator>().Play ("Action");
@@ -206,7 +206,9 @@ public class EP233_C1_Controller_Bush : MonoBehaviour
 				// retriggered. StopGuide turns it back on.
 				BushObj.collider.enabled = false;
 			} else {
-				DialogManager.SendMessage ("Play_CS_Success", SendMessageOptions.DontRequireReceiver);
+				if (!isCreate) {
+					DialogManager.SendMessage ("Play_CS_Success", SendMessageOptions.DontRequireReceiver);
+				}
 				ShowFeathers();
 			}
 		}
