@@ -133,6 +133,7 @@ public class EP233_C1_Controller_Flower : MonoBehaviour
 		WaitCheckTime = 0;
 		ShowDelayTCheckTime = 0;
 
+		StopCoroutine ("ShowFlowerCoroutine");
 		HideFlower ();
 	}
 
