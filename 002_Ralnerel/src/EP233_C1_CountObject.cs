@@ -78,7 +78,7 @@ public class EP233_C1_CountObject : MonoBehaviour
         }
 
         // MinScaleRate has no default, so at 0 the object shrinks to nothing while it travels.
-        iTween.ScaleTo(obj, iTween.Hash("scale", (obj.transform.localScale * MinScaleRate), "time", ShowMoveTime, "easetype", HideEaseType));
+        iTween.ScaleTo(obj, iTween.Hash("scale", (obj.transform.localScale * MinScaleRate), "time", ShowMoveTime, "delay", ShowWaitTime, "easetype", HideEaseType));
         // The move waits ShowWaitTime at the centre; the object's HideObjMove is called when that
         // move starts.
         iTween.MoveTo(obj, iTween.Hash("position", HidePosition.transform, "time", ShowMoveTime, "delay", ShowWaitTime, "easetype", HideEaseType, "oncomplete", "HideObject", "oncompletetarget", gameObject, "oncompleteparams", obj, "onstart", "HideObjMove", "onstarttarget", obj));
