@@ -28,6 +28,7 @@ public class EP233_C2_EffectCamera : MonoBehaviour {
 	void Update() {
 		if( Application.isEditor == false && Input.touchCount > 0 ) {
 			if( Input.touches[Input.touchCount-1].phase.Equals(TouchPhase.Began) == true ) {
+				CurrentTouch = Input.touches[Input.touchCount-1];
 				TouchCheck(Input.touches[Input.touchCount-1].position );
 			}
 		}
@@ -96,8 +97,8 @@ public class EP233_C2_EffectCamera : MonoBehaviour {
 		// The distance is measured from the tap start, not the previous frame, so once past
 		// DragDistance every move updates the effect.
 		if(CheckDragDistance >= DragDistance ) {
-			if( Eff_Drag != null ) {
-				// Eff_Temp exists only if the tap ray hit something; otherwise this line throws.
+			if( Eff_Drag != null && Eff_Temp != null ) {
+				// Eff_Temp exists only if the tap ray hit something; otherwise this block is skipped.
 				Eff_Temp.SetActive(true);
 				Ray ray_Eff = EffCam.ScreenPointToRay( TouchPos );
 				RaycastHit hit_Eff = new RaycastHit();
