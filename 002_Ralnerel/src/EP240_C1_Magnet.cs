@@ -68,6 +68,9 @@ public class EP240_C1_Magnet : MonoBehaviour
 	
 	void OnTriggerExit(Collider other)
 	{
+		if( ChargeObj != null && ChargeObj.collider != null && !ChargeObj.collider.enabled )
+			return;
+
 		fCheckChargeTime = 0f;
 		
 		CancelObject();
