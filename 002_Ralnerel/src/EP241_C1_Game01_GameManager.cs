@@ -161,7 +161,7 @@ public class EP241_C1_Game01_GameManager : MonoBehaviour {
 
 		Vector3 vpos = TouchCamera.ScreenToWorldPoint (currentScreenSpace) + offset;
 		// Crossing a viewport edge restores the last allowed coordinate. Left and right restore x,
-		// but bottom and top restore z rather than y.
+		// and bottom and top restore y.
 		if(TouchCamera.WorldToViewportPoint (new Vector3(vpos.x, vpos.y, vpos.z)).x<=vMinViewPort.x){ 
 			Debug.Log ("left");
 			vpos = new Vector3(LastPosition.x, vpos.y, vpos.z);
@@ -172,11 +172,11 @@ public class EP241_C1_Game01_GameManager : MonoBehaviour {
 		}
 		if(TouchCamera.WorldToViewportPoint (new Vector3(vpos.x, vpos.y, vpos.z)).y<=vMinViewPort.y){ 
 			Debug.Log ("bottom");
-			vpos = new Vector3( vpos.x, vpos.y, LastPosition.z);
+			vpos = new Vector3( vpos.x, LastPosition.y, vpos.z);
 		}
 		if(TouchCamera.WorldToViewportPoint (new Vector3(vpos.x, vpos.y, vpos.z)).y>=vMaxViewPort.y) {
 			Debug.Log ("top");
-			vpos = new Vector3(vpos.x, vpos.y, LastPosition.z);
+			vpos = new Vector3(vpos.x, LastPosition.y, vpos.z);
 		}
 		HitObj.transform.position = new Vector3 (vpos.x, vpos.y, vpos.z);
         LastPosition = HitObj.transform.position;
