@@ -52,6 +52,7 @@ public class EffectStarTimer_231_c2 : MonoBehaviour {
 			// Without the collider check, a timeout would start a new destroy every physics step
 			// until one ran.
 			if(endTime <= 0 && GetComponent<BoxCollider>().enabled){
+				GetComponent<BoxCollider>().enabled = false;
 				StartCoroutine(DestroyStarDust(0.01f));
 			}
 		}
