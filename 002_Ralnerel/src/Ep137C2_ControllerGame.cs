@@ -123,7 +123,7 @@ public class Ep137C2_ControllerGame : MonoBehaviour {
 		{
 			// successCountStep holds the tap count for each step; the tree shakes only when the
 			// count matches exactly, before it is incremented.
-			if(curSuccessCount == successCountStep[curStep])//맞췄을경우만
+			if(curSuccessCount == GetTotalCount(curStep))//맞췄을경우만
 			{
 				curStep++;
 				// curStep / 5 groups steps in fives, e.g. steps 1 to 4 give 0 and step 5 gives 1.
