@@ -19,7 +19,7 @@ public class Ep139C201_ControllerGame : MonoBehaviour {
 
 
 	void Start () {
-		GameStart();
+		Invoke( "GameStart", 0f );
 	}
 	
 	void Update () {
