@@ -93,8 +93,8 @@ public class Eps203C3_AgentPritevio: MonoBehaviour
                 particlePos.z -= 0.1f;
             }
 
-            // All four components are zero here, not the identity rotation.
-            Quaternion particleRot = new Quaternion(0, 0, 0, 0);
+            // The effect is spawned with the identity rotation.
+            Quaternion particleRot = Quaternion.identity;
 
             particleClone = Instantiate(particle, particlePos, particleRot);// 터치 이펙트를 추가 해 주는 코드
 
