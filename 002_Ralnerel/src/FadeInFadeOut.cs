@@ -40,11 +40,21 @@ private float a, r,g,b;
 				this.target.renderer.material.color = new Color(r,g,b,a);
 			}
 		}
+		else if(bFadeOutMode){
+			a -= Time.deltaTime * speed;
+			this.target.renderer.material.color = new Color(r,g,b,a);
+			if(a<=minAlphaValue){
+				a = minAlphaValue;
+				bFadeOutMode = false;
+				this.target.renderer.material.color = new Color(r,g,b,a);
+			}
+		}
 	}
 
 	void FadeIn(){
 		a = minAlphaValue;
 		bFadeInMode = true;
+		bFadeOutMode = false;
 	}
 	void FadeOut(){
 		a = maxAlphaValue;
