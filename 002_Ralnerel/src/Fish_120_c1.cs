@@ -23,6 +23,7 @@ public class Fish_120_c1 : MonoBehaviour
 	
 	public GameObject[] bro;
 	public bool			traped;
+	bool				released;
 	float				t_trapMove = 0.2f;
 	public GameObject 	fishGroup;
 	Vector3				groupOriginPos;
@@ -50,6 +51,7 @@ public class Fish_120_c1 : MonoBehaviour
 	void FishActionStart(){
 		// Clearing the latch stops new jitters once the release sequence starts.
 		traped = false;
+		released = true;
 		Move();
 		if(cutScene != null){
 			// The cut scene is shown only after the move to the camera point completes.
@@ -71,6 +73,7 @@ public class Fish_120_c1 : MonoBehaviour
 	
 	void LobsterActionStart(){
 		traped = false;
+		released = true;
 		cutScene.SetActive(true);
 	}
 	
@@ -147,6 +150,6 @@ public class Fish_120_c1 : MonoBehaviour
 	}
 	
 	void TrapMoveEnd(){
-		traped = true;
+		if(!released){ traped = true; }
 	}
 }
