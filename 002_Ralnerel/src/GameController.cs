@@ -110,18 +110,19 @@ public class GameController : MonoBehaviour
     {
         // The name is taken before the delay, while currentPhase still points at this snowman.
         string clothName = FindClothName(targetName);
+        int phase = currentPhase;
 
         Debug.Log("dev Test : " + clothName + "  cp : " + currentPhase);
-
-        yield return new WaitForSeconds(clothDelay);
-        
-        //Active로 보여줌
-        npc_snowmans[currentPhase].transform.FindChild(clothName).gameObject.SetActive(true);
 
         //item이 입혀지는 순서대로 의상 이름을 저장
         snowmansClohtArr[clothIndex] = clothName;		
         // Counts every success, so more than eight successes would run past the end of the array.
         clothIndex++;
+
+        yield return new WaitForSeconds(clothDelay);
+        
+        //Active로 보여줌
+        npc_snowmans[phase].transform.FindChild(clothName).gameObject.SetActive(true);
     }
     //성공하고 보여지는 트로피를 제거 시키는 함수
     IEnumerator DeactiveTargetObj(float delay)
