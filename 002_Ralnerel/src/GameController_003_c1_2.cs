@@ -98,7 +98,8 @@ public class GameController_003_c1_2 : MonoBehaviour {
 
                             // target holds the last correct item and stays null until one is
                             // tapped.
-                            Debug.Log("target : " + target.name);
+                            if(target != null)
+                                Debug.Log("target : " + target.name);
                         }
                     }
                 }
