@@ -89,6 +89,7 @@ public class GameController_003_c3 : MonoBehaviour {
 	public GameObject		cameraParent;
 	public Transform		trans_cameraForGame;
 	private Transform		trans_cameraOrigin;
+	private Vector3			pos_cameraOrigin;
 
 
 	public GameObject		swiperTouchEff;
@@ -115,8 +116,9 @@ public class GameController_003_c3 : MonoBehaviour {
 			trans_juiceCup_origin[i] = juice_cup[i].transform.position;
 		}
 
-		// Also a live reference; GameStateChecking tweens toward its current position.
+		// Also a live reference; the starting position is copied for GameStateChecking to tween toward.
 		trans_cameraOrigin = cameraParent.transform;
+		pos_cameraOrigin = cameraParent.transform.position;
 	}
 
 	void LemonPlateMoveOrigin()
@@ -395,7 +397,7 @@ public class GameController_003_c3 : MonoBehaviour {
 		gameStep[gameState]--;
 		curState++;
 
-		ITweenMoveTo(cameraParent, trans_cameraOrigin.position, 1f, 0f);
+		ITweenMoveTo(cameraParent, pos_cameraOrigin, 1f, 0f);
 		reachFruitSound[Random.Range(0, reachFruitSound.Length)].SendMessage("ActionStart");
 
 		yield return new WaitForSeconds(0.5f);
