@@ -265,6 +265,7 @@ public class GameController_008_c3_game : MonoBehaviour
 				{
 					Debug.Log("AutoWait01 :: No more autoDotPoints................");
 					
+					drawBrushes[selectIndex].SetActive(true);
 					ActiveDialog(SCENE_TYPE.Question01);
 					return;
 				}
