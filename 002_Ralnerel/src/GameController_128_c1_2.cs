@@ -248,10 +248,10 @@ public class GameController_128_c1_2 : MonoBehaviour {
     }
 
     void SettingBead2() {
-        for (int i = 0; i < beadSet2.transform.childCount; i++) {
+        while (beadSet2.transform.childCount > 0) {
             // Changing a child's parent removes it from beadSet2, so the child count shrinks
-            // inside this loop and some children can be skipped.
-            beadSet2.transform.GetChild(i).parent = beadParent;
+            // inside this loop and the first child is always the next one to move.
+            beadSet2.transform.GetChild(0).parent = beadParent;
         }
         SettingBeads();
     }
