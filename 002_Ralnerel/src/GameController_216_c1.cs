@@ -229,9 +229,9 @@ public class GameController_216_c1 : MonoBehaviour
 			if(waitTime >= NEXT_WAITTIME)
 			{
 				// Random.Range with ints excludes the upper bound, so this picks enum value 12 or
-				// 13, which is Fail03 or Wait; the idle prompt therefore also rewrites sceneType.
-				sceneType = (SCENE_TYPE) Random.Range(12, 14);
-				ActiveDialog( sceneType  );
+				// 13, which is Wait or Wait2; sceneType itself is left as it is.
+				SCENE_TYPE idleType = (SCENE_TYPE) Random.Range(12, 14);
+				ActiveDialog( idleType  );
 				waitTime = 0f;
 			}
 		}
