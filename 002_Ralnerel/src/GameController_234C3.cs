@@ -327,8 +327,12 @@ public class GameController_234C3 : MonoBehaviour {
 			if(t!=null ){
 				
 				if(t.name.Equals("LeftSnow")){
+					TriggerOff();
+					timerStop();
 					Reload (0);
 				}else if(t.name.Equals("RightSnow")){
+					TriggerOff();
+					timerStop();
 					Reload (1);
 				}
 			}else{
@@ -337,7 +341,9 @@ public class GameController_234C3 : MonoBehaviour {
 			
 			// Releasing over an aim zone throws; releasing over the ball itself or nothing puts
 			// the ball back, shows the drag guide and restarts the countdown.
-			if(target != null && !target.name.Equals("Trigger")){
+			if(!triggerKey){
+				// A rebuild has started; the ball is not ready.
+			}else if(target != null && !target.name.Equals("Trigger")){
 				
 				timerStop();
 				Shoot();
