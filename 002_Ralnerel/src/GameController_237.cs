@@ -100,7 +100,7 @@ public class GameController_237 : myTouchController {
 		RandomSorting (gameTable);
 
 		//mapTable: 0 is left, 1 is right
-		mapTable = new int[4];
+		mapTable = new int[]{0,1,0,1};
 		RandomSorting (mapTable);
 	}
 
