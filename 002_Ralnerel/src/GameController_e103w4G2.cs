@@ -414,6 +414,8 @@ public class GameController_e103w4G2 : myTouchController
 
 		// Each iTween.Stop follows a wait longer than the tween, cutting any remainder before the
 		// next tween on the same object.
+		base.touchEnable = false;
+		isDragAble = false;
 		iTween.MoveTo(target, iTween.Hash("name", "currectMoveAction", "position", pocketCurrectPos[index], "easetype", iTween.EaseType.easeOutSine, "time", 0.5f, "delay", 0.0f));
 		yield return new WaitForSeconds(0.7f);
 		iTween.Stop(target);
@@ -458,6 +460,8 @@ public class GameController_e103w4G2 : myTouchController
 			for (int i = 0; i < isLockXRange.Length; isLockXRange[i] = false, i++);
 			
 			touchTargetOriginPos = Vector3.zero;
+			base.touchEnable = true;
+			isDragAble = true;
 		}
 		else
 		{
