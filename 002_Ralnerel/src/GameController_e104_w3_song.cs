@@ -66,6 +66,10 @@ public class GameController_e104_w3_song : MonoBehaviour {
 						
 						RandomAction();
 					}
+					else
+					{
+						isInputUser = true;
+					}
 				}
 			}
 			
