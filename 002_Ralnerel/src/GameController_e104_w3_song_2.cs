@@ -52,15 +52,15 @@ public class GameController_e104_w3_song_2 : MonoBehaviour {
 			{
 				if(Input.GetMouseButtonDown(0))
 				{
-					isInputUser = false;
-					
 					Ray my_ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			
 					if(Physics.Raycast(my_ray, out hit))
 					{
-						// Only hits tagged TargetPoint count; any other tap leaves input off.
+						// Only hits tagged TargetPoint count; any other tap leaves input on.
 						if(hit.transform.gameObject.CompareTag("TargetPoint"))
 						{
+							isInputUser = false;
+							
 							GameObject effecthit = Instantiate(effectTouch, hit.point, Quaternion.identity) as GameObject;
 							effecthit.SetActive(true);
 							sndTouch.Play();
@@ -149,7 +149,8 @@ public class GameController_e104_w3_song_2 : MonoBehaviour {
 			StartCoroutine(StopAction((int)nowActionType));
 		}
 		else{
-			// With every slot busy input stays off until the next StopAction restores it.
+			// With every slot busy input is given back at once.
+			isInputUser = true;
 			Debug.Log("RandomAction : All Bounce!! Bounce!!");
 		}
 	}
