@@ -76,6 +76,7 @@ public class GameController_e203_w4_2 : MonoBehaviour
 	private int[] itemIndex;
 	private int nowIndex;
 	private int index;
+	private int clearTrainNumber;
 	
 	
 	
@@ -95,8 +96,8 @@ public class GameController_e203_w4_2 : MonoBehaviour
 		nowTrainNumber 					= 0;
 		
 		// Starting counts per train, compared after increment with TRAIN_LENGHT. Example: train 0
-		// starts at 3 and needs 1, so it cannot match until the fail path lowers it.
-		targetCount 					= new int[]	{3, 3, 2, 2};
+		// starts at 0 and needs 1, so its first drop matches.
+		targetCount 					= new int[]	{0, 3, 2, 2};
 		isFind							= new bool[]{false, false, false, false};
 		
 		StartCoroutine(ActiveTouch(4.5f));
@@ -157,12 +158,13 @@ public class GameController_e203_w4_2 : MonoBehaviour
 	
 	public IEnumerator WaitClearScene()
 	{
+		clearTrainNumber				= nowTrainNumber;
 		yield return new WaitForSeconds(3.0f);
 		
-		TrainsLadyBug[nowTrainNumber].SetActive(true);
+		TrainsLadyBug[clearTrainNumber].SetActive(true);
 		
 		// LadyBug 이동
-		iTween.MoveTo(LastLadybugPos[nowTrainNumber], iTween.Hash("position", LastLadybugPos[4].transform.localPosition + TARGET_LADDYPOSITION,
+		iTween.MoveTo(LastLadybugPos[clearTrainNumber], iTween.Hash("position", LastLadybugPos[4].transform.localPosition + TARGET_LADDYPOSITION,
 																  "easetype", iTween.EaseType.linear, "time", 2.0f));
 		
 		StartCoroutine(FadeOut(2.5f));
@@ -180,10 +182,10 @@ public class GameController_e203_w4_2 : MonoBehaviour
 		
 		// On the last train, Trains[4] is shown before the current train is hidden, so Trains
 		// needs five entries.
-		if (nowTrainNumber == 3)
+		if (clearTrainNumber == 3)
 			Trains[4].SetActive(true);
 		
-		Trains[nowTrainNumber].SetActive(false);
+		Trains[clearTrainNumber].SetActive(false);
 	}
 	
 	// Train별 무당벌레 위치 랜덤 지정
