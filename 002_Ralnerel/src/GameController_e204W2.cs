@@ -191,7 +191,7 @@ public class GameController_e204W2 : MonoBehaviour {
 			
 			if(isCurrect){
 				selectedLikeColorIndex = randQuestionIndex;
-				stateSender.BennySelectColor = selectedLikeColorIndex;
+				if (stateSender != null) stateSender.BennySelectColor = selectedLikeColorIndex;
 			}else{
 				// A wrong guess still stores one of the character's correct colours, so the saved
 				// colour is always a correct one.
@@ -202,7 +202,7 @@ public class GameController_e204W2 : MonoBehaviour {
 				// guessed one.
 				StartCoroutine(RightReaction(3.5f));
 				
-				stateSender.BennySelectColor = selectedLikeColorIndex;
+				if (stateSender != null) stateSender.BennySelectColor = selectedLikeColorIndex;
 			}
 			break;
 		case 1:
@@ -210,14 +210,14 @@ public class GameController_e204W2 : MonoBehaviour {
 
 			if(isCurrect){
 				selectedLikeColorIndex = randQuestionIndex;
-				stateSender.IsaSelectColor = selectedLikeColorIndex;
+				if (stateSender != null) stateSender.IsaSelectColor = selectedLikeColorIndex;
 			}else{
 				int[] likeColorIndexs = new int[2] {2, 3};
 				selectedLikeColorIndex = likeColorIndexs[rndIndex];
 				
 				StartCoroutine(RightReaction(3.5f));
 				
-				stateSender.IsaSelectColor = selectedLikeColorIndex;
+				if (stateSender != null) stateSender.IsaSelectColor = selectedLikeColorIndex;
 			}
 			break;
 		case 2:
@@ -225,14 +225,14 @@ public class GameController_e204W2 : MonoBehaviour {
 			
 			if(isCurrect){
 				selectedLikeColorIndex = randQuestionIndex;
-				stateSender.TicoSelectColor = selectedLikeColorIndex;
+				if (stateSender != null) stateSender.TicoSelectColor = selectedLikeColorIndex;
 			}else{
 				int[] likeColorIndexs = new int[2] {1, 5};
 				selectedLikeColorIndex = likeColorIndexs[rndIndex];
 				
 				StartCoroutine(RightReaction(3.5f));
 				
-				stateSender.TicoSelectColor = selectedLikeColorIndex;
+				if (stateSender != null) stateSender.TicoSelectColor = selectedLikeColorIndex;
 			}
 			break;
 		}
