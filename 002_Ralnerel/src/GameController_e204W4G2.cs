@@ -128,8 +128,11 @@ public class GameController_e204W4G2 : myTouchController
         //get number code from object that button have.
         timerStop();
 
-        // Indexes ball_array before the bound check below, so a touch after the last ball throws;
-        // the name prefix must equal the expected colour index.
+        if (game_count >= maxPlayCount)
+        {
+            return;
+        }
+        // The name prefix must equal the expected colour index.
         if (touchTarget.name.Split('_')[0].Equals(ball_array[game_count].ToString()))
         {//체크 함수
             if (game_count < maxPlayCount)
@@ -175,7 +178,7 @@ public class GameController_e204W4G2 : myTouchController
         Stack_Color_ball[0].rigidbody.useGravity = true;
         Vector3 dir = (Stack_Color_ball[0].transform.position - LookPos[index].position);
         Stack_Color_ball[0].rigidbody.AddForce(dir.normalized * (-300.0f));
-        // pop shifts the rack and reads game_count + 3, so game_count must be incremented only
+        // pop shifts the rack and reads relative to game_count, so game_count must be incremented only
         // after it.
         pop();
         game_count++;
@@ -240,11 +243,11 @@ public class GameController_e204W4G2 : myTouchController
             //2. move all object to left
             if (i + 1 == Stack_Color_ball.Length)
             {
-                // Refills the last slot with ball game_count + 3; this assumes a four-slot rack,
+                // Refills the last slot with the next ball after the rack,
                 // and the slot stays empty once the queue runs out.
                 if (game_count + i < maxPlayCount-1)
                 {
-                    GameObject clone = Instantiate(Color_balls[ball_array[game_count + 3]]) as GameObject;
+                    GameObject clone = Instantiate(Color_balls[ball_array[game_count + i + 1]]) as GameObject;
                     clone.transform.position = ball_Pos[i].position;
                     Stack_Color_ball[i] = clone;
                 }
