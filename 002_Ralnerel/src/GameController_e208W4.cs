@@ -458,14 +458,15 @@ public class GameController_e208W4 : MonoBehaviour {
 							
 							if(posCount == 0){
 								// In rows 0 and 2, an answer letter that lands on these slots is
-								// left out. The clone object was already instantiated before clone
-								// is set to null, so it stays in the scene without a parent.
+								// left out. The clone object was already instantiated, so it is
+								// destroyed before clone is set to null.
 								if(i == 4 || i == 9 || i == 14){
 									if(Obj_Chars[i].name.Split('_')[3].Equals("e") ||
 									   Obj_Chars[i].name.Split('_')[3].Equals("f") ||
 									   Obj_Chars[i].name.Split('_')[3].Equals("g") ||
 									   Obj_Chars[i].name.Split('_')[3].Equals("h"))
 									{
+										Destroy(clone);
 										clone = null;
 									}
 								}
@@ -478,6 +479,7 @@ public class GameController_e208W4 : MonoBehaviour {
 									   Obj_Chars[i].name.Split('_')[3].Equals("g") ||
 									   Obj_Chars[i].name.Split('_')[3].Equals("h"))
 									{
+										Destroy(clone);
 										clone = null;
 									}
 								}
