@@ -108,8 +108,8 @@ public class GameController_e208W4_Bowling : MonoBehaviour {
 			{
 				// Clears any char and ball children already on the template before new ones are
 				// attached, so a ball never carries two of each.
-				foreach( Transform child in SelectBalls[i].transform )
-					Destroy(child.gameObject);
+				for( int c = SelectBalls[i].transform.childCount - 1; c >= 0; c-- )
+					DestroyImmediate(SelectBalls[i].transform.GetChild(c).gameObject);
 
 				GameObject Char = Instantiate(Obj_Char[i])as GameObject;
 				GameObject Ball = Instantiate(Obj_ColorBall[stateSender.AnswerIndexs[i].color_val])as GameObject;
@@ -238,8 +238,8 @@ public class GameController_e208W4_Bowling : MonoBehaviour {
 		Snd_rolling_Machnic.Stop();
 		Snd_contecBall.Play();
 
-		// Throws if the name has no numeric third part. The balls moved in FillEmptyPos pass the
-		// SelectBalls template, whose name has a different layout, as this parameter.
+		// Throws if the name has no numeric third part. The balls moved in FillEmptyPos pass
+		// their own clone, named by reNamingByIndex, as this parameter.
 		int index = int.Parse(ball.name.Split('_')[2]);
 		
 	}
@@ -601,7 +601,7 @@ public class GameController_e208W4_Bowling : MonoBehaviour {
 		
 		for(int i = (emptyIndex+1); i<SelectBalls.Length; i++)
 		{
-			iTween.MoveTo(cloneSelectBalls[i],iTween.Hash("position",Pos_BallEnd[i-1],"time",1f,"easetype",iTween.EaseType.linear,"oncomplete","MoveEnd","oncompletetarget",this.gameObject,"oncompleteparams",SelectBalls[i]));
+			iTween.MoveTo(cloneSelectBalls[i],iTween.Hash("position",Pos_BallEnd[i-1],"time",1f,"easetype",iTween.EaseType.linear,"oncomplete","MoveEnd","oncompletetarget",this.gameObject,"oncompleteparams",cloneSelectBalls[i]));
 			iTween.RotateBy(cloneSelectBalls[i],iTween.Hash("x",-1,"time",1f,"easetype",iTween.EaseType.linear));
 			cloneSelectBalls[i-1] = cloneSelectBalls[i];
 			
