@@ -115,11 +115,14 @@ public class GameController_e209w4_G3 : MonoBehaviour {
 			touchAbleGuide(distCheck);
 		}else{
 			// Swing movement and the complete move keep running above even when play is stopped;
-			// only guide and touch handling stop here.
+			// only guide handling stops here, and touch handling stops in Update.
 			return;
 		}
 
-		if(isForceOff)return;
+	}
+
+	void Update () {
+		if(!isGamePlay || isForceOff)return;
 
 		if(Input.touchCount > 0){
 			for(int i=0; i<Input.touchCount; i++){
