@@ -259,7 +259,7 @@ public class GameController_e210w1g1 : MonoBehaviour {
 			baseCardClone.transform.parent = CurrentQuestionCard.transform;
 
 			CurrentQuestionCard.tag = "TouchAble";
-			Transform cardRoot = CurrentQuestionCard.transform.parent;
+			Transform cardRoot = baseCardClone.transform;
 			cardRoot.parent = CurrentQuestionCard.transform;
 			// Starts at half width and tweens x to 0.18, so the card seems to open out as it flies
 			// to its origin.
