@@ -209,6 +209,7 @@ public class GameController_e_lv1_Review_C3 : MonoBehaviour
 					effectsTouchWait[(int)sceneType * 2].SetActive(false);
 					effectsTouchWait[(int)sceneType * 2 + 1].SetActive(false);
 					sndTouchSuccess.Play();	
+					isActvieTouch = false;
 					StartCoroutine(LargeScale(hit.transform.gameObject, true));
 				}		
 				else if (hit.transform.gameObject.CompareTag("CollisionBox"))
@@ -249,8 +250,8 @@ public class GameController_e_lv1_Review_C3 : MonoBehaviour
 			// Success01..Success03 (3..5) as the matching dialog.
 			effectsTouchSuccess[(int)sceneType].SetActive(true);
 			ActiveDialog(SCENE_TYPE.Success01 + (int)sceneType);
-			// Touch is only turned off after the 0.5 s bounce, so taps during the bounce can start
-			// another one.
+			// Touch was already turned off when the target was tapped, so taps during the bounce
+			// cannot start another one.
 			isActvieTouch 		= false;
 			DeActiveEffHand();
 		}
