@@ -42,6 +42,9 @@ public class GameManager_ep115_c1 : MonoBehaviour {
 	private Vector3 originPos_Pritevio;
 	private Vector3 originPos_Boots;
 	private Vector3 originPos_Tico;
+	private float originRotY_Pritevio;
+	private float originRotY_Boots;
+	private float originRotY_Tico;
 
 
 	public CameraShake_ep115_c1 cameraShake;
@@ -64,8 +67,7 @@ public class GameManager_ep115_c1 : MonoBehaviour {
 		}
 
 		cameraShake.obj_Target = prologueCamera.GetComponentInChildren<Camera>().gameObject;
-		// These keep references to the live transforms, not copies, so the turn-front rotations
-		// read the characters' current rotation.
+		// These keep references to the live transforms, not copies.
 		originTrans_Tico = m_tico.transform;
 		originTrans_Pritevio = m_pritevio.transform;
 		originTrans_Boots = m_boots.transform;
@@ -73,6 +75,10 @@ public class GameManager_ep115_c1 : MonoBehaviour {
 		originPos_Tico = m_tico.transform.position;
 		originPos_Pritevio = m_pritevio.transform.position;
 		originPos_Boots = m_boots.transform.position;
+		// The starting y angles in degrees are copied so the characters can turn back to the front.
+		originRotY_Pritevio = m_pritevio.transform.eulerAngles.y;
+		originRotY_Boots = m_boots.transform.eulerAngles.y;
+		originRotY_Tico = m_tico.transform.eulerAngles.y;
 
 		for(int i=0;i<randPos.Length;i++){
 			randPos[i] = quizDoor_RandTrans[i].localPosition;
@@ -222,15 +228,14 @@ public class GameManager_ep115_c1 : MonoBehaviour {
 
 	public void SetCharacter_TurnFront()
 	{
-		// Quaternion .y is a component, not an angle in degrees, yet it is passed here as the y
-		// rotation in degrees.
-		iTween.RotateTo(m_pritevio,iTween.Hash("y",originTrans_Pritevio.transform.rotation.y,
+		// Turns each character back to the y angle in degrees that it had at the start.
+		iTween.RotateTo(m_pritevio,iTween.Hash("y",originRotY_Pritevio,
 		                                   "easeType",iTween.EaseType.linear,
 		                                   "delay",0f,"time",0.1f));
-		iTween.RotateTo(m_boots,iTween.Hash("y",originTrans_Boots.transform.rotation.y,
+		iTween.RotateTo(m_boots,iTween.Hash("y",originRotY_Boots,
 		                                    "easeType",iTween.EaseType.linear,
 		                                    "delay",0f,"time",0.1f));
-		iTween.RotateTo(m_tico,iTween.Hash("y",originTrans_Tico.transform.rotation.y,
+		iTween.RotateTo(m_tico,iTween.Hash("y",originRotY_Tico,
 		                                   "easeType",iTween.EaseType.linear,
 		                                   "delay",0f,"time",0.1f));
 	}
