@@ -48,16 +48,15 @@ public class GimicAction : MonoBehaviour {
 		//Type-LeafSetting
 		if (type == GimicType.LeafType) {
 
-			// The pivot is still null here, so neither branch runs and originAngle keeps its
-			// default until a later assignment.
-			originRot = gameObject.transform.localRotation;
-			if(pivotIndex == "x"){
-				originAngle = gameObject.transform.localRotation.x;
-			}else if(pivotIndex == "z"){
-				originAngle = gameObject.transform.localRotation.z;
-			}
 			//find pivot index(parsing)
 			pivotIndex = this.gameObject.name.Split('_')[1];
+			// The pivot is known here, so the matching branch records originAngle.
+			originRot = gameObject.transform.localRotation;
+			if(pivotIndex == "x"){
+				originAngle = gameObject.transform.localEulerAngles.x;
+			}else if(pivotIndex == "z"){
+				originAngle = gameObject.transform.localEulerAngles.z;
+			}
 			LeafFirstAction();
 
 		} 
@@ -78,9 +77,9 @@ public class GimicAction : MonoBehaviour {
 		
 		// With a pivot other than x or z, myRotationVal keeps its last value.
 		if(pivotIndex == "x"){
-			myRotationVal = gameObject.transform.localRotation.x;
+			myRotationVal = gameObject.transform.localEulerAngles.x;
 		}else if(pivotIndex == "z"){
-			myRotationVal = gameObject.transform.localRotation.z;
+			myRotationVal = gameObject.transform.localEulerAngles.z;
 		}
 
 		// Rotates by LeafAngle after a random delay, so leaves sharing a prefab do not move in
@@ -97,14 +96,8 @@ public class GimicAction : MonoBehaviour {
 	
 	private void LeafSecondAction(){
 		
-		if(pivotIndex == "x"){
-			myRotationVal = gameObject.transform.localRotation.x;
-		}else if(pivotIndex == "z"){
-			myRotationVal = gameObject.transform.localRotation.z;
-		}
-
-		// The tween named "loop" ping-pongs, so countCheck runs at the end of every swing until
-		// countCheck stops it by name.
+		// The tween named "loop" ping-pongs back to the angle held before the swing, so countCheck
+		// runs at the end of every swing until countCheck stops it by name.
 		iTween.RotateTo(gameObject, iTween.Hash("name","loop"
 		             ,pivotIndex,myRotationVal
 		             ,"time",0.1f
