@@ -239,7 +239,14 @@ public class GraphMotion : MonoBehaviour {
 
         // Label and highlight wait for the longest bar; e.g. values 0.4 and 0.8 give 0.8*0.5 =
         // 0.4s.
-        motionTime = gObjArray[GetMaxIndex()].GetMotionTime();
+        motionTime = 0f;
+        for (int i = 0; i < gObjArray.Length && i < newValueList.Count; ++i)
+        {
+            if (gObjArray[i] != null)
+            {
+                motionTime = Mathf.Max(motionTime, gObjArray[i].GetMotionTime());
+            }
+        }
         CountTextMotion(motionTime);
         // The extra 0.01s makes the highlight start just after the longest bar finishes.
         HightLightMotion(motionTime + 0.01f);
@@ -348,7 +355,7 @@ public class GraphMotion : MonoBehaviour {
         }
 
         motionTime = 1.2f;
-        iTween.ScaleFrom(this.scaleObj, iTween.Hash("scale", defaultScale * 0.9f, "time", 0.1f, "oncomplete", "ScaleUpMotion", "oncompletetarget", scaleObj));
+        iTween.ScaleFrom(this.scaleObj, iTween.Hash("scale", defaultScale * 0.9f, "time", 0.1f, "oncomplete", "ScaleUpMotion", "oncompletetarget", gameObject));
     }
 
     void ScaleUpMotion()
