@@ -43,8 +43,12 @@ public class HTTPXMLDataLoader {
 			// With no resolver, the parser does not fetch external resources named in the
 			// document.
 			document.XmlResolver = null;
-			document.LoadXml(www.text);
-			result.xml = document;
+			try{
+				document.LoadXml(www.text);
+				result.xml = document;
+			}catch(XmlException){
+				result.complete = false;
+			}
 		}
 		
 		if(onLoadComplete != null)onLoadComplete(result);
