@@ -38,10 +38,10 @@ public class InstrumentsMultiTouch : MonoBehaviour {
 			if(touch.phase == TouchPhase.Began) {
 				
 				bMouseDown = true;
-			} else if(touch.phase == TouchPhase.Moved) {
+			} else if(touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) {
 				
 				bMouseDown = true;
-			} else if(touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Ended) {
+			} else if(touch.phase == TouchPhase.Ended) {
 				
 				bMouseDown = false;
 				
