@@ -30,7 +30,7 @@ public class JellyBeanDroper : MonoBehaviour
 			
 			child.rigidbody.useGravity = true;
 			
-			Destroy(tubeBean.transform.GetChild(i).gameObject);
+			Destroy(tubeBean.transform.GetChild(0).gameObject);
 		
 			++i;
 			
