@@ -15,6 +15,7 @@ public class LV3_Nature1_ExampleObj : MonoBehaviour
     Vector3 BaseScale = Vector3.one;
     Vector3 CurrentScale = Vector3.one;
     Vector3 CurrentPosition = Vector3.zero;
+    bool ScalePulsing = false;
 
     public float BounceScaleRate = 0.1f;
     public float ShowScale = 1.1f;
@@ -114,9 +115,13 @@ public class LV3_Nature1_ExampleObj : MonoBehaviour
     }
     public void ScaleUpObj()
     {
-        // The pulse returns to the scale at call time, not BaseScale, so a strong-scaled card
-        // stays large.
-        CurrentScale = ExamObj.transform.localScale;
+        // The pulse returns to the scale held when the pulse began, not BaseScale, so a
+        // strong-scaled card stays large.
+        if (!ScalePulsing || iTween.Count(ExamObj, "scale") == 0)
+        {
+            CurrentScale = ExamObj.transform.localScale;
+        }
+        ScalePulsing = true;
         iTween.Stop(ExamObj);
         // Up 40%, down 40%, back 20% of SelectActionTime, chained by oncomplete callbacks.
         iTween.ScaleTo(ExamObj.gameObject, iTween.Hash("scale", CurrentScale * (1f + SelectActionScaleRate), "time", ((SelectActionTime * 0.4f)), "oncomplete", "ScaleDownObj", "oncompletetarget", this.gameObject));
@@ -127,7 +132,11 @@ public class LV3_Nature1_ExampleObj : MonoBehaviour
     }
     void BaseScaleObj()
     {
-        iTween.ScaleTo(ExamObj.gameObject, iTween.Hash("scale", CurrentScale, "time", ((SelectActionTime * 0.2f))));
+        iTween.ScaleTo(ExamObj.gameObject, iTween.Hash("scale", CurrentScale, "time", ((SelectActionTime * 0.2f)), "oncomplete", "ScalePulseComplete", "oncompletetarget", this.gameObject));
+    }
+    void ScalePulseComplete()
+    {
+        ScalePulsing = false;
     }
 
     public void ShakeObj()
@@ -138,9 +147,8 @@ public class LV3_Nature1_ExampleObj : MonoBehaviour
     }
     void ShakeComplete()
     {
-        // This restores this object's position, which matches the shaken one only when ExamObj is
-        // this object.
-        this.transform.position = CurrentPosition;
+        // This restores the shaken object's position.
+        ExamObj.transform.position = CurrentPosition;
     }
 
     public void StrongScaleObj()

@@ -655,6 +655,7 @@ public class iTween : MonoBehaviour
 	public static void Resume(GameObject target) { foreach (iTween item in On(target)) item.isPaused = false; }
 
 	public static int Count() { return Live().Length; }
+	public static int Count(GameObject target, string type) { return Array.FindAll(On(target), item => item.IsType(type)).Length; }
 
 	// A type names the tween's kind, or its kind and method ("scale", "scaleto").
 	bool IsType(string type) { return (this.type + method).StartsWith(type, StringComparison.OrdinalIgnoreCase); }
