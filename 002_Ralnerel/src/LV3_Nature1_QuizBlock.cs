@@ -44,7 +44,7 @@ public class LV3_Nature1_QuizBlock : MonoBehaviour {
         {
             // Stops once the pool is empty; non-random mode reads index n and needs
             // ReturnQuizNumber minus fixed count to fit QuizObj.
-            if (n > TempQuizObjList.Count || TempQuizObjList.Count <= 0) { break; }
+            if ((!isRandomReturn && n > TempQuizObjList.Count) || TempQuizObjList.Count <= 0) { break; }
             if (isRandomReturn)
             {
                 int TempNumber = Random.Range(0, TempQuizObjList.Count);
