@@ -82,6 +82,8 @@ public class LV3_Nature1_TouchManager : MonoBehaviour
             // uses the left mouse button instead.
             if (!Application.isEditor && ((0 < Input.touchCount && Input.touches[Input.touchCount - 1].phase.Equals(TouchPhase.Began))))
             {
+                if (!isDrag)
+                    CurrentTouch = Input.touches[Input.touchCount - 1];
                 TouchCheck(Input.touches[Input.touchCount - 1].position);
             }
             else if (Application.isEditor && Input.GetMouseButtonDown(0))
@@ -93,8 +95,8 @@ public class LV3_Nature1_TouchManager : MonoBehaviour
             {
                 for (int i = 0; i < Input.touchCount; i++)
                 {
-                    // CurrentTouch is never assigned in this class, so this matches whichever
-                    // touch has its default fingerId.
+                    // CurrentTouch is the last touch that began while no drag ran, so only
+                    // the finger that started a drag drives it.
                     if (Input.touches[i].fingerId == CurrentTouch.fingerId)
                     {
                         if (Input.touches[i].phase.Equals(TouchPhase.Moved))
@@ -183,9 +185,9 @@ public class LV3_Nature1_TouchManager : MonoBehaviour
                     HitObj.transform.position = hit.point;
 
                     RaycastHit Overhit;
-                    // The layer number is passed as a layer mask here, so which layers this second
-                    // ray tests depends on those bits, not on the panel's layer by name.
-                    if (Physics.Raycast(ray, out Overhit, Mathf.Infinity, DragPanelObj.layer))
+                    // This second ray tests the layers a plain ray tests except the drag panel's
+                    // own layer, so it reaches the targets behind the panel.
+                    if (Physics.Raycast(ray, out Overhit, Mathf.Infinity, Physics.DefaultRaycastLayers & ~(1 << DragPanelObj.layer)))
                     {
                         Debug.Log(Overhit.collider.gameObject.name);
                         if (Overhit.collider.gameObject.tag.Contains(strDragTargetTag))
