@@ -161,11 +161,15 @@ public class LV3_Quiz_OX : MonoBehaviour
     public void HideExample(string strIndex)
     {
         int index = int.Parse(strIndex);
-        // With MoveTime of 0 or less nothing happens, so the object is never deactivated.
+        // With MoveTime of 0 or less the object is deactivated in place without moving.
         if (MoveTime > 0)
         {
             iTween.MoveTo(SelectObj_Array[index], iTween.Hash("position", HidePosition_Array[index].transform, "time", MoveTime, "easetype", MoveEaseType,
             "oncomplete", "HideSelectObjComplete", "oncompletetarget", this.gameObject, "oncompleteparams", SelectObj_Array[index]));
+        }
+        else
+        {
+            HideSelectObjComplete(SelectObj_Array[index]);
         }
     }
     /// <summary>
