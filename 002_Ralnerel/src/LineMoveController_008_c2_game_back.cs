@@ -261,9 +261,8 @@ public class LineMoveController_008_c2_game_back : MonoBehaviour
     {
         for ( int i = 0; i<MoveObjects.Length; i++)
         {
-            // This targets the template objects in MoveObjects, not the ring parents, so each
-            // template needs a CycleMove_008 component.
-            MoveObjects [i].GetComponent<CycleMove_008> ().MoveOriginalPos (MoveObject_EndPoints [i].position);
+            // This targets the ring parents in Cycles, which carry the CycleMove_008 component.
+            Cycles [i].GetComponent<CycleMove_008> ().MoveOriginalPos (MoveObject_EndPoints [i].position);
 
             yield return new WaitForSeconds ( moveObject_StopTime );
         }
