@@ -89,5 +89,8 @@ public class LoginCheckFlow : IPlatformFlow {
 			Ralnerel.RalnerelApplicationContext.GetConext().GetAccountManager().RemoveRalnerelAccount(this.ralnerelAccount.id);
 			FlowEnd(FlowName.popup_usage_agreement);
 		}
+		else {
+			FlowEnd(FlowName.popup_usage_agreement);
+		}
 	}
 }
