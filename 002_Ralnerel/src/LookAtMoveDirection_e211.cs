@@ -36,9 +36,8 @@ public class LookAtMoveDirection_e211 : MonoBehaviour {
 		{
 			if(isAirPlane == true)
 			{
-				// Airplanes use their current forward axis as the up hint; boats use their up
-				// axis.
-				transform.rotation = Quaternion.LookRotation(transform.position - lastPos, transform.forward );
+				// Airplanes use their current up axis as the up hint, as boats do.
+				transform.rotation = Quaternion.LookRotation(transform.position - lastPos, transform.up );
 			}
 			else if(isBoat == true)
 			{
