@@ -36,9 +36,9 @@ public class MatchAnimalHouseGameCon_E110_W1 : SHGameBase
 		GameObject[] tmp = GameObject.FindGameObjectsWithTag("DontDestroyObject");
 		if(tmp.Length > 0)
 		{
-			// Only the three names below fill a slot, so any other object with this tag leaves its
-			// slot null.
-			savedHouses = new GameObject[tmp.Length];
+			// Only the three names below fill a slot; a slot with no carried-over house keeps its
+			// dummy.
+			savedHouses = (GameObject[])dummyHouses.Clone();
 			for(int i = 0; i < tmp.Length; i++)
 			{	
 				Debug.Log(tmp[i].name);
