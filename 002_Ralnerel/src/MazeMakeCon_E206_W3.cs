@@ -126,8 +126,11 @@ public class MazeMakeCon_E206_W3 : MonoBehaviour {
 					Destroy(maze.transform.FindChild("CellBar" + mazeMakeCnt.ToString("00")).gameObject);
 				}
 				// The bar is removed here and then resumed through the previous entry. If it is
-				// the only entry, the list ends up empty and the index becomes -1.
+				// the only entry, the list ends up empty and generation stops.
 				cellBarInfoList.RemoveAt(cellBarInfoList.Count - 1);
+				if(cellBarInfoList.Count == 0) {
+					return;
+				}
 				MakeMaze(cellBarInfoList[cellBarInfoList.Count - 1]);
 			}
 		}
