@@ -77,6 +77,7 @@ public class MotionController_e103_w3 : MonoBehaviour {
 		}
 		else {
 			isMotionStart = false;
+			StopAllCoroutines();
 			ResetEffect();
 			
 			motionType = MOTION_TYPE.Non;
