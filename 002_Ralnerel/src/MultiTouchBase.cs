@@ -103,7 +103,10 @@ public class MultiTouchBase : MonoBehaviour {
                             isFailAction = true;
                             failActionItem.SendMessage("ActionStart");
                         }
-                        Debug.Log("target : " + target.name);
+                        if (target != null)
+                        {
+                            Debug.Log("target : " + target.name);
+                        }
                     }
                 }
             }
