@@ -270,6 +270,18 @@ public class ObjController_e108_w4_1 : MonoBehaviour {
 				}
 			}
 
+			else
+			{
+                if (isEFG)
+                {
+                    IsSelectedEFG(false);
+                }
+                else
+                {
+                    IsSelectedDeco(false);
+                }
+			}
+
 			// The drag ends on every release, even when the ray hits nothing, and the vase pulse
 			// is reset.
 			isMove = false;
