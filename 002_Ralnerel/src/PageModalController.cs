@@ -71,6 +71,7 @@ public class PageModalController : ViewController
 				popup.CloseView();
 			}
 		}
+		CheckDim();
 		CheckGoogleLog();
 	}
 	
