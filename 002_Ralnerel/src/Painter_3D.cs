@@ -27,10 +27,18 @@ public class Painter_3D : MonoBehaviour
 		public float opercityValue = 0.7f;
 		public Vector2 offSet = Vector2.zero;
 		public int checkTiming = 1;
+		private bool releasePending;
+		private bool releaseTick;
 	
 		void Start () 
 		{
 			Init();	
+		}
+		
+		void Update()
+		{
+			if(Input.GetMouseButtonUp(0))
+				releasePending = true;
 		}
 		
 		public void Init()
@@ -66,6 +74,8 @@ public class Painter_3D : MonoBehaviour
 		/// </summary>
 		void FixedUpdate()
 		{
+			releaseTick = releasePending;
+			releasePending = false;
 			for(int tempj =0 ; tempj<nSpeed ; tempj++)
 			{
 				FixedUpdateFun();
@@ -87,10 +97,11 @@ public class Painter_3D : MonoBehaviour
 					PaintBrushCol((int)pixelUV_Tex.x, (int)pixelUV_Tex.y, brushTexture);
 				}
 				
-				// Coverage is only counted on the tick the button is released, since each check
+				// Coverage is only counted on the first tick after the button is released, since each check
 				// scans every pixel of the texture.
-				if(isSuccessCheck && Input.GetMouseButtonUp(0))
+				if(isSuccessCheck && releaseTick)
 				{
+					releaseTick = false;
 					for(int i = 0 ; i < baseTexture_Tex.height; i++)
 					{
 						for(int j = 0 ; j < baseTexture_Tex.width; j++)
@@ -166,7 +177,7 @@ public class Painter_3D : MonoBehaviour
 				// lands off the finger.
 				Ray ray = camera.ScreenPointToRay(new Vector3(Input.mousePosition.x - offSet.x,Input.mousePosition.y + offSet.y,Input.mousePosition.z));
 				
-				if(Physics.Raycast(ray, out hit, Mathf.Infinity))
+				if(Physics.Raycast(ray, out hit, Mathf.Infinity) && hit.collider.gameObject == objectToBePainted)
 				{
 					// With checkTiming above 1, the hit position is refreshed only when the frame
 					// counter modulo checkTiming is 1; other frames repaint the last position.
