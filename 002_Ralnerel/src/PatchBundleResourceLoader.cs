@@ -198,6 +198,7 @@ public class PatchBundleResourceLoader : MonoBehaviour
             else
             {
                 PDebug.Log( "현재 내장된 에셋번들 파일이 최신 상태이다.=> 서버에서 Bundle Download 과정 PASS!!" );
+                SystemGlobal.downloadAssetBundleUrl = null;
             }
         }
         else
@@ -209,8 +210,9 @@ public class PatchBundleResourceLoader : MonoBehaviour
         if ( !string.IsNullOrEmpty( SystemGlobal.downloadAssetBundleUrl ) )
         {
             // The built-in bundle is released from the manager with its loaded objects (true)
-            // before the patched bundle loads.
-            AssetBundleManager.Unload(SystemGlobal.defaultAssetBundleUrl, 0, true);
+            // before the patched text bundle loads.
+            if ( prop.id == "text_asset" )
+                AssetBundleManager.Unload(SystemGlobal.defaultAssetBundleUrl, 0, true);
             // Wait for the Caching system to be ready
             while ( !Caching.ready )
             {
@@ -232,6 +234,8 @@ public class PatchBundleResourceLoader : MonoBehaviour
                 {
                     PDebug.LogError( "[ERROR!!] Can't download asset bundle File. Path: " + SystemGlobal.downloadAssetBundleUrl );
                     PDebug.LogError( "[ERROR!!!] WWW Error : " + www.error );
+                    if ( prop.id == "text_asset" )
+                        yield return StartCoroutine( LoadDefaultAssetBundle() );
                 }
                 
                 else
