@@ -20,6 +20,12 @@ public class PlayRotationRewardHistoryFlow : IPlatformFlow
 				{
 					PlayRotationRewardHistory(profileDatas[i].pf_id);
 				}
+				else
+				{
+					apiCallCount = apiCallCount-1;
+					if(apiCallCount==0)
+						FlowEnd(FlowName.report_data);
+				}
 			}
 		}
 		else
