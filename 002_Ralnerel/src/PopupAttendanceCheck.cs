@@ -185,8 +185,8 @@ public class PopupAttendanceCheck : PageModalView
 		else
 		{
 			Debug.LogError ("출석체크 보상 api 실패");
-			// On failure isClick is normally still false, so this CloseView call returns without
-			// closing the board.
+			// On failure the board is unlocked first, so this CloseView call closes it.
+			isClick = true;
 			CloseView();
 		}
 	}
