@@ -54,9 +54,13 @@ public class PopupController : ViewController {
     }
     public void Close()
     {
-        // GetTopPopup can return null when the stack is empty, so RemovePopup would throw on
-        // obj.Equals.
-        RemovePopup(taskManager.GetTopPopup());
+        // GetTopPopup can return null when the stack is empty, so RemovePopup is only called
+        // when a popup is on top.
+        PopupView top = taskManager.GetTopPopup();
+        if (top != null)
+        {
+            RemovePopup(top);
+        }
         
         CheckGoogleLog();
     }
