@@ -221,8 +221,13 @@ public class PopupInputCoupon : RalnerelPopupUIView
 	public void OnClickUseCoupon()
 	{
 		Debug.Log("OnClickUseCoupon");
-		// realCouponValue is only set on submit, so it holds the value from the last
-		// SubmitInputText call.
+		// realCouponValue is refreshed from the field here, so it holds the value currently shown.
+		CheckStrValue();
+		if (!checkCouponNumber)
+		{
+			CheckLoginButton();
+			return;
+		}
 		ApiRequestCouponUse request = new ApiRequestCouponUse(realCouponValue, ApiRequestCouponUseCallBack);
 		PritevioPlatform.PostRequest(request);
 	}
