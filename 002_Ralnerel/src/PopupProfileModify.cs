@@ -437,12 +437,13 @@ public class PopupProfileModify : PageModalView
         }
         else
         {
-            // On failure, imgUrl may be empty. The texture is still cached under that key.
-            ImageObjectPool.Add(apiResult.imgUrl, texture2D);
+            // On failure nothing is cached here, no toast is shown and the popup stays open.
+            Messenger.Broadcast("OnProfileDataChange");
+            PritevioPlatform.GetPopupManager().GetAlertController().NetworkErrorAlertPopup();
+            return;
         }
         Messenger.Broadcast("OnProfileDataChange");
-        // The "revised" toast appears only after the image upload finishes, whether or not it
-        // succeeded.
+        // The "revised" toast appears only after the image upload succeeds.
         CloseView();
 
         //토스트
