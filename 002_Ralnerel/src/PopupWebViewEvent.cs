@@ -396,13 +396,14 @@ public class PopupWebViewEvent : PopupUIView
 				}
 				if (buttonCount == 1)
 				{
-					// With two buttons only the second is re-enabled here; the first stays
-					// disabled.
+					// With two buttons both are re-enabled in the branch below.
 					this.buttonGobBundle[0].GetComponent<ButtonComponent>().SetEnableButtonColor(this.eventPopupData.buttonEventBundle[0].ParseColorStr());
 					this.buttonGobBundle[0].GetComponent<ButtonComponent>().ButtonEnable();
 				}
 				else if (buttonCount == 2)
 				{
+					this.buttonGobBundle[0].GetComponent<ButtonComponent>().SetEnableButtonColor(this.eventPopupData.buttonEventBundle[0].ParseColorStr());
+					this.buttonGobBundle[0].GetComponent<ButtonComponent>().ButtonEnable();
 					this.buttonGobBundle[1].GetComponent<ButtonComponent>().SetEnableButtonColor(this.eventPopupData.buttonEventBundle[1].ParseColorStr());
 					this.buttonGobBundle[1].GetComponent<ButtonComponent>().ButtonEnable();
 				}
