@@ -416,5 +416,43 @@ namespace Game.Tests
 				Assert.Equal(target == toy, GameObject.Find("Particle(Clone)") != null);
 			}
 		}
+
+		class PaintGame : MonoBehaviour
+		{
+			public int successes;
+			void SuccessPaint() { successes++; }
+		}
+
+		// The 3D painter: a stroke on the object, then the finger lifts; the covered pixels are counted once and
+		// the game hears of the success once.
+		[Fact]
+		public void A3DPainterReportsAPaintedObjectOnceForOneRelease()
+		{
+			var cam = Plain("Camera");
+			cam.AddComponent<Camera>();
+			var target = new GameObject("Wall");
+			target.transform.position = new Vector3(0f, 0f, 10f);
+			target.AddComponent<MeshCollider>();
+			target.AddComponent<MeshRenderer>();
+			var painter = cam.AddComponent<Painter_3D>();
+			painter.objectToBePainted = target;
+			painter.baseTexture_Tex = new Texture2D(8, 8);
+			painter.brushTexture = new Texture2D(2, 2);
+			for (int i = 0; i < 4; i++) painter.brushTexture.SetPixel(i % 2, i / 2, Color.white);
+			painter.colour = Color.red;
+			painter.brushOpacity = 1f;
+			painter.enableTough = painter.isSuccessCheck = true;
+			painter.nSpeed = 2;
+			var game = new GameObject("GameController").AddComponent<PaintGame>();
+			painter.gameController = game.gameObject;
+			cam.SetActive(true);
+
+			Input.SetMousePosition(new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Run(0.2f);
+			Input.SetMouseButton(0, false);
+			EngineLoop.Run(0.2f);
+			Assert.Equal(1, game.successes);
+		}
 	}
 }
