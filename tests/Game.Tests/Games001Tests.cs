@@ -41,6 +41,46 @@ namespace Game.Tests
 			Assert.Equal(new Color(0f, 0f, 0f, 0f), tex.GetPixel(16, 24));
 		}
 
+		// The colouring game with an idle guide: the guide hides while a finger paints and comes back once the
+		// finger lifts, also when it lifts off the picture.
+		[Fact]
+		public void IdleGuideComesBackAfterAStrokeThatEndsOffThePicture()
+		{
+			var picture = new GameObject("Picture");
+			picture.transform.position = new Vector3(0f, 0f, 10f);
+			picture.AddComponent<MeshCollider>();
+			picture.AddComponent<MeshRenderer>();
+			var timer = Plain("Timer").AddComponent<Ep105C3_WaitTimerChecker>();
+			timer.guideEffect = new GameObject("Guide");
+			timer.waitActionItem = new GameObject("Wait");
+			timer.waitDelayTime = 0.5f;
+			var cam = Plain("Camera");
+			cam.AddComponent<Camera>();
+			var p = cam.AddComponent<Ep105C3_Painter>();
+			p.baseTex = new Texture2D(16, 16);
+			p.obj_PaintPlane = picture;
+			p.obj_LinkPaintPlanes = new GameObject[0];
+			p.textures = new Texture2D[1];
+			p.drawColors = new[] { Color.red };
+			p.brush = new BrushTool_e203_w2 { width = 2f, hardness = 1f };
+			p.timerChecker = timer.gameObject;
+			p.bStart = true;
+			timer.gameObject.SetActive(true);
+			cam.SetActive(true);
+			var center = new Vector2(Screen.width / 2f, Screen.height / 2f);
+
+			Input.SetTouches(new Touch { position = center, phase = TouchPhase.Began });
+			EngineLoop.Step();
+			Assert.False(timer.guideEffect.activeSelf);
+			Input.SetTouches(new Touch { position = Vector2.zero, phase = TouchPhase.Moved });
+			EngineLoop.Step();
+			Input.SetTouches(new Touch { position = Vector2.zero, phase = TouchPhase.Ended });
+			EngineLoop.Step();
+			Input.SetTouches();
+			EngineLoop.Run(1f);
+			Assert.True(timer.guideEffect.activeSelf);
+		}
+
 		[Fact]
 		public void FarmGameIgnoresTapsWhileAnAnimalJumpsAndListensAgainAfter()
 		{
