@@ -41,6 +41,41 @@ namespace Game.Tests
 			Assert.Equal(new Color(0f, 0f, 0f, 0f), tex.GetPixel(16, 24));
 		}
 
+		// A prop with no texture of its own stands between the camera and the picture: a stroke over it still
+		// colours the picture behind it.
+		[Fact]
+		public void AStrokeOverAPropColoursThePictureBehindIt()
+		{
+			var picture = new GameObject("Picture");
+			picture.transform.position = new Vector3(0f, 0f, 10f);
+			picture.AddComponent<MeshCollider>();
+			picture.AddComponent<MeshRenderer>();
+			var prop = new GameObject("Prop");
+			prop.transform.position = new Vector3(0f, 0f, 5f);
+			prop.AddComponent<BoxCollider>();
+			var cam = Plain("Camera");
+			cam.AddComponent<Camera>();
+			var p = cam.AddComponent<Ep103C3_Painter>();
+			p.baseTex = new Texture2D(16, 16);
+			p.obj_PaintPlane = picture;
+			p.obj_LinkPaintPlanes = new GameObject[0];
+			p.obj_ClearPlanes = new GameObject[0];
+			p.textures = new Texture2D[2];
+			p.drawColors = new[] { Color.red };
+			p.brush = new BrushTool_103 { width = 2f, hardness = 1f };
+			p.bStart = true;
+			cam.SetActive(true);
+
+			Input.SetMousePosition(new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			Input.SetMousePosition(new Vector3(Screen.width / 2f + 10f, Screen.height / 2f, 0f));
+			EngineLoop.Step();
+			Input.SetMouseButton(0, false);
+			EngineLoop.Step();
+			Assert.Equal(Color.red, ((Texture2D)picture.renderer.material.mainTexture).GetPixel(8, 8));
+		}
+
 		// The colouring game with an idle guide: the guide hides while a finger paints and comes back once the
 		// finger lifts, also when it lifts off the picture.
 		[Fact]
