@@ -105,8 +105,10 @@ public class painter_e203_w2_2 : MonoBehaviour
 	public virtual void ResetData() {
 		// A copy is made so strokes never alter the baseTex asset itself; every linked plane gets
 		// this same copy, so one stroke shows on all of them.
+		Texture oldTex = (obj_PaintPlane != null) ? obj_PaintPlane.renderer.material.mainTexture : null;
 		clone_PaintTexture = (Texture2D)Instantiate(baseTex, new Vector3(0, 0, 0), Quaternion.identity);
 		if(obj_PaintPlane != null)	obj_PaintPlane.renderer.material.mainTexture = clone_PaintTexture;
+		if(oldTex != null && oldTex != clone_PaintTexture && oldTex.name.EndsWith("(Clone)"))	Destroy(oldTex);
 		if(obj_LinkPaintPlane != null)	obj_LinkPaintPlane.renderer.material.mainTexture = clone_PaintTexture;
 		// obj_LinkPaintPlanes must be assigned; a null array throws here, while an empty one skips
 		// the loop.
@@ -170,18 +172,16 @@ public class painter_e203_w2_2 : MonoBehaviour
 						break;
 					}
 			
-					// Only the texture for hit 0 is painted, so the paint plane must be the first
-					// object the ray meets.
-					if(index < textures.Length)
+					// The plane's texture goes into textures[0], whichever hit index found the plane.
+					if(textures.Length > 0)
 					{
-						textures[index] = (Texture2D)tempRenderer.material.mainTexture;
+						textures[0] = (Texture2D)tempRenderer.material.mainTexture;
 						
-						if(textures[index].format != TextureFormat.ARGB32 && textures[index].format != TextureFormat.RGB24)
+						if(textures[0].format != TextureFormat.ARGB32 && textures[0].format != TextureFormat.RGB24)
 						{
 							break;
 						}
 						
-						if(index == 0)
 						{						
 							textures[0]	= (Texture2D)tempRenderer.material.mainTexture;
 							
@@ -247,13 +247,12 @@ public class painter_e203_w2_2 : MonoBehaviour
 		
 				if(tempRenderer == null || tempRenderer.sharedMaterial == null || tempRenderer.sharedMaterial.mainTexture == null || tempMeshCollider == null) return;
 		
-				if(index < textures.Length)
+				if(textures.Length > 0)
 				{
-					textures[index] = (Texture2D)tempRenderer.material.mainTexture;
+					textures[0] = (Texture2D)tempRenderer.material.mainTexture;
 					
-					if(textures[index].format != TextureFormat.ARGB32 && textures[index].format != TextureFormat.RGB24) return;
+					if(textures[0].format != TextureFormat.ARGB32 && textures[0].format != TextureFormat.RGB24) return;
 					
-					if(index == 0)
 					{						
 						textures[0]	= (Texture2D)tempRenderer.material.mainTexture;
 						
