@@ -208,7 +208,7 @@ public class e111w2_Game1_Painter : MonoBehaviour {
 			// sit beside the finger.
 			Ray ray_Ray = camera.ScreenPointToRay(new Vector3(Input.mousePosition.x - offSet.x, Input.mousePosition.y + offSet.y, Input.mousePosition.z));
 			
-			if(Physics.Raycast(ray_Ray,out hit ,Mathf.Infinity)){
+			if(Physics.Raycast(ray_Ray,out hit ,Mathf.Infinity) && hit.collider.gameObject == objectToBePainted){
 
                 if (checkTiming > 1)
                 {
