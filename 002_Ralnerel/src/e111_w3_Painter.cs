@@ -164,7 +164,7 @@ public class e111_w3_Painter : MonoBehaviour {
             RaycastHit hit;
 			Ray ray_Ray = camera.ScreenPointToRay(new Vector3(Input.mousePosition.x - offSet.x, Input.mousePosition.y + offSet.y, Input.mousePosition.z));
 			
-			if(Physics.Raycast(ray_Ray,out hit,Mathf.Infinity)){
+			if(Physics.Raycast(ray_Ray,out hit,Mathf.Infinity) && hit.collider.gameObject == objectToBePainted){
                 if (checkTiming > 1)
                 {
                     // With checkTiming above 1 the UV is sampled only every checkTiming held
