@@ -144,7 +144,7 @@ public class e106_w1_game2_3DPainter : MonoBehaviour
         // is subtracted and y is added.
         Ray pixelShoot = camera.ScreenPointToRay(new Vector3(Input.mousePosition.x - this.offSet.x,Input.mousePosition.y + this.offSet.y,Input.mousePosition.z));
 
-        if (Physics.Raycast(pixelShoot, out hitPixel, Mathf.Infinity))
+        if (Physics.Raycast(pixelShoot, out hitPixel, Mathf.Infinity) && hitPixel.collider.gameObject == objectToBePainted)
         {
             Debug.DrawLine(pixelShoot.origin, hitPixel.point);
             if (baseTexture_Tex == null)
