@@ -149,7 +149,7 @@ public class e106_w2_game1_2DPainter : MonoBehaviour {
 		// the finger.
 		Ray ray = camera.ScreenPointToRay(new Vector3(Input.mousePosition.x - offSet.x, Input.mousePosition.y + offSet.y, Input.mousePosition.z));
 				
-		if(Physics.Raycast(ray, out hit, Mathf.Infinity))
+		if(Physics.Raycast(ray, out hit, Mathf.Infinity) && hit.collider.gameObject == objectToBePainted)
 		{
 			Debug.DrawLine(ray.origin, hit.point);
 			
