@@ -196,7 +196,7 @@ public class Auto_3DPainter : MonoBehaviour
 		// The offset shifts the ray from the finger to the crayon tip; x is subtracted and y added
 		// to match how the controllers build the offset.
 		Ray ray = camera.ScreenPointToRay (new Vector3 (Input.mousePosition.x - offSet.x, Input.mousePosition.y + offSet.y, 0));
-		if (Physics.Raycast (ray, out hit, Mathf.Infinity))
+		if (Physics.Raycast (ray, out hit, Mathf.Infinity) && hit.collider.gameObject == objectToBePainted)
 		{
 			Debug.DrawLine (ray.origin, hit.point);
 			
