@@ -126,7 +126,7 @@ public class ReviewE202C3_Painter : MonoBehaviour {
         RaycastHit _castInfo;
         Ray _camRay = camera.ScreenPointToRay(new Vector3(Input.mousePosition.x + Offset.x, Input.mousePosition.y + Offset.y, Input.mousePosition.z));
 
-        if (Physics.Raycast(_camRay, out _castInfo, Mathf.Infinity))
+        if (Physics.Raycast(_camRay, out _castInfo, Mathf.Infinity) && _castInfo.collider.gameObject == objectToBePainted)
         {
 			Debug.DrawLine(_camRay.origin, _castInfo.point);
             if (baseTexture_Tex == null)
