@@ -112,7 +112,7 @@ public class SanPainter : MonoBehaviour {
             RaycastHit hit;
             // Offset shifts the mouse point before the ray is cast, in screen pixels.
             Ray ray = camera.ScreenPointToRay(new Vector3(Input.mousePosition.x + Offset.x, Input.mousePosition.y + Offset.y, Input.mousePosition.z));
-            if (Physics.Raycast(ray, out hit, Mathf.Infinity)) {
+            if (Physics.Raycast(ray, out hit, Mathf.Infinity) && hit.collider.gameObject == objectToBePainted) {
                 Debug.DrawLine(ray.origin, hit.point);
                 if (baseTexture_Tex == null) {
                     return false;
