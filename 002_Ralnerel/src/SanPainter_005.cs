@@ -266,7 +266,7 @@ public class SanPainter_005 : MonoBehaviour
 		// Offset shifts the painting point away from the fingertip, as on touch down.
 		Ray _rayIn = camera.ScreenPointToRay(new Vector3(TouchAndDrag.GetScreenPoint().x+Offset.x,TouchAndDrag.GetScreenPoint().y+Offset.y,TouchAndDrag.GetScreenPoint().z));
 		
-		if(Physics.Raycast(_rayIn, out _hitOut, Mathf.Infinity))
+		if(Physics.Raycast(_rayIn, out _hitOut, Mathf.Infinity) && _hitOut.collider.gameObject == objectToBePainted)
 		{
 			Debug.DrawLine (_rayIn.origin, _hitOut.point);
 			
