@@ -185,7 +185,7 @@ public class SanPainter_e105 : MonoBehaviour {
 			+ Offset.x, Input.mousePosition.y 
 			+ Offset.y, Input.mousePosition.z));
 		
-		if (Physics.Raycast (ray, out _hit, Mathf.Infinity)) {
+		if (Physics.Raycast (ray, out _hit, Mathf.Infinity) && _hit.collider.gameObject == objectToBePainted) {
 			Debug.DrawLine (ray.origin, _hit.point);
 			
 			if (baseTexture_Tex_Used == null) {
