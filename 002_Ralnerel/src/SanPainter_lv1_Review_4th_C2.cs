@@ -148,7 +148,7 @@ public class SanPainter_lv1_Review_4th_C2 : MonoBehaviour {
 			// finger.
 			Ray miscRay = targetCam.ScreenPointToRay(new Vector3(Input.mousePosition.x + Offset.x, Input.mousePosition.y + Offset.y, Input.mousePosition.z));
 			RaycastHit hit;
-			if (Physics.Raycast(miscRay, out hit, Mathf.Infinity)) {
+			if (Physics.Raycast(miscRay, out hit, Mathf.Infinity) && hit.collider.gameObject == objectToBePainted) {
 				Debug.DrawLine (miscRay.origin, hit.point);
 				if (baseTexture_Tex_Used == null) {
 			
