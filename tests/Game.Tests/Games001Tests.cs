@@ -116,6 +116,45 @@ namespace Game.Tests
 			Assert.True(timer.guideEffect.activeSelf);
 		}
 
+		// A finger lifted over a blocker (a box tagged CollisionBox in front of the picture) still ends the stroke:
+		// the next stroke starts where it is put down, with no line from where the last one ended.
+		[Fact]
+		public void AStrokeEndedOverABlockerIsNotJoinedToTheNextStroke()
+		{
+			var picture = new GameObject("Picture");
+			picture.transform.position = new Vector3(0f, 0f, 10f);
+			picture.transform.localScale = new Vector3(8f, 8f, 1f);
+			picture.AddComponent<MeshCollider>();
+			picture.AddComponent<MeshRenderer>();
+			var blocker = new GameObject("Blocker");
+			blocker.tag = "CollisionBox";
+			blocker.transform.position = new Vector3(1f, 0f, 5f);
+			blocker.AddComponent<BoxCollider>();
+			var cam = Plain("Camera");
+			var camera = cam.AddComponent<Camera>();
+			var p = cam.AddComponent<painter>();
+			p.baseTex = new Texture2D(32, 32);
+			p.obj_PaintPlane = picture;
+			p.obj_LinkPaintPlanes = new GameObject[0];
+			p.textures = new Texture2D[1];
+			p.drawColors = new[] { Color.red };
+			p.brush = new BrushTool_e203_w2 { width = 1f, hardness = 1f };
+			p.bStart = true;
+			cam.SetActive(true);
+			Vector2 At(float x, float y) { return camera.WorldToScreenPoint(new Vector3(x, y, 9.5f)); }
+			void Touch(Vector2 point, TouchPhase phase) { Input.SetTouches(new Touch { position = point, phase = phase }); EngineLoop.Step(); }
+
+			Touch(At(-2f, 0f), TouchPhase.Began);
+			Touch(At(-1f, 0f), TouchPhase.Moved);
+			Touch(camera.WorldToScreenPoint(blocker.transform.position), TouchPhase.Ended);
+			Touch(At(-2f, 2f), TouchPhase.Began);
+			Touch(At(-2f, 2.5f), TouchPhase.Moved);
+			var tex = (Texture2D)picture.renderer.material.mainTexture;
+			Assert.Equal(Color.red, tex.GetPixel(12, 16));
+			Assert.Equal(Color.red, tex.GetPixel(8, 26));
+			Assert.NotEqual(Color.red, tex.GetPixel(10, 21));
+		}
+
 		[Fact]
 		public void FarmGameIgnoresTapsWhileAnAnimalJumpsAndListensAgainAfter()
 		{
