@@ -169,6 +169,26 @@ namespace Game.Tests
 			Assert.Null(PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup());
 		}
 
+		// An event's button that links to a category's learning objectives scrolls to the category, opens
+		// its map and then the objectives of its episodes.
+		[Fact]
+		public void AnEventLinkOpensTheLearningObjectivesOfItsCategory()
+		{
+			string events = Path.Combine(AppContext.BaseDirectory, "Content", "event", "ralnerel_event_popup.xml");
+			string shipped = File.ReadAllText(events);
+			File.WriteAllText(events, "<root><event_popup><condition>1</condition><expiration_date></expiration_date><img_id></img_id><image_url></image_url>"
+				+ "<invisible_popup_enable>0</invisible_popup_enable><invisible_popup_day>0</invisible_popup_day><platform_state_condition name=\"login\" value=\"0\"/>"
+				+ "<button action_type=\"type_event\" action=\"main_categorycard_episodemap_learningobjective\" action_detail=\"c02\" string_id=\"Btn_guest_event\" size=\"486\" pos_x=\"0\" color=\"255,255,255\"/></event_popup></root>");
+			try { Main(); }
+			finally { File.WriteAllText(events, shipped); }
+			Click(UnityEngine.Object.FindObjectOfType<PopupWebViewEvent>(), "OnClickLeftButton");
+			PopupLearningObjective objective = null;
+			Until(() => (objective = PritevioPlatform.GetPopupManager().GetPageModalController().GetCurrentPopup() as PopupLearningObjective) != null);
+			Assert.True(MainUIManager.instance.IsOpenEpisodeMap());
+			Assert.Equal(new[] { "e103", "e104" }, Array.ConvertAll(MainUIManager.instance.CategoryUIController.episodeMapController.GetComponentsInChildren<EpisodeCell>(), c => c.GetEpisodeData().ep_id));
+			Assert.Equal("e103", objective.listCenterObj[1].GetEpisodeData().ep_id);
+		}
+
 		// A Korean device (this machine's region) asks for push consent with the usage agreement; the
 		// parent's choice (the push box left unticked) is kept and the landing goes on to the main scene;
 		// a new install, logged in by the device's account without the agreement, asks in a popup of its own.
