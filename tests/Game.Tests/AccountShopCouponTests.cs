@@ -303,6 +303,23 @@ namespace Game.Tests
 			Run(() => AlertText() == "This coupon cannot be used.");
 		}
 
+		// A code entered, then corrected in the field before the tap: the code shown is the one used.
+		[Fact]
+		public void TheCouponCodeCorrectedInTheFieldIsTheOneUsed()
+		{
+			Boot();
+			SignUp("aunt@example.com", "secret12");
+			string code = NewCoupon();
+			PageCoupon page = (PageCoupon)PritevioPlatform.GetRalnerelPopupManager().GetRalnerelPageModalController().Show("Popup_Page_Coupon");
+			Click(page.gameObject, page, "OnClickAddCoupon");
+			PopupInputCoupon input = Shown<PopupInputCoupon>();
+			EnterCoupon(input, "ZZZZ2222ZZZZ2222");
+			Enter(input.inputCouponNumber, input, "GetInputBoxText", code);
+			Click(input.btnOk, input, "OnClickUseCoupon");
+			Run(() => AlertText() == "The coupon has been registered.");
+			Assert.Equal(code, PritevioPlatform.GetCouponManager().ListCouponData.Single().couponCode);
+		}
+
 		// Shop: a guest is warned before buying; a member's pass waits for the parents' lock (a wrong answer keeps
 		// it shut), goes to the store, which answers unpaid, so the purchase history brings no pass.
 		[Fact]
