@@ -53,6 +53,25 @@ namespace Game.Tests
 			Assert.Equal(new[] { "e103", "e104" }, Array.ConvertAll(categories.episodeMapController.GetComponentsInChildren<EpisodeCell>(), c => c.GetEpisodeData().ep_id));
 		}
 
+		// The row scrolled by a link to a far category keeps each card in its place once the map
+		// opened from it closes again.
+		[Fact]
+		public void TheCategoryRowKeepsItsCardsAfterTheMapCloses()
+		{
+			Main();
+			CategoryUIController categories = MainUIManager.instance.CategoryUIController;
+			DLAPageSelector.instance.GotoPage(DLAPageSelector.PageType.main_categorycard.ToString(), "c10");
+			EngineLoop.Run(2f);
+			Func<string[]> row = () => categories.categoryCardController.wrapContent.GetComponentsInChildren<CategoryCard>().Where(c => c.gameObject.activeInHierarchy).OrderBy(c => c.transform.localPosition.x).Select(c => c.categoryTitle.text).ToArray();
+			string[] shown = row();
+			Assert.Contains("Category 10", shown);
+			categories.OnClickCategory(Array.Find(categories.categoryCardController.wrapContent.GetComponentsInChildren<CategoryCard>(), c => c.categoryTitle.text == "Category 10"));
+			Assert.True(MainUIManager.instance.IsOpenEpisodeMap());
+			categories.CloseMapUI();
+			EngineLoop.Run(1f);
+			Assert.Equal(shown, row());
+		}
+
 		// After play: a chapter finished in the episode comes back in the play history on the main
 		// scene, and the map marks the episode as cleared.
 		[Fact]
