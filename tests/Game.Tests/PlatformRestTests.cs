@@ -169,6 +169,18 @@ namespace Game.Tests
 			Assert.Null(PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup());
 		}
 
+		// An empty event list on the content host opens no event, and the landing goes on to the main scene.
+		[Fact]
+		public void AnEmptyEventListOpensNoEventAndTheLandingGoesOn()
+		{
+			string events = Path.Combine(AppContext.BaseDirectory, "Content", "event", "ralnerel_event_popup.xml");
+			string shipped = File.ReadAllText(events);
+			File.WriteAllText(events, string.Empty);
+			try { Main(); }
+			finally { File.WriteAllText(events, shipped); }
+			Assert.Null(PritevioPlatform.GetPopupManager().GetPopupController().GetCurrentPopup());
+		}
+
 		// An event's button that links to a category's learning objectives scrolls to the category, opens
 		// its map and then the objectives of its episodes.
 		[Fact]
