@@ -30,10 +30,12 @@ public class Controller_ClickMove : MonoBehaviour
 	private bool bInput = true;
 	private GameObject targetObject;
 	private int findCount;
+	private bool[] bFoundAnswers;
 
 	void  Start ()
 	{
 		findCount = 0;
+		bFoundAnswers = new bool[answerItems.Length];
 	}
 	
 	void  Update ()
@@ -144,7 +146,11 @@ public class Controller_ClickMove : MonoBehaviour
 							actionItem_MoveCam.SendMessage("SetTarget",temp_CamPos,SendMessageOptions.DontRequireReceiver);
 							
 							
-							findCount++;
+							if(!bFoundAnswers[i])
+							{
+								bFoundAnswers[i] = true;
+								findCount++;
+							}
 							actionItem_FindItem.SendMessage("SetIndex",i,SendMessageOptions.DontRequireReceiver);
 							actionItem_FindItem.SendMessage("ActionStart",SendMessageOptions.DontRequireReceiver);
 							break;
