@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 // 게임 핵심 스크립트
@@ -37,6 +38,7 @@ public class Controller_ClickMove_E201_W4_ispy_key : MonoBehaviour
     
     // 찾은 값
     private int findCount;
+    private HashSet<GameObject> foundAnswers = new HashSet<GameObject>();
     
     // 터치 가능 기능
     private bool isTouchEnable;
@@ -98,10 +100,9 @@ public class Controller_ClickMove_E201_W4_ispy_key : MonoBehaviour
                 j++;
             }
             
-            // findCount is not tied to which answer was found. Tapping the same answer again also
-            // counts, if the caller allows it.
+            // Each answer raises findCount only the first time it is found.
             foreach(var i in answerItems) if(targetObject.name == i.name) {
-                findCount++;
+                if(foundAnswers.Add(i)) findCount++;
                 break;
             }
             
