@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Turns taps into success or fail cues for the hidden-item hunt and replays a wait cue after idle
@@ -22,6 +23,7 @@ public class e207w4_ControllerIspyGame : MonoBehaviour {
 
     private GameObject              temp_CamPos;
     private int                     findCount = 0;
+    private HashSet<GameObject>     foundItems = new HashSet<GameObject>();
     private float                   limitTime;
     private bool                    bTimerStart;
 
@@ -105,9 +107,8 @@ public class e207w4_ControllerIspyGame : MonoBehaviour {
                         temp_CamPos.transform.position += temp_CamPos.transform.right * 2;
                         moveCamera.SendMessage("SetTarget", temp_CamPos, SendMessageOptions.DontRequireReceiver);
 
-                        // Nothing stops counting the same item again, so repeated taps on one item
-                        // also advance findCount.
-                        findCount++;
+                        // Each item advances findCount only the first time it is found.
+                        if (foundItems.Add(check)) findCount++;
 
                         successActionItem.SendMessage("SetIndex", index, SendMessageOptions.DontRequireReceiver);
                         successActionItem.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
