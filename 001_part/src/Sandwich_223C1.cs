@@ -108,7 +108,7 @@ public class Sandwich_223C1 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Same ordering logic as IceCream_223C1.Shuffle. A value drawn for index i is always below i.
+	/// Same ordering logic as IceCream_223C1.Shuffle. A value drawn for index i is at most i.
 	/// </summary>
 	public virtual int[] Shuffle(int size)
 	{
@@ -128,7 +128,7 @@ public class Sandwich_223C1 : MonoBehaviour
 		num3 = 0;
 		while (num3 < array.Length)
 		{
-			num = UnityEngine.Random.Range(0, num3);
+			num = UnityEngine.Random.Range(0, num3 + 1);
 			num2 = array[num];
 			array[num] = array[num3];
 			array[num3] = num2;
