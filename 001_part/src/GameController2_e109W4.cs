@@ -189,7 +189,7 @@ public class GameController2_e109W4 : MonoBehaviour
 
     /// <summary>
     /// Returns the numbers 0..size-1 in a permuted order. Random.Range with int arguments excludes
-    /// its upper bound, so i is never swapped with itself (i = 0 only swaps with 0).
+    /// its upper bound, so the bound is i + 1 and i may stay in place.
     /// </summary>
     public virtual int[] Shuffle(int size)
     {
@@ -203,8 +203,8 @@ public class GameController2_e109W4 : MonoBehaviour
         }
         for (int i = 0; i < array.Length; i++)
         {
-            // Example with i = 3: rand is one of 0, 1 or 2.
-            rand = Random.Range(0, i);
+            // Example with i = 3: rand is one of 0, 1, 2 or 3.
+            rand = Random.Range(0, i + 1);
             tmp = array[rand];
             array[rand] = array[i];
             array[i] = tmp;
