@@ -119,7 +119,7 @@ public class QuestionManager_e109W2G1 : MonoBehaviour
 		int buff;
 		for(I = 0; I < size; I ++) a[I] = I;
 		for(I = 0; I < a.Length; I ++){
-			rand = Random.Range(0, I);
+			rand = Random.Range(0, I + 1);
 			buff = a[rand];
 			a[rand] = a[I];
 			a[I] = buff;
