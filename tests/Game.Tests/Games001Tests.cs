@@ -216,5 +216,34 @@ namespace Game.Tests
 			Assert.Equal(1, mgr.successCount);
 			Assert.Equal(0, mgr.failCount);
 		}
+
+		[Fact]
+		public void KeyGameRefusesAKeyDroppedAwayFromTheLockItPassedOver()
+		{
+			var game = Plain("Game").AddComponent<GameController_235C1G2>();
+			game.touchSound = Plain("TouchSound");
+			game.failSound = Plain("FailSound");
+			game.ui_mouseOver = new[] { Plain("OverTri"), Plain("OverSquare"), Plain("OverCircle") };
+			game.lockCenterPoint = new[] { new GameObject("KeyTri").transform };
+			game.dialogFail = new[] { Plain("Fail") };
+			game.dialogSuccess = new[] { Plain("Success") };
+			game.dialogEnd = Plain("End");
+			var key = new GameObject("KeyTri").AddComponent<Key_235C1G2>();
+			key.successKey = Plain("SuccessKey");
+			key.baseTransform = new GameObject("Base").transform;
+			key.baseTransform.position = key.transform.position = new Vector3(3f, 0f, 0f);
+
+			game.HitObject(key.transform);
+			key.transform.position = new Vector3(0.1f, 0f, 0f);
+			game.DragObject(key.transform);  // over the lock: its highlight shows
+			Assert.True(game.ui_mouseOver[0].activeSelf);
+			key.transform.position = new Vector3(2f, 0f, 0f);
+			game.DragObject(key.transform);  // and away from it again
+			Assert.False(game.ui_mouseOver[0].activeSelf);
+			game.ActionObject(key.transform);
+
+			Assert.False(key.successKey.activeSelf);
+			Assert.True(game.dialogFail[0].activeSelf);
+		}
 	}
 }
