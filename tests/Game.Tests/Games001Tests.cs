@@ -245,5 +245,30 @@ namespace Game.Tests
 			Assert.False(key.successKey.activeSelf);
 			Assert.True(game.dialogFail[0].activeSelf);
 		}
+
+		[Fact]
+		public void SpotGameShowsTheEndDialogAfterItsThirdStage()
+		{
+			var root = Plain("Game");
+			var game = root.AddComponent<GameController_208C3_1>();
+			game.stage = new[] { Plain("S0"), Plain("S1"), Plain("S2"), Plain("S3") };
+			game.stageEnd = new[] { Plain("E0"), Plain("E1"), Plain("E2"), Plain("E3") };
+			game.waitingDialog = Plain("Waiting");
+			game.endDialog = Plain("End");
+			root.SetActive(true);
+			EngineLoop.Step();  // eSetup -> eStartStage
+			EngineLoop.Step();  // the first stage
+			for (int i = 0; i < 2; i++)
+			{
+				game.Set_eStartStage();  // as each stage's end does
+				EngineLoop.Step();
+			}
+			Assert.False(game.endDialog.activeSelf);
+
+			game.Set_eStartStage();  // after the third stage
+			EngineLoop.Step();
+			EngineLoop.Step();
+			Assert.True(game.endDialog.activeSelf);
+		}
 	}
 }
