@@ -270,5 +270,17 @@ namespace Game.Tests
 			EngineLoop.Step();
 			Assert.True(game.endDialog.activeSelf);
 		}
+
+		[Fact]
+		public void TicketShakerReturnsOnceEveryTicketIsTaken()
+		{
+			var shaker = Plain("Shaker").AddComponent<e201w3g3_Shaker>();
+			shaker.shakeObject = new[] { new GameObject("Ticket0"), new GameObject("Ticket1") };
+			foreach (var ticket in shaker.shakeObject)
+				ticket.AddComponent<e201w3g3_Applebool>().SetBool();  // as a tap on it does
+
+			// The idle check sends ActionStart; it must come back rather than freeze the game.
+			Assert.True(System.Threading.Tasks.Task.Run(() => shaker.ActionStart()).Wait(5000));
+		}
 	}
 }
