@@ -282,5 +282,43 @@ namespace Game.Tests
 			// The idle check sends ActionStart; it must come back rather than freeze the game.
 			Assert.True(System.Threading.Tasks.Task.Run(() => shaker.ActionStart()).Wait(5000));
 		}
+
+		[Fact]
+		public void TreasureHuntEndsOnlyOnceEveryAnswerIsFound()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.tag = "MainCamera";
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var answers = new[] { new GameObject("Answer0"), new GameObject("Answer1") };
+			answers[1].transform.position = new Vector3(0f, 20f, 0f);  // out of sight for now
+			foreach (var answer in answers)
+			{
+				answer.tag = "CollisionBox";
+				answer.AddComponent<BoxCollider>();
+			}
+			var game = new GameObject("Game").AddComponent<Controller_ClickMove_E201_w4_treasure>();
+			game.actionItem_MoveCam = new GameObject("MoveCam");
+			game.actionItem_FindItem = new GameObject("FindItem");
+			game.actionItem_FindItemEnding = Plain("FindItemEnding");
+			game.actionItem_Ending = Plain("Ending");
+			game.interactionItems = new GameObject[0];
+			game.answerItems = answers;
+			game.temp_CamPos = new GameObject("CamPos");
+			game.SetOnClick();
+			var center = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+
+			for (int i = 0; i < 2; i++)
+			{
+				Click(center);  // the first answer, twice
+				game.SetTargetCamera();  // as the camera does on arrival
+			}
+			Assert.False(game.actionItem_FindItemEnding.activeSelf);
+
+			answers[0].transform.position = answers[1].transform.position;
+			answers[1].transform.position = Vector3.zero;
+			Click(center);
+			game.SetTargetCamera();
+			Assert.True(game.actionItem_FindItemEnding.activeSelf);
+		}
 	}
 }
