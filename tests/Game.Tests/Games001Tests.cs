@@ -320,5 +320,43 @@ namespace Game.Tests
 			game.SetTargetCamera();
 			Assert.True(game.actionItem_FindItemEnding.activeSelf);
 		}
+
+		[Fact]
+		public void HippoGameTakesADragOnceItsQuestionAsksForOne()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, -100f, -10f);
+			var grass = new GameObject("grass_Big");
+			grass.transform.position = new Vector3(1.5f, -100f, 0f);
+			grass.AddComponent<BoxCollider>();
+			var root = Plain("Game");
+			root.AddComponent<AudioSource>();
+			var game = root.AddComponent<ep202C2_Game_Controller2>();
+			game.targetCamera = cam;
+			game.hippo = new[] { new GameObject("Hippo0"), new GameObject("Hippo1"), new GameObject("Hippo2") };
+			game.stage = new[] { new GameObject("Stage0"), new GameObject("Stage1"), new GameObject("Stage2") };
+			game.eat_Animation = new[] { Plain("Eat0"), Plain("Eat1"), Plain("Eat2") };
+			game.question_Scene = new[] { Plain("Question0"), Plain("Question1"), Plain("Question2") };
+			game.success_Step2_Dialog = Plain("Done");
+			game.selectFail = Plain("Fail");
+			game.successSound = Plain("SuccessSound");
+			game.effect01 = Plain("Effect");
+			root.SetActive(true);
+			EngineLoop.Run(1.2f);
+			Assert.True(game.question_Scene[0].activeSelf);
+			game.Set_eTouchListner();  // as the question scene does once it has asked
+			EngineLoop.Run(1f);
+
+			// x 1.5 at depth 10: 640 + 640 * 1.5 / (10 * tan 30° * 16/9) = 733.5 px
+			Input.SetMousePosition(new Vector3(733f, Screen.height / 2f, 0f));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			Input.SetMousePosition(new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));  // to the hippo's mouth
+			EngineLoop.Step();
+			Input.SetMouseButton(0, false);
+			EngineLoop.Step();
+			EngineLoop.Run(0.5f);
+			Assert.True(game.eat_Animation[0].activeSelf);
+		}
 	}
 }
