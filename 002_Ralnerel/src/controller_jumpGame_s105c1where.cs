@@ -32,7 +32,7 @@ public class controller_jumpGame_s105c1where : MonoBehaviour
 	public bool bSuccessBox;
 	public string next_SceneName = "episode13_chapter2a";
 	public float speed_Pritevio = 1.0f;
-	float speed_Boots = 1.0f;
+	float[] speed_members = new float[5];
 	float distance;
 	int membersCount = 2;
 
@@ -137,22 +137,22 @@ public class controller_jumpGame_s105c1where : MonoBehaviour
 		
 			if(distance >= 2.0f)
 			{
-				speed_Boots = speed_Pritevio * 5.0f;
-				actors[i + 1].MoveTo(pos_End.position, speed_Boots, null);
+				speed_members[i + 1] = speed_Pritevio * 5.0f;
+				actors[i + 1].MoveTo(pos_End.position, speed_members[i + 1], null);
 			}
 			else if (distance < 2.0f && distance >= 0.7f)
 			{
-				speed_Boots = speed_Pritevio * 2.0f;
-				actors[i + 1].MoveTo(pos_End.position, speed_Boots, null);
+				speed_members[i + 1] = speed_Pritevio * 2.0f;
+				actors[i + 1].MoveTo(pos_End.position, speed_members[i + 1], null);
 			}
 			else if(distance < 0.7f)
 			{
 				// Resets only after a catch-up speed was set, so MoveTo is not reissued every tick
 				// at normal speed.
-				if(speed_Boots == speed_Pritevio * 2 || speed_Boots == speed_Pritevio * 5)
+				if(speed_members[i + 1] == speed_Pritevio * 2 || speed_members[i + 1] == speed_Pritevio * 5)
 				{
-					speed_Boots = speed_Pritevio;
-					actors[i + 1].MoveTo(pos_End.position, speed_Boots, null);
+					speed_members[i + 1] = speed_Pritevio;
+					actors[i + 1].MoveTo(pos_End.position, speed_members[i + 1], null);
 				}
 			}
 		}
@@ -186,7 +186,7 @@ public class controller_jumpGame_s105c1where : MonoBehaviour
 	{
 		if(ui_Camera != null)
 		{
-			if(Input.GetKey(KeyCode.Mouse0) && Input.GetMouseButton(0))
+			if(Input.GetKeyDown(KeyCode.Mouse0) && Input.GetMouseButtonDown(0))
 			{
 				if(bIsTutorial)
 					return;
