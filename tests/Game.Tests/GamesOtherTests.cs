@@ -454,5 +454,37 @@ namespace Game.Tests
 			EngineLoop.Run(0.2f);
 			Assert.Equal(1, game.successes);
 		}
+
+		// The picking game: an item tapped again counts once, so the game ends only when every item is picked.
+		[Fact]
+		public void AnItemTappedAgainCountsOnceAndTheGameEndsWhenEveryItemIsPicked()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("TouchManager").AddComponent<E101W1_TouchManager>();
+			game.cam = cam;
+			game.checkItem = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				game.checkItem[i] = new GameObject("Apple" + i);
+				game.checkItem[i].transform.position = new Vector3(2f * i - 2f, 0f, 0f);
+				game.checkItem[i].AddComponent<BoxCollider>();
+				game.checkItem[i].AddComponent<Rigidbody>().isKinematic = true;
+			}
+			game.boots = new GameObject("Boots");
+			game.successActionItem = game.waitActionItem = game.countActionItem = new GameObject("ActionItem");
+			game.endActionItem = new GameObject("EndAction");
+			game.endActionItem.AddComponent<RandomShowScene>().scene = new[] { Plain("End") };
+			game.touchWaitEffect = new GameObject[0];
+			game.successEffect = Plain("SuccessEffect");
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			foreach (int i in new[] { 0, 0, 0, 1 }) Tap(cam.WorldToScreenPoint(game.checkItem[i].transform.position));
+			GameObject end = game.endActionItem.GetComponent<RandomShowScene>().scene[0];
+			Assert.False(end.activeSelf);
+			Tap(cam.WorldToScreenPoint(game.checkItem[2].transform.position));
+			Assert.True(end.activeSelf);
+		}
 	}
 }
