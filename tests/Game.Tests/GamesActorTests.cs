@@ -138,5 +138,34 @@ namespace Game.Tests
 			Assert.False(start.activeSelf);
 			Assert.True(game.induceEff.activeSelf);
 		}
+
+		// The running game's path choice: a path that has no last-time speech takes the tap on the right way.
+		[Fact]
+		public void APathWithoutTheLastTimeSpeechTakesTheTapOnTheRightWay()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var choose = Plain("choosePath01").AddComponent<ChoosePath_107_C3>();
+			choose.tempCamera = cam;
+			choose.gameCamera_showPath = Plain("ShowPathCam").AddComponent<ActorCam>();
+			choose.correctScene = Plain("Correct");
+			choose.wrongScene = Plain("Wrong");
+			choose.runningGame = Plain("RunningGame");
+			choose.runningGame.AddComponent<RunningGame_107_C3>();
+			choose.pritevio = new GameObject("Pritevio").AddComponent<ActorChar>();
+			choose.boots = new GameObject("Boots").AddComponent<ActorChar>();
+			choose.balloon = new GameObject("Balloon").AddComponent<ActorObject>();
+			choose.fake_balloon = new GameObject("FakeBalloon");
+			var area = new GameObject("touchArea01");
+			area.transform.parent = choose.transform;
+			area.AddComponent<BoxCollider>();
+			choose.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			Tap(cam.WorldToScreenPoint(area.transform.position));
+			Assert.True(choose.correctScene.activeSelf);
+			Assert.False(choose.gameObject.activeSelf);
+		}
+
 	}
 }
