@@ -167,5 +167,36 @@ namespace Game.Tests
 			Assert.False(choose.gameObject.activeSelf);
 		}
 
+		// The birds' race: a tap speeds the race up once, however many frames the finger stays down.
+		[Fact]
+		public void ATapHeldDownSpeedsTheRaceUpOnce()
+		{
+			var cam = new GameObject("UICamera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			new GameObject("CheckItem").AddComponent<BoxCollider>();
+			var race = Plain("RaceGame").AddComponent<Controller_RaceGame_Birds>();
+			race.ui_Camera = cam;
+			race.actor_birds = new ActorBase[] { new GameObject("Bird").AddComponent<ActorObject>() };
+			race.actor_Pritevio = new GameObject("Pritevio").AddComponent<ActorChar>();
+			race.actor_Boots = new GameObject("Boots").AddComponent<ActorChar>();
+			race.pos_end_birds = new[] { new GameObject("BirdsEnd").transform };
+			race.pos_end_Pritevio = race.pos_end_Boots = race.pos_end_birds[0];
+			race.pos_end_birds[0].position = new Vector3(100f, 0f, 0f);
+			race.obj_Cam = new GameObject("GameCam");
+			race.pos_reset_lookat = new GameObject("LookAt");
+			race.repeatDialogue = Plain("Repeat");
+			race.Sand_dust_effect = Plain("SandDust");
+			race.EndActionItem = new GameObject("EndAction");
+			race.sound_touch = race.gameObject.AddComponent<AudioSource>();
+			race.gameObject.SetActive(true);
+			EngineLoop.Run(0.6f);
+
+			Input.SetMousePosition(cam.WorldToScreenPoint(Vector3.zero));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Run(0.2f);
+			Input.SetMouseButton(0, false);
+			EngineLoop.Step();
+			Assert.Equal(0.54f, race.speed_birds, 3);
+		}
 	}
 }
