@@ -86,6 +86,7 @@ public class e211_W3_GameManager : MonoBehaviour {
             {
 				if(Input.touches[Input.touchCount - 1].phase.Equals(TouchPhase.Began))
 				{
+					CurrentTouch = Input.touches[Input.touchCount - 1];
 					TouchCheck(Input.touches[Input.touchCount-1].position);
 				}
 			}
