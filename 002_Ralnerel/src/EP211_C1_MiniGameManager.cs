@@ -86,6 +86,7 @@ public string o___________o2 = "------------------------";
 			if (!isDrag) {		
 				if (!Application.isEditor && 0 < Input.touchCount) {
 		            if (Input.touches[Input.touchCount-1].phase.Equals(TouchPhase.Began)) {
+		            	CurrentTouch = Input.touches[Input.touchCount-1];
 		            	TouchCheck(Input.touches[Input.touchCount-1].position);
 		            }
 				} else if (Application.isEditor && Input.GetMouseButtonDown(0)) {
