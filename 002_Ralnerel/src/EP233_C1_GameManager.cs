@@ -106,6 +106,7 @@ public class EP233_C1_GameManager : MonoBehaviour {
 				// Only the newest touch can start a selection; earlier fingers already on screen
 				// are ignored for Began.
 				if( Input.touches[Input.touchCount-1].phase.Equals(TouchPhase.Began) == true ) {
+					CurrentTouch = Input.touches[Input.touchCount-1];
 					TouchCheck(Input.touches[Input.touchCount-1].position );
 				}
 			}
@@ -115,8 +116,7 @@ public class EP233_C1_GameManager : MonoBehaviour {
 			
 			if( Application.isEditor == false ) {
 				for( int i = 0; i < Input.touchCount; i++ ) {
-					// CurrentTouch is never assigned here, so this matches whichever touch carries
-					// the default fingerId.
+					// Drag and release follow the finger whose press began the selection.
 					if( Input.touches[i].fingerId == CurrentTouch.fingerId ) {
 						if( Input.touches[i].phase.Equals(TouchPhase.Moved) == true ) {
 							TouchDrag(Input.touches[i].position);
