@@ -106,6 +106,7 @@ public class EP233_C2_GameManager : MonoBehaviour
 				// earlier finger is ignored.
 				if( Input.touches[Input.touchCount-1].phase.Equals( TouchPhase.Began ) )
 				{
+					CurrentTouch = Input.touches[Input.touchCount-1];
 					TouchCheck( Input.touches[Input.touchCount-1].position );
 				}
 			}
@@ -119,8 +120,7 @@ public class EP233_C2_GameManager : MonoBehaviour
 			// 터치 드래그
 			if( !Application.isEditor )
 			{
-				// CurrentTouch is never assigned, so this matches whichever finger has the default
-				// fingerId.
+				// Drag and release follow the finger whose press began the touch.
 				for( int i=0; i<Input.touchCount; i++ )
 				{
 					if( Input.touches[i].fingerId == CurrentTouch.fingerId )
