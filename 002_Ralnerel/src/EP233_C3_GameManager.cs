@@ -146,6 +146,7 @@ public class EP233_C3_GameManager : MonoBehaviour {
                     // Began check.
                     if (Input.touches[Input.touchCount - 1].phase.Equals(TouchPhase.Began))
                     {
+                        CurrentTouch = Input.touches[Input.touchCount - 1];
                         TouchCheck(Input.touches[Input.touchCount - 1].position);
                     }
                 }
