@@ -188,8 +188,8 @@ public class EP233_C1_Controller_Tree : MonoBehaviour
 
         CheckDragTime += Time.deltaTime;
 
-        // Once isShow is set it stays set until CheckEnd, so the success line and ShowCoconuts are
-        // sent again every drag frame.
+        // Once isShow is set it stays set until CheckEnd, so ShowCoconuts is sent again every drag
+        // frame. The success line is sent only when no drop wave is running.
         if (CheckDragTime >= DragTime && !isShow)
         {
             isShow = true;
@@ -206,7 +206,10 @@ public class EP233_C1_Controller_Tree : MonoBehaviour
             }
             else
             {
-                DialogManager.SendMessage("Play_CS_Success", SendMessageOptions.DontRequireReceiver);
+                if (!isCreate)
+                {
+                    DialogManager.SendMessage("Play_CS_Success", SendMessageOptions.DontRequireReceiver);
+                }
                 ShowCoconuts();
             }
         }
