@@ -75,7 +75,7 @@ public class e207w4_AgentPritevio : MonoBehaviour{
                 vTemp.y += 0.2f;
                 vTemp.z -= 0.1f;
             }
-            Quaternion rotation = new Quaternion(0, 0, 0, 0);
+            Quaternion rotation = Quaternion.identity;
             particleClone = Instantiate(particle, vTemp, rotation);
             ///////////////////////  for run position     ////////////////////
             itemInfo = hit.transform.gameObject.GetComponent<ItemInfo>();
@@ -89,7 +89,7 @@ public class e207w4_AgentPritevio : MonoBehaviour{
         }
         else
         {
-            Quaternion rotation = new Quaternion(0, 0, 0, 0);
+            Quaternion rotation = Quaternion.identity;
             particleClone = Instantiate(particle, hit.point, rotation);
         }
 
