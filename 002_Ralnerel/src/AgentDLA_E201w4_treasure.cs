@@ -77,7 +77,7 @@ public class AgentDLA_E201w4_treasure : MonoBehaviour
                     effectPosition.z -= 0.1f;
                 }
 
-                Quaternion effectRotation = new Quaternion(0, 0, 0, 0);
+                Quaternion effectRotation = Quaternion.identity;
 
                 particleClone = Instantiate(particle, effectPosition, effectRotation);
 
@@ -91,7 +91,7 @@ public class AgentDLA_E201w4_treasure : MonoBehaviour
             }
             else
             {
-                Quaternion effectRotation = new Quaternion(0, 0, 0, 0);
+                Quaternion effectRotation = Quaternion.identity;
 
                 particleClone = Instantiate(particle, cameraRayHit.point, effectRotation);
             }
