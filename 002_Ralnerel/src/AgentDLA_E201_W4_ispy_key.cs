@@ -81,8 +81,7 @@ public class AgentDLA_E201_W4_ispy_key : MonoBehaviour
                     effectPosition.z -= 0.1f;
                 }
 
-                // An all-zero quaternion is not a normalized rotation.
-                Quaternion effectRotation = new Quaternion(0, 0, 0, 0);
+                Quaternion effectRotation = Quaternion.identity;
 
                 particleClone = Instantiate(particle, effectPosition, effectRotation);
 
@@ -99,7 +98,7 @@ public class AgentDLA_E201_W4_ispy_key : MonoBehaviour
             }
             else
             {
-                Quaternion effectRotation = new Quaternion(0, 0, 0, 0);
+                Quaternion effectRotation = Quaternion.identity;
 
                 particleClone = Instantiate(particle, cameraRayHit.point, effectRotation);
 
