@@ -57,7 +57,7 @@ public class SimpleAgent_DLA : MonoBehaviour {
 					Destroy(particleClone);
 					particleClone=null;
 			}
-			Quaternion rt=new Quaternion(0,0,0,0);
+			Quaternion rt=Quaternion.identity;
 			if(particle!=null){
 				Vector3 pos;
 				// On a CollisionBox, the effect sits on the box's top centre instead of the raw
