@@ -61,7 +61,7 @@ public class EP221_C2_AgentDLA: MonoBehaviour {
 				Vector3 pos = hit.transform.position;
 				pos.y += 0.7f;
 				pos.z -= 0.2f;
-				Quaternion q = new Quaternion(0f, 0f, 0f, 0f);
+				Quaternion q = Quaternion.identity;
 				particleClone = Instantiate(particle, pos, q);
 				
 				agent.destination = hit.transform.position;
