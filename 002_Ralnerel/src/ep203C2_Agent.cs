@@ -90,7 +90,7 @@ public class ep203C2_Agent : MonoBehaviour {
                         break;
                 }
 
-                Quaternion targetRotation = new Quaternion(0f, 0f, 0f, 0f);
+                Quaternion targetRotation = Quaternion.identity;
                 particleClone = Instantiate(particle, collider_position, targetRotation);
                 itemInfo = hit.transform.gameObject.GetComponent<ItemInfo>();
                 // If the item names its own destination transform, the agent walks there instead
@@ -102,7 +102,7 @@ public class ep203C2_Agent : MonoBehaviour {
             }
             else
             {
-                Quaternion targetRotation = new Quaternion(0f, 0f, 0f, 0f);
+                Quaternion targetRotation = Quaternion.identity;
                 particleClone = Instantiate(particle, hit.point, targetRotation);
             }
 
