@@ -486,5 +486,23 @@ namespace Game.Tests
 			Tap(cam.WorldToScreenPoint(game.checkItem[2].transform.position));
 			Assert.True(end.activeSelf);
 		}
+
+		// The battery game: when the first drawer's batteries are all changed, the stage-clear line for that
+		// first drawer plays.
+		[Fact]
+		public void TheFirstDrawerChangedPlaysTheFirstStageClearLine()
+		{
+			var se = new GameObject("SEManager").AddComponent<EP232_C3_SEManager>();
+			se.CS_StageClearCount = Plains("StageClear", 3);
+			var game = new GameObject("GameManager").AddComponent<EP232_C3_GameManager>();
+			game.SEManager = se.gameObject;
+			var drawer = Plain("Drawer0").AddComponent<EP232_C3_BatteryDrawer>();
+			drawer.GameManager = game.gameObject;
+			game.BatteryDrawers = new[] { drawer.gameObject };
+			EngineLoop.Step();
+
+			drawer.EndChangeBattery();  // as the drawer does once its last battery is in
+			Assert.True(se.CS_StageClearCount[0].activeSelf);
+		}
 	}
 }
