@@ -504,5 +504,57 @@ namespace Game.Tests
 			drawer.EndChangeBattery();  // as the drawer does once its last battery is in
 			Assert.True(se.CS_StageClearCount[0].activeSelf);
 		}
+
+		// The thorn game: a thorn once pulled out is done; swiping the same thorn again neither hides another
+		// scar nor clears the game.
+		[Fact]
+		public void APulledThornCannotBePulledAgainToClearTheGame()
+		{
+			var cam = new GameObject("UICamera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("MiniGameManager").AddComponent<EP230_C2_MiniGameManager>();
+			game.MainCamera = new GameObject("MainCamera");
+			game.SecondCameraPosition = new GameObject("SecondView").transform;
+			game.CS_Guides = Plains("Guide", 2);
+			game.CS_Clear = Plain("Clear");
+			game.CS_Hints = Plains("Hint", 1);
+			game.CS_Success = Plains("Success", 1);
+			game.GuideHand = Plain("GuideHand");
+			game.Dragon = new GameObject("Dragon");
+			game.Thorns = new GameObject[6];
+			game.Scars = new GameObject[6];
+			for (int i = 0; i < 6; i++)
+			{
+				game.Thorns[i] = new GameObject("Thorn" + i);
+				game.Thorns[i].transform.position = new Vector3(1.5f * i - 4f, 0f, 0f);
+				game.Thorns[i].AddComponent<BoxCollider>();
+				game.Thorns[i].tag = "CollisionBox";
+				game.Scars[i] = new GameObject("Scar" + i);
+			}
+			game.Eff_Touch = Plains("TouchEff", 6);
+			game.Eff_Clear = Plain("ClearEff");
+			game.SE_Touch = game.SE_Clear = game.SE_Thorn = new GameObject("Sound");
+			game.SE_Touch.AddComponent<AudioSource>();
+			game.UICamera = cam;
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.CS_Guides[0].SetActive(false);  // as each guide cut does when it ends
+			EngineLoop.Run(1.1f);
+			game.CS_Guides[1].SetActive(false);
+			EngineLoop.Step();
+
+			Vector2 point = cam.WorldToScreenPoint(game.Thorns[0].transform.position);
+			for (int pull = 0; pull < 6; pull++)
+			{
+				Tap(point);
+				Input.SetTouches(new Touch { position = point + new Vector2(0f, 20f), phase = TouchPhase.Moved });
+				EngineLoop.Step();
+				Input.SetTouches(new Touch { position = point + new Vector2(0f, 20f), phase = TouchPhase.Ended });
+				EngineLoop.Run(5f);
+			}
+			Assert.False(game.Scars[5].activeSelf);
+			Assert.True(game.Scars[4].activeSelf);
+			Assert.False(game.CS_Clear.activeSelf);
+		}
 	}
 }
