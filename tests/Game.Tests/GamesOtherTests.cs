@@ -556,5 +556,27 @@ namespace Game.Tests
 			Assert.True(game.Scars[4].activeSelf);
 			Assert.False(game.CS_Clear.activeSelf);
 		}
+
+		// The xylophone game: the first round is set up as the game starts, even where the controller starts
+		// before its data manager: the correct example and a wrong one are placed.
+		[Fact]
+		public void TheFirstXylophoneRoundIsSetUpWhenTheControllerStartsFirst()
+		{
+			var game = Plain("ControllerGame").AddComponent<Ep139C201_ControllerGame>();
+			game.actionItemPlayer = new GameObject("ActionItemPlayer");
+			var data = Plain("GameDataManager").AddComponent<Ep139C201_GameDataManager>();
+			game.gameDataManager = data.gameObject;
+			data.example = Plains("Example", 4);
+			foreach (GameObject example in data.example) example.AddComponent<MeshRenderer>();
+			data.attachPos = new[] { new GameObject("Attach0").transform, new GameObject("Attach1").transform };
+			data.uiTransform = new GameObject("UI").transform;
+			game.gameObject.SetActive(true);
+			data.gameObject.SetActive(true);
+			EngineLoop.Run(0.1f);
+
+			Assert.Equal(2, data.uiTransform.childCount);
+			string correct = data.example[data.GetCurIndex()].name + "(Clone)";
+			Assert.True(data.uiTransform.GetChild(0).name == correct || data.uiTransform.GetChild(1).name == correct);
+		}
 	}
 }
