@@ -578,5 +578,36 @@ namespace Game.Tests
 			string correct = data.example[data.GetCurIndex()].name + "(Clone)";
 			Assert.True(data.uiTransform.GetChild(0).name == correct || data.uiTransform.GetChild(1).name == correct);
 		}
+
+		// The magnet game: an iron object held to the magnet is pulled in and then shown at the centre.
+		[Fact]
+		public void AnIronObjectPulledByTheMagnetIsShownAtTheCentre()
+		{
+			var manager = new GameObject("GameManager").AddComponent<EP240_C1_GameManager>();
+			var magnet = new GameObject("Magnet").AddComponent<EP240_C1_Magnet>();
+			magnet.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+			magnet.gameObject.AddComponent<Rigidbody>().isKinematic = true;
+			magnet.GMManager = manager.gameObject;
+			magnet.PullPosition = new GameObject("PullPosition");
+			magnet.PullPosition.transform.position = new Vector3(0f, 1f, 0f);
+			magnet.Eff_Force = Plain("Force");
+			magnet.SE_PullObj = new GameObject("PullSound");
+			magnet.SE_PullObj.AddComponent<AudioSource>();
+			var iron = new GameObject("iron01");
+			iron.transform.position = new Vector3(0.5f, 0f, 0f);  // held against the magnet
+			iron.AddComponent<BoxCollider>();
+			manager.IronObjects = new[] { iron };
+			manager.BasketObjects = new[] { Plain("iron01") };
+			manager.FailObjects = new GameObject[0];
+			manager.MagnetObj = magnet.gameObject;
+			manager.MagnetDefaultPosition = new GameObject("MagnetDefault");
+			manager.CenterPosition = new GameObject("Center");
+			manager.CenterPosition.transform.position = new Vector3(0f, 3f, 0f);
+			manager.SEManager = new GameObject("SEManager");
+			manager.Eff_Success = Plain("Success");
+
+			EngineLoop.Run(5f);
+			Assert.Equal(new Vector3(0f, 3f, 0f), iron.transform.position);
+		}
 	}
 }
