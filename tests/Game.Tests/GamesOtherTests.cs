@@ -609,5 +609,31 @@ namespace Game.Tests
 			EngineLoop.Run(5f);
 			Assert.Equal(new Vector3(0f, 3f, 0f), iron.transform.position);
 		}
+
+		// The song's ball game: a tap beside the balls leaves the game listening, so the next tap on a ball
+		// bounces it.
+		[Fact]
+		public void ATapBesideTheBallsLeavesTheSongListeningForTheNextTap()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.tag = "MainCamera";
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var ball = new GameObject("Ball");
+			ball.tag = "TargetPoint";
+			ball.AddComponent<BoxCollider>();
+			var game = Plain("GameController").AddComponent<GameController_e104_w3_song_2>();
+			game.Actions = Plains("Bounce", 2);
+			game.ObjectBalls = Plains("BallShown", 2);
+			game.effectTouch = Plain("TouchEffect");
+			game.sndTouch = game.gameObject.AddComponent<AudioSource>();
+			game.waitTouchTime = 1f;
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("ActionStart");  // as the song's cut does
+
+			Tap(cam.WorldToScreenPoint(new Vector3(3f, 3f, 0f)));
+			Tap(cam.WorldToScreenPoint(ball.transform.position));
+			Assert.Contains(game.Actions, a => a.activeSelf);
+		}
 	}
 }
