@@ -635,5 +635,51 @@ namespace Game.Tests
 			Tap(cam.WorldToScreenPoint(ball.transform.position));
 			Assert.Contains(game.Actions, a => a.activeSelf);
 		}
+
+		// The bus game's dot stage: once its demo dots are used up the hints stop and the brush is shown
+		// again, so the child's tap on a pan still stamps a dot.
+		[Fact]
+		public void AfterTheLastDemoDotTheChildsTapStillStampsADot()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.tag = "MainCamera";
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("GameController").AddComponent<GameController_008_c3_game>();
+			game.GameCamera = cam;
+			game.DialogData = Plains("Dialog", 18);
+			foreach (var dialog in game.DialogData) dialog.AddComponent<CutsceneMgr>().steps = new CutsceneStep[0];  // each ends as it opens
+			game.EffHandTouch = Plains("Hand", 2);
+			game.sndDrawDot = game.gameObject.AddComponent<AudioSource>();
+			var brush = new GameObject("Brush");
+			brush.AddComponent<ActorChar>();
+			var pen = new GameObject("Pen");
+			pen.transform.parent = brush.transform;
+			var tip = new GameObject("Tip");
+			tip.transform.parent = pen.transform;
+			tip.AddComponent<MeshRenderer>();
+			game.drawBrushes = new[] { brush, Plain("LineBrush") };
+			game.drawPan = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				game.drawPan[i] = new GameObject("Pan" + i);
+				game.drawPan[i].tag = "TargetPoint";
+				game.drawPan[i].transform.position = new Vector3(3f * i - 3f, 0f, 0f);
+				game.drawPan[i].AddComponent<BoxCollider>();
+			}
+			game.Dots = Plains("Dot", 3);
+			game.autoDotPoints = new[] { new GameObject("DemoPoint").transform };
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("GameStart");
+
+			EngineLoop.Run(17f);  // idle: a prompt, then the one demo dot
+			Assert.Equal(1, game.drawPan[1].transform.childCount);
+			EngineLoop.Run(16f);  // idle again: a prompt, then no demo is left
+			Vector2 point = cam.WorldToScreenPoint(game.drawPan[0].transform.position);
+			Tap(point);
+			Input.SetTouches(new Touch { position = point, phase = TouchPhase.Ended });
+			EngineLoop.Run(1.5f);
+			Assert.Equal(1, game.drawPan[0].transform.childCount);
+		}
 	}
 }
