@@ -681,5 +681,57 @@ namespace Game.Tests
 			EngineLoop.Run(1.5f);
 			Assert.Equal(1, game.drawPan[0].transform.childCount);
 		}
+
+		// The colour cannon game: the child fires the cannon of the ball at the front of the rack each time,
+		// the rack brings up the next ball in turn, and eight right shots end the game.
+		[Fact]
+		public void FiringTheCannonOfTheFrontBallEachTimeEndsTheCannonGame()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			var game = Plain("GameController").AddComponent<GameController_e204W4G2>();
+			game.targetCamera = cam;
+			game.maxPlayCount = 8;
+			game.Color_balls = Plains("Ball", 4);
+			foreach (var ball in game.Color_balls) ball.AddComponent<Rigidbody>().isKinematic = true;
+			game.ball_Pos = new Transform[4];
+			game.LookPos = new Transform[4];
+			game.touchTargetNameList = new string[4];
+			var cannons = new GameObject[4];
+			for (int i = 0; i < 4; i++)
+			{
+				game.ball_Pos[i] = new GameObject("BallPos" + i).transform;
+				game.ball_Pos[i].position = new Vector3(i - 1.5f, -3f, 10f);
+				game.LookPos[i] = new GameObject("Look" + i).transform;
+				cannons[i] = new GameObject(i + "_Cannon");
+				cannons[i].transform.position = new Vector3(3f * i - 4.5f, 2f, 10f);
+				cannons[i].AddComponent<BoxCollider>();
+				game.touchTargetNameList[i] = cannons[i].name;
+			}
+			game.Dialog_Start = Plain("Start");
+			game.Dialog_Success = Plains("Success", 4);
+			game.Dialog_Fail = Plains("Fail", 2);
+			game.Dialog_Ending = Plain("Ending");
+			game.Dialog_Action = Plains("Action", 4);
+			game.Eff_CorrectAction = Plains("Correct", 4);
+			game.Eff_CanonAction = Plains("CanonEff", 4);
+			game.Eff_WaitAction = Plains("WaitEff", 3);
+			game.Dialog_Waits = Plains("Wait", 2);
+			game.Snd_Success = game.Snd_Fail = game.Snd_BollDrop = game.gameObject.AddComponent<AudioSource>();
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("GameStart");  // as the opening cut ends
+
+			for (int shot = 0; shot < 8; shot++)
+			{
+				int colour = game.Stack_Color_ball[0].name[4] - '0';  // "Ball2(Clone)"
+				Vector2 point = cam.WorldToScreenPoint(cannons[colour].transform.position);
+				Tap(point);
+				Input.SetTouches(new Touch { position = point, phase = TouchPhase.Ended });
+				EngineLoop.Run(1.2f);
+			}
+			EngineLoop.Run(1f);
+			Assert.True(game.Dialog_Ending.activeSelf);
+			Assert.DoesNotContain(game.Dialog_Fail, d => d.activeSelf);
+		}
 	}
 }
