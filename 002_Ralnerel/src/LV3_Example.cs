@@ -15,6 +15,7 @@ public class LV3_Example : MonoBehaviour
     Vector3 BaseScale = Vector3.one;
     Vector3 CurrentScale = Vector3.one;
     Vector3 CurrentPosition = Vector3.zero;
+    bool ScalePulsing = false;
 
     public float BounceScaleRate = 0.1f;
     public float ShowScale = 1.1f;
@@ -118,8 +119,13 @@ public class LV3_Example : MonoBehaviour
 
     public void ScaleUpObj()
     {
-        // The starting scale is stored so the pulse returns to it rather than to BaseScale.
-        CurrentScale = ExamObj.transform.localScale;
+        // The scale held when the pulse began is stored so the pulse returns to it rather than to
+        // BaseScale.
+        if (!ScalePulsing || iTween.Count(ExamObj, "scale") == 0)
+        {
+            CurrentScale = ExamObj.transform.localScale;
+        }
+        ScalePulsing = true;
         iTween.Stop(ExamObj);
         // The pulse runs up 40%, down 40%, back 20% of SelectActionTime, chained through
         // oncomplete callbacks on this object.
@@ -131,7 +137,11 @@ public class LV3_Example : MonoBehaviour
     }
     void BaseScaleObj()
     {
-        iTween.ScaleTo(ExamObj.gameObject, iTween.Hash("scale", CurrentScale, "time", ((SelectActionTime * 0.2f))));
+        iTween.ScaleTo(ExamObj.gameObject, iTween.Hash("scale", CurrentScale, "time", ((SelectActionTime * 0.2f)), "oncomplete", "ScalePulseComplete", "oncompletetarget", this.gameObject));
+    }
+    void ScalePulseComplete()
+    {
+        ScalePulsing = false;
     }
 
     public void ShakeObj()
@@ -142,9 +152,8 @@ public class LV3_Example : MonoBehaviour
     }
     void ShakeComplete()
     {
-        // This restores this object's transform, not ExamObj's, so the two only match when ExamObj
-        // is left unset.
-        this.transform.position = CurrentPosition;
+        // This restores the shaken object's position.
+        ExamObj.transform.position = CurrentPosition;
     }
 
     public void StrongScaleObj()
