@@ -188,13 +188,17 @@ public class LV3_Nature1_Quiz : MonoBehaviour {
     void HideSelectObj(string strIndex) {
         int tempIndex = int.Parse(strIndex);
 
-        // With a move time of zero nothing happens, so the choice stays active.
+        // With a move time of zero the choice is deactivated in place.
         if (MoveTime > 0)
         {
             iTween.MoveTo(
                     SelectObj_Array[tempIndex],
                     iTween.Hash("position", HidePosition_Array[tempIndex].transform, "time", MoveTime, "easetype", MoveEaseType, "oncomplete", "HideSelectObjComplete", "oncompletetarget", this.gameObject, "oncompleteparams", SelectObj_Array[tempIndex])
                     );	
+        }
+        else
+        {
+            HideSelectObjComplete(SelectObj_Array[tempIndex]);
         }
     }
 
