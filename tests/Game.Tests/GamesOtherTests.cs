@@ -733,5 +733,56 @@ namespace Game.Tests
 			Assert.True(game.Dialog_Ending.activeSelf);
 			Assert.DoesNotContain(game.Dialog_Fail, d => d.activeSelf);
 		}
+
+		[Fact]
+		public void AnimalHouseGameStartsAndEndsWithOneHouseCarriedOver()
+		{
+			// Only the parrot's house was built in the earlier scene; the kitty and the puppy keep their dummies.
+			var carried = new GameObject("SavedParrotHouse");
+			carried.tag = "DontDestroyObject";
+			carried.AddComponent<BoxCollider>();
+			var root = Plain("MatchGame");
+			var game = root.AddComponent<MatchAnimalHouseGameCon_E110_W1>();
+			game.gameCam = new GameObject("GameCam").AddComponent<Camera>();
+			game.cam2D = game.gameCam;
+			game.dummyHouses = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				game.dummyHouses[i] = new GameObject("DummyHouse" + i);
+				game.dummyHouses[i].tag = "UFO";
+				game.dummyHouses[i].transform.position = new Vector3(3f * (i - 1), 0f, 10f);
+				game.dummyHouses[i].AddComponent<BoxCollider>();
+			}
+			game.animalIndex = new[] { 0, 1, 2 };
+			game.animalStartScenes = Plains("AnimalStart", 3);
+			game.animalMoveToDestScenes = Plains("MoveToDest", 3);
+			game.induceEffs = Plains("Induce", 3);
+			game.successTouchEffs = Plains("TouchEff", 3);
+			game.successEffArray01 = Plains("Star", 1);
+			game.successEffArray02 = Plains("Success", 1);
+			game.startScene = Plain("Start");
+			game.endScene = Plain("End");
+			game.waitScenes = Plains("Wait", 1);
+			game.successScenes = Plains("SuccessScene", 1);
+			game.failScenes = Plains("Fail", 1);
+			game.successSound = root.AddComponent<AudioSource>();
+			game.failSound = game.successSound;
+			root.SetActive(true);
+			EngineLoop.Step();
+			Assert.True(game.startScene.activeSelf);
+
+			// Each animal in turn is matched to its house, the parrot to the carried-over one.
+			for (int round = 0; round < 3; round++)
+			{
+				root.SendMessage("PlayAnimalIndexScene");
+				int animal = System.Array.FindIndex(game.animalStartScenes, s => s.activeSelf);
+				game.animalStartScenes[animal].SetActive(false);
+				root.SendMessage("GameSetting");
+				Tap(game.gameCam.WorldToScreenPoint((animal == 1 ? carried : game.dummyHouses[animal]).transform.position));
+				Assert.True(game.animalMoveToDestScenes[animal].activeSelf);
+			}
+			root.SendMessage("PlayAnimalIndexScene");
+			Assert.True(game.endScene.activeSelf);
+		}
 	}
 }
