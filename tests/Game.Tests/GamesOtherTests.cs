@@ -784,5 +784,28 @@ namespace Game.Tests
 			root.SendMessage("PlayAnimalIndexScene");
 			Assert.True(game.endScene.activeSelf);
 		}
+
+		[Fact]
+		public void EveryJellyBeanDropsAndTheTubeEmpties()
+		{
+			var tube = new GameObject("TubeBeans");
+			for (int i = 0; i < 4; i++) new GameObject("TubeBean" + i).transform.parent = tube.transform;
+			var droper = new GameObject("Droper").AddComponent<JellyBeanDroper>();
+			for (int i = 0; i < 4; i++)
+			{
+				var bean = Plain("Bean" + i);
+				bean.AddComponent<Rigidbody>();
+				bean.transform.parent = droper.transform;
+			}
+			droper.tubeBean = tube;
+			droper.dropDelay = 0.1f;
+			droper.Snd_Drop = droper.gameObject.AddComponent<AudioSource>();
+			EngineLoop.Step();
+
+			droper.dropTrigger();
+			EngineLoop.Run(1f);
+			foreach (Transform bean in droper.transform) Assert.True(bean.gameObject.activeSelf && bean.rigidbody.useGravity);
+			Assert.Equal(0, tube.transform.childCount);
+		}
 	}
 }
