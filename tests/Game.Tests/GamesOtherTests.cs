@@ -807,5 +807,27 @@ namespace Game.Tests
 			foreach (Transform bean in droper.transform) Assert.True(bean.gameObject.activeSelf && bean.rigidbody.useGravity);
 			Assert.Equal(0, tube.transform.childCount);
 		}
+
+		[Fact]
+		public void APianoKeyStaysDownWhileTheFingerRestsOnIt()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var key = new GameObject("Key");
+			key.transform.position = new Vector3(0f, 0f, 10f);
+			key.AddComponent<BoxCollider>();
+			key.AddComponent<PianoKey>();
+			var keyboard = new GameObject("Keyboard").AddComponent<InstrumentsMultiTouch>();
+			keyboard.cam = cam;
+			EngineLoop.Step();
+			keyboard.SendMessage("ActionStart");
+
+			Vector2 point = cam.WorldToScreenPoint(key.transform.position);
+			Input.SetTouches(new Touch { position = point, phase = TouchPhase.Began });
+			EngineLoop.Run(1f);  // the finger rests on the key
+			Assert.Equal(9.98f, key.transform.localPosition.z, 3);
+			Input.SetTouches(new Touch { position = point, phase = TouchPhase.Ended });
+			EngineLoop.Run(1f);
+			Assert.Equal(10f, key.transform.localPosition.z, 3);
+		}
 	}
 }
