@@ -138,5 +138,65 @@ namespace Game.Tests
 			Assert.False(start.activeSelf);
 			Assert.True(game.induceEff.activeSelf);
 		}
+
+		// The running game's path choice: a path that has no last-time speech takes the tap on the right way.
+		[Fact]
+		public void APathWithoutTheLastTimeSpeechTakesTheTapOnTheRightWay()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var choose = Plain("choosePath01").AddComponent<ChoosePath_107_C3>();
+			choose.tempCamera = cam;
+			choose.gameCamera_showPath = Plain("ShowPathCam").AddComponent<ActorCam>();
+			choose.correctScene = Plain("Correct");
+			choose.wrongScene = Plain("Wrong");
+			choose.runningGame = Plain("RunningGame");
+			choose.runningGame.AddComponent<RunningGame_107_C3>();
+			choose.pritevio = new GameObject("Pritevio").AddComponent<ActorChar>();
+			choose.boots = new GameObject("Boots").AddComponent<ActorChar>();
+			choose.balloon = new GameObject("Balloon").AddComponent<ActorObject>();
+			choose.fake_balloon = new GameObject("FakeBalloon");
+			var area = new GameObject("touchArea01");
+			area.transform.parent = choose.transform;
+			area.AddComponent<BoxCollider>();
+			choose.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			Tap(cam.WorldToScreenPoint(area.transform.position));
+			Assert.True(choose.correctScene.activeSelf);
+			Assert.False(choose.gameObject.activeSelf);
+		}
+
+		// The birds' race: a tap speeds the race up once, however many frames the finger stays down.
+		[Fact]
+		public void ATapHeldDownSpeedsTheRaceUpOnce()
+		{
+			var cam = new GameObject("UICamera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			new GameObject("CheckItem").AddComponent<BoxCollider>();
+			var race = Plain("RaceGame").AddComponent<Controller_RaceGame_Birds>();
+			race.ui_Camera = cam;
+			race.actor_birds = new ActorBase[] { new GameObject("Bird").AddComponent<ActorObject>() };
+			race.actor_Pritevio = new GameObject("Pritevio").AddComponent<ActorChar>();
+			race.actor_Boots = new GameObject("Boots").AddComponent<ActorChar>();
+			race.pos_end_birds = new[] { new GameObject("BirdsEnd").transform };
+			race.pos_end_Pritevio = race.pos_end_Boots = race.pos_end_birds[0];
+			race.pos_end_birds[0].position = new Vector3(100f, 0f, 0f);
+			race.obj_Cam = new GameObject("GameCam");
+			race.pos_reset_lookat = new GameObject("LookAt");
+			race.repeatDialogue = Plain("Repeat");
+			race.Sand_dust_effect = Plain("SandDust");
+			race.EndActionItem = new GameObject("EndAction");
+			race.sound_touch = race.gameObject.AddComponent<AudioSource>();
+			race.gameObject.SetActive(true);
+			EngineLoop.Run(0.6f);
+
+			Input.SetMousePosition(cam.WorldToScreenPoint(Vector3.zero));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Run(0.2f);
+			Input.SetMouseButton(0, false);
+			EngineLoop.Step();
+			Assert.Equal(0.54f, race.speed_birds, 3);
+		}
 	}
 }

@@ -416,5 +416,418 @@ namespace Game.Tests
 				Assert.Equal(target == toy, GameObject.Find("Particle(Clone)") != null);
 			}
 		}
+
+		class PaintGame : MonoBehaviour
+		{
+			public int successes;
+			void SuccessPaint() { successes++; }
+		}
+
+		// The 3D painter: a stroke on the object, then the finger lifts; the covered pixels are counted once and
+		// the game hears of the success once.
+		[Fact]
+		public void A3DPainterReportsAPaintedObjectOnceForOneRelease()
+		{
+			var cam = Plain("Camera");
+			cam.AddComponent<Camera>();
+			var target = new GameObject("Wall");
+			target.transform.position = new Vector3(0f, 0f, 10f);
+			target.AddComponent<MeshCollider>();
+			target.AddComponent<MeshRenderer>();
+			var painter = cam.AddComponent<Painter_3D>();
+			painter.objectToBePainted = target;
+			painter.baseTexture_Tex = new Texture2D(8, 8);
+			painter.brushTexture = new Texture2D(2, 2);
+			for (int i = 0; i < 4; i++) painter.brushTexture.SetPixel(i % 2, i / 2, Color.white);
+			painter.colour = Color.red;
+			painter.brushOpacity = 1f;
+			painter.enableTough = painter.isSuccessCheck = true;
+			painter.nSpeed = 2;
+			var game = new GameObject("GameController").AddComponent<PaintGame>();
+			painter.gameController = game.gameObject;
+			cam.SetActive(true);
+
+			Input.SetMousePosition(new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Run(0.2f);
+			Input.SetMouseButton(0, false);
+			EngineLoop.Run(0.2f);
+			Assert.Equal(1, game.successes);
+		}
+
+		// The picking game: an item tapped again counts once, so the game ends only when every item is picked.
+		[Fact]
+		public void AnItemTappedAgainCountsOnceAndTheGameEndsWhenEveryItemIsPicked()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("TouchManager").AddComponent<E101W1_TouchManager>();
+			game.cam = cam;
+			game.checkItem = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				game.checkItem[i] = new GameObject("Apple" + i);
+				game.checkItem[i].transform.position = new Vector3(2f * i - 2f, 0f, 0f);
+				game.checkItem[i].AddComponent<BoxCollider>();
+				game.checkItem[i].AddComponent<Rigidbody>().isKinematic = true;
+			}
+			game.boots = new GameObject("Boots");
+			game.successActionItem = game.waitActionItem = game.countActionItem = new GameObject("ActionItem");
+			game.endActionItem = new GameObject("EndAction");
+			game.endActionItem.AddComponent<RandomShowScene>().scene = new[] { Plain("End") };
+			game.touchWaitEffect = new GameObject[0];
+			game.successEffect = Plain("SuccessEffect");
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			foreach (int i in new[] { 0, 0, 0, 1 }) Tap(cam.WorldToScreenPoint(game.checkItem[i].transform.position));
+			GameObject end = game.endActionItem.GetComponent<RandomShowScene>().scene[0];
+			Assert.False(end.activeSelf);
+			Tap(cam.WorldToScreenPoint(game.checkItem[2].transform.position));
+			Assert.True(end.activeSelf);
+		}
+
+		// The battery game: when the first drawer's batteries are all changed, the stage-clear line for that
+		// first drawer plays.
+		[Fact]
+		public void TheFirstDrawerChangedPlaysTheFirstStageClearLine()
+		{
+			var se = new GameObject("SEManager").AddComponent<EP232_C3_SEManager>();
+			se.CS_StageClearCount = Plains("StageClear", 3);
+			var game = new GameObject("GameManager").AddComponent<EP232_C3_GameManager>();
+			game.SEManager = se.gameObject;
+			var drawer = Plain("Drawer0").AddComponent<EP232_C3_BatteryDrawer>();
+			drawer.GameManager = game.gameObject;
+			game.BatteryDrawers = new[] { drawer.gameObject };
+			EngineLoop.Step();
+
+			drawer.EndChangeBattery();  // as the drawer does once its last battery is in
+			Assert.True(se.CS_StageClearCount[0].activeSelf);
+		}
+
+		// The thorn game: a thorn once pulled out is done; swiping the same thorn again neither hides another
+		// scar nor clears the game.
+		[Fact]
+		public void APulledThornCannotBePulledAgainToClearTheGame()
+		{
+			var cam = new GameObject("UICamera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("MiniGameManager").AddComponent<EP230_C2_MiniGameManager>();
+			game.MainCamera = new GameObject("MainCamera");
+			game.SecondCameraPosition = new GameObject("SecondView").transform;
+			game.CS_Guides = Plains("Guide", 2);
+			game.CS_Clear = Plain("Clear");
+			game.CS_Hints = Plains("Hint", 1);
+			game.CS_Success = Plains("Success", 1);
+			game.GuideHand = Plain("GuideHand");
+			game.Dragon = new GameObject("Dragon");
+			game.Thorns = new GameObject[6];
+			game.Scars = new GameObject[6];
+			for (int i = 0; i < 6; i++)
+			{
+				game.Thorns[i] = new GameObject("Thorn" + i);
+				game.Thorns[i].transform.position = new Vector3(1.5f * i - 4f, 0f, 0f);
+				game.Thorns[i].AddComponent<BoxCollider>();
+				game.Thorns[i].tag = "CollisionBox";
+				game.Scars[i] = new GameObject("Scar" + i);
+			}
+			game.Eff_Touch = Plains("TouchEff", 6);
+			game.Eff_Clear = Plain("ClearEff");
+			game.SE_Touch = game.SE_Clear = game.SE_Thorn = new GameObject("Sound");
+			game.SE_Touch.AddComponent<AudioSource>();
+			game.UICamera = cam;
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.CS_Guides[0].SetActive(false);  // as each guide cut does when it ends
+			EngineLoop.Run(1.1f);
+			game.CS_Guides[1].SetActive(false);
+			EngineLoop.Step();
+
+			Vector2 point = cam.WorldToScreenPoint(game.Thorns[0].transform.position);
+			for (int pull = 0; pull < 6; pull++)
+			{
+				Tap(point);
+				Input.SetTouches(new Touch { position = point + new Vector2(0f, 20f), phase = TouchPhase.Moved });
+				EngineLoop.Step();
+				Input.SetTouches(new Touch { position = point + new Vector2(0f, 20f), phase = TouchPhase.Ended });
+				EngineLoop.Run(5f);
+			}
+			Assert.False(game.Scars[5].activeSelf);
+			Assert.True(game.Scars[4].activeSelf);
+			Assert.False(game.CS_Clear.activeSelf);
+		}
+
+		// The xylophone game: the first round is set up as the game starts, even where the controller starts
+		// before its data manager: the correct example and a wrong one are placed.
+		[Fact]
+		public void TheFirstXylophoneRoundIsSetUpWhenTheControllerStartsFirst()
+		{
+			var game = Plain("ControllerGame").AddComponent<Ep139C201_ControllerGame>();
+			game.actionItemPlayer = new GameObject("ActionItemPlayer");
+			var data = Plain("GameDataManager").AddComponent<Ep139C201_GameDataManager>();
+			game.gameDataManager = data.gameObject;
+			data.example = Plains("Example", 4);
+			foreach (GameObject example in data.example) example.AddComponent<MeshRenderer>();
+			data.attachPos = new[] { new GameObject("Attach0").transform, new GameObject("Attach1").transform };
+			data.uiTransform = new GameObject("UI").transform;
+			game.gameObject.SetActive(true);
+			data.gameObject.SetActive(true);
+			EngineLoop.Run(0.1f);
+
+			Assert.Equal(2, data.uiTransform.childCount);
+			string correct = data.example[data.GetCurIndex()].name + "(Clone)";
+			Assert.True(data.uiTransform.GetChild(0).name == correct || data.uiTransform.GetChild(1).name == correct);
+		}
+
+		// The magnet game: an iron object held to the magnet is pulled in and then shown at the centre.
+		[Fact]
+		public void AnIronObjectPulledByTheMagnetIsShownAtTheCentre()
+		{
+			var manager = new GameObject("GameManager").AddComponent<EP240_C1_GameManager>();
+			var magnet = new GameObject("Magnet").AddComponent<EP240_C1_Magnet>();
+			magnet.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+			magnet.gameObject.AddComponent<Rigidbody>().isKinematic = true;
+			magnet.GMManager = manager.gameObject;
+			magnet.PullPosition = new GameObject("PullPosition");
+			magnet.PullPosition.transform.position = new Vector3(0f, 1f, 0f);
+			magnet.Eff_Force = Plain("Force");
+			magnet.SE_PullObj = new GameObject("PullSound");
+			magnet.SE_PullObj.AddComponent<AudioSource>();
+			var iron = new GameObject("iron01");
+			iron.transform.position = new Vector3(0.5f, 0f, 0f);  // held against the magnet
+			iron.AddComponent<BoxCollider>();
+			manager.IronObjects = new[] { iron };
+			manager.BasketObjects = new[] { Plain("iron01") };
+			manager.FailObjects = new GameObject[0];
+			manager.MagnetObj = magnet.gameObject;
+			manager.MagnetDefaultPosition = new GameObject("MagnetDefault");
+			manager.CenterPosition = new GameObject("Center");
+			manager.CenterPosition.transform.position = new Vector3(0f, 3f, 0f);
+			manager.SEManager = new GameObject("SEManager");
+			manager.Eff_Success = Plain("Success");
+
+			EngineLoop.Run(5f);
+			Assert.Equal(new Vector3(0f, 3f, 0f), iron.transform.position);
+		}
+
+		// The song's ball game: a tap beside the balls leaves the game listening, so the next tap on a ball
+		// bounces it.
+		[Fact]
+		public void ATapBesideTheBallsLeavesTheSongListeningForTheNextTap()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.tag = "MainCamera";
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var ball = new GameObject("Ball");
+			ball.tag = "TargetPoint";
+			ball.AddComponent<BoxCollider>();
+			var game = Plain("GameController").AddComponent<GameController_e104_w3_song_2>();
+			game.Actions = Plains("Bounce", 2);
+			game.ObjectBalls = Plains("BallShown", 2);
+			game.effectTouch = Plain("TouchEffect");
+			game.sndTouch = game.gameObject.AddComponent<AudioSource>();
+			game.waitTouchTime = 1f;
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("ActionStart");  // as the song's cut does
+
+			Tap(cam.WorldToScreenPoint(new Vector3(3f, 3f, 0f)));
+			Tap(cam.WorldToScreenPoint(ball.transform.position));
+			Assert.Contains(game.Actions, a => a.activeSelf);
+		}
+
+		// The bus game's dot stage: once its demo dots are used up the hints stop and the brush is shown
+		// again, so the child's tap on a pan still stamps a dot.
+		[Fact]
+		public void AfterTheLastDemoDotTheChildsTapStillStampsADot()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.tag = "MainCamera";
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("GameController").AddComponent<GameController_008_c3_game>();
+			game.GameCamera = cam;
+			game.DialogData = Plains("Dialog", 18);
+			foreach (var dialog in game.DialogData) dialog.AddComponent<CutsceneMgr>().steps = new CutsceneStep[0];  // each ends as it opens
+			game.EffHandTouch = Plains("Hand", 2);
+			game.sndDrawDot = game.gameObject.AddComponent<AudioSource>();
+			var brush = new GameObject("Brush");
+			brush.AddComponent<ActorChar>();
+			var pen = new GameObject("Pen");
+			pen.transform.parent = brush.transform;
+			var tip = new GameObject("Tip");
+			tip.transform.parent = pen.transform;
+			tip.AddComponent<MeshRenderer>();
+			game.drawBrushes = new[] { brush, Plain("LineBrush") };
+			game.drawPan = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				game.drawPan[i] = new GameObject("Pan" + i);
+				game.drawPan[i].tag = "TargetPoint";
+				game.drawPan[i].transform.position = new Vector3(3f * i - 3f, 0f, 0f);
+				game.drawPan[i].AddComponent<BoxCollider>();
+			}
+			game.Dots = Plains("Dot", 3);
+			game.autoDotPoints = new[] { new GameObject("DemoPoint").transform };
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("GameStart");
+
+			EngineLoop.Run(17f);  // idle: a prompt, then the one demo dot
+			Assert.Equal(1, game.drawPan[1].transform.childCount);
+			EngineLoop.Run(16f);  // idle again: a prompt, then no demo is left
+			Vector2 point = cam.WorldToScreenPoint(game.drawPan[0].transform.position);
+			Tap(point);
+			Input.SetTouches(new Touch { position = point, phase = TouchPhase.Ended });
+			EngineLoop.Run(1.5f);
+			Assert.Equal(1, game.drawPan[0].transform.childCount);
+		}
+
+		// The colour cannon game: the child fires the cannon of the ball at the front of the rack each time,
+		// the rack brings up the next ball in turn, and eight right shots end the game.
+		[Fact]
+		public void FiringTheCannonOfTheFrontBallEachTimeEndsTheCannonGame()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			var game = Plain("GameController").AddComponent<GameController_e204W4G2>();
+			game.targetCamera = cam;
+			game.maxPlayCount = 8;
+			game.Color_balls = Plains("Ball", 4);
+			foreach (var ball in game.Color_balls) ball.AddComponent<Rigidbody>().isKinematic = true;
+			game.ball_Pos = new Transform[4];
+			game.LookPos = new Transform[4];
+			game.touchTargetNameList = new string[4];
+			var cannons = new GameObject[4];
+			for (int i = 0; i < 4; i++)
+			{
+				game.ball_Pos[i] = new GameObject("BallPos" + i).transform;
+				game.ball_Pos[i].position = new Vector3(i - 1.5f, -3f, 10f);
+				game.LookPos[i] = new GameObject("Look" + i).transform;
+				cannons[i] = new GameObject(i + "_Cannon");
+				cannons[i].transform.position = new Vector3(3f * i - 4.5f, 2f, 10f);
+				cannons[i].AddComponent<BoxCollider>();
+				game.touchTargetNameList[i] = cannons[i].name;
+			}
+			game.Dialog_Start = Plain("Start");
+			game.Dialog_Success = Plains("Success", 4);
+			game.Dialog_Fail = Plains("Fail", 2);
+			game.Dialog_Ending = Plain("Ending");
+			game.Dialog_Action = Plains("Action", 4);
+			game.Eff_CorrectAction = Plains("Correct", 4);
+			game.Eff_CanonAction = Plains("CanonEff", 4);
+			game.Eff_WaitAction = Plains("WaitEff", 3);
+			game.Dialog_Waits = Plains("Wait", 2);
+			game.Snd_Success = game.Snd_Fail = game.Snd_BollDrop = game.gameObject.AddComponent<AudioSource>();
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("GameStart");  // as the opening cut ends
+
+			for (int shot = 0; shot < 8; shot++)
+			{
+				int colour = game.Stack_Color_ball[0].name[4] - '0';  // "Ball2(Clone)"
+				Vector2 point = cam.WorldToScreenPoint(cannons[colour].transform.position);
+				Tap(point);
+				Input.SetTouches(new Touch { position = point, phase = TouchPhase.Ended });
+				EngineLoop.Run(1.2f);
+			}
+			EngineLoop.Run(1f);
+			Assert.True(game.Dialog_Ending.activeSelf);
+			Assert.DoesNotContain(game.Dialog_Fail, d => d.activeSelf);
+		}
+
+		[Fact]
+		public void AnimalHouseGameStartsAndEndsWithOneHouseCarriedOver()
+		{
+			// Only the parrot's house was built in the earlier scene; the kitty and the puppy keep their dummies.
+			var carried = new GameObject("SavedParrotHouse");
+			carried.tag = "DontDestroyObject";
+			carried.AddComponent<BoxCollider>();
+			var root = Plain("MatchGame");
+			var game = root.AddComponent<MatchAnimalHouseGameCon_E110_W1>();
+			game.gameCam = new GameObject("GameCam").AddComponent<Camera>();
+			game.cam2D = game.gameCam;
+			game.dummyHouses = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				game.dummyHouses[i] = new GameObject("DummyHouse" + i);
+				game.dummyHouses[i].tag = "UFO";
+				game.dummyHouses[i].transform.position = new Vector3(3f * (i - 1), 0f, 10f);
+				game.dummyHouses[i].AddComponent<BoxCollider>();
+			}
+			game.animalIndex = new[] { 0, 1, 2 };
+			game.animalStartScenes = Plains("AnimalStart", 3);
+			game.animalMoveToDestScenes = Plains("MoveToDest", 3);
+			game.induceEffs = Plains("Induce", 3);
+			game.successTouchEffs = Plains("TouchEff", 3);
+			game.successEffArray01 = Plains("Star", 1);
+			game.successEffArray02 = Plains("Success", 1);
+			game.startScene = Plain("Start");
+			game.endScene = Plain("End");
+			game.waitScenes = Plains("Wait", 1);
+			game.successScenes = Plains("SuccessScene", 1);
+			game.failScenes = Plains("Fail", 1);
+			game.successSound = root.AddComponent<AudioSource>();
+			game.failSound = game.successSound;
+			root.SetActive(true);
+			EngineLoop.Step();
+			Assert.True(game.startScene.activeSelf);
+
+			// Each animal in turn is matched to its house, the parrot to the carried-over one.
+			for (int round = 0; round < 3; round++)
+			{
+				root.SendMessage("PlayAnimalIndexScene");
+				int animal = System.Array.FindIndex(game.animalStartScenes, s => s.activeSelf);
+				game.animalStartScenes[animal].SetActive(false);
+				root.SendMessage("GameSetting");
+				Tap(game.gameCam.WorldToScreenPoint((animal == 1 ? carried : game.dummyHouses[animal]).transform.position));
+				Assert.True(game.animalMoveToDestScenes[animal].activeSelf);
+			}
+			root.SendMessage("PlayAnimalIndexScene");
+			Assert.True(game.endScene.activeSelf);
+		}
+
+		[Fact]
+		public void EveryJellyBeanDropsAndTheTubeEmpties()
+		{
+			var tube = new GameObject("TubeBeans");
+			for (int i = 0; i < 4; i++) new GameObject("TubeBean" + i).transform.parent = tube.transform;
+			var droper = new GameObject("Droper").AddComponent<JellyBeanDroper>();
+			for (int i = 0; i < 4; i++)
+			{
+				var bean = Plain("Bean" + i);
+				bean.AddComponent<Rigidbody>();
+				bean.transform.parent = droper.transform;
+			}
+			droper.tubeBean = tube;
+			droper.dropDelay = 0.1f;
+			droper.Snd_Drop = droper.gameObject.AddComponent<AudioSource>();
+			EngineLoop.Step();
+
+			droper.dropTrigger();
+			EngineLoop.Run(1f);
+			foreach (Transform bean in droper.transform) Assert.True(bean.gameObject.activeSelf && bean.rigidbody.useGravity);
+			Assert.Equal(0, tube.transform.childCount);
+		}
+
+		[Fact]
+		public void APianoKeyStaysDownWhileTheFingerRestsOnIt()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var key = new GameObject("Key");
+			key.transform.position = new Vector3(0f, 0f, 10f);
+			key.AddComponent<BoxCollider>();
+			key.AddComponent<PianoKey>();
+			var keyboard = new GameObject("Keyboard").AddComponent<InstrumentsMultiTouch>();
+			keyboard.cam = cam;
+			EngineLoop.Step();
+			keyboard.SendMessage("ActionStart");
+
+			Vector2 point = cam.WorldToScreenPoint(key.transform.position);
+			Input.SetTouches(new Touch { position = point, phase = TouchPhase.Began });
+			EngineLoop.Run(1f);  // the finger rests on the key
+			Assert.Equal(9.98f, key.transform.localPosition.z, 3);
+			Input.SetTouches(new Touch { position = point, phase = TouchPhase.Ended });
+			EngineLoop.Run(1f);
+			Assert.Equal(10f, key.transform.localPosition.z, 3);
+		}
 	}
 }
