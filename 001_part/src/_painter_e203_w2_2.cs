@@ -183,7 +183,6 @@ public class painter_e203_w2_2 : MonoBehaviour
 						}
 						
 						{						
-							textures[0]	= (Texture2D)tempRenderer.material.mainTexture;
 							
 							//Coordinate Change -> UV
 							pixelUV = hit.textureCoord;
@@ -254,7 +253,6 @@ public class painter_e203_w2_2 : MonoBehaviour
 					if(textures[0].format != TextureFormat.ARGB32 && textures[0].format != TextureFormat.RGB24) return;
 					
 					{						
-						textures[0]	= (Texture2D)tempRenderer.material.mainTexture;
 						
 						//Coordinate Change -> UV
 						pixelUV = hit.textureCoord;

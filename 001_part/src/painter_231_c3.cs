@@ -163,7 +163,6 @@ public class painter_231_c3 : MonoBehaviour
 
                     //DrawBrush의 경우 0번째 객체만 해당된다.
                     {
-                        textures[0]             = tempRenderer.material.mainTexture as Texture2D;
                         pixelUV                 = hit.textureCoord;
                         // UV runs from 0 to 1 and is scaled to pixels, e.g. u 0.25 on a 512-wide
                         // texture gives x 128.
@@ -237,7 +236,6 @@ public class painter_231_c3 : MonoBehaviour
 
                 //터치 작동이오브젝트들 중에 0번째 오브젝트만 해당된다..
                 { 
-                    textures[0]         = tempRenderer.material.mainTexture as Texture2D;
                     pixelUV             = hit.textureCoord;
                     pixelUV.x          *= textures[0].width;
                     pixelUV.y          *= textures[0].height;                

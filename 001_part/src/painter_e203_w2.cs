@@ -138,7 +138,6 @@ public class painter_e203_w2 : MonoBehaviour {
        break;
       }
       {
-       textures[0] = (Texture2D)tempRenderer.material.mainTexture;
        // Turns UV into texel space. For example, UV (0.5, 0.25) on a 512x256 texture gives (256,
        // 64).
        pixelUV = hit.textureCoord;
@@ -191,7 +190,6 @@ public class painter_e203_w2 : MonoBehaviour {
       
       if (textures[0].format != TextureFormat.ARGB32 && textures[0].format != TextureFormat.RGBA32) return;
       {
-       textures[0] = (Texture2D)tempRenderer.material.mainTexture;
        pixelUV = hit.textureCoord;
        pixelUV.x *= textures[0].width;
        pixelUV.y *= textures[0].height;

@@ -115,7 +115,6 @@ public class painter_e203_w2_1 : MonoBehaviour {
        break;
       }
       {
-       textures[0] = (Texture2D)tempRenderer.material.mainTexture;
        pixelUV = hit.textureCoord;
        pixelUV.x *= textures[0].width;
        pixelUV.y *= textures[0].height;
@@ -162,7 +161,6 @@ public class painter_e203_w2_1 : MonoBehaviour {
       
       if (textures[0].format != TextureFormat.ARGB32 && textures[0].format != TextureFormat.RGBA32) return;
       {
-       textures[0] = (Texture2D)tempRenderer.material.mainTexture;
        pixelUV = hit.textureCoord;
        pixelUV.x *= textures[0].width;
        pixelUV.y *= textures[0].height;

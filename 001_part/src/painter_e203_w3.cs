@@ -226,7 +226,6 @@ public class painter_e203_w3 : MonoBehaviour
 							break; 
 						}
 						{
-							textures[0] = tempRenderer.material.mainTexture as Texture2D; 
 							 
 							pixelUV = hit.textureCoord;
 							pixelUV.x *= textures[0].width;
