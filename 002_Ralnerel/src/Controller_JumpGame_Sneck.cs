@@ -34,7 +34,6 @@ public class Controller_JumpGame_Sneck : MonoBehaviour {
 	public	Transform	pos_Start			= null;
 	public	Transform	pos_End				= null;
 	public	float		speed_Pritevio = 1.0f;
-	private	float		speed_Boots = 1.0f ;
 	private	float[]		speed_members = new float[5];
 	
 	private	Transform	pos_Pritevio 			= null;

@@ -88,7 +88,6 @@ public class GameController_003_c3 : MonoBehaviour {
 	
 	public GameObject		cameraParent;
 	public Transform		trans_cameraForGame;
-	private Transform		trans_cameraOrigin;
 	private Vector3			pos_cameraOrigin;
 
 
@@ -116,8 +115,7 @@ public class GameController_003_c3 : MonoBehaviour {
 			trans_juiceCup_origin[i] = juice_cup[i].transform.position;
 		}
 
-		// Also a live reference; the starting position is copied for GameStateChecking to tween toward.
-		trans_cameraOrigin = cameraParent.transform;
+		// The starting position is copied for GameStateChecking to tween toward.
 		pos_cameraOrigin = cameraParent.transform.position;
 	}
 
