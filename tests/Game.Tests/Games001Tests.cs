@@ -12,6 +12,16 @@ namespace Game.Tests
 			return go;
 		}
 
+		// A picture to paint, 10 in front of the camera, with its mesh collider and renderer.
+		static GameObject Picture()
+		{
+			var picture = new GameObject("Picture");
+			picture.transform.position = new Vector3(0f, 0f, 10f);
+			picture.AddComponent<MeshCollider>();
+			picture.AddComponent<MeshRenderer>();
+			return picture;
+		}
+
 		static void Click(Vector3 screenPoint)
 		{
 			Input.SetMousePosition(screenPoint);
@@ -46,10 +56,7 @@ namespace Game.Tests
 		[Fact]
 		public void AStrokeOverAPropColoursThePictureBehindIt()
 		{
-			var picture = new GameObject("Picture");
-			picture.transform.position = new Vector3(0f, 0f, 10f);
-			picture.AddComponent<MeshCollider>();
-			picture.AddComponent<MeshRenderer>();
+			var picture = Picture();
 			var prop = new GameObject("Prop");
 			prop.transform.position = new Vector3(0f, 0f, 5f);
 			prop.AddComponent<BoxCollider>();
@@ -81,10 +88,7 @@ namespace Game.Tests
 		[Fact]
 		public void IdleGuideComesBackAfterAStrokeThatEndsOffThePicture()
 		{
-			var picture = new GameObject("Picture");
-			picture.transform.position = new Vector3(0f, 0f, 10f);
-			picture.AddComponent<MeshCollider>();
-			picture.AddComponent<MeshRenderer>();
+			var picture = Picture();
 			var timer = Plain("Timer").AddComponent<Ep105C3_WaitTimerChecker>();
 			timer.guideEffect = new GameObject("Guide");
 			timer.waitActionItem = new GameObject("Wait");
@@ -121,11 +125,8 @@ namespace Game.Tests
 		[Fact]
 		public void AStrokeEndedOverABlockerIsNotJoinedToTheNextStroke()
 		{
-			var picture = new GameObject("Picture");
-			picture.transform.position = new Vector3(0f, 0f, 10f);
+			var picture = Picture();
 			picture.transform.localScale = new Vector3(8f, 8f, 1f);
-			picture.AddComponent<MeshCollider>();
-			picture.AddComponent<MeshRenderer>();
 			var blocker = new GameObject("Blocker");
 			blocker.tag = "CollisionBox";
 			blocker.transform.position = new Vector3(1f, 0f, 5f);
