@@ -93,6 +93,9 @@ public class PostBoxGetGameCon_226_C3_old : MonoBehaviour {
 						// Stops any cart tween so a new tap can take over; the MoveTo after it
 						// then finds no iTween and runs.
 						iTween.Stop(cart.transform.parent.gameObject);
+						foreach (iTween tween in cart.transform.parent.gameObject.GetComponents<iTween>()) {
+							DestroyImmediate(tween);
+						}
 						if(isTutorial){
 							// In the tutorial only the bottom under the chosen stick is accepted.
 							if(hitObj == touchBottoms[pushStickRanIndex]){
