@@ -41,9 +41,10 @@ public class ProfileImageController : MonoBehaviour {
 	IEnumerator WaitForRequestTypeImageUrl (WWW www, string url)
 	{
 		
-		// The texture is pooled even when the request failed.
+		// The texture is pooled only when the request succeeded.
 		yield return www;
 		Debug.Log("통신끝 : " + url);
-		Ralnerel.Util.ImageObjectPool.Add (url, www.texture);
+		if (string.IsNullOrEmpty (www.error))
+			Ralnerel.Util.ImageObjectPool.Add (url, www.texture);
 	}	  
 }

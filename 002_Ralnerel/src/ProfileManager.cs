@@ -283,7 +283,7 @@ public class ProfileManager : MonoBehaviour
 		IEnumerator WaitForRequestTypeImageUrl (WWW www, string url)
 		{	
 					yield return www;	
-					// Only successful downloads are pooled, unlike ProfileImageController.
+					// Only successful downloads are pooled, as in ProfileImageController.
 					if (www.error == null) {
 								Ralnerel.Util.ImageObjectPool.Add (url, (Texture2D)www.texture);
 								Messenger.Broadcast ("OnProfileDataChange");
