@@ -238,6 +238,7 @@ public class ProfileManager : MonoBehaviour
 							for (int i = 0; i < result.profileDataArray.Length; i++) {
 									//숨겨진 프로필 패스
 									if(result.profileDataArray[i].hidden == "1"){
+										RemoveProfile(result.profileDataArray[i].pf_id);
 										continue;
 									}
 
