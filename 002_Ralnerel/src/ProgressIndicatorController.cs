@@ -43,6 +43,7 @@ public class ProgressIndicatorController : MonoBehaviour
     public void ShowProgressIndicator()
     {
         // Any existing indicator is removed first, so repeated calls never stack them.
+        StopCoroutine("WaitTick");
         if (instance != null)
         {
             DestroyImmediateProgressIndicator();
