@@ -26,12 +26,14 @@ public class PromotionBottomFlow : IPlatformFlow
 				else
 				{
 					FlowEnd(FlowName.dla_main_scene);
+					return;
 				}	
 		}
 		else
 		{
 			// 이미 떳던 팝업.
 			FlowEnd(FlowName.dla_main_scene);
+			return;
 		}
 		
 		FlowEnd(FlowName.dla_main_scene);
