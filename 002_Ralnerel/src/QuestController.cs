@@ -23,17 +23,21 @@ public class QuestController
         }
 
         QuestCompleteCallback = callback;
-        ApiRequestQuestComplete apiRequestQuestComplete = new ApiRequestQuestComplete(questId, questRewardType, ResultCallbackQuestComplete, profileId);
+        ApiRequestQuestComplete apiRequestQuestComplete = new ApiRequestQuestComplete(questId, questRewardType, aRd => ResultCallbackQuestComplete(aRd, callback), profileId);
         PritevioPlatform.PostRequest(apiRequestQuestComplete);
     }
 
     BaseApiRequest.delegateCallBackEvent QuestCompleteCallback;
 
-    void ResultCallbackQuestComplete(ApiResultData aRd)
+    void ResultCallbackQuestComplete(ApiResultData aRd, BaseApiRequest.delegateCallBackEvent callback)
     {
         if (aRd.Success())
         {
-            RequestServerQuestList(QuestCompleteCallback);
+            RequestServerQuestList(callback);
+        }
+        else if (callback != null)
+        {
+            callback(aRd);
         }
     }
 
