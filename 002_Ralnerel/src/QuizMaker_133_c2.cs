@@ -105,25 +105,24 @@ public class QuizMaker_133_c2 : MonoBehaviour {
 		SetQuiz2(maxGameNum);
 		
 		for (int i=0; i<maxGameNum; i++){
-			// Setting2 calls the two-way ShowRightBlock and ShowWrongBlock, whose code handles
-			// only dir 0 and 1. For dir 2 and 3 the block is placed at the block's own spawned
-			// position, yet curPos still rises by height.
+			// Setting2 calls the four-way ShowRightBlock2 and ShowWrongBlock2, whose code handles
+			// dir 0 to 3.
 			switch (quizAnswer[i]){
 				case 0 :
-					ShowWrongBlock(3);
-					ShowRightBlock(0);
+					ShowWrongBlock2(3);
+					ShowRightBlock2(0);
 					break;
 				case 1 :
-					ShowWrongBlock(2);
-					ShowRightBlock(1);
+					ShowWrongBlock2(2);
+					ShowRightBlock2(1);
 					break;
 				case 2 :
-					ShowWrongBlock(1);
-					ShowRightBlock(2);
+					ShowWrongBlock2(1);
+					ShowRightBlock2(2);
 					break;
 				case 3 :
-					ShowWrongBlock(0);
-					ShowRightBlock(3);
+					ShowWrongBlock2(0);
+					ShowRightBlock2(3);
 					break;
 				default :
 					break;
