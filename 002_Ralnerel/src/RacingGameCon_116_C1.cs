@@ -320,7 +320,7 @@ public class RacingGameCon_116_C1 : MonoBehaviour
 				// Marks the slot named Acorn01, Acorn02 and so on by setting its color to opaque
 				// white.
 				currentItemback.transform.FindChild("Acorn"+successCntInCoroutine.ToString("00")).gameObject.renderer.material.SetColor("_Color",new Vector4(1.0f,1.0f,1.0f,1.0f));	// 획득한 도토리 표시
-				if(successNums[indexes[loopCnt]] == successCnt)
+				if(successNums[indexes[loopCnt]] == successCntInCoroutine)
 				{
 					isGamePlay = false;
 					moveXpos = float.MaxValue;
