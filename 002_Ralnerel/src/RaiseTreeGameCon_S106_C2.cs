@@ -43,6 +43,8 @@ public class RaiseTreeGameCon_S106_C2 : MonoBehaviour {
 	GameObject tempPhotonTouchEff;
 
 	GameObject hitObj;
+	GameObject touchedPhoton;
+	bool isSuccessStarted;
 	// Use this for initialization
 	void Start () 
 	{
@@ -74,6 +76,7 @@ public class RaiseTreeGameCon_S106_C2 : MonoBehaviour {
 						photonTouchSound.Play();
 						// Stops the path tween, so DestroyObj will not fire for this photon.
 						iTween.Stop(hitObj);
+						touchedPhoton = hitObj;
 						tempPhotonTouchEff = Instantiate(photonTouchEff, photonTouchEff.transform.position, photonTouchEff.transform.rotation) as GameObject;
 						// Unparented so that clearing photonClonesParent at the end does not
 						// remove photons already flying to the destination.
@@ -96,6 +99,7 @@ public class RaiseTreeGameCon_S106_C2 : MonoBehaviour {
 						{
 							photonTouchSound.Play();
 							iTween.Stop(hitObj);
+							touchedPhoton = hitObj;
 							tempPhotonTouchEff = Instantiate(photonTouchEff, photonTouchEff.transform.position, photonTouchEff.transform.rotation) as GameObject;
 							hitObj.transform.parent = null;
 							hitObj.collider.enabled = false;
@@ -234,9 +238,10 @@ public class RaiseTreeGameCon_S106_C2 : MonoBehaviour {
 	void MakeSunShine()
 	{
 		tempPhotonTouchEff.SetActive(true);
-		hitObj.transform.parent = tempPhotonTouchEff.transform;
-		if(photonTouchCnt == photonTouchNum)
+		touchedPhoton.transform.parent = tempPhotonTouchEff.transform;
+		if(photonTouchCnt == photonTouchNum && !isSuccessStarted)
 		{
+			isSuccessStarted = true;
 			photonSuccessActionItem.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 		}
 	}
