@@ -263,7 +263,7 @@ public class RalnerelPageModalController : ViewController
 	
 	protected virtual void ShowAction(GameObject obj)
 	{
-		BlockInput(true);
+		StartCoroutine(BlockInput(true));
 
 		// Outside the platform scene there is no slide, and the show completes immediately.
 		ChangePanelDepth(obj.GetComponent<RalnerelPopupView>(), nCurrentDepth);
