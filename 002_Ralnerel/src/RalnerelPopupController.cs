@@ -77,9 +77,10 @@ public class RalnerelPopupController : ViewController
 			RalnerelPopupView ralnerelPopupView = taskManager.Remove();
 			if (ralnerelPopupView != null)
 			{
-				ralnerelPopupView.CloseView();
+				HideAction(ralnerelPopupView.gameObject);
 			}
 		}
+		CheckDim();
 		CheckGoogleLog();
 	}
 
