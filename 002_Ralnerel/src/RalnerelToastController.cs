@@ -10,6 +10,8 @@ public class RalnerelToastController : ViewController {
 	private RalnerelPopupTaskManager taskManager = new RalnerelPopupTaskManager();
 	
 	private int nCurrentDepth = 3000;
+
+	private bool bClosingAll = false;
 	
 	public RalnerelToastView Show(string name, bool bOverLap = false)
 	{	
@@ -57,13 +59,21 @@ public class RalnerelToastController : ViewController {
 	public void AllClose()
 	{
 		int count = taskManager.GetPopupCount();
-		for(int i = 0; i < count; i++)
+		bClosingAll = true;
+		try
 		{
-			RalnerelPopupView pv = taskManager.Remove();
-			if(pv != null)
+			for(int i = 0; i < count; i++)
 			{
-				pv.CloseView();						
+				RalnerelPopupView pv = taskManager.Remove();
+				if(pv != null)
+				{
+					pv.CloseView();						
+				}
 			}
+		}
+		finally
+		{
+			bClosingAll = false;
 		}
 	}
 	
@@ -129,6 +139,12 @@ public class RalnerelToastController : ViewController {
 	
 	public void RemovePopup(RalnerelPopupView obj)
 	{
+		if (bClosingAll)
+		{
+			HideAction(obj.gameObject);
+			return;
+		}
+
 		if( obj.Equals(taskManager.GetTopPopup()) )
 		{
 			RalnerelPopupView popup = taskManager.Remove();
