@@ -218,6 +218,6 @@ public class ReportViewController : BaseView
 	public override void CloseView()
 	{
 		this.gameObject.SetActive(false);
-		base.ShowView();
+		base.CloseView();
 	}
 }
