@@ -61,8 +61,8 @@ public class ReviewE202C2_CameraGuide : MonoBehaviour
 		// Moves follwingTarget, which the camera was parented to in ActionStart, so the camera
 		// follows the motion.
 		iTween.MoveTo(follwingTarget, iTween.Hash("position", closeTarget.transform.position));
-		// Passes quaternion x, y, z components as if they were Euler angles.
-		iTween.RotateTo(follwingTarget, iTween.Hash("islocal", true, "x", closeTarget.transform.rotation.x, "y", closeTarget.transform.rotation.y, "z", closeTarget.transform.rotation.z));
+		// Passes closeTarget's Euler angles, in degrees.
+		iTween.RotateTo(follwingTarget, iTween.Hash("islocal", true, "x", closeTarget.transform.eulerAngles.x, "y", closeTarget.transform.eulerAngles.y, "z", closeTarget.transform.eulerAngles.z));
 	}
 	
 	void MoveUpdate()
