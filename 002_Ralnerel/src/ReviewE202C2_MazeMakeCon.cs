@@ -128,9 +128,10 @@ public class ReviewE202C2_MazeMakeCon : MonoBehaviour
 		
 		// Two rays along the left and right edges, kept at 90% of half the width so they do not
 		// clip the side walls. They reach CellNum+2 cells ahead; any hit means the corridor would
-		// run into existing geometry. For example, with CellNum 4 and a cell depth of 2, each ray
-		// reaches 12 units.
-		if(	Physics.Raycast( cellBarInfo.PivotBeginPos-bottomWallSize.x/2 * (mazeMakePivot.transform.right * .9f)
+		// run into existing geometry; a corridor with no direction left is dropped the same way.
+		// For example, with CellNum 4 and a cell depth of 2, each ray reaches 12 units.
+		if(	cellBarInfo.DirectionsArrayIndex >= cellBarInfo.DirectionsArray.Length
+		 || Physics.Raycast( cellBarInfo.PivotBeginPos-bottomWallSize.x/2 * (mazeMakePivot.transform.right * .9f)
 						   , mazeMakePivot.transform.forward, out hit, (cellBarInfo.CellNum+2) * bottomWallSize.z)
 		 || Physics.Raycast( cellBarInfo.PivotBeginPos+bottomWallSize.x/2 * (mazeMakePivot.transform.right * .9f)
 						   , mazeMakePivot.transform.forward, out hit, (cellBarInfo.CellNum+2) * bottomWallSize.z))
@@ -151,7 +152,7 @@ public class ReviewE202C2_MazeMakeCon : MonoBehaviour
 				--mazeMakeCnt;
 				
 				if(maze.transform.FindChild("CellBar"+mazeMakeCnt.ToString("00")))
-					Destroy(maze.transform.FindChild("CellBar"+mazeMakeCnt.ToString("00")).gameObject);
+					DestroyImmediate(maze.transform.FindChild("CellBar"+mazeMakeCnt.ToString("00")).gameObject);
 				
 				cellBarInfoList.RemoveAt(cellBarInfoList.Count-1);
 				
@@ -184,9 +185,8 @@ public class ReviewE202C2_MazeMakeCon : MonoBehaviour
 					//미로 완성일때
 					if(mazeMakeCnt == mazeMakeNum-1)
 					{
-						// Offset by the template cell's position, so finishObj sits relative to
-						// the cell the same way the template does.
-						finishObj.transform.position = mazeMakePivot.transform.position + cell.transform.position;
+						// Placed at the last cell of the final corridor.
+						finishObj.transform.position = mazeMakePivot.transform.position;
 						finishObj.transform.rotation = mazeMakePivot.transform.rotation;
 						finishObj.transform.Rotate(Vector3.up * -90);
 						
