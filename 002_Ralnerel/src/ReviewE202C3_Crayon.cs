@@ -91,12 +91,12 @@ public class ReviewE202C3_Crayon : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Returns this crayon's current position, which the manager then uses as the pick-up spot for
+	/// Returns this crayon's pick-up spot, which the manager then uses as the pick-up spot for
 	/// the next crayon.
 	/// </summary>
 	public Vector3 GetDragStartBasicPos()
 	{
-		return transform.position;
+		return dragStartBasicPos;
 	}
 
 	void SetCurMousePosition()
