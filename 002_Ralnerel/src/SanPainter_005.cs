@@ -221,7 +221,10 @@ public class SanPainter_005 : MonoBehaviour
 			{
 				for(int uvx=0; uvx < texture.width; uvx++)
 				{
-					baseTexture_Tex_Used.SetPixel(x - texture.width/2 + uvx, y + uvy - texture.height/2, brushUV_Col[j]);
+					int px = x - texture.width/2 + uvx;
+					int py = y + uvy - texture.height/2;
+					if(px >= 0 && px < baseTexture_Tex_Used.width && py >= 0 && py < baseTexture_Tex_Used.height)
+						baseTexture_Tex_Used.SetPixel(px, py, brushUV_Col[j]);
 					j++;
 				}	
 			}
