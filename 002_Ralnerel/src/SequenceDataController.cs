@@ -138,7 +138,7 @@ public class SequenceDataController
                 if (cateData[i].category_id.Equals(categoryId))
                 {
                     SequenceEpisodeData[] nextCateEpData = GetEpisodeIdAtCategoryId(cateData[i + 1].category_id);
-                    if (nextCateEpData.Length > 0)
+                    if (nextCateEpData != null && nextCateEpData.Length > 0)
                     {
                         return nextCateEpData[0].episode_id;
                     }
