@@ -143,6 +143,10 @@ public class ShowEffController_003_c2 : MonoBehaviour {
 	{
 		// gameEff stays null until a ChangeEff method has run, so a tap before that has nothing to
 		// copy.
+		if(gameEff == null)
+		{
+			return;
+		}
 		var objEff = Instantiate(gameEff) as GameObject;
 		// The copy shares the template's parent so it lands in the same hierarchy space.
 		objEff.transform.parent = gameEff.transform.parent;
