@@ -41,11 +41,13 @@ public class ShowGameObject_003_c2 : MonoBehaviour {
 
 	IEnumerator MoveActionStart()
 	{
-		plate_fruits[curState].SetActive(false);
+		int idx = curState;
+		curState++;
+		plate_fruits[idx].SetActive(false);
 
 		// Two plate fruits per kind: curState 0-1 strawberry, 2-3 grape, 4-5 watermelon, 6-7
 		// lemon.
-		switch( curState / 2)
+		switch( idx / 2)
 		{
 		case 0: pritevio_strawberry.SetActive(true);	break;
 		case 1: pritevio_grape.SetActive(true);		break;
@@ -55,16 +57,15 @@ public class ShowGameObject_003_c2 : MonoBehaviour {
 
 		yield return new WaitForSeconds(time_move);
 
-		switch( curState / 2)
+		switch( idx / 2)
 		{
 		case 0: pritevio_strawberry.SetActive(false);	break;
 		case 1: pritevio_grape.SetActive(false);		break;
 		case 2: pritevio_watermelon.SetActive(false);	break;
 		case 3: pritevio_lemon.SetActive(false);		break;
 		}
-		shared_frouts[curState].SetActive(true);
+		shared_frouts[idx].SetActive(true);
 
-		// Incremented after the wait, so a MovingStart call during the wait reuses the same index.
-		curState++;
+		// curState was incremented before the wait, so a MovingStart call during the wait uses the next index.
 	}
 }
