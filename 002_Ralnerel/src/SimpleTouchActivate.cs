@@ -47,9 +47,9 @@ public class SimpleTouchActivate : MonoBehaviour {
 		GameObject result = null;
 	
 		// Uses targetCam when one is set; otherwise the main camera.
-		Camera cam = Camera.main.camera;
-		if(targetCam){
-			cam = targetCam;
+		Camera cam = targetCam;
+		if(!targetCam){
+			cam = Camera.main.camera;
 		}
 		
 		Ray ray = cam.ScreenPointToRay(position);
