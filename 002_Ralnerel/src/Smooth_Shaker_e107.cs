@@ -33,11 +33,11 @@ public class Smooth_Shaker_e107 : MonoBehaviour {
 			// Each swing after the first travels the full arc, from +rotateValue to -rotateValue
 			// (2 × rotateValue), so it gets the full cycleTime, while the first and last
 			// half-swings get cycleTime/2.
-			iTween.RotateTo  (shaker, iTween.Hash(Axis      , shakeAngle + rotateValue*2 , "name", ITWEEN_NAME, "time", cycleTime, "oncomplete", "OnCompleteRight", "oncompletetarget", this.gameObject, "easetype", iTween.EaseType.linear) );
+			iTween.RotateTo  (shaker, iTween.Hash(Axis      , shakeAngle + rotateValue , "name", ITWEEN_NAME, "time", cycleTime, "oncomplete", "OnCompleteRight", "oncompletetarget", this.gameObject, "easetype", iTween.EaseType.linear) );
 		}
 		if(bLeftActionPlay) {	// 왼쪽으로 회전하는 중이며, 회전이 완료되면 오른쪽으로 회전시킨다. 단, count값이 존재할때만 회전시한다.
 			bLeftActionPlay		= false;
-			iTween.RotateTo  (shaker, iTween.Hash(Axis      , shakeAngle - rotateValue*2 , "name", ITWEEN_NAME, "time", cycleTime, "oncomplete", "OnCompleteLeft" , "oncompletetarget", this.gameObject, "easetype", iTween.EaseType.linear) );
+			iTween.RotateTo  (shaker, iTween.Hash(Axis      , shakeAngle - rotateValue , "name", ITWEEN_NAME, "time", cycleTime, "oncomplete", "OnCompleteLeft" , "oncompletetarget", this.gameObject, "easetype", iTween.EaseType.linear) );
 		}
 	}
 
@@ -82,9 +82,10 @@ public class Smooth_Shaker_e107 : MonoBehaviour {
 
 	void ActionStop() {
 		bActionStart					= false;
+		// The swing tween on shaker is stopped first, so it cannot override the snap-back below.
+		iTween.StopByName(shaker, ITWEEN_NAME);
 		// Restores the angle saved in Start, not shakeAngle, so any rotation added after Start is
 		// discarded.
 		shaker.transform.eulerAngles	= originRotate;
-		iTween.Stop(this.gameObject);
 	}
 }
