@@ -35,7 +35,7 @@ public class Spinner : MonoBehaviour {
 	}
 	
 	void StopAction() {
-		myChild.GetComponent<ActorChar>().enabled = false;
+		myChild.GetComponent<ActorChar>().enabled = true;
 		isSpinStart = false;
 	}
 }
