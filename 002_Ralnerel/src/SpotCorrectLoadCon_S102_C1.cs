@@ -96,19 +96,23 @@ public class SpotCorrectLoadCon_S102_C1 : MonoBehaviour {
 			wrongItems[i].SetActive(false);
 		}
 		
-		// The answer slot is picked at random. Wrong items are drawn with repetition, so one wrong
-		// object can be chosen for several slots, and then only the last position assigned to it
-		// is the one that counts.
+		// The answer slot is picked at random. Wrong items are drawn without repetition, so each
+		// wrong object fills at most one slot.
 		answerIndex = Random.Range(0,itemArray.Length);
 		itemArray[answerIndex] = answerItem;
 		
 		itemArray[answerIndex].transform.position = itemsTransform[answerIndex].position; 
 		
+		int wrongCnt = 0;
 		for(int i =0; i < itemArray.Length; i++)
 		{
 			if(i != answerIndex)
 			{
-				itemArray[i] = wrongItems[Random.Range(0,wrongItems.Length)];	
+				int r = Random.Range(wrongCnt, wrongItems.Length);
+				GameObject tmp = wrongItems[wrongCnt];
+				wrongItems[wrongCnt] = wrongItems[r];
+				wrongItems[r] = tmp;
+				itemArray[i] = wrongItems[wrongCnt++];	
 				itemArray[i].transform.position = itemsTransform[i].position;
 			}
 		}
