@@ -93,6 +93,7 @@ public class SpySpray_228C2 : myTouchController {
 		iTween.RotateTo(Obj_SpySpray, iTween.Hash("rotation", OriginAngle, "time", 0.5F, "easetype", iTween.EaseType.easeOutQuad));
 		if(isChangeStart)
 		{
+			StopCoroutine("WaitAfterEff");
 			for(int i = 0; i < footPrint.Length; i++)
 			{
 				iTween.Pause(footPrint[i]);
