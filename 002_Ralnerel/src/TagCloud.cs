@@ -173,8 +173,10 @@ public class TagCloud : MonoBehaviour {
 	private IEnumerator RePosition() {
 		yield return new WaitForEndOfFrame();
 		
-		for(int i=0; i<tagDataList.Count; i++)
+		for(int i=0; i<tagViewList.Count; i++)
 		{
+			if(tagViewList[i].GetTagLabel().text.Length <= 0)
+				continue;
 			tagViewList[i].ShowView();
 			tagViewList[i].RePositionLabel();
 		}
