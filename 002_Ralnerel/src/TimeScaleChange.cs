@@ -36,16 +36,17 @@ public class TimeScaleChange : MonoBehaviour {
 	}
 	
 	void PlayChangeMode() {
+		float targetTimeScale = bChangeMode ? changeTimeScale : curTimeScale;
 		if(bPlusMode) {
 			// Unscaled by nothing but deltaTime, so the ramp itself speeds up or slows as
 			// timeScale changes.
 			Time.timeScale += Time.deltaTime * changeSpeed;
-			if(Time.timeScale >= changeTimeScale) {
+			if(Time.timeScale >= targetTimeScale) {
 				ChangeModeComplete();
 			}
 		} else {
 			Time.timeScale -= Time.deltaTime * changeSpeed;
-			if(Time.timeScale <= changeTimeScale) {
+			if(Time.timeScale <= targetTimeScale) {
 				ChangeModeComplete();
 			}
 		}
@@ -74,16 +75,18 @@ public class TimeScaleChange : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Direction is chosen from curTimeScale, so calling this again during the restore phase picks
-	/// the original direction.
+	/// Direction is chosen from curTimeScale during the change phase; the restore phase keeps
+	/// the direction flipped at the first completion.
 	/// </summary>
 	void ActionStart() {
 		bActionStart = true;
 		
-		if(curTimeScale < changeTimeScale) {
-			bPlusMode = true;
-		} else {
-			bPlusMode = false;
+		if(bChangeMode) {
+			if(curTimeScale < changeTimeScale) {
+				bPlusMode = true;
+			} else {
+				bPlusMode = false;
+			}
 		}
 	}
 	
