@@ -7,6 +7,7 @@ using System.Collections.Generic;
 public class Timer
 {
 	private List<TimerData> Timers;
+	private bool running;
 
 	public Timer()
 	{
@@ -23,12 +24,14 @@ public class Timer
 		timer.Time = Time.realtimeSinceStartup;
 		timer.Name = name;
 		Timers.Add(timer);
+		running = true;
 	}
 
 	public void StopTimer()
 	{
-		if(Timers.Count == 0)
+		if(Timers.Count == 0 || !running)
 			return;
+		running = false;
 		TimerData timer = Timers[Timers.Count-1];
 		// Replaces the start time with elapsed seconds, e.g. started at 3.0 and stopped at 5.5
 		// gives 2.5.
