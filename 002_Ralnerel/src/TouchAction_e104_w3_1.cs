@@ -183,6 +183,7 @@ public class TouchAction_e104_w3_1 : MonoBehaviour {
 						
 						if(isRightAnswer){
 							GameController.ClearObject(isRightAnswer, objectName);
+							StartCoroutine(MoveAndDisable(1.0f));
 						}
 						else{
 							GameController.ClearObject(isRightAnswer, objectName);
