@@ -167,6 +167,7 @@ public class TouchController_203C2 : myTouchController {
 				} else {
 					returnObj();
 					reaction_Box.StopReaction();
+					return;
 				}
 				
 				// dialog_count is at least 1 here, so dialog_counts needs at least 7 entries; the
