@@ -116,9 +116,9 @@ public class TouchInducement : MonoBehaviour {
 				}
 				else if(isRandom)
 				{	
-					// Range with ints excludes the upper bound, so index can equal
-					// touchObjectLength; rightActionItem must then hold one extra entry.
-					int index = Random.Range(0,touchObjectLength + 1);
+					// Range with ints excludes the upper bound, so index stays below
+					// touchObjectLength.
+					int index = Random.Range(0,touchObjectLength);
 					rightActionItem[index].SetActive(true);
 					lastCutscene = rightActionItem[index];
 				}
