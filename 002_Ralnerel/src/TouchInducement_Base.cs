@@ -122,9 +122,9 @@ public class TouchInducement_Base : MonoBehaviour {
                 }
                 else if (isRandom)
                 {
-                    // The upper bound is exclusive, so this picks 0 to touchObjectLength;
-                    // rightActionItem needs touchObjectLength + 1 entries.
-                    int rand = Random.Range(0, touchObjectLength + 1);
+                    // The upper bound is exclusive, so this picks 0 to touchObjectLength - 1;
+                    // rightActionItem needs touchObjectLength entries.
+                    int rand = Random.Range(0, touchObjectLength);
                     rightActionItem[rand].SetActive(true);
                     lastCutscene = rightActionItem[rand];
                 }
