@@ -208,9 +208,10 @@ public class TrackCon_E301 : MonoBehaviour {
 					}
 				}
 				else {
-					// For a non-chapter slot the roll must stop short of the next chapter tile, so
-					// that chapter stays reachable by a later C_Game slot. endTrackCnt ends on
-					// that chapter tile, or on the sixth tile if none is in range.
+					// For a non-chapter slot the roll stops short of the next chapter tile when it
+					// can, so that chapter stays reachable by a later C_Game slot. endTrackCnt ends
+					// on that chapter tile, or on the sixth tile if none is in range or the chapter
+					// is the very next tile.
 					List<int> availDiceNumsList = new List<int>();
 					int endTrackCnt = 0;
 					
@@ -220,6 +221,10 @@ public class TrackCon_E301 : MonoBehaviour {
 						if (gamesOnTrack[j % trackPlanes.Length] == "episode_e301_chapter" + (c_gamePlayCnt + recountC_GamePlayCnt + 1)) {
 							break;
 						}
+					}
+					
+					if (endTrackCnt == temp_trackIndex + 1) {
+						endTrackCnt = temp_trackIndex + diceMaxNum;
 					}
 					
 					for (int j = temp_trackIndex + 1; j <= endTrackCnt; j++) {
