@@ -52,6 +52,8 @@ public class TwinkleObject : MonoBehaviour
 						if (count == 0)
 						{
 							ActiveTwinkleEnd();
+							
+							return;
 						}
 					}
 				}
