@@ -34,8 +34,8 @@ public class UpAndDownAction : MonoBehaviour {
 		float value = Random.Range(0.1f, 0.5f);
 		GameObject obj = ActionObjs[index];
 		Vector3 pos = OrizinPos[index];
-			// Target y comes from this object's height, not the object's own; x and z stay put.
-			iTween.MoveTo(obj,iTween.Hash("x",pos.x, "y", this.transform.position.y + moveHeight, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType , "oncomplete", "UpAfterAction", "oncompletetarget", this.gameObject, "oncompleteparams", index));
+			// Target y comes from the object's own stored height; x and z stay put.
+			iTween.MoveTo(obj,iTween.Hash("x",pos.x, "y", pos.y + moveHeight, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType , "oncomplete", "UpAfterAction", "oncompletetarget", this.gameObject, "oncompleteparams", index));
 	}
 
 	void UpAfterAction(int index) {
@@ -43,7 +43,7 @@ public class UpAndDownAction : MonoBehaviour {
 		float value = Random.Range(0.1f, 0.5f);
 		GameObject obj = ActionObjs[index];
 		Vector3 pos = OrizinPos[index];
-			iTween.MoveTo(obj,iTween.Hash("x",pos.x, "y", this.transform.position.y - moveHeight, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType, "oncomplete", "UpStartAction", "oncompletetarget", this.gameObject,"oncompleteparams", index));
+			iTween.MoveTo(obj,iTween.Hash("x",pos.x, "y", pos.y - moveHeight, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType, "oncomplete", "UpStartAction", "oncompletetarget", this.gameObject,"oncompleteparams", index));
 	}
 
 	void DownStartAction(int index) {
@@ -52,7 +52,7 @@ public class UpAndDownAction : MonoBehaviour {
 		GameObject obj = ActionObjs[index];
 		Vector3 pos = OrizinPos[index];
 			// The low bob is fixed at 0.1 either side and ignores moveHeight.
-			iTween.MoveTo(obj,iTween.Hash("x",pos.x, "y", this.transform.position.y - 0.1f, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType, "oncomplete", "DownAfterAction", "oncompletetarget", this.gameObject,"oncompleteparams", index));
+			iTween.MoveTo(obj,iTween.Hash("x",pos.x, "y", pos.y - 0.1f, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType, "oncomplete", "DownAfterAction", "oncompletetarget", this.gameObject,"oncompleteparams", index));
 	}
 
 	void DownAfterAction(int index) {
@@ -60,7 +60,7 @@ public class UpAndDownAction : MonoBehaviour {
 		float value = Random.Range(0.1f, 0.5f);
 		GameObject obj = ActionObjs[index];
 		Vector3 pos = OrizinPos[index];
-			iTween.MoveTo(obj,iTween.Hash("x",pos.x, "y", this.transform.position.y + 0.1f, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType, "oncomplete", "DownStartAction", "oncompletetarget", this.gameObject,"oncompleteparams", index));
+			iTween.MoveTo(obj,iTween.Hash("x",pos.x, "y", pos.y + 0.1f, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType, "oncomplete", "DownStartAction", "oncompletetarget", this.gameObject,"oncompleteparams", index));
 	}
 
 	// Update is called once per frame
