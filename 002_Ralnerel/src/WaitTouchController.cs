@@ -78,6 +78,9 @@ public class WaitTouchController : MonoBehaviour {
 						waitTouch.SetActive(false);
 						//Run SuccessItem ActionStart
 						successActionItem.SendMessage("ActionStart");
+						//Action flag off
+						bActionStart = false;
+						return;
 					}
 				}
 			}
@@ -93,8 +96,8 @@ public class WaitTouchController : MonoBehaviour {
 				waitActionItem.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 				//If you have a guide, re-append
 				if(guide){
-					// The guide is shown again on every timeout; bActionStart stays true, so the
-					// timer keeps running after a successful touch.
+					// The guide is shown again on every timeout; bActionStart is cleared on a
+					// successful touch, which stops the timer.
 					guide.SetActive(true);
 				}
 			}
