@@ -191,8 +191,8 @@ public class WebCameraObj : MonoBehaviour {
 		float texOffsetX = 0;
 		float texOffsetY = 0;
 		
-		// Only one of Xoffset and Yoffset is set per call; the other keeps its earlier value,
-		// which OnEnable zeroes. Here the full height is kept and the width is cropped: a 640x480
+		// Each call sets one of Xoffset and Yoffset and zeroes the other. Here the full height is
+		// kept and the width is cropped: a 640x480
 		// feed on a square plane gives texWidth 480, Xoffset 80, UV scale 0.75 and offset 0.125.
 		if(planeSize >= imgSize)
 		{
@@ -200,6 +200,7 @@ public class WebCameraObj : MonoBehaviour {
 			texHeight = tex.height;
 			
 			Xoffset = (int)((tex.width - texWidth) * 0.5f);
+			Yoffset = 0;
 			
 		
 			XtexSize = baseScale.x / baseScale.y / ((float)tex.width / (float)tex.height);
@@ -213,6 +214,7 @@ public class WebCameraObj : MonoBehaviour {
 			texHeight = (int)(tex.width * (baseScale.y / baseScale.x));
 			
 			Yoffset = (int)((tex.height - texHeight) * 0.5f);
+			Xoffset = 0;
 
 			YtexSize = baseScale.y / baseScale.x / ((float)tex.height / (float)tex.width);
 			texOffsetY = (1 - YtexSize) * 0.5f;
@@ -295,8 +297,7 @@ public class WebCameraObj : MonoBehaviour {
 	{
 		if(webcamTexture != null)
 		{
-			isWebCamPlaying = true;
-			webcamTexture.Play();
+			StartWebCam();
 		}
 	}
 
