@@ -141,6 +141,12 @@ public class ZDrag : MonoBehaviour {
 				// Only names with an underscore part are sheep; anything else is ignored.
 				if(curTarget.transform.name.Split('_').Length <= 1)
 					return;
+
+				// A sheep already placed in its pen (renamed sheep_*_t) cannot be picked up again.
+				if(curTarget.transform.name.EndsWith("_t")) {
+					curTarget = null;
+					return;
+				}
 				
 				if(curTarget.transform.name.Split('_')[1] == "big" || curTarget.transform.name.Split('_')[1] == "small") {
 
