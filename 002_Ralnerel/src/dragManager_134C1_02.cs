@@ -126,10 +126,7 @@ public class dragManager_134C1_02 : MonoBehaviour {
 		
 		if(Input.GetMouseButtonUp(0) &&bDragState)
 		{	
-			ray = cam.ScreenPointToRay (Input.mousePosition);
-			// If release lands on no collider, none of the drop handling runs and the drag stays
-			// active.
-			if( Physics.Raycast (ray , out hit , 100 ) )
+			// Drop handling runs whether or not the release lands on a collider.
 			{	
 
 				hitObj.transform.localScale = hitOriginScale;
