@@ -38,6 +38,7 @@ public class dragMiniGameManager_214C1 : MonoBehaviour {
 	
 	void Start() {
 		limitTime = waitTime;
+		hitNum = -1;
 		// startDialog must have at least as many entries as hitCol, because it is indexed by the
 		// slot number.
 		randNum = Random.Range( 0, hitCol.Length );
@@ -85,8 +86,8 @@ public class dragMiniGameManager_214C1 : MonoBehaviour {
 			camMgr.SendMessage( "ActionStop", SendMessageOptions.DontRequireReceiver );
 			twinkleAction.SendMessage( "TwinkleStop", SendMessageOptions.DontRequireReceiver );
 			
-			// hitNum still holds the last slot entered, so OnTriggerExit is the only thing that
-			// clears a success already recorded.
+			// OnTriggerExit clears hitNum when the pig leaves a slot, so it only matches while the
+			// pig is inside one.
 			if( hitNum == randNum ) {
 				bSuccess = true;
 			}
@@ -184,6 +185,7 @@ public class dragMiniGameManager_214C1 : MonoBehaviour {
 	
 	void OnTriggerExit() {
 		bSuccess = false;
+		hitNum = -1;
 	}
 	
 	void SuccessAction() {
