@@ -44,6 +44,7 @@ public class e102w2_InputSoundSend : MonoBehaviour {
 		}
 	}
 	public void startListener(){
+		if (micCom != null) micCom.isSounded = false;
 		flag = true;
 		Debug.Log("startlistener");
 	}
