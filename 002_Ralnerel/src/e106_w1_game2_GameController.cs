@@ -588,6 +588,7 @@ public class e106_w1_game2_GameController : MonoBehaviour
 
         Destroy(paintCrayon.gameObject);
         paintCrayon = null;
+        bDragStart = false;
 
         ShowCleanFx(ui_trans_crayon[paintGameState]);
         gameSound[6].SendMessage("ActionStart");
