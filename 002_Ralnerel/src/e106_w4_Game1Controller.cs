@@ -146,12 +146,12 @@ public class e106_w4_Game1Controller : MonoBehaviour {
 
 		}
 	     /// <summary>
-	     /// The question sound is chosen separately from playGameNum, using its own used-flags, so
-	     /// the spoken question index is not tied to the letter shown.
+	     /// The question sound follows playGameNum, so the spoken question matches the letter shown;
+	     /// it still keeps its own used-flags.
 	     /// </summary>
 	     void GameQuestion()
 	    {
-            randomSoundNum = Random.Range(0, 4);
+            randomSoundNum = playGameNum;
             
             Debug.Log("GameQuestion randomSoundNum :"+randomSoundNum);
 
