@@ -158,11 +158,11 @@ public class e106_w4_Game2Controller : MonoBehaviour {
 		}
 
 	     /// <summary>
-	     /// The question sound index is drawn on its own and is not tied to playGameNum.
+	     /// The question sound index follows playGameNum.
 	     /// </summary>
 	     void GameQuestion()
 	    {
-            randomSoundNum = Random.Range(0, 4);
+            randomSoundNum = playGameNum;
             
             Debug.Log("GameQuestion randomSoundNum :"+randomSoundNum);
 
