@@ -140,6 +140,7 @@ public class e111_w3_GameController : MonoBehaviour
 
 				touchSound.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
                 target = hit.transform.gameObject;
+                originPos = target.transform.position;
 
                 guide.SetActive(false);
                 ObjectTouch(target);
