@@ -59,6 +59,7 @@ public class e111w1_Game2_GameController : MonoBehaviour {
             startActionItem.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
         }
         gameState = 0;
+        MaxGameNum = gameAnswer.Length;
 
         // Without an Animator the brush has no animation to wait for, and Update returns it to the
         // origin on the next frame instead.
@@ -140,6 +141,7 @@ public class e111w1_Game2_GameController : MonoBehaviour {
                             guide.SetActive(false);
 
                             ObjectTouch(target);
+                            break;
                         }
                     }
                 }
@@ -205,8 +207,8 @@ public class e111w1_Game2_GameController : MonoBehaviour {
     {
         yield return new WaitForSeconds(0f);
 
-        // MaxGameNum is never assigned here, so it stays 0 and this holds after the first correct
-        // answer.
+        // MaxGameNum is set from gameAnswer in Init, so this holds once every round has been
+        // answered.
         if (gameState - MaxGameNum >= 0)
         {
             yield return new WaitForSeconds(0f);
@@ -220,8 +222,6 @@ public class e111w1_Game2_GameController : MonoBehaviour {
         else
         {
             yield return new WaitForSeconds(0f);
-
-            bActionStart = true;
         }
     }
 
@@ -242,6 +242,11 @@ public class e111w1_Game2_GameController : MonoBehaviour {
     private void BrushAnim()
     {
         bActing = true;
+
+        if (targetAnimator != null)
+        {
+            targetAnimator.SetBool("Action", true);
+        }
     }
 
     private void BrushMoveOrigin()
