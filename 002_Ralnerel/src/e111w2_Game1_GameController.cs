@@ -189,11 +189,13 @@ public class e111w2_Game1_GameController : MonoBehaviour {
                     {
                         SuccessPaint();
                         bActionStart = false;
+                        break;
                     }
                     else if(!bEyes && cCnt == col.Length)
                     {
                         SuccessPaint();
                         bActionStart = false;
+                        break;
                     }
 
                 }
@@ -253,11 +255,13 @@ public class e111w2_Game1_GameController : MonoBehaviour {
                     {
                         SuccessPaint();
                         bActionStart = false;
+                        break;
                     }
                     else if (!bEyes && cCnt == col.Length)
                     {
                         SuccessPaint();
                         bActionStart = false;
+                        break;
                     }
 
                 }
