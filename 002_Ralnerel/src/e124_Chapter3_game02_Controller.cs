@@ -44,6 +44,7 @@ public float waitActionDelay;
 private bool bWaitAction;
 public float waitActionTime;
 private bool bWaitBool;
+private bool bTimeCheckRunning;
 /// <summary>
 /// MaxValue keeps the idle check false until Start records a real time.
 /// </summary>
@@ -65,6 +66,19 @@ private readonly Vector3[] originalScale = new Vector3[6];
 		checkTime = float.MaxValue;
 	}
 
+	private void RunTimeCheck()
+	{
+		if(!bTimeCheckRunning){
+			bTimeCheckRunning = true;
+			StartCoroutine ("TimeCheck");
+		}
+	}
+
+	void OnDisable()
+	{
+		bTimeCheckRunning = false;
+	}
+
 	void Start () {
 		isTouchEnable = true;
 		SetCheckTimeNow();
@@ -76,8 +90,7 @@ private readonly Vector3[] originalScale = new Vector3[6];
 			// While touch is disabled the timer keeps being reset, so no hint fires.
 			if (Time.time > checkTime + waitActionDelay ){
 				bWaitAction = true;
-				StopCoroutine ("TimeCheck");
-				StartCoroutine ("TimeCheck");
+				RunTimeCheck();
 				SetCheckTimeNow();
 			}
 		}else{
@@ -118,8 +131,7 @@ private readonly Vector3[] originalScale = new Vector3[6];
 		successEffect.SetActive(true);
 		successSound.SetActive(true);
 		bGameSuccessDelay = true;
-		StopCoroutine ("TimeCheck");
-		StartCoroutine ("TimeCheck");
+		RunTimeCheck();
 	}
 	void FailFunction(){
 		Debug.Log ("FailFunction selectIndex ::" + selectIndex);
@@ -135,20 +147,17 @@ private readonly Vector3[] originalScale = new Vector3[6];
 		case 1:
 			failEffectFx[0].SetActive(true);
 			bBookBool = true;
-			StopCoroutine ("TimeCheck");
-			StartCoroutine ("TimeCheck");
+			RunTimeCheck();
 			break;
 		case 4:
 			failEffectFx[1].SetActive(true);
 			bShoesBool = true;
-			StopCoroutine ("TimeCheck");
-			StartCoroutine ("TimeCheck");
+			RunTimeCheck();
 			break;
 		case 5:
 			failEffectFx[2].SetActive(true);
 			bFireCarBool = true;
-			StopCoroutine ("TimeCheck");
-			StartCoroutine ("TimeCheck");
+			RunTimeCheck();
 			break;
 		case 6:
 			if(bTicoAction==false){
@@ -160,8 +169,7 @@ private readonly Vector3[] originalScale = new Vector3[6];
 					ticoCutSceneAction2.SetActive(true);
 				}
 				bTicoActionDelay = true;
-				StopCoroutine ("TimeCheck");
-				StartCoroutine ("TimeCheck");
+				RunTimeCheck();
 			}
 			break;
 		}
@@ -172,8 +180,7 @@ private readonly Vector3[] originalScale = new Vector3[6];
 		iTween.RotateTo(ballCenter, iTween.Hash("z", 1240f, "easeType", iTween.EaseType.linear, "delay", 0f, "time", 4f));
 		iTween.MoveTo(ballCenter, iTween.Hash("position", ballMoveTransform, "delay",0.2f, "time", 5f));
 		bBallMove = true;
-		StopCoroutine ("TimeCheck");
-		StartCoroutine ("TimeCheck");
+		RunTimeCheck();
 	}
 	void BalloonMoveAction(){
 		touchObject[selectIndex].collider.enabled = false;
@@ -185,8 +192,7 @@ private readonly Vector3[] originalScale = new Vector3[6];
 		// The balloon loops along the child transforms of balloonPath in child order, 8 s per lap.
 		iTween.MoveTo(touchObject[selectIndex], iTween.Hash("path", pathTargets, "time", 8f, "looptype", "loop", "easetype", "linear"));
 		bBalloonDelay = true;
-		StopCoroutine ("TimeCheck");
-		StartCoroutine ("TimeCheck");
+		RunTimeCheck();
 	}
 	void WaitAcitionFu(){
 		waitSecene.SetActive(true);
