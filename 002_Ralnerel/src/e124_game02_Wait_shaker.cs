@@ -81,12 +81,12 @@ public class e124_game02_Wait_shaker : MonoBehaviour {
 
 	void ActionStop()	{
 		bActionStart = false;
+		bRightActionPlay = false;
+		bLeftActionPlay = false;
 
+		// The swing tween on shaker is stopped first, so it cannot override the snap-back below.
+		iTween.StopByName(shaker, ITWEEN_NAME);
 		shaker.transform.eulerAngles = originRotate;
-
-		// This stops tweens on this object, not on shaker. The snap-back on the line above can be
-		// overridden by a tween still running on shaker.
-		iTween.Stop(gameObject);
 	}
 
 
