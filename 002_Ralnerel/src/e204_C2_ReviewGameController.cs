@@ -408,8 +408,8 @@ public class e204_C2_ReviewGameController : MonoBehaviour
     }
     
     /// <summary>
-    /// Once bEndAction is set, this branch repeats every second for as long as the coroutine runs,
-    /// restarting the boat move and dialogs.
+    /// Once bEndAction is set, this branch runs once after a second, starting the boat move and
+    /// dialogs, and then the coroutine ends.
     /// </summary>
     IEnumerator TimeCheck()
     {
@@ -431,6 +431,7 @@ public class e204_C2_ReviewGameController : MonoBehaviour
                 iTween.MoveTo(npcBoatReviewObj, iTween.Hash("position", npcBoatEndPos.position, "time", 10f, "easetype", iTween.EaseType.linear));
                 effWater[0].SetActive(true);
                 completeDialog.SetActive(true);
+                yield break;
             }
             
             yield return null;
