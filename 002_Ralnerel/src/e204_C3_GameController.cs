@@ -527,8 +527,7 @@ public class e204_C3_GameController : MonoBehaviour {
 			}
 		}
 		
-		// A drop over empty space hits nothing, so neither SuccessAction nor FailAction runs and
-		// the piece stays where it was released.
+		// A drop over empty space hits nothing, so FailAction returns the piece to its place.
 		if(Input.GetMouseButtonUp(0) == true && isTouchMove == true)
 		{
 			ray3D = cam3D.ScreenPointToRay(Input.mousePosition);
@@ -673,6 +672,10 @@ public class e204_C3_GameController : MonoBehaviour {
 					}
 					break;
 				}
+			}
+			else
+			{
+				FailAction();
 			}
 		}
 	}
