@@ -137,7 +137,7 @@ public class e206_w1_game_Controller : MonoBehaviour {
 			
 			if(target != null)
 			{
-				objPlane = new Plane(Vector3.up, target.transform.position);
+				objPlane = new Plane(Vector3.forward, target.transform.position);
 				rey_GROUND_FOLLOW = cam.ScreenPointToRay(Input.mousePosition);
 				objPlane.Raycast(rey_GROUND_FOLLOW, out distance);
 				Vector3 targetPos = rey_GROUND_FOLLOW.GetPoint(distance);
