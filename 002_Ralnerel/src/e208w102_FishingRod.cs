@@ -32,8 +32,8 @@ public class e208w102_FishingRod : MonoBehaviour {
 
     void Catch()
     {
-        // Moves up by the starting y rather than back to it, so the rise equals originPosY.
-        iTween.MoveBy(gameObject, iTween.Hash("y", originPosY, "time", moveTime, "oncomplete", "RemoveObj", "oncompletetarget", gameObject));
+        // Moves back up to the starting y.
+        iTween.MoveTo(gameObject, iTween.Hash("y", originPosY, "time", moveTime, "oncomplete", "RemoveObj", "oncompletetarget", gameObject));
     }
 
     void RemoveObj()
