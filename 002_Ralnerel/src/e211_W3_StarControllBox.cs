@@ -58,7 +58,7 @@ public class e211_W3_StarControllBox : MonoBehaviour {
 				
 				if(ScrollObjList.Count > 0)
 					{
-						for( int j = 0 ; j < ScrollObjList.Count ; j++)
+						for( int j = ScrollObjList.Count - 1 ; j >= 0 ; j--)
 						{
 							CheckCollision(ScrollObjList[j]); 
 						}	
