@@ -55,7 +55,7 @@ public class e211_w2_game1_Controller : MonoBehaviour {
 	{
 		if( false == bActionStart)	return;
 
-		// Every new touch in the frame is tested, so several fingers can score in the same frame.
+		// Every new touch in the frame is tested until one of them scores.
 		int touchCount = Input.touchCount;	
 		if(0 < touchCount) 
 		{
@@ -75,6 +75,7 @@ public class e211_w2_game1_Controller : MonoBehaviour {
 						{
 							limitTime = waitDelayTime;
 							ObjectTouch();	
+							if( false == bActionStart)	break;
 						}
 					}
 				}
