@@ -258,6 +258,11 @@ public class ep124_C1_game2_Controller : MonoBehaviour {
 					}
 				
 				}//if 끝
+				if(!bCorrect[selectIndex] && !target.collider.enabled)
+				{
+					target.collider.enabled = true;
+					FailOriginalPosition();
+				}
 			}
 			
 			
