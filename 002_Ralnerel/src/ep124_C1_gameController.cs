@@ -274,8 +274,8 @@ public class ep124_C1_gameController : MonoBehaviour {
 						ScaleToTableStop();
 						
 						// Items 0-5 succeed only on wardrobePlane. Items 6-8 succeed on anything
-						// that ray hits except wardrobePlane, but a release that hits nothing
-						// keeps touch disabled.
+						// that ray hits except wardrobePlane, and a release that hits nothing
+						// sends the item back.
 						if(wardrobePlane.name == hitObj.name)
 						{
 							
@@ -312,6 +312,16 @@ public class ep124_C1_gameController : MonoBehaviour {
 					}
 				
 				}//if 끝
+				else
+				{
+					SelectReset();
+					isTouchMove = false;
+					ScaletoWardrobeStop();
+					ScaleToTableStop();
+					bSelect[selectIndex] = true;
+					target.collider.enabled = true;
+					OriginalPosition();
+				}
 			}//target 끝!
 			
 
