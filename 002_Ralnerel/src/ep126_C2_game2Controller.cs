@@ -178,7 +178,7 @@ public class ep126_C2_game2Controller : MonoBehaviour {
 					break;
 					
 					case 1 :
-					for(int i=0; i<4; i++)
+					for(int i=1; i<4; i++)
 					{
 						if(objMask[i].name == hitObj.name)
 						{
@@ -321,8 +321,8 @@ public class ep126_C2_game2Controller : MonoBehaviour {
 				successGame2DelayBool = false;
 				yield return new WaitForSeconds(0.2f);
 				objMask[gameSelectIndex].SetActive(true);
-				// The first colour object is hidden after the chosen one shows; pick 0 is shown
-				// then hidden at once.
+				// The first colour object is hidden after the chosen one shows; it is not a
+				// pick.
 				objMask[0].SetActive(false);
 				// successColor is one below the pick, as with the stamps in step 1.
 				successColor[gameSelectIndex-1].SetActive(true);
