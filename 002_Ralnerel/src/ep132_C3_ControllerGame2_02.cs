@@ -736,6 +736,10 @@ public class ep132_C3_ControllerGame2_02 : MonoBehaviour {
 					}
 					break;
 				}
+			}else
+			{
+				bFailSound = (selectNumber != gameCount);
+				FailAction();
 			}
 		}
 	}
