@@ -390,6 +390,11 @@ public class ep132_C3_ControllerGame2_03 : MonoBehaviour
                             break;
                     }
                 }
+                else
+                {
+                    bFailSound = false;
+                    FailAction();
+                }
             }
         }
     }
