@@ -300,6 +300,10 @@ public class ep132_C3_ControllerGame2_04 : MonoBehaviour {
 						FailAction();
 					}
 			}
+			else
+			{
+				FailAction();
+			}
 		}
 	}
 	
@@ -534,8 +538,11 @@ public class ep132_C3_ControllerGame2_04 : MonoBehaviour {
 				yield return new WaitForSeconds( 1 );
 				
 				// If no character was ever picked, target is null here and selectNumber is 0.
-				iTween.ScaleTo( target, iTween.Hash( "scale", originalNpcScale[selectNumber], "time", 0.1f, "easeType", iTween.EaseType.linear ) );
-				iTween.MoveTo( target, iTween.Hash( "position", originalPos[selectNumber].transform.position, "time", 1f ) );			
+				if( target != null )
+				{
+					iTween.ScaleTo( target, iTween.Hash( "scale", originalNpcScale[selectNumber], "time", 0.1f, "easeType", iTween.EaseType.linear ) );
+					iTween.MoveTo( target, iTween.Hash( "position", originalPos[selectNumber].transform.position, "time", 1f ) );			
+				}
 				
 				effStartwinkleOn();
 				
