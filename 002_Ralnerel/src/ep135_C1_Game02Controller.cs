@@ -250,8 +250,14 @@ public class ep135_C1_Game02Controller : MonoBehaviour
             ray = cam.ScreenPointToRay(Input.mousePosition);
             // Success needs two things: the ray hits the outline collider of the same index as the
             // picked piece, and selectNum matches. Any other hit, including another colour's
-            // outline, fails. If the ray hits nothing at all, neither success nor fail runs.
-            if (target != null && Physics.Raycast(ray, out hit, 100))
+            // outline, fails. If the ray hits nothing at all, the drop also fails.
+            if (target != null && !Physics.Raycast(ray, out hit, 100))
+            {
+                isTouchMove = false;
+                isTouchEnable = false;
+                FailAction();
+            }
+            else if (target != null && Physics.Raycast(ray, out hit, 100))
             {
                 hitObj = hit.transform.gameObject; 
 
