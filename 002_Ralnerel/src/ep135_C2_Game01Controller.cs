@@ -306,10 +306,11 @@ public class ep135_C2_Game01Controller : MonoBehaviour {
 
 		Destroy(cloneStarCandy[selectNum]);
 		// The slot is cleared before CandyIsCheck so the next wave sees it as free; SuccessAction
-		// then still uses selectNum.
+		// runs first, while the slot still holds the candy.
 		isCheckAppear[selectNum] = false;
-		CandyIsCheck ();
 		SuccessAction();
+		cloneStarCandy[selectNum] = null;
+		CandyIsCheck ();
 	}
 
 	void StarCandyCreatFx(int Index){
