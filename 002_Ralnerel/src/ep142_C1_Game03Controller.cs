@@ -276,6 +276,7 @@ public class ep142_C1_Game03Controller : MonoBehaviour {
 	{
 		successSound[gameCount].SetActive(true);							//성공 사운드
 		successActionBool = true;											//성공 액션 시작
+		StopCoroutine("TimeCheck");											//진행 중인 터치 딜레이 중지
 		StopCoroutine("failAndSuccessCheck");								//성공 실패 코루틴 체크에 따른 비즈니스로직 실행
 		StartCoroutine("failAndSuccessCheck");
 	}
