@@ -415,10 +415,9 @@ public class ep142_C2_GameController : MonoBehaviour {
 					switch( gameCount )
 					{
 					case 0:
-						// The loop goes through all three entries. A hit that matches one correct
-						// object still fails the other two comparisons, so FailActionGame1 runs as
-						// well. It acts only on names listed in the pop-up arrays at indices not
-						// marked correct.
+						// The loop stops at the first correct object. A hit that matches none of
+						// them runs FailActionGame1 once, on the last pass. It acts only on names
+						// listed in the pop-up arrays at indices not marked correct.
 						for(int i = 0; i < 3; i++)
 						{
 							if(corObjGame01[i].name == hitObj.name)
@@ -433,8 +432,9 @@ public class ep142_C2_GameController : MonoBehaviour {
 								waitTouchEffOff();
 								
 								magicStarEffFX();
+								break;
 							}
-							else
+							else if(i == 2)
 							{	
 								isTouchEnable = false;							
 								tempObject = hitObj;
@@ -459,8 +459,9 @@ public class ep142_C2_GameController : MonoBehaviour {
 								waitTouchEffOff();
 
 								magicStarEffFX();
+								break;
 							}
-							else
+							else if(i == 2)
 							{	
 								isTouchEnable = false;						
 								tempObject = hitObj;
@@ -485,8 +486,9 @@ public class ep142_C2_GameController : MonoBehaviour {
 								waitTouchEffOff();						
 
 								magicStarEffFX();
+								break;
 							}
-							else
+							else if(i == 2)
 							{	
 								isTouchEnable = false;							
 								tempObject = hitObj;
@@ -647,6 +649,7 @@ public class ep142_C2_GameController : MonoBehaviour {
 		
 
 		successDelayBool = true;
+		StopCoroutine("WaitCheck");
 		StopCoroutine("SuccessCheck");	
 		StartCoroutine("SuccessCheck");
 	}
@@ -1626,7 +1629,7 @@ public class ep142_C2_GameController : MonoBehaviour {
 				}
 				
 
-				// This opens touch again even if a tap or sequence locked it during the hint.
+				// This opens touch again even if a tap locked it during the hint.
 				isTouchEnable = true;
 				SetCheckTimeNow();
 			}			
