@@ -58,6 +58,19 @@ public class ep142_C2_ShakeController : MonoBehaviour {
 			sound.SetActive(false);
 		}
 
+		if(isAlreadyDone == false && totalcheckCount > 0 && count > 0)
+		{
+			if(count % 2 == 1)
+			{
+				obj_Target.transform.Rotate(rotationX, rotationY, rotationZ);
+			}
+			else
+			{
+				SetOrigin();
+			}
+			count = 0;
+		}
+
 		StopCoroutine("TimeCheck");
 	}
 
@@ -68,6 +81,7 @@ public class ep142_C2_ShakeController : MonoBehaviour {
 			obj_Target = gameObject;
 		}
 		StopCoroutine("TimeCheck");
+		StartCoroutine("TimeCheck");
 
 		// Doubles once, so each requested shake is one swing each way; three becomes six steps.
 		shakeCount *= 2;
