@@ -870,8 +870,8 @@ public class ep142_C3_Game02Controller : MonoBehaviour {
 			{
 				
 				// In round two the index given is swapped, 0 becomes 1 and 1 becomes 0, before the
-				// rabbit is scaled. PingPongRaActionStop2 does not swap, so it stops and resets
-				// npcRabbitGame02[selectIndex].
+				// rabbit is scaled. PingPongRaActionStop2 applies the same swap, so it stops and
+				// resets this same rabbit.
 				if(Index01 == 0)
 				{
 					Index01 = 1;
@@ -914,9 +914,11 @@ public class ep142_C3_Game02Controller : MonoBehaviour {
 			{
 				scaleBool02 = false;
 				
-				iTween.Stop(npcRabbitGame02[Index]);
+				int swappedIndex = (Index == 0) ? 1 : 0;
 				
-				npcRabbitGame02[Index].transform.localScale = npcGame02Scale[Index];
+				iTween.Stop(npcRabbitGame02[swappedIndex]);
+				
+				npcRabbitGame02[swappedIndex].transform.localScale = npcGame02Scale[swappedIndex];
 				
 				minigame_eyespy_yes.SetActive(false);
 			}
