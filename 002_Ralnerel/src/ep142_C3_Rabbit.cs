@@ -23,6 +23,7 @@ public class ep142_C3_Rabbit : ep142_C3_RabbitBehavior
 		base.Start (); 
 		
 		target = GetComponent<Animator>();
+		originPos = transform.position;
 	}
 	
 	// 시작.
