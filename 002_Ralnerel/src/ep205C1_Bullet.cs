@@ -67,7 +67,7 @@ public class ep205C1_Bullet : MonoBehaviour
 		// The travel distance is the boundary's width along the bullet's up axis, so it covers the
 		// whole area from inside it. On a miss, OnUpdateShoot ends the flight first.
 		Vector3 movePos = this.transform.position + (this.transform.up * boundary.renderer.bounds.size.x);
-		iTween.MoveTo(this.gameObject, iTween.Hash("islocal", true, "position", movePos, "time", 5.0f, "easetype", iTween.EaseType.easeOutSine, 
+		iTween.MoveTo(this.gameObject, iTween.Hash("islocal", false, "position", movePos, "time", 5.0f, "easetype", iTween.EaseType.easeOutSine, 
 			"onupdate", "OnUpdateShoot", "onupdatetarget", this.gameObject, "oncomplete", "OnCompleteShoot", "oncompletetarget", this.gameObject));
 	}
 
