@@ -64,27 +64,30 @@ public class ep205C2_ActorAI : MonoBehaviour
 		
 		Vector3 destPos;
 		
-		// Pushes the object that was hit along the horizontal part of the move. It needs a
-		// rigidbody on that collider.
+		// Pushes the object that was hit along the horizontal part of the move. Only colliders
+		// with a rigidbody are pushed.
 		Vector3 temp = new Vector3(hit.moveDirection.x, 0, hit.moveDirection.z);
-		hit.collider.rigidbody.velocity = temp;
+		if(hit.collider.rigidbody != null)
+			hit.collider.rigidbody.velocity = temp;
 		
-		// This draw is replaced inside the loop whenever bMoveZAxis is false.
+		// This draw is replaced inside the loop.
 		z = Random.Range(boundary.position.z - boundary.renderer.bounds.size.z/2.0f, boundary.position.z + boundary.renderer.bounds.size.z/2.0f);
 
-		// Axes with their move flag off are the ones re-randomized here, the opposite of
+		// Axes with their move flag on are the ones re-randomized here, as in
 		// CalculatePos. The loop only ends once the target is farther than the actor's collider
 		// width. A boundary smaller than that width never ends it.
 		while(true)
 		{	
-			if(bMoveXAxis == false)
+			if(bMoveXAxis)
 				x = Random.Range(boundary.position.x - boundary.renderer.bounds.size.x/2.0f, boundary.position.x + boundary.renderer.bounds.size.x/2.0f);			
 
-			if(bMoveYAxis == false)
+			if(bMoveYAxis)
 				y = Random.Range(boundary.position.y - boundary.renderer.bounds.size.y/2.0f, boundary.position.y + boundary.renderer.bounds.size.y/2.0f);			
 
-			if(bMoveZAxis == false)
+			if(bMoveZAxis)
 				z = Random.Range(boundary.position.z - boundary.renderer.bounds.size.z/2.0f, boundary.position.z + boundary.renderer.bounds.size.z/2.0f);
+			else
+				z = this.transform.position.z;
 
 			destPos = new Vector3(x, y, z);
 			
