@@ -111,17 +111,17 @@ public class ep205C2_ActorAutoMove : MonoBehaviour
 		while(true)
 		{
 			// Draws again while the target lies within 1 unit of the collider. Only axes whose
-			// move flag is off are redrawn. If all three flags are true, nothing changes and the
+			// move flag is on are redrawn. If all three flags are false, nothing changes and the
 			// loop never ends.
 			if(Vector3.Distance(curPos, col.transform.position) < 1.0f)
 			{
-				if(bMoveXAxis == false)
+				if(bMoveXAxis)
 					x = Random.Range(boundary.position.x - boundary.renderer.bounds.size.x/2.0f, boundary.position.x + boundary.renderer.bounds.size.x/2.0f);			
 				
-				if(bMoveYAxis == false)
+				if(bMoveYAxis)
 					y = Random.Range(boundary.position.y - boundary.renderer.bounds.size.y/2.0f, boundary.position.y + boundary.renderer.bounds.size.y/2.0f);			
 				
-				if(bMoveZAxis == false)
+				if(bMoveZAxis)
 					z = Random.Range(boundary.position.z - boundary.renderer.bounds.size.z/2.0f, boundary.position.z + boundary.renderer.bounds.size.z/2.0f);
 				
 				curPos = new Vector3(x, y, z);	
