@@ -8,6 +8,7 @@ public class ep207C2_Actor_move : MonoBehaviour {
 	public float changePosition;
 	public string moveAxis;
 	public int[] loopActionIndex;
+	private int pendingRotations;
 	// Use this for initialization
 	void Start () {
 	}
@@ -18,30 +19,45 @@ public class ep207C2_Actor_move : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// For targets already facing changeRotationY, the rotation is skipped and the move starts at
-	/// once.
+	/// For targets already facing changeRotationY, the rotation is skipped; the move of all targets
+	/// starts once every rotation has ended, or at once if none rotates.
 	/// </summary>
 	void ActionStart()
 	{
+		pendingRotations = 0;
 		for(int i=0;i<moveTarget.Length;i++)
 		{
 			// Compares whole degrees from eulerAngles, which lie in 0 to 360, so -90 never matches
 			// 270.
 			if(changeRotationY == (int)moveTarget[i].transform.eulerAngles.y)
 			{
-				OnCompleteRotation();
+				// Already facing the angle; no rotation needed.
 			}
 			else
 			{
-				// Each target's tween calls OnCompleteRotation, and it moves all targets, so with
-				// several rotating targets the moves start more than once.
+				// Each target's tween calls OnTargetRotated, which starts the moves of all targets
+				// only after the last rotation ends.
+				pendingRotations++;
 				iTween.RotateTo(moveTarget[i],iTween.Hash("y",changeRotationY,
 															"time",1f,
-															"oncomplete","OnCompleteRotation",
+															"oncomplete","OnTargetRotated",
 															"oncompletetarget",this.gameObject));
 			}
 		}
+		if(pendingRotations == 0)
+		{
+			OnCompleteRotation();
+		}
 	
+	}
+	
+	private void OnTargetRotated()
+	{
+		pendingRotations--;
+		if(pendingRotations == 0)
+		{
+			OnCompleteRotation();
+		}
 	}
 	
 	void OnCompleteRotation()
