@@ -56,7 +56,7 @@ public class ep207C2_Controller_game : MonoBehaviour {
 		ticoIndex[count] = positionInfo;
 		count++;
 
-		if((positionInfo - 1) >= 0)
+		if(positionInfo % 3 != 0)
 		{
 			ticoIndex[count] = positionInfo - 1;
 			count++;
@@ -66,14 +66,14 @@ public class ep207C2_Controller_game : MonoBehaviour {
 			ticoIndex[count] = positionInfo + 1;
 			count++;
 		}
-		if((positionInfo + 1) < 3)
+		if(positionInfo < 3)
 		{
 			ticoIndex[count] = positionInfo + 3;
 			count++;
 		}
 		else
 		{
-			ticoIndex[count] = positionInfo - 2;
+			ticoIndex[count] = positionInfo - 3;
 			count++;
 		}
 		
