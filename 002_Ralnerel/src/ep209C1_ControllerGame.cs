@@ -85,7 +85,10 @@ public class ep209C1_ControllerGame : MonoBehaviour {
 		if(Input.GetMouseButtonDown(0))
 		{
 			// Pressing on the previous mark also counts, so a stroke can restart where it ended.
-			if(CheckItem(index) || (index > 0 && CheckItem(index-1)))
+			if(index > 0) checkItem[index-1].collider.enabled = true;
+			bool onMark = CheckItem(index) || (index > 0 && CheckItem(index-1));
+			if(index > 0) checkItem[index-1].collider.enabled = false;
+			if(onMark)
 			{
 				bDragStart = true;
 				cam.SendMessage("PaintStart",SendMessageOptions.DontRequireReceiver);
