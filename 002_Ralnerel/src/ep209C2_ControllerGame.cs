@@ -71,11 +71,12 @@ public class ep209C2_ControllerGame : MonoBehaviour {
 	IEnumerator TimeCheck(){
 		// Waits 0.5 s before the jump, then 1.5 s more so the 1 s jump finishes before checking
 		// for the last crocodile.
+		GameObject jumpTarget = target;
 		yield return new WaitForSeconds(0.5f);
-		actorJump.SendMessage("ActionStart",target.GetComponent<ep209C2_Crocodile>().jumpPos,SendMessageOptions.DontRequireReceiver);
+		actorJump.SendMessage("ActionStart",jumpTarget.GetComponent<ep209C2_Crocodile>().jumpPos,SendMessageOptions.DontRequireReceiver);
 		yield return new WaitForSeconds(1.5f);
-		// target may have changed by now if another tap came in during the waits.
-		if(target == crocodile[crocodile.Length - 1]){
+		// jumpTarget keeps the crocodile of this tap even if another tap came in during the waits.
+		if(jumpTarget == crocodile[crocodile.Length - 1]){
 			actorJump.SendMessage("EndAction",SendMessageOptions.DontRequireReceiver);
 			endActionItem.SendMessage("ActionStart",SendMessageOptions.DontRequireReceiver);
 		}
