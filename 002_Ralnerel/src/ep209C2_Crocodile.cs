@@ -49,7 +49,7 @@ public class ep209C2_Crocodile : MonoBehaviour {
 	}
 
 	IEnumerator TimeCheck(){
-		if(curState == OPEN){
+		if(curState % 2 == OPEN){
 			// Open phases last half as long: with defaults, 0.5 to 1.5 s open against 1 to 3 s
 			// closed.
 			yield return new WaitForSeconds(Random.Range((animMinPlayTime/2),(animMaxPlayTime/2)));
