@@ -255,6 +255,7 @@ public class ep219_c1_MainScript : MonoBehaviour {
 	/// </summary>
 	IEnumerator NextStage() {
 		Sound_Decresc.audio.Play();
+		vCurrentScale = targetObj.transform.localScale;
 		// fReady_Time is never reset, so a later round starts with t already above 1 and snaps
 		// straight to origin.
 		while (unLimitLoop) {
