@@ -96,6 +96,7 @@ public class ep219_c2_SnowScript : MonoBehaviour {
 	// [눈이 사라지는 함수]
 	public void StartHide() {
 		// When the flake is already Idle, this call does nothing but set GS to Idle again.
+		StopCoroutine("SnowShow");
 		StartCoroutine("SnowHide");
 	}
 
