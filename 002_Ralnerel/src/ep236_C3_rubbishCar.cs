@@ -142,8 +142,8 @@ public class ep236_C3_rubbishCar : MonoBehaviour {
 			
         }
         else{
-            // This branch clears the flag at Index, not at rangIndexInSide.
-            isInSideCheckRubbish[Index] = false;
+            // This branch clears the flag of the current inner spot.
+            isInSideCheckRubbish[rangIndexInSide] = false;
             outSideInSideBool = false;
         }
     }
