@@ -184,6 +184,7 @@ public class ep236_C1_GameController : MonoBehaviour {
 								// A decoy tap sends the flower or butterfly its reaction and locks
 								// touch; flowerAndRubbishBool then blocks the rubbish branch in
 								// the same tap.
+								flowerAndRubbishBool = false;
 								for(int j = 0; j < 2; j++){
 									if(checkArrary[j] == cameraNum ){
 										
@@ -324,7 +325,9 @@ public class ep236_C1_GameController : MonoBehaviour {
 		// re-mark their slots occupied.
 		if(gameCount == 0){
 			
-			RadomRubbishArrary();
+			do {
+				RadomRubbishArrary();
+			} while(selectNum == rubbishArrary[selectArrary[6]] || selectNum == rubbishArrary[selectArrary[7]]);
 			
 			for(int i = 0; i < 6; i++){
 				
