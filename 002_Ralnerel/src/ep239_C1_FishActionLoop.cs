@@ -152,17 +152,12 @@ public class ep239_C1_FishActionLoop : MonoBehaviour
 	{
 		fishMoveAction.SetActive(true);
 		
-		// The range here is 0..4, while OnEnable uses 0..2. The index must stay below the length
-		// of fishStartPos and fishEndPos.
-		randomPosNum = Random.Range(0, 5);	
-		
-		mainController.SendMessage("FishStartBool", randomPosNum, SendMessageOptions.DontRequireReceiver);			
+		// OnEnable, and MainPos or GuideAction after it, have already placed the fish and reported
+		// its lane.
 	}
 	
 	void MainPos(int Index)
 	{
-		randomPosNum = Index;
-		
 		// Lane speed grows with the index. For example, index 2 gives 1.3 + 1.0 = 2.3.
 		fishSpeed = 1.3f + 0.5f * Index;
 		
@@ -172,6 +167,8 @@ public class ep239_C1_FishActionLoop : MonoBehaviour
 		// fishStartPos from going out of range.
 		if(Index < 5)
 		{
+			randomPosNum = Index;
+			
 			gameObject.transform.position = fishStartPos[randomPosNum].position;
 			
 			mainController.SendMessage("FishStartBool", randomPosNum, SendMessageOptions.DontRequireReceiver);	
