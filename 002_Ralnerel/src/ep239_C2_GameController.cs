@@ -125,7 +125,7 @@ public class ep239_C2_GameController : MonoBehaviour {
 				Debug.Log("bEndAction bEndAction");
 				bEndAction = true;
 				isTouchEnable = false;
-				endTime = Time.time;
+				endTime = float.MaxValue;
 				StopCoroutine("WaitCheck");
 				StartCoroutine("WaitCheck");
 			} else {
