@@ -259,6 +259,7 @@ public class gameController_119C1 : MonoBehaviour
 				{
 					cnt ++;
 					hitObj.collider.enabled = false;
+					bStart = false;
 					star = hitObj;
 					GetStar ();
 					// Cloud spawning pauses while the star flies in; DisableStar turns it back on.
