@@ -506,11 +506,17 @@ public class gameController_122C2 : MonoBehaviour
 		childbugga[1].transform.rotation = Quaternion.Euler(0.0000f, 270.0000f, 359.0000f);
 		childbugga[2].transform.rotation = Quaternion.Euler(2.347877f, 270.0000f, 5.39713f);
 
+		Vector3[] endSet3Pos = new Vector3[lastObjNumSave.Length];
+		for (int i = 0; i < endSet3Pos.Length; i++)
+		{
+			endSet3Pos[i] = endSet3Obj[i].transform.position;
+		}
+
 		for (int i = 0; i < lastObjNumSave.Length; i++)
 		{
 			// Moves the item chosen on turn i to the position of endSet3Obj[i], so the chosen
 			// pictures appear in pick order.
-			endSet3Obj[lastObjNumSave[i]].transform.position = endSet3Obj[i].transform.position;
+			endSet3Obj[lastObjNumSave[i]].transform.position = endSet3Pos[i];
 			endSet3Obj[lastObjNumSave[i]].SetActive(true);
 		}
 
