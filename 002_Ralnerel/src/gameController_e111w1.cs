@@ -149,6 +149,7 @@ public class gameController_e111w1 : MonoBehaviour {
                     touchSound.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 
                     target = hit.transform.gameObject;
+                    colTarget = null;
                     guide.SetActive(false);
 
                     ObjectTouch(target);
@@ -314,8 +315,7 @@ public class gameController_e111w1 : MonoBehaviour {
                 FailAction();
             }
 
-            // colTarget is the last item the drag passed over; it is not cleared on a new touch,
-            // so it may hold a value from an earlier drag.
+            // colTarget is the last item the drag passed over; it is cleared on each new touch.
             bTime = true;
         }
     }
