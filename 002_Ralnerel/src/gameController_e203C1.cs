@@ -365,7 +365,7 @@ public class gameController_e203C1 : MonoBehaviour {
 
     /// <summary>
     /// In start mode it clears all selections and rotates every animal. Otherwise it only sends
-    /// back the selected animals, matched pairs included, and clears their flags.
+    /// back the selected animals of unmatched pairs and clears their flags.
     /// </summary>
     void AnimalAllBack()
     {
@@ -389,12 +389,12 @@ public class gameController_e203C1 : MonoBehaviour {
             for (int i = 0; i < animalAbove.Length; i++)
             {
                 //とどまっているのを帰る
-                if (bAbove[i])
+                if (bAbove[i] && !bRight[i])
                 {
                     animalAbove[i].SendMessage("UnSelectFunction", SendMessageOptions.DontRequireReceiver);
                     bAbove[i] = false;
                 }
-                if (bUnder[i])
+                if (bUnder[i] && !bRight[i])
                 {
                     animalUnder[i].SendMessage("UnSelectFunction", SendMessageOptions.DontRequireReceiver);
                     bUnder[i] = false;
