@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Bird-tapping mini-game: three clones are spawned at random spawn points every crowTime seconds,
@@ -40,6 +41,7 @@ public class gameManager_134C1 : MonoBehaviour {
 	private int[] randomCrowWrongNum = new int[3];
 	public float[] mTime = new float[]{7.0f, 8.0f, 6.0f};
 	private GameObject[] clone = new GameObject[3];
+	private Dictionary<GameObject, GameObject> flying = new Dictionary<GameObject, GameObject>();
 	private bool bClick = true;
 
 	public float waitTime = 5.0f;
@@ -147,6 +149,7 @@ public class gameManager_134C1 : MonoBehaviour {
 										Quaternion.Euler(0, 270, 0)) as GameObject;
 				if( clone[i] != null) {
 					clone[i].SetActive(true);
+					flying[clone[i]] = objs[randomCrowRightNum[i]];
 				}
 				
 				// Spawn points 0 and 1 fly toward x = min; the rest are turned to face the other
@@ -180,6 +183,7 @@ public class gameManager_134C1 : MonoBehaviour {
 	/// Called by iTween when a flight ends; the clone is passed back as the oncomplete parameter.
 	/// </summary>
 	private void DisableClone(GameObject obj) {
+		flying.Remove(obj);
 		Destroy(obj, 0);
 	}
 	
@@ -206,20 +210,20 @@ public class gameManager_134C1 : MonoBehaviour {
 				// Stops a second tap on the same object while its action plays.
 				hitObj.collider.enabled = false;
 				
-				for(int i=0; i<clone.Length; i++) {
+				foreach(KeyValuePair<GameObject, GameObject> f in flying) {
 				    // Compares against child 0 of each clone, so every spawnable prefab must keep
 				    // its collider on its first child.
-				    if(hitObj == clone[i].transform.GetChild(0).gameObject) {
-						if(objs[randomCrowRightNum[i]] != null) {
-				  			Destroy(objs[randomCrowRightNum[i]], 0);
+				    if(hitObj == f.Key.transform.GetChild(0).gameObject) {
+						if(f.Value != null) {
+				  			Destroy(f.Value, 0);
 						}
 				    }
 				}
 				
 				hitObj.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 				
-				for(int i=0; i<clone.Length; i++) {
-					iTween.Pause(clone[i]);
+				foreach(GameObject c in flying.Keys) {
+					iTween.Pause(c);
 				}
 				
 				Animator animator = hitObj.GetComponent(typeof(Animator)) as Animator;
@@ -250,8 +254,8 @@ public class gameManager_134C1 : MonoBehaviour {
 				
 				hitObj.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 				
-				for(int i=0; i<clone.Length; i++) {
-					iTween.Pause(clone[i]);
+				foreach(GameObject c in flying.Keys) {
+					iTween.Pause(c);
 				}
 				
 				Animator animator = hitObj.GetComponent(typeof(Animator)) as Animator;
@@ -277,8 +281,8 @@ public class gameManager_134C1 : MonoBehaviour {
 		successCnt++;
 		
 		if(successCnt == 6) {
-			for(int i=0; i<clone.Length; i++) {
-				iTween.Resume(clone[i]);				
+			foreach(GameObject c in flying.Keys) {
+				iTween.Resume(c);
 			}
 			
 			completeAction.SetActive(true);
@@ -309,8 +313,8 @@ public class gameManager_134C1 : MonoBehaviour {
 	private void ReStart() {
 		wingSE.Play();
 		
-		for(int i=0; i<clone.Length; i++) {
-			iTween.Resume(clone[i]);
+		foreach(GameObject c in flying.Keys) {
+			iTween.Resume(c);
 		}
 		
 		bMoveCrow = true;
