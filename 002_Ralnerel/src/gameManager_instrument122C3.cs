@@ -237,7 +237,7 @@ public class gameManager_instrument122C3 : MonoBehaviour
 	// 오리지널 크기.
 	void ReturnOriginScale()
 	{
-		if (guideMode)
+		if (guideMode && !play)
 		{
 			// In guide mode the twinkle starts only after the bump-back finishes, chained through
 			// GuideTwinkleStart.
