@@ -20,7 +20,7 @@ public class inAreaReaction : MonoBehaviour
 	void Start () 
 	{
 		isInAREA = false;
-		originLocalScale = transform.localScale;
+		originLocalScale = targetObject.transform.localScale;
 		
 		// Forced into a trigger so the enter and exit callbacks fire without physical contact.
 		if(!gameObject.collider.isTrigger)
