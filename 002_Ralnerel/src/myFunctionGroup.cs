@@ -7,7 +7,7 @@ public class myFunctionGroup {
 	/// <param name="ary">GameObject[]</param>
 	void RandomGameObjectSorting(GameObject[] ary){
 		for(int i=0;i<ary.Length;i++){
-			int rnd=Random.Range(0,i);
+			int rnd=Random.Range(0,i+1);
 			GameObject Obj=ary[i];
 			ary[i]=ary[rnd];
 			ary[rnd]=Obj;
@@ -19,7 +19,7 @@ public class myFunctionGroup {
 	/// <param name="ary">Int[]</param>
 	void RandomIndexSorting(int[] ary){
 		for(int i=0;i<ary.Length;i++){
-			int rnd=Random.Range(0,i);
+			int rnd=Random.Range(0,i+1);
 			int index=ary[i];
 			ary[i]=ary[rnd];
 			ary[rnd]=index;
@@ -38,7 +38,7 @@ public class myFunctionGroup {
 			rndArray[i]=i;
 		}
 		for(int i=0;i<rndArray.Length;i++){
-			int rnd=Random.Range(0,i);
+			int rnd=Random.Range(0,i+1);
 			int index=rndArray[i];
 			rndArray[i]=rndArray[rnd];
 			rndArray[rnd]=index;
