@@ -23,8 +23,8 @@ public class myMoveModule : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// World position, while StopAction may read it as local when isLocal is set.
-		OriginPosition = MoveTarget.transform.position;
+		// Local position when isLocal is set, otherwise world position, matching StopAction.
+		OriginPosition = isLocal ? MoveTarget.transform.localPosition : MoveTarget.transform.position;
 		if(isStartAction){
 			ActionStart();
 		}
