@@ -130,9 +130,11 @@ public class PaintPlaneMove_231_c3 : MonoBehaviour {
 	}
 
 	void DelecteMoveEffect() {
-		// Removes only the list entry; the trail object itself stays under BkPoint.
-		if( aryEffect.Count > 0 )
+		// Removes the oldest list entry and destroys its trail object.
+		if( aryEffect.Count > 0 ) {
+			Destroy( (GameObject)aryEffect[0] );
 			aryEffect.RemoveAt(0);
+		}
 	}
 
 	public void MovePointLine() {
@@ -173,9 +175,10 @@ public class PaintPlaneMove_231_c3 : MonoBehaviour {
 		// Once the strip has moved a full tile width left, rotate: the first tile goes to the end,
 		// placed one tile width right of the previous last tile. E.g. PLANE_SIZE_X 120, last tile
 		// at x 240, so the recycled one lands at 360.
-		if( posOrg.x - posMove.x >= PLANE_SIZE_X ) {
-			// Equivalent to posOrg.x = posMove.x, resetting the reference to the current position.
-			posOrg.x -= ( posOrg.x - posMove.x );
+		int moved = -1;
+		while( posOrg.x - posMove.x >= PLANE_SIZE_X ) {
+			// Advances the reference by one tile width, keeping any remainder for the next pass.
+			posOrg.x -= PLANE_SIZE_X;
 
 			objTemp = planes[0];
 			for( int i=0; i<planes.Length; i++ ) {
@@ -189,10 +192,10 @@ public class PaintPlaneMove_231_c3 : MonoBehaviour {
 				}
 			}		
 
-			return planes.Length - 1;
+			moved = planes.Length - 1;
 		}
 
-		return -1;
+		return moved;
   
 	}
 
