@@ -43,7 +43,7 @@ public class s205C1_Controller_Trampolinflower : MonoBehaviour
                 if (Input.touches[0].phase == TouchPhase.Ended || Input.touches[0].phase == TouchPhase.Canceled)
                 {
                     ray = cam.ScreenPointToRay(Input.touches[0].position);
-                    if (Physics.Raycast(ray, out hit, 100))
+                    if (Physics.Raycast(ray, out hit, 100) && hit.collider == checkBox.collider)
                     {
                         if (Time.timeScale == 0)
                         {
@@ -58,7 +58,7 @@ public class s205C1_Controller_Trampolinflower : MonoBehaviour
         else if (Input.GetMouseButtonDown(0))
         {
             ray = cam.ScreenPointToRay(Input.mousePosition);
-            if (Physics.Raycast(ray, out hit, 100))
+            if (Physics.Raycast(ray, out hit, 100) && hit.collider == checkBox.collider)
             {
                 if (Time.timeScale == 0)
                 {
