@@ -115,7 +115,10 @@ public class s205C1_Controller_Trampolinflower_game : MonoBehaviour
 				curIndex++;
 				
 				if(curIndex>=startActionItem.Length)
+				{
 					endActionItem.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);	
+					enabled =false;
+				}
 				else
 					Init();
 				
