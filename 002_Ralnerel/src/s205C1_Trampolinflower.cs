@@ -96,18 +96,9 @@ public class s205C1_Trampolinflower : MonoBehaviour
 	
 	void OnScaleUpdate()
 	{
-		// The band limits are fixed scale values and do not follow changeScale or minScale. They
-		// update every tween frame, so status matches the height at the moment of the tap.
-		if(gameObject.transform.localScale.y > 1.45)
-			status = 4;
-		else if(gameObject.transform.localScale.y > 1.15)
-			status = 3;
-		else if(gameObject.transform.localScale.y > 0.85)
-			status = 2;
-		else if(gameObject.transform.localScale.y > 0.55)
-			status = 1;
-		else 
-			status = 0;
+		// Status is the nearest step to the height, from minScale and changeScale. It updates every
+		// tween frame, so status matches the height at the moment of the tap.
+		status = Mathf.Clamp(Mathf.RoundToInt((gameObject.transform.localScale.y - minScale) / changeScale), 0, totalStatus - 1);
 	
 		
 		// The head gets the inverse y scale of its stretching parent so its shape holds. A stem at
