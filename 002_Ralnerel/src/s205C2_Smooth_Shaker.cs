@@ -67,9 +67,9 @@ public class s205C2_Smooth_Shaker : MonoBehaviour
 	void ActionStop()
 	{
 		bActionStart =false;
+		iTween.Stop(shaker);
 		// Puts the shaker back at the angle captured in Start.
 		shaker.transform.eulerAngles = originRotate;
-		iTween.Stop(gameObject);
 	}
 	
 	
