@@ -75,6 +75,8 @@ public class s206C1_Cloud02 : MonoBehaviour
 		if (target.transform.position.x > 0) 
 			movePos *=-1;
 		
+		tempTransform = gameObject.transform.position;
+		
 		
 		iTween.MoveTo(gameObject, iTween.Hash(	"x", movePos, 
 		                                      "time", 20f, 
@@ -164,7 +166,13 @@ public class s206C1_Cloud02 : MonoBehaviour
 		} else {
 			soundRelease.Play();
 			// Released away from a plant, the cloud keeps drifting from where it was dropped.
-			iTween.Resume(gameObject);
+			iTween.Stop(gameObject);
+			iTween.MoveTo(gameObject, iTween.Hash(	"x", movePos, 
+			                                      "speed", Mathf.Abs(movePos - tempTransform.x) / 20f, 
+			                                      "easetype", iTween.EaseType.linear, 
+			                                      "oncomplete", "GetOutScreen", 
+			                                      "oncompletetarget", gameObject)
+				);
 		}
 	}
 	
