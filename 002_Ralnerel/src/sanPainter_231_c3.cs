@@ -83,7 +83,12 @@ public class SanPainter_231_c3 : MonoBehaviour {
  
 	public void ClearPaintPanel( int index ) {
 		// Gives a recycled tile a fresh copy of the base texture, wiping what was painted on it.
+		Texture2D oldTexture = scriptPaintPlane.planes[index].renderer.sharedMaterial.mainTexture as Texture2D;
 		scriptPaintPlane.planes[index].renderer.sharedMaterial.mainTexture = Instantiate(baseTexture_Tex, Vector3.zero, Quaternion.identity) as Texture2D;
+		if( baseTexture_Tex_Used == oldTexture )
+			baseTexture_Tex_Used = scriptPaintPlane.planes[index].renderer.sharedMaterial.mainTexture as Texture2D;
+		if( oldTexture != null && oldTexture != baseTexture_Tex )
+			Destroy( oldTexture );
 	}
 
 	void BrushInit() {
@@ -157,8 +162,11 @@ public class SanPainter_231_c3 : MonoBehaviour {
 	
 	bool DetectPaintableTex( ) {
 
-		if( !Input.GetMouseButton( 0 ) )
+		if( !Input.GetMouseButton( 0 ) ) {
+			if( Input.GetMouseButtonUp( 0 ) )
+				ActiveEffectHandLine( false, 1.0f );
 		return false;
+		}
 		Camera cam = camera;
 		// Offset shifts the ray from the touch point, in screen pixels.
 		Ray ray = cam.ScreenPointToRay(new Vector3( Input.mousePosition.x + Offset.x, Input.mousePosition.y + Offset.y, Input.mousePosition.z));
