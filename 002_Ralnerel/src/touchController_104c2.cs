@@ -97,14 +97,14 @@ public class touchController_104c2 : MonoBehaviour {
 	}
 	
 	void MoveAzzle() {
-		// Slow-down scales by Time.time, so it brakes harder the longer the app has run; below
+		// Slow-down scales by the time since the scene loaded, not since the app started; below
 		// 0.03 speed snaps to 0.01.
 		if(bSpeedDown && azzleSpeed >= 0.09) {
-			azzleSpeed -= Time.time * 0.00015f;
+			azzleSpeed -= Time.timeSinceLevelLoad * 0.00015f;
 		}
 		
 		else if (bSpeedDown && azzleSpeed > 0.03) {
-			azzleSpeed -= Time.time * 0.000075f;
+			azzleSpeed -= Time.timeSinceLevelLoad * 0.000075f;
 		}
 		
 		else if (bSpeedDown && azzleSpeed <= 0.03) {
