@@ -59,6 +59,7 @@ public class touchManager_104c3 : MonoBehaviour {
 				if (hit.transform.gameObject.name == "smile_pie") {
 					SendMessage("TwinkleStop", SendMessageOptions.DontRequireReceiver);
 					bTime = false;
+					originScale = hit.transform.localScale;	// 스케일값 저장해 둘 것.
 					clickSE.Play();
 					iTween.ScaleBy (hit.transform.gameObject, iTween.Hash("x", scaleValue, "y", scaleValue, "z", scaleValue, "Time", scaleTime,
 					                                                      "oncomplete", "OriginScale", "oncompletetarget", this.gameObject));
