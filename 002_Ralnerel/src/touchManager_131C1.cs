@@ -185,6 +185,7 @@ public class touchManager_131C1 : MonoBehaviour {
 						hitObj.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 						// Input and the idle timer stop until ReStart sets the next question.
 						ClickDisable();
+						break;
 					}
 					else if(failObj.Length != 0 && hit.transform.gameObject == failObj[i])
 					{
@@ -192,8 +193,9 @@ public class touchManager_131C1 : MonoBehaviour {
 						waitHandEff.SetActive(false);
 						hitObj = hit.transform.gameObject;
 						FailAction();
+						break;
 					}
-					else
+					else if(i == rightObj.Length - 1)
 					{
 						failSE.Play();
 					}
