@@ -90,10 +90,11 @@ public class RalnerelPageModalController : ViewController
 			RalnerelPopupView temp = taskManager.Remove();
 			if(temp != null)
 			{
-				temp.CloseView();
+				HideAction(temp.gameObject);
 			}
 		}
 		
+		CheckDim();
 		CheckGoogleLog();
 	}
 
