@@ -209,9 +209,7 @@ public class PageModalController : ViewController
 
 	protected virtual void ShowAction(GameObject obj)
 	{
-		// The return value is discarded, so this coroutine never runs and the block is not raised
-		// here.
-		BlockInput(true);
+		StartCoroutine(BlockInput(true));
 
 		ChangePanelDepth(obj.GetComponent<PopupView>(), nCurrentDepth);
 		
