@@ -103,9 +103,10 @@ public class MazeMakeCon_E206_W3 : MonoBehaviour {
 			}
 		}
 		// Two rays run along the bar's edges at 90% of half the width, reaching CellNum + 2 cells.
-		// Any hit means the bar would overlap existing geometry. Example: with width 1, the rays
-		// sit 0.45 to each side of the centre line.
-		if(Physics.Raycast(
+		// Any hit means the bar would overlap existing geometry; a bar with no direction left is
+		// dropped the same way. Example: with width 1, the rays sit 0.45 to each side of the centre
+		// line.
+		if(cbi.DirectionsArrayIndex >= cbi.DirectionsArray.Length || Physics.Raycast(
 				cbi.PivotBeginPos - (bottomWallSize.x / 2.0f) * mazeMakePivot.transform.right * 0.9f,
 				mazeMakePivot.transform.forward, out hit, (cbi.CellNum + 2) * bottomWallSize.z)
 				||
@@ -123,7 +124,7 @@ public class MazeMakeCon_E206_W3 : MonoBehaviour {
 			else {
 				--mazeMakeCnt;
 				if(maze.transform.FindChild("CellBar" + mazeMakeCnt.ToString("00"))) {
-					Destroy(maze.transform.FindChild("CellBar" + mazeMakeCnt.ToString("00")).gameObject);
+					DestroyImmediate(maze.transform.FindChild("CellBar" + mazeMakeCnt.ToString("00")).gameObject);
 				}
 				// The bar is removed here and then resumed through the previous entry. If it is
 				// the only entry, the list ends up empty and generation stops.
