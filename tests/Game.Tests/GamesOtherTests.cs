@@ -829,5 +829,55 @@ namespace Game.Tests
 			EngineLoop.Run(1f);
 			Assert.Equal(10f, key.transform.localPosition.z, 3);
 		}
+
+		[Fact]
+		public void TwoAcornsCaughtTogetherEndTheRoundOnce()
+		{
+			var root = Plain("RacingGame");
+			var game = root.AddComponent<RacingGameCon_116_C1>();
+			game.successNums = new[] { 2, 2 };
+			game.startCutScenes = Plains("Start", 2);
+			game.successCutScenes = Plains("Success", 2);
+			game.successReaction = Plains("Reaction", 2);
+			game.ticoCar = new GameObject("TicoCar");
+			var carCollider = new GameObject("ticocar_collider");
+			carCollider.transform.parent = game.ticoCar.transform;
+			carCollider.AddComponent<BoxCollider>();
+			game.characters = Plains("Character", 4);
+			game.characters[1].AddComponent<AudioSource>();
+			game.soundEffs = new AudioSource[8];
+			for (int i = 0; i < 8; i++) game.soundEffs[i] = root.AddComponent<AudioSource>();
+			var loop = Plain("BGLoop");
+			loop.AddComponent<BGLoop>().bgs = new Transform[0];
+			loop.SetActive(true);
+			game.bgLoopItem = loop;
+			game.bgBounds = new GameObject[0];
+			game.waitCutScene = Plain("Wait");
+			game.acorn = Plain("Acorn");
+			game.itembacks = Plains("ItemBack", 2);
+			foreach (GameObject back in game.itembacks)
+				for (int i = 1; i <= 2; i++)
+				{
+					var slot = new GameObject("Acorn0" + i);
+					slot.AddComponent<MeshRenderer>();
+					slot.transform.parent = back.transform;
+				}
+			root.SetActive(true);
+			EngineLoop.Step();
+			root.SendMessage("SetCurrentItemBack");
+
+			// Both acorns of the round reach the car in the same moment.
+			for (int i = 0; i < 2; i++)
+			{
+				var caught = new GameObject("Acorn(Clone)");
+				caught.AddComponent<BoxCollider>();
+				root.SendMessage("OccurCollision", caught);
+			}
+			EngineLoop.Run(1.5f);
+			foreach (GameObject reaction in game.successReaction) reaction.SetActive(false);
+			EngineLoop.Run(0.5f);
+			Assert.True(game.successCutScenes[0].activeSelf);
+			Assert.False(game.successCutScenes[1].activeSelf);
+		}
 	}
 }
