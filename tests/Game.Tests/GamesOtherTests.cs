@@ -879,5 +879,42 @@ namespace Game.Tests
 			Assert.True(game.successCutScenes[0].activeSelf);
 			Assert.False(game.successCutScenes[1].activeSelf);
 		}
+
+		[Fact]
+		public void ACloudTappedWhileAPhotonFliesStaysInTheSky()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var root = Plain("RaiseTreeGame");
+			var game = root.AddComponent<RaiseTreeGameCon_S106_C2>();
+			game.cam = cam;
+			game.photon = new GameObject("photon");
+			game.photon.transform.position = new Vector3(0f, 0f, -50f);
+			game.photon.AddComponent<BoxCollider>();
+			Transform[] path = { new GameObject("From").transform, new GameObject("To").transform };
+			path[0].position = new Vector3(-2f, 0f, 10f);
+			path[1].position = new Vector3(2f, 0f, 10f);
+			game.photonPath01 = game.photonPath02 = game.photonPath03 = path;
+			game.photonDestinationPos = new GameObject("Tree").transform;
+			game.photonDestinationPos.position = new Vector3(0f, 4f, 10f);
+			game.photonTouchEff = Plain("TouchEff");
+			game.tutorialTouchInduceEff = Plain("Induce");
+			game.photonClonesParent = new GameObject("Photons").transform;
+			game.photonStartActionItem = game.reactionItem = game.rainSuccessActionItem = Plain("Action");
+			game.photonTouchSound = root.AddComponent<AudioSource>();
+			game.rainCloud = new GameObject("RainCloud");
+			game.rainCloud.transform.position = new Vector3(0f, -3f, 10f);
+			game.rainCloud.AddComponent<BoxCollider>();
+			root.SetActive(true);
+			EngineLoop.Step();
+			root.SendMessage("CreatePhoton");
+			root.SendMessage("SetIsTouchEnable");
+			EngineLoop.Run(3.5f);
+
+			// The tutorial photon is sent to the tree, and the rain cloud is tapped before it arrives.
+			Tap(cam.WorldToScreenPoint(game.photonClonesParent.GetChild(0).position));
+			Tap(cam.WorldToScreenPoint(game.rainCloud.transform.position));
+			EngineLoop.Run(2f);
+			Assert.Null(game.rainCloud.transform.parent);
+		}
 	}
 }
