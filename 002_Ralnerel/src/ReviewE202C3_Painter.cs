@@ -93,7 +93,10 @@ public class ReviewE202C3_Painter : MonoBehaviour {
                 {
                     // The second pass writes the buffered results back in the same row-major order
                     // as the first pass filled them.
-                    baseTexture_Tex.SetPixel(x - (texture.width / 2) + _x, y + _y - (texture.height / 2), brushUV_Col[j]);
+                    int px = x - (texture.width / 2) + _x;
+                    int py = y + _y - (texture.height / 2);
+                    if (px >= 0 && px < baseTexture_Tex.width && py >= 0 && py < baseTexture_Tex.height)
+                        baseTexture_Tex.SetPixel(px, py, brushUV_Col[j]);
                     j++;
                 }
 
