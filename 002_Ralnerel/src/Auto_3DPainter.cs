@@ -131,7 +131,10 @@ public class Auto_3DPainter : MonoBehaviour
 				for(int width = 0; width <texture.width; width++)
 				{
 					// The stamp is centred on (x, y) by subtracting half the brush size.
-					baseTexture_Tex.SetPixel(x - (texture.width/2) + width, y + height - (texture.height/2), brushUV_Col[j]);
+					int px = x - (texture.width/2) + width;
+					int py = y + height - (texture.height/2);
+					if(px >= 0 && px < baseTexture_Tex.width && py >= 0 && py < baseTexture_Tex.height)
+						baseTexture_Tex.SetPixel(px, py, brushUV_Col[j]);
 					j++;
 				}
 			}
@@ -174,7 +177,10 @@ public class Auto_3DPainter : MonoBehaviour
 				for(int width = 0; width <texture.width; width++)
 				{
 					brushUV_Col[j] = colour*texture.GetPixel(width, height).a*brushOpacity + baseTexture_Tex.GetPixel(x - (texture.width/2) + width, y - (texture.height/2) + height)*(1.0f - texture.GetPixel(width, height).a*brushOpacity);
-					baseTexture_Tex.SetPixel(x - (texture.width/2) + width, y + height - (texture.height/2), brushUV_Col[j]);
+					int px = x - (texture.width/2) + width;
+					int py = y + height - (texture.height/2);
+					if(px >= 0 && px < baseTexture_Tex.width && py >= 0 && py < baseTexture_Tex.height)
+						baseTexture_Tex.SetPixel(px, py, brushUV_Col[j]);
 					j++;
 				}
 			}
