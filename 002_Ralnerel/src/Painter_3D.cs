@@ -153,7 +153,10 @@ public class Painter_3D : MonoBehaviour
 				{
 					for(int j = 0; j < texture.width; j++)
 					{
-						baseTexture_Tex.SetPixel(x-texture.width/2+j, y+i - texture.height/2, brushUV_Col[this.j]);
+						int px = x-texture.width/2+j;
+						int py = y+i - texture.height/2;
+						if(px >= 0 && px < baseTexture_Tex.width && py >= 0 && py < baseTexture_Tex.height)
+							baseTexture_Tex.SetPixel(px, py, brushUV_Col[this.j]);
 						this.j++;
 					}
 				}
