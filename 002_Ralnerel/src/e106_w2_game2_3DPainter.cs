@@ -125,7 +125,10 @@ public class e106_w2_game2_3DPainter : MonoBehaviour {
 				{
 					// Written in the same row-major order as the first pass, so index j matches
 					// the colour computed for that texel.
-					baseTexture_Tex.SetPixel(((x) - (texture.width/2)) + x3, y + y3 - (texture.height/2), brushUV_Col[j]);
+					int px = ((x) - (texture.width/2)) + x3;
+					int py = y + y3 - (texture.height/2);
+					if(px >= 0 && px < baseTexture_Tex.width && py >= 0 && py < baseTexture_Tex.height)
+						baseTexture_Tex.SetPixel(px, py, brushUV_Col[j]);
 					j++;
 				}
 			}
