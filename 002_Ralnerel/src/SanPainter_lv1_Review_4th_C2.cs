@@ -116,8 +116,10 @@ public class SanPainter_lv1_Review_4th_C2 : MonoBehaviour {
 					
 					// The brush is centred on (x, y) by subtracting half the brush width and
 					// height.
-					baseTexture_Tex_Used.SetPixel(x - texture.width / 2 + p,
-					                               y + q - texture.height / 2, brushUV_Col[j]);
+					int px = x - texture.width / 2 + p;
+					int py = y + q - texture.height / 2;
+					if(px >= 0 && px < baseTexture_Tex_Used.width && py >= 0 && py < baseTexture_Tex_Used.height)
+						baseTexture_Tex_Used.SetPixel(px, py, brushUV_Col[j]);
 					j += 1;
 				}
 			}
