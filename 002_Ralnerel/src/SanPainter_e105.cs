@@ -144,7 +144,10 @@ public class SanPainter_e105 : MonoBehaviour {
 			for (int _x = 0; _x < texture.width; _x++) {
 						
 				//draw the stagging white area
-				baseTexture_Tex_Used.SetPixel (x - texture.width / 2 + _x, y + _y - texture.height / 2, brushUV_Col [j]);
+				int px = x - texture.width / 2 + _x;
+				int py = y + _y - texture.height / 2;
+				if (px >= 0 && px < baseTexture_Tex_Used.width && py >= 0 && py < baseTexture_Tex_Used.height)
+					baseTexture_Tex_Used.SetPixel (px, py, brushUV_Col [j]);
 						
 				j++;
 			}
