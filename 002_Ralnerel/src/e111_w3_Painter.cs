@@ -124,12 +124,10 @@ public class e111_w3_Painter : MonoBehaviour {
 			
 				for(int yy = 0; yy < texture.height; yy++){
 					for(int xx = 0; xx < texture.width; xx++){
-						// Nothing here keeps a stroke near the edge inside the texture, so
-						// coordinates outside it reach SetPixel as they are.
-						baseTexture_Tex.SetPixel(
-							x - texture.width/2+xx, 
-							y + yy - texture.height/2,
-							brushUV_Col[j]);
+						int px = x - texture.width/2+xx;
+						int py = y + yy - texture.height/2;
+						if(px >= 0 && px < baseTexture_Tex.width && py >= 0 && py < baseTexture_Tex.height)
+							baseTexture_Tex.SetPixel(px, py, brushUV_Col[j]);
 						j++;
 					}
 				}
