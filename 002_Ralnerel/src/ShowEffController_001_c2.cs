@@ -119,8 +119,10 @@ public class ShowEffController_001_c2 : MonoBehaviour
 
 	 void ShowCleanFx()
 	{
-		// gameEff is set only by ChangeEff1 or ChangeEff2, so one of them must run before the
-		// first touch lands.
+		// gameEff is set only by ChangeEff1 or ChangeEff2, so a touch before that has nothing to
+		// copy.
+		if (gameEff == null)
+			return;
 		GameObject newObj = Instantiate(gameEff) as GameObject;
 		// The copy takes the template's parent so it sits in the same hierarchy. It is activated
 		// explicitly because the template may be inactive.
