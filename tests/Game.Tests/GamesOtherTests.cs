@@ -916,5 +916,39 @@ namespace Game.Tests
 			EngineLoop.Run(2f);
 			Assert.Null(game.rainCloud.transform.parent);
 		}
+
+		// The toy hunt: a tapped toy box flies off to the end zone and is gone.
+		[Fact]
+		public void ATappedToyBoxFliesToTheEndZoneAndIsGone()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.tag = "MainCamera";
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("GameController").AddComponent<GameController_e104_w3_1>();
+			game.EffHand = Plain("Hand");
+			game.DialogData = Plains("Dialog", 13);
+			game.TargetPoint = new GameObject("TargetPoint").transform;
+			game.sndFinded = game.gameObject.AddComponent<AudioSource>();
+			var box = new GameObject("box_ball");
+			box.AddComponent<BoxCollider>();
+			var touch = box.AddComponent<TouchAction_e104_w3_1>();
+			touch.endZone = new GameObject("EndZone").transform;
+			touch.endZone.position = new Vector3(5f, 0f, 0f);
+			touch.effectClear = Plain("Effect");
+			SaveData.ClearData();
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.DialogData[0].SetActive(false);  // the start dialog ends
+			EngineLoop.Run(0.5f);
+
+			Input.SetMousePosition(cam.WorldToScreenPoint(box.transform.position));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			Input.SetMouseButton(0, false);
+			EngineLoop.Run(6f);
+			SaveData.ClearData();
+			Assert.Equal(touch.endZone.position, box.transform.position);
+			Assert.False(box.activeSelf);
+		}
 	}
 }
