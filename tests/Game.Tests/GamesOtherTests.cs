@@ -950,5 +950,26 @@ namespace Game.Tests
 			Assert.Equal(touch.endZone.position, box.transform.position);
 			Assert.False(box.activeSelf);
 		}
+
+		// The fruit sharing game: a second fruit handed over while the first is still on its way is
+		// taken from the next plate and shown in the next share.
+		[Fact]
+		public void ASecondFruitHandedOverDuringTheFirstMoveTakesTheNextPlate()
+		{
+			var show = new GameObject("ShowGameObject").AddComponent<ShowGameObject_003_c2>();
+			show.plate_fruits = new GameObject[8];
+			for (int i = 0; i < 8; i++) show.plate_fruits[i] = new GameObject("Plate" + i);
+			show.shared_frouts = Plains("Shared", 8);
+			show.pritevio_strawberry = Plain("Strawberry");
+			show.time_move = 1f;
+			EngineLoop.Step();
+
+			show.SendMessage("MovingStart");
+			EngineLoop.Run(0.5f);
+			show.SendMessage("MovingStart");
+			EngineLoop.Run(2f);
+			Assert.False(show.plate_fruits[1].activeSelf);
+			Assert.True(show.shared_frouts[1].activeSelf);
+		}
 	}
 }
