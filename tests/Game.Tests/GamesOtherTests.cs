@@ -971,5 +971,34 @@ namespace Game.Tests
 			Assert.False(show.plate_fruits[1].activeSelf);
 			Assert.True(show.shared_frouts[1].activeSelf);
 		}
+
+		// The spot-the-answer game: each round every slot holds an item, none is left empty.
+		[Fact]
+		public void EachRoundOfTheSpotGameFillsEverySlot()
+		{
+			Random.InitState(1);
+			var game = Plain("SpotGame").AddComponent<SpotCorrectLoadCon_S102_C1>();
+			game.answerItem = Plain("Answer");
+			game.wrongItems = Plains("Wrong", 2);
+			var items = new[] { game.answerItem, game.wrongItems[0], game.wrongItems[1] };
+			game.itemsTransform = new Transform[3];
+			for (int i = 0; i < 3; i++)
+			{
+				game.itemsTransform[i] = new GameObject("Slot" + i).transform;
+				game.itemsTransform[i].position = new Vector3(3f * i, 0f, 0f);
+			}
+			game.startActionItems = Plains("Start", 2);
+			game.gameCharacters = new GameObject[0];
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			for (int round = 0; round < 5; round++)
+			{
+				game.SendMessage("ShowItemArray");  // as the round's opening does
+				foreach (var slot in game.itemsTransform)
+					Assert.Contains(items, item => item.activeSelf && item.transform.position == slot.position);
+				game.SendMessage("GameRestart");
+			}
+		}
 	}
 }
