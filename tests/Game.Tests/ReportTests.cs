@@ -48,6 +48,8 @@ namespace Game.Tests
 			ReportUIManager.instance.SelectPage(3, 1);
 			EngineLoop.Run(1f);
 			Assert.Equal("stuff", Shown<TagViewController>().tagCloud.tagViewList[0].tagLabel.text);
+			// Each of the sample's tags is shown, and no empty word beside them.
+			Assert.Equal(new[] { "activity", "game", "stuff" }, Object.FindObjectsOfType<TagView>().Where(v => v.gameObject.activeInHierarchy).Select(v => v.tagLabel.text).OrderBy(t => t));
 			RankTagController rankTag = Shown<RankTagController>();
 			rankTag.OnClickTap(0);
 			RankingViewController ranking = Shown<RankingViewController>();
