@@ -105,9 +105,9 @@ public class TouchInducement_Base_1 : MonoBehaviour {
 					rightActionItem[count].SetActive(true);
 					lastCutscene = rightActionItem[count];
 				} else if(isRandom){
-					// The upper bound is exclusive, so this picks 0..touchObjectLength inclusive;
-					// rightActionItem needs touchObjectLength + 1 entries.
-					int ran = UnityEngine.Random.Range(0, touchObjectLength + 1);
+					// The upper bound is exclusive, so this picks 0 to touchObjectLength - 1;
+					// rightActionItem needs touchObjectLength entries.
+					int ran = UnityEngine.Random.Range(0, touchObjectLength);
 					rightActionItem[ran].SetActive(true);
 					lastCutscene = rightActionItem[ran];
 				} else if(rightActionItem[i] != null) {
