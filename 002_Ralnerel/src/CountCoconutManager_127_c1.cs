@@ -120,9 +120,9 @@ public class CountCoconutManager_127_c1 : MonoBehaviour {
 				}
 				else if(isRandom)
 				{	
-					// The int Range upper bound is exclusive, so the index can equal
-					// touchObjectLength; rightActionItem needs one extra entry.
-					rightActionItem[Random.Range(0,touchObjectLength + 1)].SetActive(true);
+					// The int Range upper bound is exclusive, so the index stays below
+					// touchObjectLength.
+					rightActionItem[Random.Range(0,touchObjectLength)].SetActive(true);
 				}
 				else if(rightActionItem[i] != null)
 				{
