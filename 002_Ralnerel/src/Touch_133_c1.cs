@@ -118,9 +118,9 @@ public class Touch_133_c1 : MonoBehaviour
 				}
 				else if(isRandom)
 				{
-					// The upper bound is exclusive, so this picks from 0 to touchObjectLength and
-					// needs touchObjectLength + 1 reactions.
-					int randomsort = Random.Range(0,touchObjectLength+1);
+					// The upper bound is exclusive, so this picks from 0 to touchObjectLength - 1 and
+					// needs touchObjectLength reactions.
+					int randomsort = Random.Range(0,touchObjectLength);
 					rightActionItem[randomsort].SetActive(true);
 					lastCutscene = rightActionItem[randomsort];
 					
