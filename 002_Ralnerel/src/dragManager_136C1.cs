@@ -166,10 +166,7 @@ public class dragManager_136C1 : MonoBehaviour {
 
 		if(Input.GetMouseButtonUp(0) && bDragState)
 		{
-			ray = cam.ScreenPointToRay(Input.mousePosition);
-
-			// A release only counts when the ray hits a collider.
-			if(Physics.Raycast(ray, out hit, 100))
+			// Drop handling runs whether or not the release lands on a collider.
 			{
 				hitObj.transform.localScale = hitOriginScale;
 
