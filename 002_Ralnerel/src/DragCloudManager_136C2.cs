@@ -161,9 +161,7 @@ public class DragCloudManager_136C2: MonoBehaviour
 
 		if(Input.GetMouseButtonUp(0) && bDragState)
 		{
-			ray = cam.ScreenPointToRay(Input.mousePosition);
-
-			if(Physics.Raycast(ray, out hit, 100))
+			// Drop handling runs whether or not the release lands on a collider.
 			{
 				bDragState = false;
 
