@@ -131,13 +131,9 @@ public class dragManager_131C3 : MonoBehaviour
             }
         }
 
-        // Release handling needs the ray to hit a collider; a release over empty space leaves the
-        // drag state as it is.
         if (Input.GetMouseButtonUp(0) && bDragState)
         {
-            ray = cam.ScreenPointToRay(Input.mousePosition);
-
-            if (Physics.Raycast(ray, out hit, 100))
+            // Drop handling runs whether or not the release lands on a collider.
             {
                 hitObj.transform.localScale = hitOriginScale;
                 if(bSuccess)
@@ -241,7 +237,7 @@ public class dragManager_131C3 : MonoBehaviour
         //描画スクリーンから外れる
         else if (isDrag && SHGameBase.GetTouchRelease(cam,out ray))
         {
-            if (Physics.Raycast(ray, out hit, 100))
+            // Drop handling runs whether or not the release lands on a collider.
             {
                 hitObj.transform.localScale = hitOriginScale;
                 if (bSuccess)
