@@ -167,10 +167,7 @@ public class dragManager3_131C2 : MonoBehaviour {
 		
 		if(Input.GetMouseButtonUp(0) && bDragState)
 		{
-			ray = cam.ScreenPointToRay(Input.mousePosition);
-			// The release is only handled when the ray hits something within 100 units; otherwise
-			// the drag state stays set and the piece keeps following the pointer.
-			if(Physics.Raycast(ray, out hit, 100f))
+			// Drop handling runs whether or not the release lands on a collider.
 			{
 				hitObj.transform.localScale = hitOriginScale;
 
