@@ -53,6 +53,7 @@ public class InputSound_OnOff : MonoBehaviour
 	}
 
 	public void startListener() {
+		if (micCom != null) micCom.isSounded = false;
 		flag = true;
 		Debug.Log("start");
 
