@@ -152,6 +152,7 @@ public class SoundClickCheck_Animatoroff : MonoBehaviour {
 		
 	}
 	public void startListener(){
+		if (micCom != null) micCom.isSounded = false;
 		flag = true;
 		Debug.Log("start++");
 	}
