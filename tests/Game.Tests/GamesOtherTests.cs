@@ -1000,5 +1000,30 @@ namespace Game.Tests
 				game.SendMessage("GameRestart");
 			}
 		}
+
+		// The dice track: on the day's first roll the plan is drawn for every slot; with the next chapter
+		// on the very next tile and another game's slot first, the die still comes up for the tap.
+		[Fact]
+		public void TheDieComesUpForTheFirstRollWhenTheNextTileIsAChapter()
+		{
+			var track = Plain("TrackCon").AddComponent<TrackCon_E301>();
+			track.gamesOnTrack = new[] { "S", "episode_e301_chapter1", "Catch", "Fruits", "Ball", "episode_e301_chapter2", "Maze", "Care" };
+			track.trackPlanes = Plains("Track", 8);
+			track.isTrackGamesCleared = new int[8];
+			track.gameOrders = new[] { "R_Game", "C_Game" };
+			track.dice = new GameObject("Dice");
+			track.diceAxisX = new GameObject("DiceAxisX");
+			track.diceAxisY = new GameObject("DiceAxisY");
+			track.diceAxisZ = new GameObject("DiceAxisZ");
+			track.blackPlane = Plain("BlackPlane");
+			track.diceTouchInduceEff = Plain("DiceTouchInduceEff");
+			track.diceZoomInpos = new GameObject("DiceZoomInPos").transform;
+			track.blackPlaneDownPos = new GameObject("BlackPlaneDownPos").transform;
+			track.gameCam = new GameObject("GameCam").AddComponent<Camera>();
+			track.gameObject.SetActive(true);
+			EngineLoop.Run(3f);
+
+			Assert.True(track.diceTouchInduceEff.activeSelf);
+		}
 	}
 }
