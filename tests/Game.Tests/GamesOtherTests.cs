@@ -1025,5 +1025,43 @@ namespace Game.Tests
 
 			Assert.True(track.diceTouchInduceEff.activeSelf);
 		}
+
+		// The pig game: the pig dragged into the asked-for pen and out again, then let go, is a miss.
+		[Fact]
+		public void APigDraggedOutOfTheAskedPenAndLetGoIsAMiss()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var game = Plain("DragMiniGameManager").AddComponent<dragMiniGameManager_214C1>();
+			game.cam = cam;
+			game.pig = new GameObject("Pig");
+			game.pig.transform.position = new Vector3(2f, 0.25f, 14f);
+			game.pig.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
+			game.pig.AddComponent<Rigidbody>().isKinematic = true;
+			game.pigOriginPos = new GameObject("PigOriginPos");
+			game.hitCol = Plains("Pen", 3);
+			game.camMgr = game.twinkleAction = new GameObject("Actions");
+			game.mouseDownScene = Plain("MouseDown");
+			game.mouseUpScene = Plain("MouseUp");
+			game.startDialog = Plains("Start", 3);
+			game.successDialog = Plains("Success", 1);
+			game.failDialog = Plains("Fail", 1);
+			game.waitDialog = Plains("Wait", 1);
+			game.waitHandEff = Plain("WaitHand");
+			game.buttonCol = new GameObject("ButtonCol");
+			game.clickSE = game.gameObject.AddComponent<AudioSource>();
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("ClickEnable");  // as the opening cut ends
+
+			Input.SetMousePosition(cam.WorldToScreenPoint(game.pig.transform.position));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			game.SendMessage("OnTriggerEnter" + game.randNum);  // as the asked-for pen's trigger does
+			game.SendMessage("OnTriggerExit");  // as the pig leaves it
+			Input.SetMouseButton(0, false);
+			EngineLoop.Step();
+			Assert.True(game.failDialog[0].activeSelf);
+			Assert.False(game.successDialog[0].activeSelf);
+		}
 	}
 }
