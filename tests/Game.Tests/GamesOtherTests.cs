@@ -1063,5 +1063,41 @@ namespace Game.Tests
 			Assert.True(game.failDialog[0].activeSelf);
 			Assert.False(game.successDialog[0].activeSelf);
 		}
+
+		// The letter blocks game: the child taps the block of the letter the question names, and is right.
+		[Fact]
+		public void TheBlockOfTheLetterTheQuestionNamesIsRight()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var game = Plain("Game1Controller").AddComponent<e106_w4_Game1Controller>();
+			game.cam = cam;
+			game.gameStart = Plain("GameStart");
+			game.alphabetAction = Plains("Letter", 4);
+			game.questionSound = Plains("Question", 4);
+			game.selectUIAction = Plains("SelectUI", 4);
+			game.failAction = Plains("Fail", 4);
+			game.successAciton = Plains("Success", 4);
+			game.rightBlock = new GameObject[4];
+			for (int i = 0; i < 4; i++)
+			{
+				game.rightBlock[i] = new GameObject("Block" + i);
+				game.rightBlock[i].transform.position = new Vector3(2f * i - 3f, 0f, 10f);
+				game.rightBlock[i].AddComponent<BoxCollider>();
+			}
+			game.wFailEffect = Plains("WFail", 4);
+			game.xFailEffect = Plains("XFail", 4);
+			game.yFailEffect = Plains("YFail", 4);
+			game.zFailEffect = Plains("ZFail", 4);
+			game.bootsSound = new GameObject("BootsSound");
+			game.bootsSound.AddComponent<AudioSource>();
+			game.waitActionDelay = 100f;
+			Random.InitState(2);  // a fixed draw of letters
+			game.gameObject.SetActive(true);
+			EngineLoop.Run(11f);  // the start and the first question
+
+			int asked = System.Array.FindIndex(game.questionSound, q => q.activeSelf);
+			Tap(cam.WorldToScreenPoint(game.rightBlock[asked].transform.position));
+			Assert.True(game.successAciton[asked].activeSelf);
+		}
 	}
 }
