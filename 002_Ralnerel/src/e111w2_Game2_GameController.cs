@@ -150,6 +150,7 @@ public class e111w2_Game2_GameController : MonoBehaviour
                {
                    touchSound.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
                    target = hit.transform.gameObject;
+                   originPos = target.transform.position;
                    guide.SetActive(false);
                    ObjectTouch(target);
 
@@ -347,8 +348,7 @@ public class e111w2_Game2_GameController : MonoBehaviour
 	
 	void FailAction()
 	{
-        // Tweens the target back to originPos, which is never assigned here and so stays at the
-        // zero vector.
+        // Tweens the target back to originPos, where it was when touched.
         ITweenMoveTo(target, originPos, tweenTime, 0f, "TouchEnd", this.gameObject);
 		failActionItem.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 	}
