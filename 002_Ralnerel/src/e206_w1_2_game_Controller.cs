@@ -90,8 +90,8 @@ public class e206_w1_2_game_Controller : MonoBehaviour {
 			
 			if(target != null)
 			{
-				// Follows the pointer on a horizontal plane through the effect's current position.
-				objPlane = new Plane(Vector3.up, target.transform.position);
+				// Follows the pointer on a plane facing the camera through the effect's current position.
+				objPlane = new Plane(Vector3.forward, target.transform.position);
 				rey_GROUND_FOLLOW = cam.ScreenPointToRay(Input.mousePosition);
 				objPlane.Raycast(rey_GROUND_FOLLOW, out distance);
 				Vector3 targetPos = rey_GROUND_FOLLOW.GetPoint(distance);
