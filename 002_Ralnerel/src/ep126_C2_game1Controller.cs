@@ -65,8 +65,8 @@ public class ep126_C2_game1Controller : MonoBehaviour {
 	Vector3[] originalScale3 = new Vector3[3];
 	
 	/// <summary>
-	/// In step 1 the stamp array is read one slot lower than the pick, so a colour pick of 0 would
-	/// read index -1 here; picks 1 to 3 use stamps 0 to 2.
+	/// In step 1 the stamp array is read one slot lower than the pick: colour picks 1 to 3 use
+	/// stamps 0 to 2.
 	/// </summary>
 	void StarstampCreate()
 	{
@@ -184,7 +184,7 @@ public class ep126_C2_game1Controller : MonoBehaviour {
 					break;
 					
 					case 1 :
-					for(int i=0; i<4; i++)
+					for(int i=1; i<4; i++)
 					{
 						if(objMask[i].name == hitObj.name)
 						{
@@ -327,8 +327,7 @@ public class ep126_C2_game1Controller : MonoBehaviour {
 				successGame2DelayBool = false;
 				yield return new WaitForSeconds(0.2f);
 				objMask[gameSelectIndex].SetActive(true);
-				// The first colour object is hidden after the pick is shown; with pick 0 it is
-				// turned on and then straight off.
+				// The first colour object is hidden after the pick is shown; it is not a pick.
 				objMask[0].SetActive(false);
 				// successColor is indexed one below the pick, matching the stamp offset in step 1.
 				successColor[gameSelectIndex-1].SetActive(true);
