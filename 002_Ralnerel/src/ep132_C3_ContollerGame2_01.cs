@@ -341,6 +341,11 @@ public class ep132_C3_ContollerGame2_01 : MonoBehaviour {
 						break;
 				}
             }
+            else
+            {
+                bFailSound = (selectNumber != (gameCount == 0 ? 2 : 1));
+                FailAction();
+            }
 		}
 	}
 
