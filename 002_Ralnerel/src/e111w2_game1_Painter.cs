@@ -26,6 +26,7 @@ public class e111w2_Game1_Painter : MonoBehaviour {
         private int j =0;
 		private int changeCount;
 		public GameObject gameController;
+		private bool mouseReleased;
 
         public Vector2 offSet = Vector2.zero;
         private int counttingUpdate = 0;
@@ -77,6 +78,13 @@ public class e111w2_Game1_Painter : MonoBehaviour {
 			nSpeed = 1;
 		}
 
+        void Update(){
+            if (Input.GetMouseButtonUp(0))
+            {
+                mouseReleased = true;
+            }
+        }
+
         void FixedUpdate(){
             // nSpeed runs the paint pass several times per physics step; at 3 a held pointer
             // stamps three times, darkening faster.
@@ -84,6 +92,7 @@ public class e111w2_Game1_Painter : MonoBehaviour {
             {
                 FixedUpdateFun();
             }
+            mouseReleased = false;
         }
 		void FixedUpdateFun(){
 			
@@ -106,8 +115,9 @@ public class e111w2_Game1_Painter : MonoBehaviour {
 
                 if (isSuccessCheck)
                 {
-                    if (Input.GetMouseButtonUp(0))
+                    if (mouseReleased)
                     {
+                        mouseReleased = false;
                         // Counts pixels whose alpha is above opercityValue across the whole
                         // texture, costing width*height GetPixel calls per release; the count is
                         // reset right after.
