@@ -1099,5 +1099,49 @@ namespace Game.Tests
 			Tap(cam.WorldToScreenPoint(game.rightBlock[asked].transform.position));
 			Assert.True(game.successAciton[asked].activeSelf);
 		}
+
+		// The brush game: the first face answered sends the brush there and back, and the game goes on to the
+		// second face; only the last face answered ends the game.
+		[Fact]
+		public void TheBrushGameGoesOnAfterTheFirstFaceAndEndsAfterTheLast()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("GameController").AddComponent<e111w1_Game2_GameController>();
+			game.cam = cam;
+			game.collider_face = new GameObject[2];
+			game.trans_PathParents = new Transform[2];
+			for (int i = 0; i < 2; i++)
+			{
+				game.collider_face[i] = new GameObject("Face" + i);
+				game.collider_face[i].tag = "MiniGameItem";
+				game.collider_face[i].transform.position = new Vector3(4f * i - 2f, 0f, 0f);
+				game.collider_face[i].AddComponent<BoxCollider>();
+				game.trans_PathParents[i] = new GameObject("Path" + i).transform;
+			}
+			game.gameAnswer = new[] { 0, 1 };
+			game.magicBrush = new GameObject("Brush");
+			game.magicBrush.AddComponent<TweenPosition>();
+			game.trans_OriginBrush = new GameObject("Origin").transform;
+			game.moveTime = 0.1f;
+			game.successActionItem = game.failActionItem = game.startActionItem = new GameObject("ActionItem");
+			game.successActionItem.AddComponent<RandomShowScene>().scene = new[] { Plain("Cue") };
+			game.endActionItem = new GameObject("EndAction");
+			game.endActionItem.AddComponent<RandomShowScene>().scene = new[] { Plain("End") };
+			game.guide = Plain("Guide");
+			game.endEff = Plain("EndEff");
+			game.waitDelayTime = 100f;
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("ActionStart");
+
+			GameObject end = game.endActionItem.GetComponent<RandomShowScene>().scene[0];
+			Tap(cam.WorldToScreenPoint(game.collider_face[0].transform.position));
+			EngineLoop.Run(1f);
+			Assert.False(end.activeSelf);
+			Tap(cam.WorldToScreenPoint(game.collider_face[1].transform.position));
+			EngineLoop.Run(1f);
+			Assert.True(end.activeSelf);
+		}
 	}
 }
