@@ -1143,5 +1143,54 @@ namespace Game.Tests
 			EngineLoop.Run(1f);
 			Assert.True(end.activeSelf);
 		}
+
+		// The wardrobe game: an item let go over empty space goes back to its start, and can then be carried
+		// to the wardrobe and put away.
+		[Fact]
+		public void AnItemLetGoOverEmptySpaceCanStillBePutInTheWardrobe()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("GameController").AddComponent<ep124_C1_gameController>();
+			game.cam = cam;
+			game.moveItem = new GameObject[9];
+			for (int i = 0; i < 9; i++)
+			{
+				game.moveItem[i] = new GameObject("Item" + i);
+				game.moveItem[i].transform.position = new Vector3(10f + i, 0f, 0f);
+				game.moveItem[i].AddComponent<BoxCollider>();
+			}
+			game.moveSoundOb = Plains("MoveSound", 9);
+			game.appearItem = Plains("Appear", 9);
+			game.effStarstamp = Plains("Stamp", 9);
+			game.failSound = Plains("Fail", 2);
+			game.waitSound = Plains("Wait", 2);
+			game.wardrobe = game.scaleWardrobe = new GameObject("Wardrobe");
+			game.table = new GameObject("Table");
+			game.wardrobePlane = new GameObject("WardrobePlane");
+			game.wardrobePlane.transform.position = new Vector3(-3f, 0f, 1f);
+			game.wardrobePlane.AddComponent<BoxCollider>();
+			game.boxAction = game.startSound = game.startTableSound = game.scaleSound01 = game.scaleSound02 = Plain("Sound");
+			game.itemMoveSound = game.itemCorrectSound = game.ui_FailTouchSound = game.falshingSound = game.uiTouch_001 = Plain("Cue");
+			game.guideHandEff = Plain("Hand");
+			game.endAction = Plain("End");
+			game.startPos = new GameObject("StartPos").transform;
+			game.waitActionDelay = 100f;
+			game.gameObject.SetActive(true);
+			EngineLoop.Run(10f);
+
+			int item = System.Array.FindIndex(game.moveItem, m => m.transform.position == Vector3.zero);
+			foreach (Vector3 drop in new[] { new Vector3(3f, 3f, 0f), game.wardrobePlane.transform.position })
+			{
+				Input.SetMousePosition(cam.WorldToScreenPoint(Vector3.zero));
+				Input.SetMouseButton(0, true);
+				EngineLoop.Step();
+				Input.SetMousePosition(cam.WorldToScreenPoint(drop));
+				EngineLoop.Step();
+				Input.SetMouseButton(0, false);
+				EngineLoop.Run(2f);
+			}
+			Assert.True(game.appearItem[item].activeSelf);
+		}
 	}
 }
