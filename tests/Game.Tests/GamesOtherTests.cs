@@ -1192,5 +1192,53 @@ namespace Game.Tests
 			}
 			Assert.True(game.appearItem[item].activeSelf);
 		}
+
+		// The shape game: a character let go over empty space goes back, and can then be carried to the
+		// triangle.
+		[Fact]
+		public void ACharacterLetGoOverEmptySpaceCanStillBeCarriedToTheTriangle()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("GameController").AddComponent<ep132_C3_ControllerGame2_02>();
+			game.cam = cam;
+			game.selectNpc = new GameObject[3];
+			game.originalPos = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				game.selectNpc[i] = new GameObject("Npc" + i);
+				game.selectNpc[i].transform.position = new Vector3(2f * i - 2f, -3f, 0f);
+				game.selectNpc[i].AddComponent<BoxCollider>();
+				game.originalPos[i] = new GameObject("NpcPos" + i);
+				game.originalPos[i].transform.position = game.selectNpc[i].transform.position;
+			}
+			game.touchEndTriangleTarget = new[] { new GameObject("Triangle") };
+			game.touchEndTriangleTarget[0].transform.position = new Vector3(0f, 3f, 1f);
+			game.touchEndTriangleTarget[0].AddComponent<BoxCollider>();
+			game.touchEndCircleTarget = Plains("Circle", 2);
+			game.trianglePos = new[] { new GameObject("TrianglePos").transform };
+			game.triangleSound = Plains("TriangleSound", 3);
+			game.failSound = Plains("Fail", 3);
+			game.rotateSound = Plains("Rotate", 1);
+			game.uiBackItem = game.guideSound = game.blackWall = game.button_Start1 = game.game1Triangle = Plain("Intro");
+			game.uiIconPosition = game.uiTouch003 = game.event_appear002 = game.miniGameSafety = Plain("Cue");
+			game.guidehandEff = Plain("Hand");
+			game.square = game.triangle = game.circle = new GameObject("Shapes").AddComponent<Animator>();
+			game.waitActionDelay = 100f;
+			game.gameObject.SetActive(true);
+			EngineLoop.Run(10f);
+
+			foreach (Vector3 drop in new[] { new Vector3(4f, 0f, 0f), game.touchEndTriangleTarget[0].transform.position })
+			{
+				Input.SetMousePosition(cam.WorldToScreenPoint(game.selectNpc[0].transform.position));
+				Input.SetMouseButton(0, true);
+				EngineLoop.Step();
+				Input.SetMousePosition(cam.WorldToScreenPoint(drop));
+				EngineLoop.Step();
+				Input.SetMouseButton(0, false);
+				EngineLoop.Run(2f);
+			}
+			Assert.True(game.triangleSound[0].activeSelf);
+		}
 	}
 }
