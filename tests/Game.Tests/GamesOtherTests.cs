@@ -1240,5 +1240,58 @@ namespace Game.Tests
 			}
 			Assert.True(game.triangleSound[0].activeSelf);
 		}
+
+		// The scarf and tie game: an item let go over empty space goes back, and can then be carried to its
+		// board.
+		[Fact]
+		public void AScarfOrTieLetGoOverEmptySpaceCanStillBeHungOnItsBoard()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("GameController").AddComponent<ep124_C1_game2_Controller>();
+			game.cam = cam;
+			game.moveItem = new GameObject[5];
+			for (int i = 0; i < 5; i++)
+			{
+				game.moveItem[i] = new GameObject("Item" + i);
+				game.moveItem[i].transform.position = new Vector3(10f + i, 0f, 0f);
+				game.moveItem[i].AddComponent<BoxCollider>();
+			}
+			game.redCorrectPlane = new GameObject("RedBoard");
+			game.redCorrectPlane.transform.position = new Vector3(-3f, 3f, 1f);
+			game.redCorrectPlane.AddComponent<BoxCollider>();
+			game.blueCorrectPlane = new GameObject("BlueBoard");
+			game.blueCorrectPlane.transform.position = new Vector3(3f, 3f, 1f);
+			game.blueCorrectPlane.AddComponent<BoxCollider>();
+			game.correctField = Plains("Field", 5);
+			game.scarfLastPosition = Plains("LastPos", 5);
+			game.effStarStamp = Plains("Stamp", 5);
+			game.startSound = Plains("Start", 3);
+			game.correctSound = Plains("Correct", 3);
+			game.failSound = Plains("Fail", 2);
+			game.redEffField = Plain("RedEff");
+			game.blueEffField = Plain("BlueEff");
+			game.successSound = game.scaleSound01 = game.scaleSound02 = game.ui_FailTouchSound = game.clickSound = Plain("Sound");
+			game.waitRedSound = game.waitBlueSound = game.guideHandEffRed = game.guideHandEffBlue = Plain("Hint");
+			game.endAction = game.newEpisodeSound = Plain("End");
+			game.startPos = new GameObject("StartPos").transform;
+			game.waitActionDelay = 100f;
+			game.gameObject.SetActive(true);
+			EngineLoop.Run(14f);
+
+			int item = System.Array.FindIndex(game.moveItem, m => m.transform.position == Vector3.zero);
+			GameObject board = item < 3 ? game.redCorrectPlane : game.blueCorrectPlane;
+			foreach (Vector3 drop in new[] { new Vector3(0f, -3f, 0f), board.transform.position })
+			{
+				Input.SetMousePosition(cam.WorldToScreenPoint(Vector3.zero));
+				Input.SetMouseButton(0, true);
+				EngineLoop.Step();
+				Input.SetMousePosition(cam.WorldToScreenPoint(drop));
+				EngineLoop.Step();
+				Input.SetMouseButton(0, false);
+				EngineLoop.Run(2f);
+			}
+			Assert.Contains(game.effStarStamp, s => s.activeSelf);
+		}
 	}
 }
