@@ -324,6 +324,7 @@ public class ep142_C1_Game02Controller : MonoBehaviour {
 	void SuccessAction (){ //성공시		
 		successSound[gameCount].SetActive(true);
 		successActionBool = true;
+		StopCoroutine("TimeCheck");
 				
 		// Restarting the coroutine ensures a single loop consumes the result flags set just above.
 		StopCoroutine("failAndSuccessCheck");
