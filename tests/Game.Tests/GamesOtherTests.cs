@@ -1293,5 +1293,33 @@ namespace Game.Tests
 			}
 			Assert.Contains(game.effStarStamp, s => s.activeSelf);
 		}
+
+		// The shape stamp game: when the time runs out before the child has picked up a character, the
+		// ending still plays.
+		[Fact]
+		public void TheStampGameEndsWhenTheTimeRunsOutBeforeAnyCharacterIsPicked()
+		{
+			var game = Plain("GameController").AddComponent<ep132_C3_ControllerGame2_04>();
+			game.selectNpc = Plains("Npc", 3);
+			game.guideSound = Plain("Guide");
+			game.cameraInAction = Plain("CameraIn");
+			game.uiBackItem = Plain("UiBack");
+			game.uiFrontPos = new GameObject("UiFront").transform;
+			game.uiBackPos = new GameObject("UiBackPos").transform;
+			game.button_Start1 = Plain("Start1");
+			game.guidehandEff = Plain("Hand");
+			game.uiIconPosition = Plain("Icon");
+			game.Eff_startWinkle = Plains("Winkle", 4);
+			game.starIdleSound = Plain("StarIdle");
+			game.successSound = Plain("Success");
+			game.cameraOutAction = Plain("CameraOut");
+			game.waitActionDelay = 100f;
+			game.gameEndDelay = 10f;
+			game.gameObject.SetActive(true);
+
+			EngineLoop.Run(22f);
+			Assert.True(game.cameraOutAction.activeSelf);
+		}
+
 	}
 }
