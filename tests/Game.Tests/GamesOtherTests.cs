@@ -1321,5 +1321,47 @@ namespace Game.Tests
 			Assert.True(game.cameraOutAction.activeSelf);
 		}
 
+		// The shape sorting game: a character dropped where there is no target goes back home, so the child
+		// can pick it up again.
+		[Fact]
+		public void ACharacterDroppedBesideTheTargetsGoesBackHome()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			var game = Plain("GameController").AddComponent<ep132_C3_ControllerGame2_03>();
+			game.cam = cam;
+			game.selectNpc = new GameObject[3];
+			game.originalPos = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				game.selectNpc[i] = new GameObject("Npc" + i);
+				game.selectNpc[i].transform.position = new Vector3(2f * i - 2f, -3f, 10f);
+				game.selectNpc[i].AddComponent<BoxCollider>();
+				game.originalPos[i] = new GameObject("Home" + i);
+				game.originalPos[i].transform.position = game.selectNpc[i].transform.position;
+			}
+			game.touchEndSquareTarget = Plains("Square", 1);
+			game.touchEndTriangleTarget = Plains("Triangle", 2);
+			game.guideSound = Plain("Guide");
+			game.blackWall = Plain("BlackWall");
+			game.uiBackItem = Plain("UiBack");
+			game.button_Start1 = Plain("Start1");
+			game.game1Square = Plain("Game1Square");
+			game.guidehandEff = Plain("Hand");
+			game.uiIconPosition = Plain("Icon");
+			game.uiTouch003 = Plain("Touch");
+			game.event_appear002 = Plain("Appear");
+			game.waitActionDelay = 100f;
+			game.gameObject.SetActive(true);
+			EngineLoop.Run(9f);  // the intro
+
+			Input.SetMousePosition(cam.WorldToScreenPoint(game.selectNpc[0].transform.position));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			Input.SetMousePosition(cam.WorldToScreenPoint(new Vector3(-3f, 3f, 10f)));
+			EngineLoop.Step();
+			Input.SetMouseButton(0, false);
+			EngineLoop.Run(2f);
+			Assert.Equal(new Vector3(-2f, -3f, 10f), game.selectNpc[0].transform.position);
+		}
 	}
 }
