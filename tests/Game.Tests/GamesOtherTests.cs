@@ -1363,5 +1363,45 @@ namespace Game.Tests
 			EngineLoop.Run(2f);
 			Assert.Equal(new Vector3(-2f, -3f, 10f), game.selectNpc[0].transform.position);
 		}
+
+		// The colour partner game: a planet piece dropped over empty space goes back to its place, so the
+		// child can pick it up again.
+		[Fact]
+		public void APlanetPieceDroppedOverEmptySpaceGoesBackToItsPlace()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			var game = Plain("GameController").AddComponent<ep135_C1_Game02Controller>();
+			game.cam = cam;
+			game.uiPiecePlanetRed = new GameObject[4];
+			for (int i = 0; i < 4; i++)
+			{
+				game.uiPiecePlanetRed[i] = new GameObject("Red" + i);
+				game.uiPiecePlanetRed[i].transform.position = new Vector3(2f * i - 3f, -3f, 10f);
+				game.uiPiecePlanetRed[i].AddComponent<BoxCollider>();
+			}
+			game.uiPiecePlanetBlue = Plains("Blue", 4);
+			game.correctRedScale = Plains("RedScale", 4);
+			game.effPieceRed = Plains("RedEffect", 4);
+			game.effColiderRed = Plains("RedOutline", 4);
+			game.guideColorSound = Plains("ColourGuide", 2);
+			game.failSound = Plains("Fail", 2);
+			game.failTouch = Plain("FailTouch");
+			game.guideHandEff = Plain("Hand");
+			game.uiIcon_position = Plain("Icon");
+			game.uiTouch003 = Plain("Touch");
+			game.waitActionDelay = 100f;
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("PingPongUiStart");  // as the intro's cut does
+
+			Input.SetMousePosition(cam.WorldToScreenPoint(game.uiPiecePlanetRed[0].transform.position));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			Input.SetMousePosition(cam.WorldToScreenPoint(new Vector3(0f, 3f, 10f)));
+			EngineLoop.Step();
+			Input.SetMouseButton(0, false);
+			EngineLoop.Run(1.5f);
+			Assert.Equal(-3f, game.uiPiecePlanetRed[0].transform.position.y, 3);
+		}
 	}
 }
