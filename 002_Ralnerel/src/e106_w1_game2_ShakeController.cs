@@ -59,6 +59,12 @@ public class e106_w1_game2_ShakeController : MonoBehaviour
         {
             sound.SetActive(false);
         }
+        if (!isAlreadyDone && totalcheckCount > 0 && count > 0)
+        {
+            if (count % 2 == 1) obj_Target.transform.Rotate(rotationX, rotationY, rotationZ);
+            else SetOrigin();
+            count = 0;
+        }
         StopCoroutine("TimeCheck");
     }
     // Use this for initialization
@@ -69,6 +75,7 @@ public class e106_w1_game2_ShakeController : MonoBehaviour
             obj_Target = gameObject;
         }
         StopCoroutine("TimeCheck");
+        StartCoroutine("TimeCheck");
 
         // Start doubles shakeCount once because one shake is two swings; OnEnable then copies the
         // doubled value.
