@@ -344,7 +344,7 @@ public class e_lv2_Review_C1_GameConntroller : MonoBehaviour {
 	private void AnimalAllBack()
 	{
 		// First pass after the intro: all halves become selectable and all animals rotate. Later
-		// passes only deselect the halves that were picked.
+		// passes only deselect the halves that were picked in unmatched pairs.
 		if(bStartRoateSoud)
 		{
 			for(int i = 0; i < animalAbove.Length; i++)
@@ -367,7 +367,7 @@ public class e_lv2_Review_C1_GameConntroller : MonoBehaviour {
 		{
 			for(int i = 0; i < animalAbove.Length; i++)
 			{
-				if(bAbove[i] == true)
+				if(bAbove[i] == true && bRight[i] == false)
 				{
 					animalAbove[i].SendMessage("UnSelectFunction", SendMessageOptions.DontRequireReceiver);		
 					bAbove[i] = false;
@@ -375,7 +375,7 @@ public class e_lv2_Review_C1_GameConntroller : MonoBehaviour {
 				
 
 				
-				if(bUnder[i] == true)
+				if(bUnder[i] == true && bRight[i] == false)
 				{
 					animalUnder[i].SendMessage("UnSelectFunction", SendMessageOptions.DontRequireReceiver);		
 					bUnder[i] = false;
