@@ -1403,5 +1403,58 @@ namespace Game.Tests
 			EngineLoop.Run(1.5f);
 			Assert.Equal(-3f, game.uiPiecePlanetRed[0].transform.position.y, 3);
 		}
+
+		[Fact]
+		public void AfterAFlowerTapTheNextRubbishTapStillStartsTheHoover()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var root = Plain("RubbishGame");
+			var game = root.AddComponent<ep236_C1_GameController>();
+			game.cam = cam;
+			game.rubbish = Plains("Rubbish", 8);
+			game.npcFlower = Plains("Flower", 2);
+			game.rubbishCreatPos = new GameObject[8];
+			for (int i = 0; i < 8; i++)
+			{
+				game.rubbishCreatPos[i] = new GameObject("Slot" + i);
+				game.rubbishCreatPos[i].transform.position = new Vector3(2f * i - 7f, 0f, 10f);
+				game.rubbishCreatPos[i].AddComponent<BoxCollider>();
+			}
+			game.checkCubehoover = new GameObject("HooverCube");
+			game.checkCubehoover.transform.position = new Vector3(0f, 50f, 10f);
+			game.checkCubehoover.AddComponent<BoxCollider>();
+			game.camerMoveCon = Plain("CameraMove");
+			game.uiHandEff = Plain("Hand");
+			game.startSound = Plain("StartSound");
+			game.waitSound = Plains("Wait", 2);
+			game.failSe = Plain("FailSe");
+			game.failTouchEff = Plain("FailEff");
+			game.waitActionDelay = 100f;
+			game.endActionTimeDelay = 1000f;
+			root.SetActive(true);
+			EngineLoop.Run(1.1f);
+			root.SendMessage("IsTouchEnableTrue");
+
+			// The first rubbish is vacuumed, and the slots are refilled with rubbish and two flowers.
+			Tap(cam.WorldToScreenPoint(game.rubbishCreatPos[1].transform.position));
+			Assert.True(game.checkCubehoover.collider.enabled);
+			root.SendMessage("ActionEndCamerAction");
+			EngineLoop.Run(2.1f);
+
+			// A flower is tapped and reacts; then a rubbish is tapped.
+			int flower = -1, rubbish = -1;
+			for (int i = 0; i < 8; i++)
+			{
+				Vector3 slot = game.rubbishCreatPos[i].transform.position;
+				if (slot == game.npcFlower[0].transform.position) flower = i;
+				else if (i != 1 && slot != game.npcFlower[1].transform.position) rubbish = i;
+			}
+			Tap(cam.WorldToScreenPoint(game.rubbishCreatPos[flower].transform.position));
+			Assert.False(game.isTouchEnable);
+			root.SendMessage("IsTouchEnableTrue");
+			Tap(cam.WorldToScreenPoint(game.rubbishCreatPos[rubbish].transform.position));
+			Assert.True(game.checkCubehoover.collider.enabled);
+			Assert.False(game.isTouchEnable);
+		}
 	}
 }
