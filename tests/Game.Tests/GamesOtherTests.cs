@@ -1456,5 +1456,48 @@ namespace Game.Tests
 			Assert.True(game.checkCubehoover.collider.enabled);
 			Assert.False(game.isTouchEnable);
 		}
+
+		[Fact]
+		public void TheElephantGameShowsItsCompletionOnce()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var root = Plain("ElephantGame");
+			var game = root.AddComponent<ep239_C2_GameController>();
+			game.cam = cam;
+			game.touchObj = new GameObject("TouchCube");
+			game.touchObj.transform.position = new Vector3(0f, 0f, 10f);
+			game.touchObj.AddComponent<BoxCollider>();
+			game.mosquitoMoveObj = Plain("Mosquito");
+			game.flyMoveObj = Plain("Fly");
+			game.mosquitoConObj = Plain("MosquitoCon");
+			game.flyConObj = Plain("FlyCon");
+			game.copyTouchObj = new GameObject("CopyTouch");
+			game.tailLookAt = new GameObject("TailLookAt");
+			game.elephantTailBody = new GameObject("Tail");
+			game.tailAction = Plain("TailAction");
+			game.effHit = Plain("EffHit");
+			game.touchSound = Plain("TouchSound");
+			game.hitSound = Plain("HitSound");
+			game.failSound = Plain("FailSound");
+			game.waitSound = Plain("WaitSound");
+			game.successDialog = Plains("Success", 3);
+			game.failTouchDialog = Plains("Fail", 3);
+			game.waitDialog = Plains("Wait", 2);
+			game.completeDialog = Plain("Complete");
+			game.waitActionDelay = 100f;
+			game.endActionTimeDelay = 3f;
+			game.isTouchEnable = true;
+			root.SetActive(true);
+			EngineLoop.Step();
+
+			Tap(cam.WorldToScreenPoint(game.touchObj.transform.position));
+			EngineLoop.Run(4.5f);
+			Assert.True(game.completeDialog.activeSelf);
+
+			// The completion dialog closes and does not come back.
+			game.completeDialog.SetActive(false);
+			EngineLoop.Run(5f);
+			Assert.False(game.completeDialog.activeSelf);
+		}
 	}
 }
