@@ -1499,5 +1499,48 @@ namespace Game.Tests
 			EngineLoop.Run(5f);
 			Assert.False(game.completeDialog.activeSelf);
 		}
+
+		[Fact]
+		public void AStarTappedWhileAnotherFliesInDoesNotKeepTheFirstOnScreen()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var root = new GameObject("StarGame");
+			var game = root.AddComponent<gameController_119C1>();
+			game.cam = cam;
+			var stars = new GameObject[2];
+			for (int i = 0; i < 2; i++)
+			{
+				stars[i] = new GameObject("star");
+				stars[i].tag = "CollisionBox";
+				stars[i].transform.position = new Vector3(3f * i, 0f, 10f);
+				stars[i].AddComponent<BoxCollider>();
+			}
+			game.starEnterpath = new GameObject("StarPath");
+			for (int i = 0; i < 2; i++)
+			{
+				var point = new GameObject("Point" + i);
+				point.transform.parent = game.starEnterpath.transform;
+				point.transform.position = new Vector3(0f, 5f * i, 10f);
+			}
+			game.cloudObj = Plains("Cloud", 6);
+			game.cloudPos = new Transform[4];
+			for (int i = 0; i < 4; i++) game.cloudPos[i] = new GameObject("CloudPos" + i).transform;
+			game.rocketObj = new GameObject[0];
+			game.handEff = Plain("Hand");
+			game.getStarDialog = Plains("GetStar", 1);
+			game.enterStarDialog = Plains("EnterStar", 1);
+			game.clickSE = root.AddComponent<AudioSource>();
+			game.starMoveSE = game.clickSE;
+			game.starGetSE = game.clickSE;
+			game.bStart = true;
+			EngineLoop.Step();
+
+			// The second star is tapped while the first one flies in.
+			Tap(cam.WorldToScreenPoint(stars[0].transform.position));
+			EngineLoop.Run(0.2f);
+			Tap(cam.WorldToScreenPoint(stars[1].transform.position));
+			EngineLoop.Run(3f);
+			Assert.False(stars[0].activeSelf);
+		}
 	}
 }
