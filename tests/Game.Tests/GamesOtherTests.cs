@@ -1542,5 +1542,51 @@ namespace Game.Tests
 			EngineLoop.Run(3f);
 			Assert.False(stars[0].activeSelf);
 		}
+
+		[Fact]
+		public void AFaceLetGoOverNothingCanBePickedAgain()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var root = Plain("FacesGame");
+			var game = root.AddComponent<gameController_e111w1>();
+			game.cam = cam;
+			game.Objs = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				game.Objs[i] = new GameObject("Face" + i);
+				game.Objs[i].tag = "MiniGameItem";
+				game.Objs[i].transform.position = new Vector3(3f * i - 3f, 0f, 10f);
+				game.Objs[i].AddComponent<BoxCollider>();
+				game.Objs[i].AddComponent<objectSetting_122C2>().ObjectType = i;
+			}
+			game.selectEff = Plains("Select", 3);
+			game.guide = Plain("Guide");
+			game.touchSound = Plain("TouchSound");
+			game.meetSound = Plain("MeetSound");
+			game.successActionItem = Plain("Success");
+			game.failActionItem = Plain("Fail");
+			root.SetActive(true);
+			EngineLoop.Step();
+			root.SendMessage("ActionStart");
+
+			// The face left in place is dragged over a swapped one and dropped: a miss.
+			int kept = 0;
+			while (game.Objs[kept].transform.position.x != 3f * kept - 3f) kept++;
+			int swapped = (kept + 1) % 3;
+			Vector2 keptPoint = cam.WorldToScreenPoint(game.Objs[kept].transform.position);
+			Vector2 swappedPoint = cam.WorldToScreenPoint(game.Objs[swapped].transform.position);
+			Tap(keptPoint);
+			Input.SetTouches(new Touch { position = swappedPoint, phase = TouchPhase.Moved });
+			EngineLoop.Step();
+			Input.SetTouches(new Touch { position = swappedPoint, phase = TouchPhase.Ended });
+			EngineLoop.Run(1f);
+
+			// That swapped face is then picked up and let go over nothing else; it goes back and stays
+			// pickable.
+			Tap(swappedPoint);
+			Input.SetTouches(new Touch { position = swappedPoint, phase = TouchPhase.Ended });
+			EngineLoop.Run(1f);
+			Assert.True(game.Objs[swapped].collider.enabled);
+		}
 	}
 }
