@@ -33,9 +33,7 @@ public class DragGuideHand : MonoBehaviour {
 	
 	void OnDisable () {
 		if(CloneDrag != null) Destroy(CloneDrag.gameObject);
-		// This passes a new iterator, so it does not stop the running loop; stopping happens only
-		// because disabling the object ends its coroutines.
-		StopCoroutine(Scheduler_Drag());
+		StopAllCoroutines();
 		iTween.Stop(Obj_GuideHand);
 		Obj_GuideHand.transform.position = OriginPos;
 	}
