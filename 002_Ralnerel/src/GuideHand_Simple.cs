@@ -40,9 +40,7 @@ public class GuideHand_Simple : MonoBehaviour {
 	
 	void OnDisable () {
 	 	GuideHand.transform.position = OriginPos;
-		// This passes a new iterator and does not stop the running loop; disabling the object ends
-		// it.
-		StopCoroutine(Scheduler_ActionStart());
+		StopAllCoroutines();
 	}
 
 	
