@@ -20,7 +20,7 @@ public class inBoundReaction : MonoBehaviour
 	// Use this for initialization
 	void Start() {
 		isInAREA = false;
-		originLocalScale = transform.localScale;
+		originLocalScale = targetObject.transform.localScale;
 		// Forced to a trigger so OnTriggerExit fires instead of a physical collision.
 		if (!gameObject.collider.isTrigger)
 		{
@@ -59,8 +59,8 @@ public class inBoundReaction : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Cancels the tween named "myScale" on targetObject, then eases it back to the scale this
-	/// object had at Start over 0.3 seconds.
+	/// Cancels the tween named "myScale" on targetObject, then eases it back to the scale it had at
+	/// Start over 0.3 seconds.
 	/// </summary>
 	public void StopReaction()
 	{
