@@ -82,9 +82,8 @@ public class BkPlaneMove_231_c3 : MonoBehaviour {
 		// For example, with PLANE_SIZE_X 119 and speed 10, this happens about every 11.9 seconds.
 		if (posOrg.x - posMove.x >= PLANE_SIZE_X)
 		{
-			// This sets posOrg to posMove, so any overshoot past 119 is not carried into the next
-			// cycle.
-			posOrg.x -= posOrg.x - posMove.x ;
+			// Advances posOrg by one tile width, so any overshoot is carried into the next cycle.
+			posOrg.x -= PLANE_SIZE_X;
 
 			// This rotates the planes array left by one, so planes[0] is always the leftmost tile
 			// and the old first tile becomes the last, one width past the previous last tile.
