@@ -76,7 +76,7 @@ public class BkPlaneMove_e108_w2 : MonoBehaviour {
 		// the front plane is moved behind the last one.
 		if((posOrg.x-posMove.x)>=PLANE_SIZE_X)
 		{
-			posOrg.x -= posOrg.x-posMove.x;
+			posOrg.x -= PLANE_SIZE_X;
 			
 			// Rotates the array left: the first plane becomes last and is placed PLANE_SIZE_X past
 			// the plane that was previously last.
