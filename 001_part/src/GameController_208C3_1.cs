@@ -210,7 +210,7 @@ public class GameController_208C3_1 : MonoBehaviour
         //Arryay value shuffle
         for (int i = 0; i < tmpArray.Length; i++)
         {
-            rand = UnityEngine.Random.Range(0, i);
+            rand = UnityEngine.Random.Range(0, i+1);
 
             tmp = tmpArray[rand];
             tmpArray[rand] = tmpArray[i];
