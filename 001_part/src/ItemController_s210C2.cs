@@ -156,9 +156,8 @@ public class ItemController_s210C2 : MonoBehaviour
 			arrNum [i] = i;
 		
 		for (i=0; i<arrNum.Length; i++) {
-			// The upper bound of the int Range is exclusive, so i never swaps with itself; for
-			// size 1 Range(0, 0) returns 0.
-			target = Random.Range (0, i);
+			// The upper bound of the int Range is exclusive, so i + 1 lets i swap with itself.
+			target = Random.Range (0, i+1);
 			dummy = arrNum [target];
 			arrNum [target] = arrNum [i];
 			arrNum [i] = dummy;
