@@ -167,9 +167,9 @@ public class Question_lv1_Review_4th_C1 : MonoBehaviour
 		i = 0;
 		while( i < array.Length )
 		{
-			// Random.Range with ints excludes the upper bound; for i = 0 it yields 0, and this
-			// position is never swapped with itself.
-			r = Random.Range(0,i);
+			// Random.Range with ints excludes the upper bound, so i + 1 lets this position keep
+			// its own item.
+			r = Random.Range(0,i+1);
 			temp = array[r];
 			array[r] = array[i];
 			array[i] = temp;
