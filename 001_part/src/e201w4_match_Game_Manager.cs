@@ -106,7 +106,7 @@ public class e201w4_match_Game_Manager : MonoBehaviour
 		for( i = 0 ; i < size ; i ++) arr[i] = i ;
 		
 		for( i = 0 ; i < arr.Length ; i ++ ){
-			rnd = UnityEngine.Random.Range(0 , i);
+			rnd = UnityEngine.Random.Range(0 , i+1);
 			temp = arr[rnd];
 			arr[rnd] = arr[i];
 			arr[i] = temp;
