@@ -51,9 +51,9 @@ public class GameController_229C1 : ZDragController
 	{
 		for( int i = 0; i< ary.Length; i++)
 		{
-			// Range(int,int) excludes the upper bound, so i=0 gives Range(0,0), which Unity
-			// returns as 0; for i>0 the swap partner is always an earlier slot.
-			int a = UnityEngine.Random.Range(0,i);
+			// Range(int,int) excludes the upper bound, so i+1 lets the swap partner be the slot
+			// itself.
+			int a = UnityEngine.Random.Range(0,i+1);
 			int c = ary[i];
 			ary[i] = ary[a];
 			ary[a] = c;
