@@ -182,9 +182,8 @@ public class GameController_237 : myTouchController {
 	void RandomSorting(int[] ary) {
 
 		for (int i = 0; i < ary.Length; i++){
-			// Upper bound is exclusive, so element 0 never moves at i = 0 and element i never
-			// swaps with itself for i > 0.
-			int r = Random.Range (0, i);
+			// Upper bound is exclusive, so i + 1 lets element i swap with itself.
+			int r = Random.Range (0, i+1);
 			int tmp = ary [i];
 			ary [i] = ary [r];
 			ary [r] = tmp;
