@@ -131,15 +131,14 @@ public class GameController_e103w4G1 : myTouchController {
     
 
     /// <summary>
-    /// In-place shuffle. Random.Range(int, int) excludes the upper bound, so r is always below i
-    /// and no element stays at its own slot (Sattolo-style). For {0,1,2,3}, index 3 always swaps
-    /// with 0, 1 or 2.
+    /// In-place shuffle. Random.Range(int, int) excludes the upper bound, so i+1 lets r equal i
+    /// and an element may stay at its own slot.
     /// </summary>
     public void RandomSorting(int[] ary)
     {
         for (int i = (ary.Length - 1); i > 0; i--)
         {
-            int r = Random.Range(0, i);
+            int r = Random.Range(0, i+1);
             int tmp = ary[i];
             ary[i] = ary[r];
             ary[r] = tmp;
