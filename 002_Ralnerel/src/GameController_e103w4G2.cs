@@ -110,7 +110,7 @@ public class GameController_e103w4G2 : myTouchController
 		int[] posIndex = {0,1,2,3,};
 
 
-		// Pocket i goes to a shuffled slot; see G1's RandomSorting: no pocket keeps its own slot.
+		// Pocket i goes to a shuffled slot; see G1's RandomSorting: a pocket may keep its own slot.
 		RandomSorting(posIndex);
 		for (int i = 0; i < posIndex.Length; i++)
 		{
@@ -123,7 +123,7 @@ public class GameController_e103w4G2 : myTouchController
 	{
 		for (int i = (ary.Length - 1); i > 0; i-- )
 		{
-			int r = Random.Range(0, i);
+			int r = Random.Range(0, i+1);
 			int tmp = ary[i];
 			ary[i] = ary[r];
 			ary[r] = tmp;
