@@ -326,14 +326,14 @@ public class GameController_e204W4_G2 : myTouchController
 	}
 
 	/// <summary>
-	/// For each slot swaps with a random earlier slot; Range(0, i) excludes i, so an item never
-	/// stays in place by choice and slot 0 only moves through later swaps.
+	/// For each slot swaps with a random slot up to and including itself; Range excludes its upper
+	/// bound, hence i + 1.
 	/// </summary>
 	public void RandomSorting(int[] ary)
 	{
 	    for(int i = 0; i < ary.Length; i++)
 	    {
-	        int rand = UnityEngine.Random.Range(0, i);
+	        int rand = UnityEngine.Random.Range(0, i+1);
 	        int tmp = ary[i];
 	        ary[i] = ary[rand];
 	        ary[rand] = tmp;
