@@ -549,13 +549,12 @@ public class GameController_e208W4 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Random.Range(0, i) excludes i, so an item never stays in its own place. At i = 0 the call
-	/// returns 0 and the swap does nothing.
+	/// Random.Range excludes its upper bound, so i + 1 lets an item stay in its own place.
 	/// </summary>
 	void RandomSorting(GameObject[] ary){
 		for(int i = 0; i < ary.Length; i++)
 		{
-			int j = Random.Range(0, i);
+			int j = Random.Range(0, i+1);
 			GameObject tempObj = ary[i];
 			
 			ary[i] = ary[j];
@@ -566,7 +565,7 @@ public class GameController_e208W4 : MonoBehaviour {
 	void RandomIndexSorting(int[] ary){
 		for(int i = 0; i < ary.Length; i++)
 		{
-			int j = Random.Range(0, i);
+			int j = Random.Range(0, i+1);
 			int tempObj = ary[i];
 			
 			ary[i] = ary[j];
