@@ -652,10 +652,8 @@ public class GameController_e208W4_Bowling : MonoBehaviour {
 	
 	void RandomSorting( GameObject[] ary ){   
 		for( int i  = 0; i < ary.Length; ++i ){
-			// The int upper bound is exclusive, so x is always less than i. At i = 0 the range is
-			// (0, 0) and returns 0. As a result, no element can stay in its own slot except the
-			// first.
-			int x  = Random.Range(0, i);
+			// The int upper bound is exclusive, so i + 1 lets an element stay in its own slot.
+			int x  = Random.Range(0, i+1);
 			var tmp = ary[i];
 			ary[i] = ary[x];
 			ary[x] = tmp;
