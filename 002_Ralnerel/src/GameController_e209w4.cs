@@ -629,7 +629,7 @@ public class GameController_e209W4 : MonoBehaviour {
     {
         for (int i = 0; i < ary.Length; i++)
         {
-            int index = Random.Range(0, i);
+            int index = Random.Range(0, i+1);
 
             int temp = ary[i];
             ary[i] = ary[index];
