@@ -89,9 +89,8 @@ public class GameController_e209w4g2 : MonoBehaviour {
 
 	private void RandomIndexSorting(int[] ary){
 		for(int i=0; i<ary.Length; i++){
-			// Range(0, i) excludes i, so an element never stays in place by swapping with itself,
-			// and at i = 0 the range is empty and Unity returns 0.
-			int randIndex = UnityEngine.Random.Range(0, i);
+			// Range excludes its upper bound, so i + 1 lets an element stay in place.
+			int randIndex = UnityEngine.Random.Range(0, i+1);
             int temp = ary[i];
             ary[i] = ary[randIndex];
             ary[randIndex] = temp;
