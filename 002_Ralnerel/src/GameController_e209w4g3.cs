@@ -409,7 +409,7 @@ public class GameController_e209w4_G3 : MonoBehaviour {
 		}
 
 		for(int i=0; i<temp.Length; i++){
-			int randIndex = UnityEngine.Random.Range(0, i);
+			int randIndex = UnityEngine.Random.Range(0, i+1);
             int temp1 = temp[i];
             temp[i] = temp[randIndex];
             temp[randIndex] = temp1;
@@ -420,7 +420,7 @@ public class GameController_e209w4_G3 : MonoBehaviour {
 
 	private void RandomIndexSorting(int[] ary){
 		for(int i=0; i<ary.Length; i++){
-			int randIndex = UnityEngine.Random.Range(0, i);
+			int randIndex = UnityEngine.Random.Range(0, i+1);
             int temp = ary[i];
             ary[i] = ary[randIndex];
             ary[randIndex] = temp;
