@@ -762,14 +762,14 @@ public class GameController_e210w1g1 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Swaps each element with a random earlier index. Random.Range(0,i) excludes i, so for i ≥ 1
-	/// an element never stays in place during its own step, and i = 0 swaps with itself.
+	/// Swaps each element with a random index up to its own. Random.Range excludes its upper bound,
+	/// hence i + 1.
 	/// </summary>
 	void RandomIndexSorting(int[] ary)
 	{
 		for (var i = 0; i < ary.Length; i++)
 		{
-			int tmp = Random.Range(0,i);
+			int tmp = Random.Range(0,i+1);
 			int k = ary[i];
 			ary[i] = ary[tmp];
 			ary[tmp] = k;
