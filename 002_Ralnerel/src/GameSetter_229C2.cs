@@ -32,9 +32,9 @@ public class GameSetter_229C2 : MonoBehaviour
 	{
 		for( int i = 0; i< ary.Length; i++)
 		{
-			// Same shuffle as the int version; Range excludes i, so slot i swaps only with an
-			// earlier slot.
-			int a = UnityEngine.Random.Range(0,i);
+			// Same shuffle as the int version; Range excludes its max, so i + 1 lets slot i keep
+			// its item.
+			int a = UnityEngine.Random.Range(0,i+1);
 			int c = ary[i];
 			ary[i] = ary[a];
 			ary[a] = c;
@@ -46,7 +46,7 @@ public class GameSetter_229C2 : MonoBehaviour
 	{
 		for( int i = 0; i< ary.Length; i++)
 		{
-			int a = UnityEngine.Random.Range(0,i);
+			int a = UnityEngine.Random.Range(0,i+1);
 			bool c = ary[i];
 			ary[i] = ary[a];
 			ary[a] = c;
