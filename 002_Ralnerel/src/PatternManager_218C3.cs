@@ -723,7 +723,7 @@ public class PatternManager_218C3 : myTouchController
 	{
 		for (int i = 0; i < ary.Length; i++)
 		{
-			int rand = Random.Range(0, i);
+			int rand = Random.Range(0, i+1);
 			int tmp = ary[i];
 			ary[i] = ary[rand];
 			ary[rand] = tmp;
