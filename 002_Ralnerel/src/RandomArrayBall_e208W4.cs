@@ -186,7 +186,7 @@ public class RandomArrayBall_e208W4 : MonoBehaviour {
 	
 	void RandomSorting( GameObject[] ary ){   
 		for( int i  = 0; i < ary.Length; ++i ){
-			int x  = Random.Range(0, i);
+			int x  = Random.Range(0, i+1);
 			var tmp = ary[i];
 			ary[i] = ary[x];
 			ary[x] = tmp;
@@ -196,7 +196,7 @@ public class RandomArrayBall_e208W4 : MonoBehaviour {
 	
 	void RandomIndexSorting( int[] ary ){   
 		for( int i  = 0; i < ary.Length; ++i ){
-			int x  = Random.Range(0, i);
+			int x  = Random.Range(0, i+1);
 			var tmp = ary[i];
 			ary[i] = ary[x];
 			ary[x] = tmp;
