@@ -42,14 +42,14 @@ public class RoamingSystem_e209w2 : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Swaps each slot with a random earlier one; Random.Range with ints excludes the max, so i = 0
-    /// swaps with itself.
+    /// Swaps each slot with a random one up to itself; Random.Range with ints excludes the max,
+    /// hence i + 1.
     /// </summary>
     void RandomIndexSorting(int[] ary)
     {
         for (int i = 0; i < ary.Length; i++)
         {
-            int index = Random.Range(0, i);
+            int index = Random.Range(0, i+1);
 
             int temp = ary[i];
             ary[i] = ary[index];
