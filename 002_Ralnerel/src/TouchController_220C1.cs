@@ -108,13 +108,12 @@ public class TouchController_220C1 : myTouchController{
 	int swiperSuccess=0;
 
 	/// <summary>
-	/// Swaps each element with a randomly chosen earlier one. The int overload of Random.Range
-	/// excludes i, and at i = 0 Range(0, 0) returns 0, so the first step swaps the element with
-	/// itself.
+	/// Swaps each element with a randomly chosen one up to itself. The int overload of Random.Range
+	/// excludes its upper bound, hence i + 1.
 	/// </summary>
 	public void RandomSorting(int[]  ary){
 		for( int i = 0; i < ary.Length; i ++ ){
-			int rnd = Random.Range( 0, i );
+			int rnd = Random.Range( 0, i+1 );
 			int temp = ary[i];
 			ary[i] = ary[rnd];
 			ary[rnd] = temp;
