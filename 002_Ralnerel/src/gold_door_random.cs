@@ -44,8 +44,8 @@ public class gold_door_random : MonoBehaviour {
 
 	public void RandomSorting (int[] ary) {
 		for (int i=ary.Length-1; i>0; i--) {
-			// r never equals i, so no element stays in place; the order still varies.
-			int r = Random.Range(0,i);
+			// r may equal i, so an element can stay in place.
+			int r = Random.Range(0,i+1);
 			int tmp = ary[i];
 			ary [i] = ary [r];
 			ary [r] = tmp;
