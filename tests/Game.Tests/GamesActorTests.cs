@@ -198,5 +198,59 @@ namespace Game.Tests
 			EngineLoop.Step();
 			Assert.Equal(0.54f, race.speed_birds, 3);
 		}
+
+		// The trampoline-flower game, one round, its one flower bouncing between its two lowest steps.
+		static s205C1_Controller_Trampolinflower_game TrampolineGame()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var flower = Plain("Flower").AddComponent<s205C1_Trampolinflower>();
+			flower.randomMaxStatus = 2;
+			flower.head = new GameObject("Head");
+			var face = new GameObject("Face");
+			face.AddComponent<Animator>();
+			face.AddComponent<ActorChar>();
+			face.transform.parent = flower.head.transform;
+			var stem = new GameObject("Stem");
+			stem.tag = "Player";
+			stem.AddComponent<Animator>();
+			stem.AddComponent<ActorChar>();
+			stem.AddComponent<BoxCollider>();
+			stem.transform.parent = flower.transform;
+			var game = Plain("Game").AddComponent<s205C1_Controller_Trampolinflower_game>();
+			game.cam = cam;
+			game.trampolinFlowers = new[] { flower.gameObject };
+			game.startActionItem = new[] { new GameObject("Start") };
+			game.successActionItem_guide = game.successActionItem = game.failActionItem = new GameObject("ActionItem");
+			game.waitActionItem_guide = new GameObject("WaitGuide");
+			game.waitActionItem = new GameObject("Wait");
+			game.waitActionItem.AddComponent<RandomShowScene>().scene = new[] { Plain("Hint") };
+			game.endActionItem = new GameObject("EndAction");
+			game.endActionItem.AddComponent<RandomShowScene>().scene = new[] { Plain("End") };
+			flower.gameObject.SetActive(true);
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("ActionStart");  // as the round's start cut does
+			return game;
+		}
+
+		static void TapFlowerAtItsLowestStep(s205C1_Controller_Trampolinflower_game game)
+		{
+			Transform flower = game.trampolinFlowers[0].transform;
+			for (int i = 0; i < 600 && flower.localScale.y > 0.65f; i++) EngineLoop.Step();
+			Input.SetTouches(new Touch { position = game.cam.WorldToScreenPoint(flower.position), phase = TouchPhase.Ended });
+			EngineLoop.Step();
+			Input.SetTouches();
+		}
+
+		// The trampoline-flower game: the first round asks for the lowest step, and a tap there wins it.
+		[Fact]
+		public void ATrampolineFlowerTappedAtItsLowestStepWinsTheFirstRound()
+		{
+			var game = TrampolineGame();
+			TapFlowerAtItsLowestStep(game);
+			Assert.True(game.endActionItem.GetComponent<RandomShowScene>().scene[0].activeSelf);
+		}
+
 	}
 }
