@@ -252,5 +252,14 @@ namespace Game.Tests
 			Assert.True(game.endActionItem.GetComponent<RandomShowScene>().scene[0].activeSelf);
 		}
 
+		// The trampoline-flower game: once the last round is won, no idle hint plays any more.
+		[Fact]
+		public void NoIdleHintPlaysAfterTheLastTrampolineRound()
+		{
+			var game = TrampolineGame();
+			TapFlowerAtItsLowestStep(game);
+			EngineLoop.Run(game.waitDelayTime + 1f);
+			Assert.False(game.waitActionItem.GetComponent<RandomShowScene>().scene[0].activeSelf);
+		}
 	}
 }
