@@ -1588,5 +1588,37 @@ namespace Game.Tests
 			EngineLoop.Run(1f);
 			Assert.True(game.Objs[swapped].collider.enabled);
 		}
+
+		// The right-answer game: picking the second right answer plays no fail sound.
+		[Fact]
+		public void ARightPickPlaysNoFailSound()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("TouchManager").AddComponent<touchManager_131C1>();
+			game.cam = cam;
+			game.bStart = true;
+			game.rightObj = new GameObject[2];
+			for (int i = 0; i < 2; i++)
+			{
+				game.rightObj[i] = new GameObject("Right" + i);
+				game.rightObj[i].transform.position = new Vector3(4f * i - 2f, 0f, 0f);
+				game.rightObj[i].AddComponent<BoxCollider>();
+			}
+			game.failObj = new GameObject[0];
+			game.successDialog = Plains("Success", 2);
+			game.waitHandEff = Plain("WaitHand");
+			game.blackPlane = new GameObject("BlackPlane");
+			game.planeDownPos = game.centerPos = new GameObject("Pos");
+			game.clickSE = game.bgmSE = game.centerSE = game.gameObject.AddComponent<AudioSource>();
+			game.failSE = new GameObject("FailSE").AddComponent<AudioSource>();
+			game.failSE.clip = new AudioClip { length = 1f };
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			Tap(cam.WorldToScreenPoint(game.rightObj[1].transform.position));
+			Assert.True(game.successDialog[1].activeSelf);
+			Assert.False(game.failSE.isPlaying);
+		}
 	}
 }
