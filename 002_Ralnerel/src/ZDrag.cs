@@ -109,14 +109,13 @@ public class ZDrag : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shuffles in place. Range(0,i) excludes i, so no element stays in its slot; for example, with
-	/// 6 items the last swaps with one of 0..4.
+	/// Shuffles in place. Range(0,i+1) lets r equal i, so an element may stay in its slot.
 	/// </summary>
 	public void RandomSorting(int[] ary)
 	{
 		for(int i = ary.Length-1; i > 0; i--)
 		{
-			int r = Random.Range(0,i);
+			int r = Random.Range(0,i+1);
 			int tmp = ary[i];
 			ary[i] = ary[r];
 			ary[r] = tmp;
