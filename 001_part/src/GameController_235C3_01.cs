@@ -257,8 +257,7 @@ public class GameController_235C3_01 : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Random.Range(0, h) with ints excludes h, so an item never stays at its own index after the
-	/// swap for h &gt; 0. This is not a uniform shuffle.
+	/// Random.Range(0, h + 1) with ints excludes h + 1, so an item may stay at its own index.
 	/// </summary>
 	virtual public int[] Shuffle (int size)
 	{
@@ -274,7 +273,7 @@ public class GameController_235C3_01 : MonoBehaviour
 		
 		for(h = 0; h < toggle.Length; h++)
 		{
-			j = Random.Range(0,h);
+			j = Random.Range(0,h+1);
 			tmp = toggle[j];
 			toggle[j] = toggle[h];
 			toggle[h] = tmp;
