@@ -124,7 +124,7 @@ public class GameController_235C3_02 : MonoBehaviour
 		
 		for(h = 0; h < toggle.Length; h++)
 		{
-			j = Random.Range(0,h);
+			j = Random.Range(0,h+1);
 			tmp = toggle[j];
 			toggle[j] = toggle[h];
 			toggle[h] = tmp;
