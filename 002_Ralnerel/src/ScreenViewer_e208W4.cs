@@ -191,13 +191,13 @@ public class ScreenViewer_e208W4 : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Swaps each element with a random earlier one. Random.Range(int,int) excludes its upper
-	/// bound, so p = 0 always swaps with itself.
+	/// Swaps each element with a random one up to itself. Random.Range(int,int) excludes its upper
+	/// bound, so p + 1 lets q equal p.
 	/// </summary>
 	void RandomSorting(int[] ary) {
 		for(int p = 0; p < ary.Length; p ++) {
 			int nTemp;
-			int q = Random.Range(0,p);
+			int q = Random.Range(0,p+1);
 			nTemp = ary[p];
 			ary[p]= ary[q];
 			ary[q] = nTemp;
