@@ -238,6 +238,7 @@ public class ProfileManager : MonoBehaviour
 							for (int i = 0; i < result.profileDataArray.Length; i++) {
 									//숨겨진 프로필 패스
 									if(result.profileDataArray[i].hidden == "1"){
+										RemoveProfile(result.profileDataArray[i].pf_id);
 										continue;
 									}
 
@@ -283,7 +284,7 @@ public class ProfileManager : MonoBehaviour
 		IEnumerator WaitForRequestTypeImageUrl (WWW www, string url)
 		{	
 					yield return www;	
-					// Only successful downloads are pooled, unlike ProfileImageController.
+					// Only successful downloads are pooled, as in ProfileImageController.
 					if (www.error == null) {
 								Ralnerel.Util.ImageObjectPool.Add (url, (Texture2D)www.texture);
 								Messenger.Broadcast ("OnProfileDataChange");

@@ -90,10 +90,11 @@ public class RalnerelPageModalController : ViewController
 			RalnerelPopupView temp = taskManager.Remove();
 			if(temp != null)
 			{
-				temp.CloseView();
+				HideAction(temp.gameObject);
 			}
 		}
 		
+		CheckDim();
 		CheckGoogleLog();
 	}
 
@@ -263,7 +264,7 @@ public class RalnerelPageModalController : ViewController
 	
 	protected virtual void ShowAction(GameObject obj)
 	{
-		BlockInput(true);
+		StartCoroutine(BlockInput(true));
 
 		// Outside the platform scene there is no slide, and the show completes immediately.
 		ChangePanelDepth(obj.GetComponent<RalnerelPopupView>(), nCurrentDepth);

@@ -109,14 +109,13 @@ public class ZDrag : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shuffles in place. Range(0,i) excludes i, so no element stays in its slot; for example, with
-	/// 6 items the last swaps with one of 0..4.
+	/// Shuffles in place. Range(0,i+1) lets r equal i, so an element may stay in its slot.
 	/// </summary>
 	public void RandomSorting(int[] ary)
 	{
 		for(int i = ary.Length-1; i > 0; i--)
 		{
-			int r = Random.Range(0,i);
+			int r = Random.Range(0,i+1);
 			int tmp = ary[i];
 			ary[i] = ary[r];
 			ary[r] = tmp;
@@ -141,6 +140,12 @@ public class ZDrag : MonoBehaviour {
 				// Only names with an underscore part are sheep; anything else is ignored.
 				if(curTarget.transform.name.Split('_').Length <= 1)
 					return;
+
+				// A sheep already placed in its pen (renamed sheep_*_t) cannot be picked up again.
+				if(curTarget.transform.name.EndsWith("_t")) {
+					curTarget = null;
+					return;
+				}
 				
 				if(curTarget.transform.name.Split('_')[1] == "big" || curTarget.transform.name.Split('_')[1] == "small") {
 

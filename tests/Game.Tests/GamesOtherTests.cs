@@ -829,5 +829,796 @@ namespace Game.Tests
 			EngineLoop.Run(1f);
 			Assert.Equal(10f, key.transform.localPosition.z, 3);
 		}
+
+		[Fact]
+		public void TwoAcornsCaughtTogetherEndTheRoundOnce()
+		{
+			var root = Plain("RacingGame");
+			var game = root.AddComponent<RacingGameCon_116_C1>();
+			game.successNums = new[] { 2, 2 };
+			game.startCutScenes = Plains("Start", 2);
+			game.successCutScenes = Plains("Success", 2);
+			game.successReaction = Plains("Reaction", 2);
+			game.ticoCar = new GameObject("TicoCar");
+			var carCollider = new GameObject("ticocar_collider");
+			carCollider.transform.parent = game.ticoCar.transform;
+			carCollider.AddComponent<BoxCollider>();
+			game.characters = Plains("Character", 4);
+			game.characters[1].AddComponent<AudioSource>();
+			game.soundEffs = new AudioSource[8];
+			for (int i = 0; i < 8; i++) game.soundEffs[i] = root.AddComponent<AudioSource>();
+			var loop = Plain("BGLoop");
+			loop.AddComponent<BGLoop>().bgs = new Transform[0];
+			loop.SetActive(true);
+			game.bgLoopItem = loop;
+			game.bgBounds = new GameObject[0];
+			game.waitCutScene = Plain("Wait");
+			game.acorn = Plain("Acorn");
+			game.itembacks = Plains("ItemBack", 2);
+			foreach (GameObject back in game.itembacks)
+				for (int i = 1; i <= 2; i++)
+				{
+					var slot = new GameObject("Acorn0" + i);
+					slot.AddComponent<MeshRenderer>();
+					slot.transform.parent = back.transform;
+				}
+			root.SetActive(true);
+			EngineLoop.Step();
+			root.SendMessage("SetCurrentItemBack");
+
+			// Both acorns of the round reach the car in the same moment.
+			for (int i = 0; i < 2; i++)
+			{
+				var caught = new GameObject("Acorn(Clone)");
+				caught.AddComponent<BoxCollider>();
+				root.SendMessage("OccurCollision", caught);
+			}
+			EngineLoop.Run(1.5f);
+			foreach (GameObject reaction in game.successReaction) reaction.SetActive(false);
+			EngineLoop.Run(0.5f);
+			Assert.True(game.successCutScenes[0].activeSelf);
+			Assert.False(game.successCutScenes[1].activeSelf);
+		}
+
+		[Fact]
+		public void ACloudTappedWhileAPhotonFliesStaysInTheSky()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var root = Plain("RaiseTreeGame");
+			var game = root.AddComponent<RaiseTreeGameCon_S106_C2>();
+			game.cam = cam;
+			game.photon = new GameObject("photon");
+			game.photon.transform.position = new Vector3(0f, 0f, -50f);
+			game.photon.AddComponent<BoxCollider>();
+			Transform[] path = { new GameObject("From").transform, new GameObject("To").transform };
+			path[0].position = new Vector3(-2f, 0f, 10f);
+			path[1].position = new Vector3(2f, 0f, 10f);
+			game.photonPath01 = game.photonPath02 = game.photonPath03 = path;
+			game.photonDestinationPos = new GameObject("Tree").transform;
+			game.photonDestinationPos.position = new Vector3(0f, 4f, 10f);
+			game.photonTouchEff = Plain("TouchEff");
+			game.tutorialTouchInduceEff = Plain("Induce");
+			game.photonClonesParent = new GameObject("Photons").transform;
+			game.photonStartActionItem = game.reactionItem = game.rainSuccessActionItem = Plain("Action");
+			game.photonTouchSound = root.AddComponent<AudioSource>();
+			game.rainCloud = new GameObject("RainCloud");
+			game.rainCloud.transform.position = new Vector3(0f, -3f, 10f);
+			game.rainCloud.AddComponent<BoxCollider>();
+			root.SetActive(true);
+			EngineLoop.Step();
+			root.SendMessage("CreatePhoton");
+			root.SendMessage("SetIsTouchEnable");
+			EngineLoop.Run(3.5f);
+
+			// The tutorial photon is sent to the tree, and the rain cloud is tapped before it arrives.
+			Tap(cam.WorldToScreenPoint(game.photonClonesParent.GetChild(0).position));
+			Tap(cam.WorldToScreenPoint(game.rainCloud.transform.position));
+			EngineLoop.Run(2f);
+			Assert.Null(game.rainCloud.transform.parent);
+		}
+
+		// The toy hunt: a tapped toy box flies off to the end zone and is gone.
+		[Fact]
+		public void ATappedToyBoxFliesToTheEndZoneAndIsGone()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.tag = "MainCamera";
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("GameController").AddComponent<GameController_e104_w3_1>();
+			game.EffHand = Plain("Hand");
+			game.DialogData = Plains("Dialog", 13);
+			game.TargetPoint = new GameObject("TargetPoint").transform;
+			game.sndFinded = game.gameObject.AddComponent<AudioSource>();
+			var box = new GameObject("box_ball");
+			box.AddComponent<BoxCollider>();
+			var touch = box.AddComponent<TouchAction_e104_w3_1>();
+			touch.endZone = new GameObject("EndZone").transform;
+			touch.endZone.position = new Vector3(5f, 0f, 0f);
+			touch.effectClear = Plain("Effect");
+			SaveData.ClearData();
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.DialogData[0].SetActive(false);  // the start dialog ends
+			EngineLoop.Run(0.5f);
+
+			Input.SetMousePosition(cam.WorldToScreenPoint(box.transform.position));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			Input.SetMouseButton(0, false);
+			EngineLoop.Run(6f);
+			SaveData.ClearData();
+			Assert.Equal(touch.endZone.position, box.transform.position);
+			Assert.False(box.activeSelf);
+		}
+
+		// The fruit sharing game: a second fruit handed over while the first is still on its way is
+		// taken from the next plate and shown in the next share.
+		[Fact]
+		public void ASecondFruitHandedOverDuringTheFirstMoveTakesTheNextPlate()
+		{
+			var show = new GameObject("ShowGameObject").AddComponent<ShowGameObject_003_c2>();
+			show.plate_fruits = new GameObject[8];
+			for (int i = 0; i < 8; i++) show.plate_fruits[i] = new GameObject("Plate" + i);
+			show.shared_frouts = Plains("Shared", 8);
+			show.pritevio_strawberry = Plain("Strawberry");
+			show.time_move = 1f;
+			EngineLoop.Step();
+
+			show.SendMessage("MovingStart");
+			EngineLoop.Run(0.5f);
+			show.SendMessage("MovingStart");
+			EngineLoop.Run(2f);
+			Assert.False(show.plate_fruits[1].activeSelf);
+			Assert.True(show.shared_frouts[1].activeSelf);
+		}
+
+		// The spot-the-answer game: each round every slot holds an item, none is left empty.
+		[Fact]
+		public void EachRoundOfTheSpotGameFillsEverySlot()
+		{
+			Random.InitState(1);
+			var game = Plain("SpotGame").AddComponent<SpotCorrectLoadCon_S102_C1>();
+			game.answerItem = Plain("Answer");
+			game.wrongItems = Plains("Wrong", 2);
+			var items = new[] { game.answerItem, game.wrongItems[0], game.wrongItems[1] };
+			game.itemsTransform = new Transform[3];
+			for (int i = 0; i < 3; i++)
+			{
+				game.itemsTransform[i] = new GameObject("Slot" + i).transform;
+				game.itemsTransform[i].position = new Vector3(3f * i, 0f, 0f);
+			}
+			game.startActionItems = Plains("Start", 2);
+			game.gameCharacters = new GameObject[0];
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			for (int round = 0; round < 5; round++)
+			{
+				game.SendMessage("ShowItemArray");  // as the round's opening does
+				foreach (var slot in game.itemsTransform)
+					Assert.Contains(items, item => item.activeSelf && item.transform.position == slot.position);
+				game.SendMessage("GameRestart");
+			}
+		}
+
+		// The dice track: on the day's first roll the plan is drawn for every slot; with the next chapter
+		// on the very next tile and another game's slot first, the die still comes up for the tap.
+		[Fact]
+		public void TheDieComesUpForTheFirstRollWhenTheNextTileIsAChapter()
+		{
+			var track = Plain("TrackCon").AddComponent<TrackCon_E301>();
+			track.gamesOnTrack = new[] { "S", "episode_e301_chapter1", "Catch", "Fruits", "Ball", "episode_e301_chapter2", "Maze", "Care" };
+			track.trackPlanes = Plains("Track", 8);
+			track.isTrackGamesCleared = new int[8];
+			track.gameOrders = new[] { "R_Game", "C_Game" };
+			track.dice = new GameObject("Dice");
+			track.diceAxisX = new GameObject("DiceAxisX");
+			track.diceAxisY = new GameObject("DiceAxisY");
+			track.diceAxisZ = new GameObject("DiceAxisZ");
+			track.blackPlane = Plain("BlackPlane");
+			track.diceTouchInduceEff = Plain("DiceTouchInduceEff");
+			track.diceZoomInpos = new GameObject("DiceZoomInPos").transform;
+			track.blackPlaneDownPos = new GameObject("BlackPlaneDownPos").transform;
+			track.gameCam = new GameObject("GameCam").AddComponent<Camera>();
+			track.gameObject.SetActive(true);
+			EngineLoop.Run(3f);
+
+			Assert.True(track.diceTouchInduceEff.activeSelf);
+		}
+
+		// The pig game: the pig dragged into the asked-for pen and out again, then let go, is a miss.
+		[Fact]
+		public void APigDraggedOutOfTheAskedPenAndLetGoIsAMiss()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var game = Plain("DragMiniGameManager").AddComponent<dragMiniGameManager_214C1>();
+			game.cam = cam;
+			game.pig = new GameObject("Pig");
+			game.pig.transform.position = new Vector3(2f, 0.25f, 14f);
+			game.pig.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
+			game.pig.AddComponent<Rigidbody>().isKinematic = true;
+			game.pigOriginPos = new GameObject("PigOriginPos");
+			game.hitCol = Plains("Pen", 3);
+			game.camMgr = game.twinkleAction = new GameObject("Actions");
+			game.mouseDownScene = Plain("MouseDown");
+			game.mouseUpScene = Plain("MouseUp");
+			game.startDialog = Plains("Start", 3);
+			game.successDialog = Plains("Success", 1);
+			game.failDialog = Plains("Fail", 1);
+			game.waitDialog = Plains("Wait", 1);
+			game.waitHandEff = Plain("WaitHand");
+			game.buttonCol = new GameObject("ButtonCol");
+			game.clickSE = game.gameObject.AddComponent<AudioSource>();
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("ClickEnable");  // as the opening cut ends
+
+			Input.SetMousePosition(cam.WorldToScreenPoint(game.pig.transform.position));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			game.SendMessage("OnTriggerEnter" + game.randNum);  // as the asked-for pen's trigger does
+			game.SendMessage("OnTriggerExit");  // as the pig leaves it
+			Input.SetMouseButton(0, false);
+			EngineLoop.Step();
+			Assert.True(game.failDialog[0].activeSelf);
+			Assert.False(game.successDialog[0].activeSelf);
+		}
+
+		// The letter blocks game: the child taps the block of the letter the question names, and is right.
+		[Fact]
+		public void TheBlockOfTheLetterTheQuestionNamesIsRight()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var game = Plain("Game1Controller").AddComponent<e106_w4_Game1Controller>();
+			game.cam = cam;
+			game.gameStart = Plain("GameStart");
+			game.alphabetAction = Plains("Letter", 4);
+			game.questionSound = Plains("Question", 4);
+			game.selectUIAction = Plains("SelectUI", 4);
+			game.failAction = Plains("Fail", 4);
+			game.successAciton = Plains("Success", 4);
+			game.rightBlock = new GameObject[4];
+			for (int i = 0; i < 4; i++)
+			{
+				game.rightBlock[i] = new GameObject("Block" + i);
+				game.rightBlock[i].transform.position = new Vector3(2f * i - 3f, 0f, 10f);
+				game.rightBlock[i].AddComponent<BoxCollider>();
+			}
+			game.wFailEffect = Plains("WFail", 4);
+			game.xFailEffect = Plains("XFail", 4);
+			game.yFailEffect = Plains("YFail", 4);
+			game.zFailEffect = Plains("ZFail", 4);
+			game.bootsSound = new GameObject("BootsSound");
+			game.bootsSound.AddComponent<AudioSource>();
+			game.waitActionDelay = 100f;
+			Random.InitState(2);  // a fixed draw of letters
+			game.gameObject.SetActive(true);
+			EngineLoop.Run(11f);  // the start and the first question
+
+			int asked = System.Array.FindIndex(game.questionSound, q => q.activeSelf);
+			Tap(cam.WorldToScreenPoint(game.rightBlock[asked].transform.position));
+			Assert.True(game.successAciton[asked].activeSelf);
+		}
+
+		// The brush game: the first face answered sends the brush there and back, and the game goes on to the
+		// second face; only the last face answered ends the game.
+		[Fact]
+		public void TheBrushGameGoesOnAfterTheFirstFaceAndEndsAfterTheLast()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("GameController").AddComponent<e111w1_Game2_GameController>();
+			game.cam = cam;
+			game.collider_face = new GameObject[2];
+			game.trans_PathParents = new Transform[2];
+			for (int i = 0; i < 2; i++)
+			{
+				game.collider_face[i] = new GameObject("Face" + i);
+				game.collider_face[i].tag = "MiniGameItem";
+				game.collider_face[i].transform.position = new Vector3(4f * i - 2f, 0f, 0f);
+				game.collider_face[i].AddComponent<BoxCollider>();
+				game.trans_PathParents[i] = new GameObject("Path" + i).transform;
+			}
+			game.gameAnswer = new[] { 0, 1 };
+			game.magicBrush = new GameObject("Brush");
+			game.magicBrush.AddComponent<TweenPosition>();
+			game.trans_OriginBrush = new GameObject("Origin").transform;
+			game.moveTime = 0.1f;
+			game.successActionItem = game.failActionItem = game.startActionItem = new GameObject("ActionItem");
+			game.successActionItem.AddComponent<RandomShowScene>().scene = new[] { Plain("Cue") };
+			game.endActionItem = new GameObject("EndAction");
+			game.endActionItem.AddComponent<RandomShowScene>().scene = new[] { Plain("End") };
+			game.guide = Plain("Guide");
+			game.endEff = Plain("EndEff");
+			game.waitDelayTime = 100f;
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("ActionStart");
+
+			GameObject end = game.endActionItem.GetComponent<RandomShowScene>().scene[0];
+			Tap(cam.WorldToScreenPoint(game.collider_face[0].transform.position));
+			EngineLoop.Run(1f);
+			Assert.False(end.activeSelf);
+			Tap(cam.WorldToScreenPoint(game.collider_face[1].transform.position));
+			EngineLoop.Run(1f);
+			Assert.True(end.activeSelf);
+		}
+
+		// The wardrobe game: an item let go over empty space goes back to its start, and can then be carried
+		// to the wardrobe and put away.
+		[Fact]
+		public void AnItemLetGoOverEmptySpaceCanStillBePutInTheWardrobe()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("GameController").AddComponent<ep124_C1_gameController>();
+			game.cam = cam;
+			game.moveItem = new GameObject[9];
+			for (int i = 0; i < 9; i++)
+			{
+				game.moveItem[i] = new GameObject("Item" + i);
+				game.moveItem[i].transform.position = new Vector3(10f + i, 0f, 0f);
+				game.moveItem[i].AddComponent<BoxCollider>();
+			}
+			game.moveSoundOb = Plains("MoveSound", 9);
+			game.appearItem = Plains("Appear", 9);
+			game.effStarstamp = Plains("Stamp", 9);
+			game.failSound = Plains("Fail", 2);
+			game.waitSound = Plains("Wait", 2);
+			game.wardrobe = game.scaleWardrobe = new GameObject("Wardrobe");
+			game.table = new GameObject("Table");
+			game.wardrobePlane = new GameObject("WardrobePlane");
+			game.wardrobePlane.transform.position = new Vector3(-3f, 0f, 1f);
+			game.wardrobePlane.AddComponent<BoxCollider>();
+			game.boxAction = game.startSound = game.startTableSound = game.scaleSound01 = game.scaleSound02 = Plain("Sound");
+			game.itemMoveSound = game.itemCorrectSound = game.ui_FailTouchSound = game.falshingSound = game.uiTouch_001 = Plain("Cue");
+			game.guideHandEff = Plain("Hand");
+			game.endAction = Plain("End");
+			game.startPos = new GameObject("StartPos").transform;
+			game.waitActionDelay = 100f;
+			game.gameObject.SetActive(true);
+			EngineLoop.Run(10f);
+
+			int item = System.Array.FindIndex(game.moveItem, m => m.transform.position == Vector3.zero);
+			foreach (Vector3 drop in new[] { new Vector3(3f, 3f, 0f), game.wardrobePlane.transform.position })
+			{
+				Input.SetMousePosition(cam.WorldToScreenPoint(Vector3.zero));
+				Input.SetMouseButton(0, true);
+				EngineLoop.Step();
+				Input.SetMousePosition(cam.WorldToScreenPoint(drop));
+				EngineLoop.Step();
+				Input.SetMouseButton(0, false);
+				EngineLoop.Run(2f);
+			}
+			Assert.True(game.appearItem[item].activeSelf);
+		}
+
+		// The shape game: a character let go over empty space goes back, and can then be carried to the
+		// triangle.
+		[Fact]
+		public void ACharacterLetGoOverEmptySpaceCanStillBeCarriedToTheTriangle()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("GameController").AddComponent<ep132_C3_ControllerGame2_02>();
+			game.cam = cam;
+			game.selectNpc = new GameObject[3];
+			game.originalPos = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				game.selectNpc[i] = new GameObject("Npc" + i);
+				game.selectNpc[i].transform.position = new Vector3(2f * i - 2f, -3f, 0f);
+				game.selectNpc[i].AddComponent<BoxCollider>();
+				game.originalPos[i] = new GameObject("NpcPos" + i);
+				game.originalPos[i].transform.position = game.selectNpc[i].transform.position;
+			}
+			game.touchEndTriangleTarget = new[] { new GameObject("Triangle") };
+			game.touchEndTriangleTarget[0].transform.position = new Vector3(0f, 3f, 1f);
+			game.touchEndTriangleTarget[0].AddComponent<BoxCollider>();
+			game.touchEndCircleTarget = Plains("Circle", 2);
+			game.trianglePos = new[] { new GameObject("TrianglePos").transform };
+			game.triangleSound = Plains("TriangleSound", 3);
+			game.failSound = Plains("Fail", 3);
+			game.rotateSound = Plains("Rotate", 1);
+			game.uiBackItem = game.guideSound = game.blackWall = game.button_Start1 = game.game1Triangle = Plain("Intro");
+			game.uiIconPosition = game.uiTouch003 = game.event_appear002 = game.miniGameSafety = Plain("Cue");
+			game.guidehandEff = Plain("Hand");
+			game.square = game.triangle = game.circle = new GameObject("Shapes").AddComponent<Animator>();
+			game.waitActionDelay = 100f;
+			game.gameObject.SetActive(true);
+			EngineLoop.Run(10f);
+
+			foreach (Vector3 drop in new[] { new Vector3(4f, 0f, 0f), game.touchEndTriangleTarget[0].transform.position })
+			{
+				Input.SetMousePosition(cam.WorldToScreenPoint(game.selectNpc[0].transform.position));
+				Input.SetMouseButton(0, true);
+				EngineLoop.Step();
+				Input.SetMousePosition(cam.WorldToScreenPoint(drop));
+				EngineLoop.Step();
+				Input.SetMouseButton(0, false);
+				EngineLoop.Run(2f);
+			}
+			Assert.True(game.triangleSound[0].activeSelf);
+		}
+
+		// The scarf and tie game: an item let go over empty space goes back, and can then be carried to its
+		// board.
+		[Fact]
+		public void AScarfOrTieLetGoOverEmptySpaceCanStillBeHungOnItsBoard()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("GameController").AddComponent<ep124_C1_game2_Controller>();
+			game.cam = cam;
+			game.moveItem = new GameObject[5];
+			for (int i = 0; i < 5; i++)
+			{
+				game.moveItem[i] = new GameObject("Item" + i);
+				game.moveItem[i].transform.position = new Vector3(10f + i, 0f, 0f);
+				game.moveItem[i].AddComponent<BoxCollider>();
+			}
+			game.redCorrectPlane = new GameObject("RedBoard");
+			game.redCorrectPlane.transform.position = new Vector3(-3f, 3f, 1f);
+			game.redCorrectPlane.AddComponent<BoxCollider>();
+			game.blueCorrectPlane = new GameObject("BlueBoard");
+			game.blueCorrectPlane.transform.position = new Vector3(3f, 3f, 1f);
+			game.blueCorrectPlane.AddComponent<BoxCollider>();
+			game.correctField = Plains("Field", 5);
+			game.scarfLastPosition = Plains("LastPos", 5);
+			game.effStarStamp = Plains("Stamp", 5);
+			game.startSound = Plains("Start", 3);
+			game.correctSound = Plains("Correct", 3);
+			game.failSound = Plains("Fail", 2);
+			game.redEffField = Plain("RedEff");
+			game.blueEffField = Plain("BlueEff");
+			game.successSound = game.scaleSound01 = game.scaleSound02 = game.ui_FailTouchSound = game.clickSound = Plain("Sound");
+			game.waitRedSound = game.waitBlueSound = game.guideHandEffRed = game.guideHandEffBlue = Plain("Hint");
+			game.endAction = game.newEpisodeSound = Plain("End");
+			game.startPos = new GameObject("StartPos").transform;
+			game.waitActionDelay = 100f;
+			game.gameObject.SetActive(true);
+			EngineLoop.Run(14f);
+
+			int item = System.Array.FindIndex(game.moveItem, m => m.transform.position == Vector3.zero);
+			GameObject board = item < 3 ? game.redCorrectPlane : game.blueCorrectPlane;
+			foreach (Vector3 drop in new[] { new Vector3(0f, -3f, 0f), board.transform.position })
+			{
+				Input.SetMousePosition(cam.WorldToScreenPoint(Vector3.zero));
+				Input.SetMouseButton(0, true);
+				EngineLoop.Step();
+				Input.SetMousePosition(cam.WorldToScreenPoint(drop));
+				EngineLoop.Step();
+				Input.SetMouseButton(0, false);
+				EngineLoop.Run(2f);
+			}
+			Assert.Contains(game.effStarStamp, s => s.activeSelf);
+		}
+
+		// The shape stamp game: when the time runs out before the child has picked up a character, the
+		// ending still plays.
+		[Fact]
+		public void TheStampGameEndsWhenTheTimeRunsOutBeforeAnyCharacterIsPicked()
+		{
+			var game = Plain("GameController").AddComponent<ep132_C3_ControllerGame2_04>();
+			game.selectNpc = Plains("Npc", 3);
+			game.guideSound = Plain("Guide");
+			game.cameraInAction = Plain("CameraIn");
+			game.uiBackItem = Plain("UiBack");
+			game.uiFrontPos = new GameObject("UiFront").transform;
+			game.uiBackPos = new GameObject("UiBackPos").transform;
+			game.button_Start1 = Plain("Start1");
+			game.guidehandEff = Plain("Hand");
+			game.uiIconPosition = Plain("Icon");
+			game.Eff_startWinkle = Plains("Winkle", 4);
+			game.starIdleSound = Plain("StarIdle");
+			game.successSound = Plain("Success");
+			game.cameraOutAction = Plain("CameraOut");
+			game.waitActionDelay = 100f;
+			game.gameEndDelay = 10f;
+			game.gameObject.SetActive(true);
+
+			EngineLoop.Run(22f);
+			Assert.True(game.cameraOutAction.activeSelf);
+		}
+
+		// The shape sorting game: a character dropped where there is no target goes back home, so the child
+		// can pick it up again.
+		[Fact]
+		public void ACharacterDroppedBesideTheTargetsGoesBackHome()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			var game = Plain("GameController").AddComponent<ep132_C3_ControllerGame2_03>();
+			game.cam = cam;
+			game.selectNpc = new GameObject[3];
+			game.originalPos = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				game.selectNpc[i] = new GameObject("Npc" + i);
+				game.selectNpc[i].transform.position = new Vector3(2f * i - 2f, -3f, 10f);
+				game.selectNpc[i].AddComponent<BoxCollider>();
+				game.originalPos[i] = new GameObject("Home" + i);
+				game.originalPos[i].transform.position = game.selectNpc[i].transform.position;
+			}
+			game.touchEndSquareTarget = Plains("Square", 1);
+			game.touchEndTriangleTarget = Plains("Triangle", 2);
+			game.guideSound = Plain("Guide");
+			game.blackWall = Plain("BlackWall");
+			game.uiBackItem = Plain("UiBack");
+			game.button_Start1 = Plain("Start1");
+			game.game1Square = Plain("Game1Square");
+			game.guidehandEff = Plain("Hand");
+			game.uiIconPosition = Plain("Icon");
+			game.uiTouch003 = Plain("Touch");
+			game.event_appear002 = Plain("Appear");
+			game.waitActionDelay = 100f;
+			game.gameObject.SetActive(true);
+			EngineLoop.Run(9f);  // the intro
+
+			Input.SetMousePosition(cam.WorldToScreenPoint(game.selectNpc[0].transform.position));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			Input.SetMousePosition(cam.WorldToScreenPoint(new Vector3(-3f, 3f, 10f)));
+			EngineLoop.Step();
+			Input.SetMouseButton(0, false);
+			EngineLoop.Run(2f);
+			Assert.Equal(new Vector3(-2f, -3f, 10f), game.selectNpc[0].transform.position);
+		}
+
+		// The colour partner game: a planet piece dropped over empty space goes back to its place, so the
+		// child can pick it up again.
+		[Fact]
+		public void APlanetPieceDroppedOverEmptySpaceGoesBackToItsPlace()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			var game = Plain("GameController").AddComponent<ep135_C1_Game02Controller>();
+			game.cam = cam;
+			game.uiPiecePlanetRed = new GameObject[4];
+			for (int i = 0; i < 4; i++)
+			{
+				game.uiPiecePlanetRed[i] = new GameObject("Red" + i);
+				game.uiPiecePlanetRed[i].transform.position = new Vector3(2f * i - 3f, -3f, 10f);
+				game.uiPiecePlanetRed[i].AddComponent<BoxCollider>();
+			}
+			game.uiPiecePlanetBlue = Plains("Blue", 4);
+			game.correctRedScale = Plains("RedScale", 4);
+			game.effPieceRed = Plains("RedEffect", 4);
+			game.effColiderRed = Plains("RedOutline", 4);
+			game.guideColorSound = Plains("ColourGuide", 2);
+			game.failSound = Plains("Fail", 2);
+			game.failTouch = Plain("FailTouch");
+			game.guideHandEff = Plain("Hand");
+			game.uiIcon_position = Plain("Icon");
+			game.uiTouch003 = Plain("Touch");
+			game.waitActionDelay = 100f;
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("PingPongUiStart");  // as the intro's cut does
+
+			Input.SetMousePosition(cam.WorldToScreenPoint(game.uiPiecePlanetRed[0].transform.position));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			Input.SetMousePosition(cam.WorldToScreenPoint(new Vector3(0f, 3f, 10f)));
+			EngineLoop.Step();
+			Input.SetMouseButton(0, false);
+			EngineLoop.Run(1.5f);
+			Assert.Equal(-3f, game.uiPiecePlanetRed[0].transform.position.y, 3);
+		}
+
+		[Fact]
+		public void AfterAFlowerTapTheNextRubbishTapStillStartsTheHoover()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var root = Plain("RubbishGame");
+			var game = root.AddComponent<ep236_C1_GameController>();
+			game.cam = cam;
+			game.rubbish = Plains("Rubbish", 8);
+			game.npcFlower = Plains("Flower", 2);
+			game.rubbishCreatPos = new GameObject[8];
+			for (int i = 0; i < 8; i++)
+			{
+				game.rubbishCreatPos[i] = new GameObject("Slot" + i);
+				game.rubbishCreatPos[i].transform.position = new Vector3(2f * i - 7f, 0f, 10f);
+				game.rubbishCreatPos[i].AddComponent<BoxCollider>();
+			}
+			game.checkCubehoover = new GameObject("HooverCube");
+			game.checkCubehoover.transform.position = new Vector3(0f, 50f, 10f);
+			game.checkCubehoover.AddComponent<BoxCollider>();
+			game.camerMoveCon = Plain("CameraMove");
+			game.uiHandEff = Plain("Hand");
+			game.startSound = Plain("StartSound");
+			game.waitSound = Plains("Wait", 2);
+			game.failSe = Plain("FailSe");
+			game.failTouchEff = Plain("FailEff");
+			game.waitActionDelay = 100f;
+			game.endActionTimeDelay = 1000f;
+			root.SetActive(true);
+			EngineLoop.Run(1.1f);
+			root.SendMessage("IsTouchEnableTrue");
+
+			// The first rubbish is vacuumed, and the slots are refilled with rubbish and two flowers.
+			Tap(cam.WorldToScreenPoint(game.rubbishCreatPos[1].transform.position));
+			Assert.True(game.checkCubehoover.collider.enabled);
+			root.SendMessage("ActionEndCamerAction");
+			EngineLoop.Run(2.1f);
+
+			// A flower is tapped and reacts; then a rubbish is tapped.
+			int flower = -1, rubbish = -1;
+			for (int i = 0; i < 8; i++)
+			{
+				Vector3 slot = game.rubbishCreatPos[i].transform.position;
+				if (slot == game.npcFlower[0].transform.position) flower = i;
+				else if (i != 1 && slot != game.npcFlower[1].transform.position) rubbish = i;
+			}
+			Tap(cam.WorldToScreenPoint(game.rubbishCreatPos[flower].transform.position));
+			Assert.False(game.isTouchEnable);
+			root.SendMessage("IsTouchEnableTrue");
+			Tap(cam.WorldToScreenPoint(game.rubbishCreatPos[rubbish].transform.position));
+			Assert.True(game.checkCubehoover.collider.enabled);
+			Assert.False(game.isTouchEnable);
+		}
+
+		[Fact]
+		public void TheElephantGameShowsItsCompletionOnce()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var root = Plain("ElephantGame");
+			var game = root.AddComponent<ep239_C2_GameController>();
+			game.cam = cam;
+			game.touchObj = new GameObject("TouchCube");
+			game.touchObj.transform.position = new Vector3(0f, 0f, 10f);
+			game.touchObj.AddComponent<BoxCollider>();
+			game.mosquitoMoveObj = Plain("Mosquito");
+			game.flyMoveObj = Plain("Fly");
+			game.mosquitoConObj = Plain("MosquitoCon");
+			game.flyConObj = Plain("FlyCon");
+			game.copyTouchObj = new GameObject("CopyTouch");
+			game.tailLookAt = new GameObject("TailLookAt");
+			game.elephantTailBody = new GameObject("Tail");
+			game.tailAction = Plain("TailAction");
+			game.effHit = Plain("EffHit");
+			game.touchSound = Plain("TouchSound");
+			game.hitSound = Plain("HitSound");
+			game.failSound = Plain("FailSound");
+			game.waitSound = Plain("WaitSound");
+			game.successDialog = Plains("Success", 3);
+			game.failTouchDialog = Plains("Fail", 3);
+			game.waitDialog = Plains("Wait", 2);
+			game.completeDialog = Plain("Complete");
+			game.waitActionDelay = 100f;
+			game.endActionTimeDelay = 3f;
+			game.isTouchEnable = true;
+			root.SetActive(true);
+			EngineLoop.Step();
+
+			Tap(cam.WorldToScreenPoint(game.touchObj.transform.position));
+			EngineLoop.Run(4.5f);
+			Assert.True(game.completeDialog.activeSelf);
+
+			// The completion dialog closes and does not come back.
+			game.completeDialog.SetActive(false);
+			EngineLoop.Run(5f);
+			Assert.False(game.completeDialog.activeSelf);
+		}
+
+		[Fact]
+		public void AStarTappedWhileAnotherFliesInDoesNotKeepTheFirstOnScreen()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var root = new GameObject("StarGame");
+			var game = root.AddComponent<gameController_119C1>();
+			game.cam = cam;
+			var stars = new GameObject[2];
+			for (int i = 0; i < 2; i++)
+			{
+				stars[i] = new GameObject("star");
+				stars[i].tag = "CollisionBox";
+				stars[i].transform.position = new Vector3(3f * i, 0f, 10f);
+				stars[i].AddComponent<BoxCollider>();
+			}
+			game.starEnterpath = new GameObject("StarPath");
+			for (int i = 0; i < 2; i++)
+			{
+				var point = new GameObject("Point" + i);
+				point.transform.parent = game.starEnterpath.transform;
+				point.transform.position = new Vector3(0f, 5f * i, 10f);
+			}
+			game.cloudObj = Plains("Cloud", 6);
+			game.cloudPos = new Transform[4];
+			for (int i = 0; i < 4; i++) game.cloudPos[i] = new GameObject("CloudPos" + i).transform;
+			game.rocketObj = new GameObject[0];
+			game.handEff = Plain("Hand");
+			game.getStarDialog = Plains("GetStar", 1);
+			game.enterStarDialog = Plains("EnterStar", 1);
+			game.clickSE = root.AddComponent<AudioSource>();
+			game.starMoveSE = game.clickSE;
+			game.starGetSE = game.clickSE;
+			game.bStart = true;
+			EngineLoop.Step();
+
+			// The second star is tapped while the first one flies in.
+			Tap(cam.WorldToScreenPoint(stars[0].transform.position));
+			EngineLoop.Run(0.2f);
+			Tap(cam.WorldToScreenPoint(stars[1].transform.position));
+			EngineLoop.Run(3f);
+			Assert.False(stars[0].activeSelf);
+		}
+
+		[Fact]
+		public void AFaceLetGoOverNothingCanBePickedAgain()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var root = Plain("FacesGame");
+			var game = root.AddComponent<gameController_e111w1>();
+			game.cam = cam;
+			game.Objs = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				game.Objs[i] = new GameObject("Face" + i);
+				game.Objs[i].tag = "MiniGameItem";
+				game.Objs[i].transform.position = new Vector3(3f * i - 3f, 0f, 10f);
+				game.Objs[i].AddComponent<BoxCollider>();
+				game.Objs[i].AddComponent<objectSetting_122C2>().ObjectType = i;
+			}
+			game.selectEff = Plains("Select", 3);
+			game.guide = Plain("Guide");
+			game.touchSound = Plain("TouchSound");
+			game.meetSound = Plain("MeetSound");
+			game.successActionItem = Plain("Success");
+			game.failActionItem = Plain("Fail");
+			root.SetActive(true);
+			EngineLoop.Step();
+			root.SendMessage("ActionStart");
+
+			// The face left in place is dragged over a swapped one and dropped: a miss.
+			int kept = 0;
+			while (game.Objs[kept].transform.position.x != 3f * kept - 3f) kept++;
+			int swapped = (kept + 1) % 3;
+			Vector2 keptPoint = cam.WorldToScreenPoint(game.Objs[kept].transform.position);
+			Vector2 swappedPoint = cam.WorldToScreenPoint(game.Objs[swapped].transform.position);
+			Tap(keptPoint);
+			Input.SetTouches(new Touch { position = swappedPoint, phase = TouchPhase.Moved });
+			EngineLoop.Step();
+			Input.SetTouches(new Touch { position = swappedPoint, phase = TouchPhase.Ended });
+			EngineLoop.Run(1f);
+
+			// That swapped face is then picked up and let go over nothing else; it goes back and stays
+			// pickable.
+			Tap(swappedPoint);
+			Input.SetTouches(new Touch { position = swappedPoint, phase = TouchPhase.Ended });
+			EngineLoop.Run(1f);
+			Assert.True(game.Objs[swapped].collider.enabled);
+		}
+
+		// The right-answer game: picking the second right answer plays no fail sound.
+		[Fact]
+		public void ARightPickPlaysNoFailSound()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("TouchManager").AddComponent<touchManager_131C1>();
+			game.cam = cam;
+			game.bStart = true;
+			game.rightObj = new GameObject[2];
+			for (int i = 0; i < 2; i++)
+			{
+				game.rightObj[i] = new GameObject("Right" + i);
+				game.rightObj[i].transform.position = new Vector3(4f * i - 2f, 0f, 0f);
+				game.rightObj[i].AddComponent<BoxCollider>();
+			}
+			game.failObj = new GameObject[0];
+			game.successDialog = Plains("Success", 2);
+			game.waitHandEff = Plain("WaitHand");
+			game.blackPlane = new GameObject("BlackPlane");
+			game.planeDownPos = game.centerPos = new GameObject("Pos");
+			game.clickSE = game.bgmSE = game.centerSE = game.gameObject.AddComponent<AudioSource>();
+			game.failSE = new GameObject("FailSE").AddComponent<AudioSource>();
+			game.failSE.clip = new AudioClip { length = 1f };
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			Tap(cam.WorldToScreenPoint(game.rightObj[1].transform.position));
+			Assert.True(game.successDialog[1].activeSelf);
+			Assert.False(game.failSE.isPlaying);
+		}
 	}
 }
