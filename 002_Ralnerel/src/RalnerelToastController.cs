@@ -10,8 +10,6 @@ public class RalnerelToastController : ViewController {
 	private RalnerelPopupTaskManager taskManager = new RalnerelPopupTaskManager();
 	
 	private int nCurrentDepth = 3000;
-
-	private bool bClosingAll = false;
 	
 	public RalnerelToastView Show(string name, bool bOverLap = false)
 	{	
@@ -59,21 +57,13 @@ public class RalnerelToastController : ViewController {
 	public void AllClose()
 	{
 		int count = taskManager.GetPopupCount();
-		bClosingAll = true;
-		try
+		for(int i = 0; i < count; i++)
 		{
-			for(int i = 0; i < count; i++)
+			RalnerelPopupView pv = taskManager.Remove();
+			if(pv != null)
 			{
-				RalnerelPopupView pv = taskManager.Remove();
-				if(pv != null)
-				{
-					pv.CloseView();						
-				}
+				HideAction(pv.gameObject);
 			}
-		}
-		finally
-		{
-			bClosingAll = false;
 		}
 	}
 	
@@ -139,12 +129,6 @@ public class RalnerelToastController : ViewController {
 	
 	public void RemovePopup(RalnerelPopupView obj)
 	{
-		if (bClosingAll)
-		{
-			HideAction(obj.gameObject);
-			return;
-		}
-
 		if( obj.Equals(taskManager.GetTopPopup()) )
 		{
 			RalnerelPopupView popup = taskManager.Remove();
