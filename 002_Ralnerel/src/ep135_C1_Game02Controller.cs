@@ -251,13 +251,7 @@ public class ep135_C1_Game02Controller : MonoBehaviour
             // Success needs two things: the ray hits the outline collider of the same index as the
             // picked piece, and selectNum matches. Any other hit, including another colour's
             // outline, fails. If the ray hits nothing at all, the drop also fails.
-            if (target != null && !Physics.Raycast(ray, out hit, 100))
-            {
-                isTouchMove = false;
-                isTouchEnable = false;
-                FailAction();
-            }
-            else if (target != null && Physics.Raycast(ray, out hit, 100))
+            if (target != null && Physics.Raycast(ray, out hit, 100))
             {
                 hitObj = hit.transform.gameObject; 
 
@@ -317,6 +311,12 @@ public class ep135_C1_Game02Controller : MonoBehaviour
 
                 }
 
+            }
+            else if (target != null)
+            {
+                isTouchMove = false;
+                isTouchEnable = false;
+                FailAction();
             }
             
         }
