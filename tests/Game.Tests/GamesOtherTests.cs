@@ -25,6 +25,26 @@ namespace Game.Tests
 			EngineLoop.Step();
 		}
 
+		// A camera 10 units in front of the scene, looking down the z axis.
+		static Camera Cam()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			return cam;
+		}
+
+		// A finger pressed on one point, moved to another and lifted there, then the given seconds.
+		static void Drag(Camera cam, Vector3 from, Vector3 to, float seconds)
+		{
+			Input.SetMousePosition(cam.WorldToScreenPoint(from));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			Input.SetMousePosition(cam.WorldToScreenPoint(to));
+			EngineLoop.Step();
+			Input.SetMouseButton(0, false);
+			EngineLoop.Run(seconds);
+		}
+
 		[Fact]
 		public void MazeIsBuiltBarByBarAndTheActorsRunItUpToTheFirstBox()
 		{
@@ -377,8 +397,7 @@ namespace Game.Tests
 		[Fact]
 		public void AFingerIsReadAsTheMouseByTheToyAndAsATouchByTheBox()
 		{
-			var cam = new GameObject("Camera").AddComponent<Camera>();
-			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var cam = Cam();
 			var game = Plain("Mgr").AddComponent<Controller_classify_game>();
 			game.successActionItem = new[] { new GameObject("Success0") };
 			game.item = Plains("Item", 2);
@@ -459,8 +478,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnItemTappedAgainCountsOnceAndTheGameEndsWhenEveryItemIsPicked()
 		{
-			var cam = new GameObject("Camera").AddComponent<Camera>();
-			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var cam = Cam();
 			var game = Plain("TouchManager").AddComponent<E101W1_TouchManager>();
 			game.cam = cam;
 			game.checkItem = new GameObject[3];
@@ -1105,8 +1123,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheBrushGameGoesOnAfterTheFirstFaceAndEndsAfterTheLast()
 		{
-			var cam = new GameObject("Camera").AddComponent<Camera>();
-			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var cam = Cam();
 			var game = Plain("GameController").AddComponent<e111w1_Game2_GameController>();
 			game.cam = cam;
 			game.collider_face = new GameObject[2];
@@ -1149,8 +1166,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnItemLetGoOverEmptySpaceCanStillBePutInTheWardrobe()
 		{
-			var cam = new GameObject("Camera").AddComponent<Camera>();
-			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var cam = Cam();
 			var game = Plain("GameController").AddComponent<ep124_C1_gameController>();
 			game.cam = cam;
 			game.moveItem = new GameObject[9];
@@ -1181,15 +1197,7 @@ namespace Game.Tests
 
 			int item = System.Array.FindIndex(game.moveItem, m => m.transform.position == Vector3.zero);
 			foreach (Vector3 drop in new[] { new Vector3(3f, 3f, 0f), game.wardrobePlane.transform.position })
-			{
-				Input.SetMousePosition(cam.WorldToScreenPoint(Vector3.zero));
-				Input.SetMouseButton(0, true);
-				EngineLoop.Step();
-				Input.SetMousePosition(cam.WorldToScreenPoint(drop));
-				EngineLoop.Step();
-				Input.SetMouseButton(0, false);
-				EngineLoop.Run(2f);
-			}
+				Drag(cam, Vector3.zero, drop, 2f);
 			Assert.True(game.appearItem[item].activeSelf);
 		}
 
@@ -1198,8 +1206,7 @@ namespace Game.Tests
 		[Fact]
 		public void ACharacterLetGoOverEmptySpaceCanStillBeCarriedToTheTriangle()
 		{
-			var cam = new GameObject("Camera").AddComponent<Camera>();
-			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var cam = Cam();
 			var game = Plain("GameController").AddComponent<ep132_C3_ControllerGame2_02>();
 			game.cam = cam;
 			game.selectNpc = new GameObject[3];
@@ -1229,15 +1236,7 @@ namespace Game.Tests
 			EngineLoop.Run(10f);
 
 			foreach (Vector3 drop in new[] { new Vector3(4f, 0f, 0f), game.touchEndTriangleTarget[0].transform.position })
-			{
-				Input.SetMousePosition(cam.WorldToScreenPoint(game.selectNpc[0].transform.position));
-				Input.SetMouseButton(0, true);
-				EngineLoop.Step();
-				Input.SetMousePosition(cam.WorldToScreenPoint(drop));
-				EngineLoop.Step();
-				Input.SetMouseButton(0, false);
-				EngineLoop.Run(2f);
-			}
+				Drag(cam, game.selectNpc[0].transform.position, drop, 2f);
 			Assert.True(game.triangleSound[0].activeSelf);
 		}
 
@@ -1246,8 +1245,7 @@ namespace Game.Tests
 		[Fact]
 		public void AScarfOrTieLetGoOverEmptySpaceCanStillBeHungOnItsBoard()
 		{
-			var cam = new GameObject("Camera").AddComponent<Camera>();
-			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var cam = Cam();
 			var game = Plain("GameController").AddComponent<ep124_C1_game2_Controller>();
 			game.cam = cam;
 			game.moveItem = new GameObject[5];
@@ -1282,15 +1280,7 @@ namespace Game.Tests
 			int item = System.Array.FindIndex(game.moveItem, m => m.transform.position == Vector3.zero);
 			GameObject board = item < 3 ? game.redCorrectPlane : game.blueCorrectPlane;
 			foreach (Vector3 drop in new[] { new Vector3(0f, -3f, 0f), board.transform.position })
-			{
-				Input.SetMousePosition(cam.WorldToScreenPoint(Vector3.zero));
-				Input.SetMouseButton(0, true);
-				EngineLoop.Step();
-				Input.SetMousePosition(cam.WorldToScreenPoint(drop));
-				EngineLoop.Step();
-				Input.SetMouseButton(0, false);
-				EngineLoop.Run(2f);
-			}
+				Drag(cam, Vector3.zero, drop, 2f);
 			Assert.Contains(game.effStarStamp, s => s.activeSelf);
 		}
 
@@ -1354,13 +1344,7 @@ namespace Game.Tests
 			game.gameObject.SetActive(true);
 			EngineLoop.Run(9f);  // the intro
 
-			Input.SetMousePosition(cam.WorldToScreenPoint(game.selectNpc[0].transform.position));
-			Input.SetMouseButton(0, true);
-			EngineLoop.Step();
-			Input.SetMousePosition(cam.WorldToScreenPoint(new Vector3(-3f, 3f, 10f)));
-			EngineLoop.Step();
-			Input.SetMouseButton(0, false);
-			EngineLoop.Run(2f);
+			Drag(cam, game.selectNpc[0].transform.position, new Vector3(-3f, 3f, 10f), 2f);
 			Assert.Equal(new Vector3(-2f, -3f, 10f), game.selectNpc[0].transform.position);
 		}
 
@@ -1394,13 +1378,7 @@ namespace Game.Tests
 			EngineLoop.Step();
 			game.SendMessage("PingPongUiStart");  // as the intro's cut does
 
-			Input.SetMousePosition(cam.WorldToScreenPoint(game.uiPiecePlanetRed[0].transform.position));
-			Input.SetMouseButton(0, true);
-			EngineLoop.Step();
-			Input.SetMousePosition(cam.WorldToScreenPoint(new Vector3(0f, 3f, 10f)));
-			EngineLoop.Step();
-			Input.SetMouseButton(0, false);
-			EngineLoop.Run(1.5f);
+			Drag(cam, game.uiPiecePlanetRed[0].transform.position, new Vector3(0f, 3f, 10f), 1.5f);
 			Assert.Equal(-3f, game.uiPiecePlanetRed[0].transform.position.y, 3);
 		}
 
@@ -1593,8 +1571,7 @@ namespace Game.Tests
 		[Fact]
 		public void ARightPickPlaysNoFailSound()
 		{
-			var cam = new GameObject("Camera").AddComponent<Camera>();
-			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var cam = Cam();
 			var game = Plain("TouchManager").AddComponent<touchManager_131C1>();
 			game.cam = cam;
 			game.bStart = true;
