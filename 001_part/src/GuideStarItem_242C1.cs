@@ -26,15 +26,11 @@ public class GuideStarItem_242C1 : UnityEngine.MonoBehaviour
 		// Matches on the exact object name, so renaming that object in the scene silently stops
 		// this.
 		if (other.gameObject.name.ToString() == "UI_effhand_touch") {
-			int temp3 = (int)180;
-			UnityEngine.Quaternion local0 = transform.rotation;
-			UnityEngine.Vector3 local1 = local0.eulerAngles;
-			float local3;
-			local1.y = local3 = temp3;
-			UnityEngine.Vector3 local5;
-			local0.eulerAngles = local5 = local1;
-			UnityEngine.Quaternion local7;
-			transform.rotation = local7 = local0;
+			UnityEngine.Quaternion rotation = transform.rotation;
+			UnityEngine.Vector3 angles = rotation.eulerAngles;
+			angles.y = 180;
+			rotation.eulerAngles = angles;
+			transform.rotation = rotation;
 		}
 	}
 	
@@ -43,15 +39,11 @@ public class GuideStarItem_242C1 : UnityEngine.MonoBehaviour
 		// The scissors touching a star resets it to y=0 and disables its collider, so it triggers
 		// only once.
 		if (other.gameObject.name.ToString() == "scissors_crop_242") {
-			int temp4 = (int)0;
-			UnityEngine.Quaternion local0 = transform.rotation;
-			UnityEngine.Vector3 local1 = local0.eulerAngles;
-			float local3;
-			local1.y = local3 = temp4;
-			UnityEngine.Vector3 local5;
-			local0.eulerAngles = local5 = local1;
-			UnityEngine.Quaternion local7;
-			transform.rotation = local7 = local0;
+			UnityEngine.Quaternion rotation = transform.rotation;
+			UnityEngine.Vector3 angles = rotation.eulerAngles;
+			angles.y = 0;
+			rotation.eulerAngles = angles;
+			transform.rotation = rotation;
             
             SetCollider(false);
 		}
@@ -79,10 +71,10 @@ public class GuideStarItem_242C1 : UnityEngine.MonoBehaviour
 	
 	public virtual void StartZoomInOutEffect ()
 	{
-		UnityEngine.MonoBehaviour.print(((object)"StartZoomInOutEffect()"));
+		UnityEngine.MonoBehaviour.print("StartZoomInOutEffect()");
 		// Grows the star by 10% and ping-pongs. The target is computed from the current scale, so
 		// calling this again mid-pulse compounds the size.
-		iTween.ScaleTo(gameObject, iTween.Hash(new object[]{"x", ((float) transform.localScale.x) * 1.1f, "y", ((float) transform.localScale.y) * 1.1f, "z", ((float) transform.localScale.z) * 1.1f, "Time", 0.3f, "LoopType", "PingPong"}));
+		iTween.ScaleTo(gameObject, iTween.Hash(new object[]{"x", transform.localScale.x * 1.1f, "y", transform.localScale.y * 1.1f, "z", transform.localScale.z * 1.1f, "Time", 0.3f, "LoopType", "PingPong"}));
 	}
 	
 	public virtual void Main ()
