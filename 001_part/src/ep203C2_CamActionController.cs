@@ -40,9 +40,9 @@ public class ep203C2_CamActionController : MonoBehaviour
 		nearestDis = 1000f;
 		distance = 0;
 
-		foreach(GameObject ui in crossRoads_Point)
+		foreach(GameObject point in crossRoads_Point)
 		{
-			distance = Vector3.Distance(baseCharacter.transform.position, ui.transform.position);
+			distance = Vector3.Distance(baseCharacter.transform.position, point.transform.position);
 			if(nearestDis > distance)
 				nearestDis = distance;
 		}
@@ -78,7 +78,7 @@ public class ep203C2_CamActionController : MonoBehaviour
 	public virtual IEnumerator BootsBackClick()
 	{
 		bBootsBackClick = true;
-		yield return new WaitForSeconds((float) 3);
+		yield return new WaitForSeconds(3);
 		bBootsBackClick = false;
 	}
 
