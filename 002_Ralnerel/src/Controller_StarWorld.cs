@@ -44,14 +44,14 @@ public class Controller_StarWorld : MonoBehaviour {
     /// index, so later stars move into earlier slots.
     /// </summary>
     void Start () {
-        int num = stars.Count;
-        m_vec3RandPos = new Vector3[num];
-        m_fTrailSpeed = new float[num];
-        m_fWaveXTime = new float[num];
-        m_fWaveYTime = new float[num];
-        m_fWaveLevel = new float[num];
-        m_fWaveXSpeed = new float[num];
-        m_fWaveYSpeed = new float[num];
+        int count = stars.Count;
+        m_vec3RandPos = new Vector3[count];
+        m_fTrailSpeed = new float[count];
+        m_fWaveXTime = new float[count];
+        m_fWaveYTime = new float[count];
+        m_fWaveLevel = new float[count];
+        m_fWaveXSpeed = new float[count];
+        m_fWaveYSpeed = new float[count];
         int index = 0;
         foreach (GameObject star in stars)
         {
