@@ -27,10 +27,10 @@ public class CheckObject_DontDestroy : MonoBehaviour {
 	/// </summary>
 	private bool FindUserPhotoObject(){
 		if( UserPhoto == null ){
-			GameObject obj = GameObject.Find ("UserPhoto");
+			GameObject photo = GameObject.Find ("UserPhoto");
 
-			if( obj != null ){
-				UserPhoto = obj;
+			if( photo != null ){
+				UserPhoto = photo;
 				Debug.Log( "CheckObject_DontDestroy :: UserPhoto Finded...." );
 				return true;
 			}else{
