@@ -67,11 +67,11 @@ public class PopupEasyLogin : RalnerelPopupUIView
 
 	public void OnClickDeleteButton(EasyLoginID idObj)
 	{
-		string text = idObj.GetLoginID();
+		string loginID = idObj.GetLoginID();
 		// Removes the account from the account manager as well as from the displayed list.
-		RalnerelApplicationContext.GetConext().GetAccountManager().RemoveRalnerelAccount(text);
-		this.strIDList.Remove(text);
-		PDebug.Log("Remove ID : " + text);
+		RalnerelApplicationContext.GetConext().GetAccountManager().RemoveRalnerelAccount(loginID);
+		this.strIDList.Remove(loginID);
+		PDebug.Log("Remove ID : " + loginID);
 		this.RefreshView();
 	}
 
