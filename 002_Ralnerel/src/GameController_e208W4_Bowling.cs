@@ -415,12 +415,12 @@ public class GameController_e208W4_Bowling : MonoBehaviour {
 					int i = Random.Range(0,Dialog_Success.Length);
 					Dialog_Success[i].SetActive(true);
 					
-					GameObject obj = Instantiate(Eff_Currect)as GameObject;
+					GameObject effect = Instantiate(Eff_Currect)as GameObject;
 					// temp was destroyed two lines above, but Unity only destroys it at the end of
 					// the frame, so its position can still be read here.
-					obj.transform.position = new Vector3(temp.transform.position.x,temp.transform.position.y,Eff_Currect.transform.position.z);
+					effect.transform.position = new Vector3(temp.transform.position.x,temp.transform.position.y,Eff_Currect.transform.position.z);
 					
-					obj.SetActive(true);
+					effect.SetActive(true);
 					
 					int index = 0;
 				
