@@ -131,12 +131,12 @@ public class StickSelector_220C3 : myTouchController {
 		{
 			// The stick number is the third part of the name when split on '_'; 0-3 are Pritevio's and
 			// 4 and up are Boot's.
-			int num = int.Parse(touchTarget.name.Split('_')[2]);
+			int stickNum = int.Parse(touchTarget.name.Split('_')[2]);
 			
-			Debug.Log("hahaha" + num);
+			Debug.Log("hahaha" + stickNum);
 			
 			//0번 ~ 3번까지는 pritevio
-			if(num < 4 ) 
+			if(stickNum < 4 ) 
 			
 			{
 				//다른 Pritevio_Stick을 못누르게 처리를 해야됨.
@@ -148,11 +148,11 @@ public class StickSelector_220C3 : myTouchController {
 				
 				SelectStickAction(touchTarget, PritevioSelectStickPos.position);
 				Dialog_BootsStart.SetActive(true);
-				StartCoroutine(DelayAfterREaction(num));
-				stateSender.Pritevio_Stick = num;
+				StartCoroutine(DelayAfterREaction(stickNum));
+				stateSender.Pritevio_Stick = stickNum;
 				
 				Snd_SelectStick.Play();
-				ExitSticks(num, isBootsTurn);
+				ExitSticks(stickNum, isBootsTurn);
 				
 			}
 			
@@ -165,11 +165,11 @@ public class StickSelector_220C3 : myTouchController {
 				
 				SelectStickAction(touchTarget, BootSelectStickPos.position);
 				
-				StartCoroutine(DelayAfterREaction(num));
-				stateSender.Boot_Stick = num;
+				StartCoroutine(DelayAfterREaction(stickNum));
+				stateSender.Boot_Stick = stickNum;
 				
 				Snd_SelectStick.Play();
-				ExitSticks(num, isBootsTurn);
+				ExitSticks(stickNum, isBootsTurn);
 			 
 			}
 		}
