@@ -112,13 +112,13 @@ public class ep132_C3_ControllerGame2_03 : MonoBehaviour
     {
         if (temphand == null)
         {
-            GameObject obj = (GameObject)GameObject.Instantiate(guidehandEff, guidehandEff.transform.position, guidehandEff.transform.localRotation);
+            GameObject hand = (GameObject)GameObject.Instantiate(guidehandEff, guidehandEff.transform.position, guidehandEff.transform.localRotation);
             // A 0.01 s tween sets the clone's scale almost at once to the template's local scale.
-            iTween.ScaleTo(obj, iTween.Hash(new object[] {
+            iTween.ScaleTo(hand, iTween.Hash(new object[] {
                         "scale", guidehandEff.transform.localScale,
                         "time", 0.01f}));
-            obj.SetActive(true);
-            temphand = obj;
+            hand.SetActive(true);
+            temphand = hand;
         }
     }
     private void DestoryGuideHandEff()
@@ -458,51 +458,51 @@ public class ep132_C3_ControllerGame2_03 : MonoBehaviour
 
     void CreateShapeTriangel()
     {
-        GameObject obj;
+        GameObject shape;
         // Random.Range with int bounds excludes the upper bound, giving 0 to 3. The random shape
         // arrays therefore need four entries.
         int RandomShape = UnityEngine.Random.Range(0, 4);
 
-        obj = (GameObject)GameObject.Instantiate(randomTriangleShape[RandomShape],
+        shape = (GameObject)GameObject.Instantiate(randomTriangleShape[RandomShape],
                                                  trianglePos[successNumber].transform.position,
                                                  trianglePos[successNumber].transform.localRotation);
-        iTween.ScaleTo(obj, iTween.Hash(new object[] {
+        iTween.ScaleTo(shape, iTween.Hash(new object[] {
                         "scale", trianglePos[successNumber].transform.localScale,
                         "time", 0.01f}));
-        obj.SetActive(true);
+        shape.SetActive(true);
         // The counters double as progress. Two triangles end the game, and the sound lookups in
         // TimeCheck read them before or after this increment.
-        tempTriangle[triangleCount] = obj;
+        tempTriangle[triangleCount] = shape;
         triangleCount++;
     }
 
     void CrecteShapSquare()
     {
-        GameObject obj;
+        GameObject shape;
         int RandomShape = UnityEngine.Random.Range(0, 4);
-        obj = (GameObject)GameObject.Instantiate(randomSquareShape[RandomShape],
+        shape = (GameObject)GameObject.Instantiate(randomSquareShape[RandomShape],
                                                  squarePos[successNumber].transform.position,
                                                  randomSquareShape[RandomShape].transform.localRotation);
-        iTween.ScaleTo(obj, iTween.Hash(new object[] {
+        iTween.ScaleTo(shape, iTween.Hash(new object[] {
                         "scale", randomSquareShape[RandomShape].transform.localScale,
                         "time", 0.01f}));
-        obj.SetActive(true);
-        tempSquare[squareCount] = obj;
+        shape.SetActive(true);
+        tempSquare[squareCount] = shape;
         squareCount++;
     }
 
     void CreateShapCircle()
     {
-        GameObject obj;
+        GameObject shape;
         int RandomShape = UnityEngine.Random.Range(0, 4);
-        obj = (GameObject)GameObject.Instantiate(randomCircleShape[RandomShape],
+        shape = (GameObject)GameObject.Instantiate(randomCircleShape[RandomShape],
                                                  circlePos[successNumber].transform.position,
                                                  randomCircleShape[RandomShape].transform.localRotation);
-        iTween.ScaleTo(obj, iTween.Hash(new object[] {
+        iTween.ScaleTo(shape, iTween.Hash(new object[] {
                         "scale", randomCircleShape[RandomShape].transform.localScale,
                         "time", 0.01f}));
-        obj.SetActive(true);
-        tempCircle[circleCount] = obj;
+        shape.SetActive(true);
+        tempCircle[circleCount] = shape;
         circleCount++;
     }
 
