@@ -19,7 +19,7 @@ public class ActorMoveReverse1 : MonoBehaviour
 	public	bool		bSuccessAction = true;
 
 	private	bool		bActionStart;
-	private int temp;
+	private int nextPosition;
 	private int temp2;
 	private int rand;
 
@@ -99,28 +99,28 @@ public class ActorMoveReverse1 : MonoBehaviour
 		if (PlayerPrefs.GetInt ("102_Position") == 0){
 			actor.MoveTo(movePosition2.transform.position, movespeed, null);
 			Debug.Log("P1");
-			temp = 1;
+			nextPosition = 1;
 		}else if(PlayerPrefs.GetInt ("102_Position")==1){
 			// The int Range excludes its upper bound, so rand is 0 or 1.
 			rand = Random.Range (0, 2);
 
 			if(rand == 0){
 				actor.MoveTo(movePosition1.transform.position, movespeed, null);
-				temp = 0;
+				nextPosition = 0;
 			}else{
 				actor.MoveTo(movePosition3.transform.position, movespeed, null);
-				temp = 2;
+				nextPosition = 2;
 			}
 			Debug.Log("P2");
 		}else if(PlayerPrefs.GetInt ("102_Position")==2){
 			actor.MoveTo(movePosition2.transform.position, movespeed, null);
 			Debug.Log("P3");
-			temp = 1;
+			nextPosition = 1;
 		}
 
 		// Saved so the next step starts from where the actor now stands; an unknown value leaves
-		// temp as it was.
-		PlayerPrefs.SetInt("102_Position",temp);
+		// nextPosition as it was.
+		PlayerPrefs.SetInt("102_Position",nextPosition);
 		PlayerPrefs.Save();
 		Debug.Log("positionStart : " + PlayerPrefs.GetInt ("Position"));
 	}
