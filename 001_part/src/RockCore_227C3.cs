@@ -28,22 +28,22 @@ public class RockCore_227C3 : MonoBehaviour
 	}
 	public virtual void  OnTriggerEnter(Collider other)
 	{
-		string a = other.gameObject.name.ToString();
-		if (a == "npc_carpet")
+		string hitName = other.gameObject.name.ToString();
+		if (hitName == "npc_carpet")
 		{
 			// Reports under the name "rockCore", which the controller matches exactly, so the
 			// object must keep that name.
-			GameController.ColliderFailAction((transform as Transform).gameObject.name.ToString());
-			(transform as Transform).gameObject.GetComponent<SphereCollider>().enabled = false;
+			GameController.ColliderFailAction(transform.gameObject.name.ToString());
+			transform.gameObject.GetComponent<SphereCollider>().enabled = false;
 			// Only a hit by the carpet shatters the parent rock; passing the success marker leaves
 			// it whole.
 			parentObject.gameObject.GetComponent<MoveRock_227C2>().Boom();
 			soundCreate.SetActive(false);
 		}
-		else if (a == "isSuccessCollider")
+		else if (hitName == "isSuccessCollider")
 		{
-			GameController.ColliderSuccessAction((transform as Transform).gameObject.name.ToString());
-			(transform as Transform).gameObject.GetComponent<SphereCollider>().enabled = false;
+			GameController.ColliderSuccessAction(transform.gameObject.name.ToString());
+			transform.gameObject.GetComponent<SphereCollider>().enabled = false;
 			soundCreate.SetActive(false);
 		}
 	}
