@@ -79,8 +79,8 @@ public class QuestionManager_e109W2G1 : MonoBehaviour
 	/// </summary>
 	public virtual void  Spin (){
 		if(startSpinTime + playTime >= Time.time) {
-			bool t = true;
-			while(t){
+			bool searching = true;
+			while(searching){
 				GameObject tempObject = item[Random.Range(0, item.Length)];
 				// Items are compared by name, so two items with the same name can still repeat in
 				// a row.
@@ -89,7 +89,7 @@ public class QuestionManager_e109W2G1 : MonoBehaviour
 					nowActiveObject = tempObject;
 					nowActiveObject.SetActive(true);
 					audio.PlayOneShot(soundSpin);
-					t = false;
+					searching = false;
 				}
 			}
 			Invoke("Spin", 0.15f);
@@ -113,18 +113,18 @@ public class QuestionManager_e109W2G1 : MonoBehaviour
 	}
 	
 	public virtual int [] Shuffle ( int  size   ){
-		int[] a = new int[size];
+		int[] indices = new int[size];
 		int rand;
 		int I;
 		int buff;
-		for(I = 0; I < size; I ++) a[I] = I;
-		for(I = 0; I < a.Length; I ++){
+		for(I = 0; I < size; I ++) indices[I] = I;
+		for(I = 0; I < indices.Length; I ++){
 			rand = Random.Range(0, I + 1);
-			buff = a[rand];
-			a[rand] = a[I];
-			a[I] = buff;
+			buff = indices[rand];
+			indices[rand] = indices[I];
+			indices[I] = buff;
 		}
-		return a;
+		return indices;
 	}
 
 }
