@@ -845,7 +845,7 @@ public class ep142_C3_Game02Controller : MonoBehaviour {
 	void PingPongRaAction01(string Index)
 	{
 		
-		int Index01 = int.Parse(Index);
+		int rabbitIndex = int.Parse(Index);
 		
 		
 		switch(gameCount)
@@ -858,7 +858,7 @@ public class ep142_C3_Game02Controller : MonoBehaviour {
 				// ScaleBy multiplies by 1.09 and ping-pongs every 0.48 s. The stop functions must
 				// restore the saved scale, or the rabbit keeps the scale it had when the tween
 				// stopped.
-				iTween.ScaleBy(npcRabbitGame01[Index01], iTween.Hash("x", 1.09f, "y", 1.09f, "z", 1.09f, "Time", 0.48f, "LoopType", "PingPong"));
+				iTween.ScaleBy(npcRabbitGame01[rabbitIndex], iTween.Hash("x", 1.09f, "y", 1.09f, "z", 1.09f, "Time", 0.48f, "LoopType", "PingPong"));
 				
 				scaleBool01 = true;		
 				minigame_eyespy_yes.SetActive(true);
@@ -872,16 +872,16 @@ public class ep142_C3_Game02Controller : MonoBehaviour {
 				// In round two the index given is swapped, 0 becomes 1 and 1 becomes 0, before the
 				// rabbit is scaled. PingPongRaActionStop2 applies the same swap, so it stops and
 				// resets this same rabbit.
-				if(Index01 == 0)
+				if(rabbitIndex == 0)
 				{
-					Index01 = 1;
+					rabbitIndex = 1;
 				}
 				else
 				{
-					Index01 = 0;
+					rabbitIndex = 0;
 				}
 				
-				iTween.ScaleBy(npcRabbitGame02[Index01], iTween.Hash("x", 1.09f, "y", 1.09f, "z", 1.09f, "Time", 0.48f, "LoopType", "PingPong"));
+				iTween.ScaleBy(npcRabbitGame02[rabbitIndex], iTween.Hash("x", 1.09f, "y", 1.09f, "z", 1.09f, "Time", 0.48f, "LoopType", "PingPong"));
 				
 				scaleBool02 = true;		
 				minigame_eyespy_yes.SetActive(true);
@@ -928,7 +928,7 @@ public class ep142_C3_Game02Controller : MonoBehaviour {
 	
 	void PingPongRaActionStop01(string Index)
 	{
-		int Index01 = int.Parse(Index); 
+		int rabbitIndex = int.Parse(Index); 
 		
 		switch(gameCount)
 		{
@@ -937,9 +937,9 @@ public class ep142_C3_Game02Controller : MonoBehaviour {
 			{
 				scaleBool01 = false;
 				
-				iTween.Stop(npcRabbitGame01[Index01]);
+				iTween.Stop(npcRabbitGame01[rabbitIndex]);
 				
-				npcRabbitGame01[Index01].transform.localScale = originalScale[Index01];
+				npcRabbitGame01[rabbitIndex].transform.localScale = originalScale[rabbitIndex];
 				
 				minigame_eyespy_yes.SetActive(false);
 			}
@@ -949,22 +949,22 @@ public class ep142_C3_Game02Controller : MonoBehaviour {
 			{	
 				// Same 0/1 swap as PingPongRaAction01, so start and stop act on the same round-two
 				// rabbit.
-				if(Index01 == 0)
+				if(rabbitIndex == 0)
 				{
-					Index01 = 1;
+					rabbitIndex = 1;
 				}
 				else
 				{
-					Index01 = 0;
+					rabbitIndex = 0;
 				}
 				
 				scaleBool02 = false;
 				
-				iTween.Stop(npcRabbitGame02[Index01]);
+				iTween.Stop(npcRabbitGame02[rabbitIndex]);
 				
 				// originalScale holds round one in slots 0..1 and round two in slots 2..3, so this
 				// index reads a round-one scale.
-				npcRabbitGame02[Index01].transform.localScale = originalScale[Index01];
+				npcRabbitGame02[rabbitIndex].transform.localScale = originalScale[rabbitIndex];
 				
 				minigame_eyespy_yes.SetActive(false);
 			}
