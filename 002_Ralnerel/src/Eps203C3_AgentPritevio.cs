@@ -151,7 +151,7 @@ public class Eps203C3_AgentPritevio: MonoBehaviour
             // relative to where it is facing; 0 is straight ahead.
             Vector3 velocity = Quaternion.Inverse(transform.rotation) * agent.desiredVelocity;
             // Radians to degrees using 3.14159 in place of Mathf.PI.
-            float angle = Mathf.Atan2(velocity.x, velocity.z) * 180.0f / ((float)3.14159);
+            float angle = Mathf.Atan2(velocity.x, velocity.z) * 180.0f / 3.14159f;
 
             // 해당 위치까지 도달하지 못했다면 이동
             locomotion.Do(speed, angle);
