@@ -507,7 +507,7 @@ public class GameController_e104_w1_1 : MonoBehaviour
 	private void EndCombineCard(int index)
 	{
 		// Success01..03 are 5..7, matching toy index 0..2.
-		ActiveDialog((SCENE_TYPE)(5 + index) );
+		ActiveDialog((SCENE_TYPE)((int)SCENE_TYPE.Success01 + index) );
 		toyIndex = index;
 		effCombined[index].SetActive(true);
 		
