@@ -273,7 +273,7 @@ public class GameController_e107_w1_game2 : MonoBehaviour {
 			// Maps the dragged answer to its response dialog: index 0 to Success01, 1 to
 			// Success02, 2 to Success03. This relies on the enum order and on Numbers having at
 			// most three entries; a fourth answer would map to Result01.
-			ActiveDialog((SCENE_TYPE)(3 + selectIndex));
+			ActiveDialog((SCENE_TYPE)((int)SCENE_TYPE.Success01 + selectIndex));
 		} else {
 			sndFail.Play();
 			Numbers[selectIndex].GetComponent<BoxCollider>().enabled = true;
