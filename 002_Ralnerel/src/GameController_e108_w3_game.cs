@@ -302,7 +302,7 @@ public class GameController_e108_w3_game : MonoBehaviour {
 		case SCENE_TYPE.Question04:
 			// Slot 10 (Wait01) is replaced with the current question's dialog, so the idle hint
 			// replays the question itself.
-			DialogData[10] = DialogData[(int)type];
+			DialogData[(int)SCENE_TYPE.Wait01] = DialogData[(int)type];
 			DialogData[(int)type].SetActive(true);
 			isActiveStart = false;
 			sceneType = type;
