@@ -328,7 +328,7 @@ public class GameController_e104_w1_1 : MonoBehaviour
 		
 		// Select01..03 are 2..4, so index 0..2 picks the prompt for the toy the tapped card
 		// belongs to.
-		ActiveDialog(2 + (SCENE_TYPE)index);
+		ActiveDialog((SCENE_TYPE)((int)SCENE_TYPE.Select01 + index));
 		
 		// First tap of a pair; the card is enlarged by selectedScale, which CheckSuccess or
 		// CompleteFailShake divides back out.
