@@ -390,53 +390,53 @@ public class GiftBoxController : MonoBehaviour {
 			iTween.ScaleTo(backPlane[i].gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
 		}
 
-		foreach(GameObject ui in capGiftObject)
+		foreach(GameObject cap in capGiftObject)
 		{
-			if(ui.active)
+			if(cap.active)
 			{
-				iTween.MoveTo(ui.gameObject, baseIconPosition, 0.5f);
+				iTween.MoveTo(cap.gameObject, baseIconPosition, 0.5f);
 				
-				iTween.ScaleTo(ui.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
+				iTween.ScaleTo(cap.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
 			}
 		}
 		
-		foreach(GameObject up in footGiftObject)
+		foreach(GameObject foot in footGiftObject)
 		{
-			if(up.active)
+			if(foot.active)
 			{
-				iTween.MoveTo(up.gameObject, baseIconPosition, 0.5f);
+				iTween.MoveTo(foot.gameObject, baseIconPosition, 0.5f);
 				
-				iTween.ScaleTo(up.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time", 0.5f, "delay", 0, "easetype", "linear" ));
+				iTween.ScaleTo(foot.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time", 0.5f, "delay", 0, "easetype", "linear" ));
 			}
 		}
 		
-		foreach(GameObject aa in lowerGiftObject)
+		foreach(GameObject lower in lowerGiftObject)
 		{
-			if(aa.active)
+			if(lower.active)
 			{
-				iTween.MoveTo(aa.gameObject, baseIconPosition, 0.5f);
+				iTween.MoveTo(lower.gameObject, baseIconPosition, 0.5f);
 				
-				iTween.ScaleTo(aa.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
+				iTween.ScaleTo(lower.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
 			}
 		}
 		
-		foreach(GameObject ab in upperGiftObject)
+		foreach(GameObject upper in upperGiftObject)
 		{
-			if(ab.active)
+			if(upper.active)
 			{
-				iTween.MoveTo(ab.gameObject, baseIconPosition, 0.5f);
+				iTween.MoveTo(upper.gameObject, baseIconPosition, 0.5f);
 				
-				iTween.ScaleTo(ab.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
+				iTween.ScaleTo(upper.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
 			}
 		}
 		
-		foreach(GameObject ac in dressGiftObject)
+		foreach(GameObject dress in dressGiftObject)
 		{
-			if(ac.active)
+			if(dress.active)
 			{
-				iTween.MoveTo(ac.gameObject, baseIconPosition, 0.5f);
+				iTween.MoveTo(dress.gameObject, baseIconPosition, 0.5f);
 				
-				iTween.ScaleTo(ac.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
+				iTween.ScaleTo(dress.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
 			}
 		}
 
