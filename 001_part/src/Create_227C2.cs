@@ -82,6 +82,6 @@ public class Create_227C2 : MonoBehaviour
 	{
 		var searchObstacle = GameObject.FindGameObjectsWithTag("UFO");
 
-		foreach ( GameObject done in searchObstacle )	done.gameObject.SendMessage("moveOff");
+		foreach ( GameObject ufo in searchObstacle )	ufo.gameObject.SendMessage("moveOff");
 	}
 }
