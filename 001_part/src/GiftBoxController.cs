@@ -162,7 +162,7 @@ public class GiftBoxController : MonoBehaviour {
 		Ray ray=Camera.main.ScreenPointToRay(Input.mousePosition);
 		// While the panels are open, hits are tested through the 2D UI camera. While they are
 		// closed, the main camera is used to find the box mesh. Both tests reach only 20 units.
-		Ray ray2=UI2DCamera.ScreenPointToRay(Input.mousePosition);
+		Ray uiRay=UI2DCamera.ScreenPointToRay(Input.mousePosition);
 
 		if(Input.GetMouseButtonDown(0)) 
 		{
@@ -174,7 +174,7 @@ public class GiftBoxController : MonoBehaviour {
 					// Any press that hits nothing in the UI within 20 units closes the panels.
 					// This happens before the timeScale check, so a press on empty space folds the
 					// panels even while the game is paused.
-					if(Physics.Raycast(ray2, out hit, 20.0f))
+					if(Physics.Raycast(uiRay, out hit, 20.0f))
 					{
 						// A paused game ignores presses that hit an icon.
 						if(Time.timeScale == 0)return;
