@@ -85,8 +85,8 @@ public class s203C3_controller_ispy_move : MonoBehaviour {
 				int i = 0;
 				// Items are matched by name, so the index i must line up with
 				// actionItem_FindInteractionItem and with the two offset cases below.
-				foreach (GameObject x in interactionItems) {
-					if (targetObject.name == x.name) {
+				foreach (GameObject item in interactionItems) {
+					if (targetObject.name == item.name) {
 						actionItem_FindInteractionItem[i].SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 						
 						// 상호작용별 추가위치 조정
@@ -131,9 +131,9 @@ public class s203C3_controller_ispy_move : MonoBehaviour {
 				int k = 0;
 				// k indexes answerItems, actionItem_FindItem and actionItem_FindEndItem together,
 				// so all three arrays must have the same order and length.
-				foreach (GameObject x in answerItems) {
+				foreach (GameObject item in answerItems) {
 					
-					if (targetObject.name == x.name) {		
+					if (targetObject.name == item.name) {		
 						Debug.Log("target id : "+k);
 						temp_CamPos.transform.position = targetObject.transform.position;
 						
