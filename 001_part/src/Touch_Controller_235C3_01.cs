@@ -322,8 +322,8 @@ public class Touch_Controller_235C3_01 : MonoBehaviour {
 	public virtual bool isIgnoreObject(Transform t)
 	{
 		if(ignoreTouchObject != null) {
-				foreach (var b in ignoreTouchObject) {
-					if(b.name == t.gameObject.name) {
+				foreach (var ignored in ignoreTouchObject) {
+					if(ignored.name == t.gameObject.name) {
 					    return true;
 				    }
 			    }
@@ -335,8 +335,8 @@ public class Touch_Controller_235C3_01 : MonoBehaviour {
 
 	public virtual bool isIgnoreDragObject(Transform t) {
 		if(ignoreDragObject != null) {
-			foreach (var b in ignoreDragObject) {
-				if(b.name == t.gameObject.name) {
+			foreach (var ignored in ignoreDragObject) {
+				if(ignored.name == t.gameObject.name) {
 					return true;
 				}
 			}
