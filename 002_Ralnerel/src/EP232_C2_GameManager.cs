@@ -147,11 +147,11 @@ public class EP232_C2_GameManager : MonoBehaviour {
 	/// </summary>
 	IEnumerator GuideCoroutine() {
         //튜토리얼 운석 발사
-        GameObject tmp = Instantiate( Meteorite ) as GameObject;
+        GameObject meteorite = Instantiate( Meteorite ) as GameObject;
 
-		tmp.transform.position = Meteorite.transform.position;
+		meteorite.transform.position = Meteorite.transform.position;
 		
-		tmp.SetActive( true );
+		meteorite.SetActive( true );
 
 		SEManager.Play_SE_Meterite();
 
@@ -374,11 +374,11 @@ public class EP232_C2_GameManager : MonoBehaviour {
 				}
 			}
 
-			GameObject tmp = Instantiate( Meteorite, vCurrentPosition, Meteorite.transform.rotation ) as GameObject;
+			GameObject meteorite = Instantiate( Meteorite, vCurrentPosition, Meteorite.transform.rotation ) as GameObject;
 
-			tmp.SetActive( true );
+			meteorite.SetActive( true );
 
-			MeteoriteArray.Add( tmp );
+			MeteoriteArray.Add( meteorite );
 			
 			float fDelayTime = 0;
 			
@@ -395,7 +395,7 @@ public class EP232_C2_GameManager : MonoBehaviour {
 			// pushes -40 on y and level 0 adds nothing.
 			float fForce = Random.Range( 0, nMeteoriteMaxSpeedLevel )  * -fAddForce;
 		    
-			tmp.rigidbody.AddForce( 0, fForce, 0 );
+			meteorite.rigidbody.AddForce( 0, fForce, 0 );
 			
 			yield return new WaitForSeconds( fDelayTime );
 			yield return null;
