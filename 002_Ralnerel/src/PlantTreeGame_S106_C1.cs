@@ -102,13 +102,13 @@ public class PlantTreeGame_S106_C1 : MonoBehaviour {
 		arrow.SetActive(false);
 
 		// The tree spawns 1 unit above the hole and iTween lowers it in. BurySand runs on arrival.
-		GameObject temp = Instantiate(gameObj, new Vector3(holeTransforms[gamePlayCnt].position.x, holeTransforms[gamePlayCnt].position.y + 1, holeTransforms[gamePlayCnt].position.z), gameObj.transform.rotation) as GameObject;
+		GameObject seedling = Instantiate(gameObj, new Vector3(holeTransforms[gamePlayCnt].position.x, holeTransforms[gamePlayCnt].position.y + 1, holeTransforms[gamePlayCnt].position.z), gameObj.transform.rotation) as GameObject;
 
 		// Set before parenting. Assigning the parent keeps world scale, so the seedling keeps the
 		// prefab's world size.
-		temp.transform.localScale = gameObj.transform.lossyScale;
-		temp.transform.parent = seedlingsParent;
-		iTween.MoveTo(temp, iTween.Hash("position", holeTransforms[gamePlayCnt], "oncompletetarget", gameObject, "oncomplete", "BurySand", "oncompleteparams", temp));
+		seedling.transform.localScale = gameObj.transform.lossyScale;
+		seedling.transform.parent = seedlingsParent;
+		iTween.MoveTo(seedling, iTween.Hash("position", holeTransforms[gamePlayCnt], "oncompletetarget", gameObject, "oncomplete", "BurySand", "oncompleteparams", seedling));
 
 		Sounds[0].Play();
 	}
