@@ -100,10 +100,10 @@ public class e211_W3_StarControllBox : MonoBehaviour {
     public float CreateGapTime = 1;
 	public void CreateObj()
 	{
-		int TempRandom0 = Random.Range( 0 , CreateObjs.Length);	
+		int RandomObjIndex = Random.Range( 0 , CreateObjs.Length);	
 
 		
-		GameObject GCreateObjs = (GameObject) Instantiate(CreateObjs[TempRandom0], CreateObjs[TempRandom0].transform.position, CreateObjs[TempRandom0].transform.rotation);
+		GameObject GCreateObjs = (GameObject) Instantiate(CreateObjs[RandomObjIndex], CreateObjs[RandomObjIndex].transform.position, CreateObjs[RandomObjIndex].transform.rotation);
 		GCreateObjs.SetActive(true); 
 		
 		//겹침 방지를 위해 기존 리스트에서 삭제하고 생성가능 리스트에 추가
@@ -115,13 +115,13 @@ public class e211_W3_StarControllBox : MonoBehaviour {
 		
 		// The spawn position is picked only from free slots; the chosen slot then moves to the
 		// used list.
-		int TempRandom1 = Random.Range( 0 , CreateObjList.Count);	
+		int RandomSlotIndex = Random.Range( 0 , CreateObjList.Count);	
 		
 		//위치를 지정해줌
-		GCreateObjs.transform.position = CreateObjList[TempRandom1].transform.position; 
+		GCreateObjs.transform.position = CreateObjList[RandomSlotIndex].transform.position; 
 		
-		CreatedObjList.Add(CreateObjList[TempRandom1]); 
-		CreateObjList.Remove(CreateObjList[TempRandom1]); 
+		CreatedObjList.Add(CreateObjList[RandomSlotIndex]); 
+		CreateObjList.Remove(CreateObjList[RandomSlotIndex]); 
 
 		ScrollObjList.Add(GCreateObjs); 
 	}
