@@ -116,13 +116,13 @@ public class StickSelector_220C3 : myTouchController {
 		iTween.MoveTo(Target, iTween.Hash("position", pos, "time", 1.5f, "easeType", iTween.EaseType.easeOutElastic, "looptype", iTween.LoopType.none, "oncomplete", "AfterSelected", "oncompleteTarget", this.gameObject, "oncompleteparams", Target));
 	}
 	
-	void AfterSelected(GameObject obj)
+	void AfterSelected(GameObject stick)
 	{
 		Snd_Tada.Play();
 		
-		GameObject t1 = (Instantiate(Eff_Tada) as GameObject);
-				t1.transform.position = obj.transform.position;
-				t1.SetActive(true);
+		GameObject tada = (Instantiate(Eff_Tada) as GameObject);
+				tada.transform.position = stick.transform.position;
+				tada.SetActive(true);
 		
 	}
 	
