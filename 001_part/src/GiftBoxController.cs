@@ -94,7 +94,7 @@ public class GiftBoxController : MonoBehaviour {
 		isOpenBackPlane = false;
 
 		GameObject getDataMgr = GameObject.Find("dataManager");
-		dataMgr = getDataMgr.GetComponent<dataManager>() as dataManager;
+		dataMgr = getDataMgr.GetComponent<dataManager>();
 		
 		// Episode data is loaded once here. It is loaded again on every box tap, so gift values
 		// changed after Start are still shown.
@@ -148,7 +148,7 @@ public class GiftBoxController : MonoBehaviour {
 	public virtual void GetHomeManager()
 	{
 		GameObject getMgrObj = GameObject.Find("L2HomeManager");
-		homeManager = getMgrObj.GetComponent<level2HomeManager>() as level2HomeManager;
+		homeManager = getMgrObj.GetComponent<level2HomeManager>();
 	}
 	
 	/// <summary>
