@@ -75,53 +75,53 @@ public class IceCream_223C1 : MonoBehaviour
 	/// </summary>
 	public virtual void ReSetDemoIceCream()
 	{
-		bool flag = true;
+		bool shown = true;
 		if (corn.transform.childCount > 0)
 		{
 			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(corn.transform);
 			while (enumerator.MoveNext())
 			{
-				object obj = enumerator.Current;
-				if (!(obj is Transform))
+				object child = enumerator.Current;
+				if (!(child is Transform))
 				{
-					obj = RuntimeServices.Coerce(obj, typeof(Transform));
+					child = RuntimeServices.Coerce(child, typeof(Transform));
 				}
-				Transform transform = (Transform)obj;
+				Transform transform = (Transform)child;
 				UnityEngine.Object.Destroy(transform.gameObject);
 				UnityRuntimeServices.Update(enumerator, transform);
 			}
 		}
-		GameObject[] array = demo01;
-		int length = array.Length;
+		GameObject[] scoops1 = demo01;
+		int length = scoops1.Length;
 		int i = default(int);
 		for (i = 0; i < length; i++)
 		{
-			GameObject gameObject = array[i];
-			if (gameObject.gameObject.activeSelf == flag)
+			GameObject scoop1 = scoops1[i];
+			if (scoop1.gameObject.activeSelf == shown)
 			{
-				gameObject.gameObject.SetActive(false);
+				scoop1.gameObject.SetActive(false);
 			}
 		}
-		GameObject[] array2 = demo02;
-		int length2 = array2.Length;
+		GameObject[] scoops2 = demo02;
+		int length2 = scoops2.Length;
 		int i2 = default(int);
 		for (i2 = 0; i2 < length2; i2++)
 		{
-			GameObject gameObject2 = array2[i2];
-			if (gameObject2.gameObject.activeSelf == flag)
+			GameObject scoop2 = scoops2[i2];
+			if (scoop2.gameObject.activeSelf == shown)
 			{
-				gameObject2.gameObject.SetActive(false);
+				scoop2.gameObject.SetActive(false);
 			}
 		}
-		GameObject[] array3 = demo03;
-		int length3 = array3.Length;
+		GameObject[] scoops3 = demo03;
+		int length3 = scoops3.Length;
 		int i3 = default(int);
 		for (i3 = 0; i3 < length3; i3++)
 		{
-			GameObject gameObject3 = array3[i3];
-			if (gameObject3.gameObject.activeSelf == flag)
+			GameObject scoop3 = scoops3[i3];
+			if (scoop3.gameObject.activeSelf == shown)
 			{
-				gameObject3.gameObject.SetActive(false);
+				scoop3.gameObject.SetActive(false);
 			}
 		}
 	}
@@ -132,29 +132,29 @@ public class IceCream_223C1 : MonoBehaviour
 	/// </summary>
 	public virtual int[] Shuffle(int size)
 	{
-		int[] array = new int[size];
-		int num = default(int);
-		num = default(int);
-		int num2 = default(int);
-		num2 = default(int);
-		int num3 = default(int);
-		num3 = default(int);
-		num3 = 0;
-		while (num3 < size)
+		int[] order = new int[size];
+		int swapIndex = default(int);
+		swapIndex = default(int);
+		int temp = default(int);
+		temp = default(int);
+		int i = default(int);
+		i = default(int);
+		i = 0;
+		while (i < size)
 		{
-			array[num3] = num3;
-			num3++;
+			order[i] = i;
+			i++;
 		}
-		num3 = 0;
-		while (num3 < array.Length)
+		i = 0;
+		while (i < order.Length)
 		{
-			num = UnityEngine.Random.Range(0, num3 + 1);
-			num2 = array[num];
-			array[num] = array[num3];
-			array[num3] = num2;
-			num3++;
+			swapIndex = UnityEngine.Random.Range(0, i + 1);
+			temp = order[swapIndex];
+			order[swapIndex] = order[i];
+			order[i] = temp;
+			i++;
 		}
-		return array;
+		return order;
 	}
 
 	public virtual void Main()
