@@ -182,8 +182,8 @@ public class RalnerelPopupController : ViewController
 		}
 		else
 		{
-			RalnerelPopupView ralnerelPopupView2 = taskManager.Remove(obj);
-			HideAction(ralnerelPopupView2.gameObject);
+			RalnerelPopupView removed = taskManager.Remove(obj);
+			HideAction(removed.gameObject);
 		}
 	}
 
@@ -203,15 +203,15 @@ public class RalnerelPopupController : ViewController
 
 	private void ChangePanelDepth(RalnerelPopupView popup, int depth)
 	{
-		List<UIPanel> list = new List<UIPanel>();
-		list.AddRange(popup.GetComponentsInChildren<UIPanel>(true));
-		list.Sort((UIPanel x, UIPanel y) => x.depth.CompareTo(y.depth));
-		for (int i = 0; i < list.Count; i++)
+		List<UIPanel> panels = new List<UIPanel>();
+		panels.AddRange(popup.GetComponentsInChildren<UIPanel>(true));
+		panels.Sort((UIPanel x, UIPanel y) => x.depth.CompareTo(y.depth));
+		for (int i = 0; i < panels.Count; i++)
 		{
 			// depth grows by i each step, so gaps widen. With 4 panels from 2010 they get 2010,
 			// 2011, 2013, 2016.
 			depth += i;
-			list[i].depth = depth;
+			panels[i].depth = depth;
 		}
 	}
 
