@@ -31,11 +31,11 @@ public class touchManager_113C2_direct : UnityEngine.MonoBehaviour
 	private void Start()
 	{
 		this.startAcion.SendMessage("ActionStart", UnityEngine.SendMessageOptions.RequireReceiver);
-		int num = 0;
-		while (num < this.allObj.Length)
+		int i = 0;
+		while (i < this.allObj.Length)
 		{
-			this.allObj[num].SendMessage("TwinkleStart", UnityEngine.SendMessageOptions.RequireReceiver);
-			num++;
+			this.allObj[i].SendMessage("TwinkleStart", UnityEngine.SendMessageOptions.RequireReceiver);
+			i++;
 		}
 	}
 
@@ -84,10 +84,10 @@ public class touchManager_113C2_direct : UnityEngine.MonoBehaviour
 		}
 		// Reached only after a raycast hit. Every early return above skips this loop, so hit is
 		// always fresh here.
-		int num = 0;
-		while (num < this.allObj.Length)
+		int i = 0;
+		while (i < this.allObj.Length)
 		{
-			switch (this.hit.transform.gameObject == this.allObj[num])
+			switch (this.hit.transform.gameObject == this.allObj[i])
 			{
 				case default(bool):
 				{
@@ -95,11 +95,11 @@ public class touchManager_113C2_direct : UnityEngine.MonoBehaviour
 				}
 				case (true):
 				{
-					int num2 = 0;
-					while (num2 < this.allObj.Length)
+					int j = 0;
+					while (j < this.allObj.Length)
 					{
-						this.allObj[num2].SendMessage("TwinkleStop", UnityEngine.SendMessageOptions.RequireReceiver);
-						num2++;
+						this.allObj[j].SendMessage("TwinkleStop", UnityEngine.SendMessageOptions.RequireReceiver);
+						j++;
 					}
 					this.clickSE.Play();
 					this.hit.transform.gameObject.SendMessage("ActionStart", UnityEngine.SendMessageOptions.RequireReceiver);
@@ -125,18 +125,18 @@ public class touchManager_113C2_direct : UnityEngine.MonoBehaviour
 					break;
 				}
 			}
-			num++;
+			i++;
 		}
 	}
 
 	private void ClickEnable()
 	{
 		this.bStart = true;
-		int num = 0;
-		while (num < this.allObj.Length)
+		int i = 0;
+		while (i < this.allObj.Length)
 		{
-			this.allObj[num].SendMessage("TwinkleStart", UnityEngine.SendMessageOptions.RequireReceiver);
-			num++;
+			this.allObj[i].SendMessage("TwinkleStart", UnityEngine.SendMessageOptions.RequireReceiver);
+			i++;
 		}
 	}
 }
