@@ -60,32 +60,32 @@ public class ep202C1_Touch_GGoGGo : MonoBehaviour
                 CancelInvoke();
             }
         }
-        Vector3 vector;
+        Vector3 mousePos;
         float x;
-        Vector3 vector2;
+        Vector3 dragScreenPos;
         float y;
-        Vector3 vector3;
+        Vector3 iconPos;
         int z;
-        Vector3 vector4;
+        Vector3 iconPos2;
         if (((bool)target) && onMouseDrag)
         {
-            float x_3 = Input.mousePosition.x;
-            vector = Input.mousePosition;
-            vector2 = new Vector3(x_3, vector.y, targetScreenPos.z);
-            target.position = targetCamera.ScreenToWorldPoint(vector2) + targetOffset;
+            float mouseX = Input.mousePosition.x;
+            mousePos = Input.mousePosition;
+            dragScreenPos = new Vector3(mouseX, mousePos.y, targetScreenPos.z);
+            target.position = targetCamera.ScreenToWorldPoint(dragScreenPos) + targetOffset;
             x = ray.origin.x;
-            vector3 = touch_Icon.gameObject.transform.position;
-            vector3.x = x;
-            touch_Icon.gameObject.transform.position = vector3;
+            iconPos = touch_Icon.gameObject.transform.position;
+            iconPos.x = x;
+            touch_Icon.gameObject.transform.position = iconPos;
             y = ray.origin.y;
-            vector4 = touch_Icon.gameObject.transform.position;
-            vector4.y = y;
-            touch_Icon.gameObject.transform.position = vector4;
+            iconPos2 = touch_Icon.gameObject.transform.position;
+            iconPos2.y = y;
+            touch_Icon.gameObject.transform.position = iconPos2;
             // The icon's depth is pinned to 1 while x and y follow the ray origin.
             z = 1;
-            vector4 = touch_Icon.gameObject.transform.position;
-            vector4.z = z;
-            touch_Icon.gameObject.transform.position = vector4;
+            iconPos2 = touch_Icon.gameObject.transform.position;
+            iconPos2.z = z;
+            touch_Icon.gameObject.transform.position = iconPos2;
         }
     }
 
