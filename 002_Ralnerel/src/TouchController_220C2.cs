@@ -131,33 +131,33 @@ public class TouchController_220C2 : myTouchController {
 		{
 			// The nest index is the second part of the touched object's name when split on '_', so
 			// a name like "Nest_2" gives 2.
-			int num = int.Parse(touchTarget.name.Split('_')[1]);
-			if(NestController.isInEgg[num])
+			int nestIndex = int.Parse(touchTarget.name.Split('_')[1]);
+			if(NestController.isInEgg[nestIndex])
 			{
 				timerStop();
 				
-				GameObject t1 = (Instantiate(Eff_touch[num]) as GameObject);
-				t1.transform.position = Eff_touch[num].transform.position;
+				GameObject t1 = (Instantiate(Eff_touch[nestIndex]) as GameObject);
+				t1.transform.position = Eff_touch[nestIndex].transform.position;
 				t1.SetActive(true);
 				Snd_EggTouch.Play();
 				
 				
-				Eff_Nest[num].SetActive(false);
+				Eff_Nest[nestIndex].SetActive(false);
 				
 								
 				// Plays the walk to the touched nest from the current pin point, so this must run
 				// before the points are shuffled below.
 				switch(PritevioPoint)
 				{
-					case 0: Nest_Pritevio_0[num].SetActive(true); break;
-					case 1: Nest_Pritevio_1[num].SetActive(true); break;
-					case 2: Nest_Pritevio_2[num].SetActive(true); break;
+					case 0: Nest_Pritevio_0[nestIndex].SetActive(true); break;
+					case 1: Nest_Pritevio_1[nestIndex].SetActive(true); break;
+					case 2: Nest_Pritevio_2[nestIndex].SetActive(true); break;
 				}
 				switch(BootPoint)
 				{
-					case 0: Nest_Boot_0[num].SetActive(true); break;
-					case 1: Nest_Boot_1[num].SetActive(true); break;
-					case 2: Nest_Boot_2[num].SetActive(true); break;
+					case 0: Nest_Boot_0[nestIndex].SetActive(true); break;
+					case 1: Nest_Boot_1[nestIndex].SetActive(true); break;
+					case 2: Nest_Boot_2[nestIndex].SetActive(true); break;
 				}
 				
 				
@@ -175,7 +175,7 @@ public class TouchController_220C2 : myTouchController {
 			}
 			else
 			{
-				int owner = NestController.targetNestOwner(num);
+				int owner = NestController.targetNestOwner(nestIndex);
 				// 3 is treated as "no owner", so only a real nest owner gets interrupted.
 				if(owner != 3) {
 					
