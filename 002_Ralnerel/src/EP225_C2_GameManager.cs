@@ -68,11 +68,11 @@ public class EP225_C2_GameManager : MonoBehaviour
 							{
 								// Returning right after Remove avoids the foreach running on after
 								// the list changes, which would throw.
-								foreach(int num in WillFindPigsNumber_ArrayList)
+								foreach(int pigNumber in WillFindPigsNumber_ArrayList)
 								{
-									if(i == num)
+									if(i == pigNumber)
 									{
-										WillFindPigsNumber_ArrayList.Remove(num);
+										WillFindPigsNumber_ArrayList.Remove(pigNumber);
 										nFindPigNumber = i;
 										nFindPigsCount ++;
 										StartCoroutine("FindPig");
@@ -94,8 +94,8 @@ public class EP225_C2_GameManager : MonoBehaviour
 			if(fWait_Time >= 10f)
 			{
 				fWait_Time = 0f;
-				int num = UnityEngine.Random.Range(0, 2);
-				SEManager.PlayHint(num);
+				int hint = UnityEngine.Random.Range(0, 2);
+				SEManager.PlayHint(hint);
 				StartCoroutine("WaitPig");
 			}
 		}
@@ -115,9 +115,9 @@ public class EP225_C2_GameManager : MonoBehaviour
 			{
 				EP225_C2_Pig child = Pigs_Array[i];
 				bool isRightPig = true;
-				foreach(int num in WillFindPigsNumber_ArrayList)
+				foreach(int pigNumber in WillFindPigsNumber_ArrayList)
 				{
-					if(i == num)
+					if(i == pigNumber)
 					{
 						isRightPig = false;
 						break;
@@ -213,9 +213,9 @@ public class EP225_C2_GameManager : MonoBehaviour
 		for(int i=0; i<Pigs_Array.Length; i++)
 		{
 			bool isRightPig = true;
-			foreach(int num in WillFindPigsNumber_ArrayList)
+			foreach(int pigNumber in WillFindPigsNumber_ArrayList)
 			{
-				if(i == num)
+				if(i == pigNumber)
 				{
 					isRightPig = false;
 					break;
@@ -275,7 +275,7 @@ public class EP225_C2_GameManager : MonoBehaviour
 		SEManager.PlayEffSuccess(HitObj.transform.position);
 		// From pig index 2 onward, even indices use the male voices and odd indices use the female
 		// voices; pigs 0 and 1 have their own lines.
-		int num = nFindPigNumber%2;
+		int voiceGender = nFindPigNumber%2;
 		int randNum = 0;
 		switch(nFindPigNumber)
 		{
@@ -287,7 +287,7 @@ public class EP225_C2_GameManager : MonoBehaviour
 			break;
 		default:
 			randNum = UnityEngine.Random.Range(0, 2);
-			switch(num)
+			switch(voiceGender)
 			{
 			case 0:
 				yield return StartCoroutine("WaitCoroutine", SEManager.PlaySuccessMale(randNum));
