@@ -241,13 +241,13 @@ public class e106_w4_Game1Controller : MonoBehaviour {
             
             if (Physics.Raycast(ray, out hitObj, 100f))
             {
-                GameObject obj = hitObj.transform.gameObject;
+                GameObject hitBlock = hitObj.transform.gameObject;
                 
-                Debug.Log("hitObj.name hitObj.name ::" + obj.name);
+                Debug.Log("hitObj.name hitObj.name ::" + hitBlock.name);
 
                 // When the correct block is hit, input closes so repeated taps cannot start
                 // SuccessAction twice.
-                if ( obj.name == rightBlock[playGameNum].name )
+                if ( hitBlock.name == rightBlock[playGameNum].name )
                     {
                         SuccessAction();
                         isTouchEnable = false;
@@ -256,7 +256,7 @@ public class e106_w4_Game1Controller : MonoBehaviour {
                     {
                         for (int i = 0; i < rightBlock.Length; i++)
                         {
-                            if (obj.name == rightBlock[i].name)
+                            if (hitBlock.name == rightBlock[i].name)
                             {
                                 Debug.Log("fail ::" + i );
                                 selectNum = i;
