@@ -51,16 +51,16 @@ public class Controller_StarWorld_new140207 : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		int num = stars.Count;
-		m_vec3RandPos = new Vector3[ num ];
+		int starCount = stars.Count;
+		m_vec3RandPos = new Vector3[ starCount ];
 		
-		m_fTrailSpeed = new float[ num ];
+		m_fTrailSpeed = new float[ starCount ];
 		
-		m_fWaveXTime = new float[ num ];
-		m_fWaveYTime = new float[ num ];
-		m_fWaveLevel = new float[ num ];
-		m_fWaveXSpeed = new float[ num ];
-		m_fWaveYSpeed = new float[ num ];
+		m_fWaveXTime = new float[ starCount ];
+		m_fWaveYTime = new float[ starCount ];
+		m_fWaveLevel = new float[ starCount ];
+		m_fWaveXSpeed = new float[ starCount ];
+		m_fWaveYSpeed = new float[ starCount ];
 		
 		int index=0;
 		foreach( GameObject go in stars )
