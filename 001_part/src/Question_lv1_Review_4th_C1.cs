@@ -154,28 +154,28 @@ public class Question_lv1_Review_4th_C1 : MonoBehaviour
 	/// </summary>
 	public virtual int [] Shuffle( int size )
 	{
-		int[] array = new int[size];
+		int[] order = new int[size];
 		int r;
 		int temp;
 		int i;
 		i = 0;
 		while( i < size )
 		{
-			array[i] = i;
+			order[i] = i;
 			i++;
 		}
 		i = 0;
-		while( i < array.Length )
+		while( i < order.Length )
 		{
 			// Random.Range with ints excludes the upper bound, so i + 1 lets this position keep
 			// its own item.
 			r = Random.Range(0,i+1);
-			temp = array[r];
-			array[r] = array[i];
-			array[i] = temp;
+			temp = order[r];
+			order[r] = order[i];
+			order[i] = temp;
 			i++;
 		}
-		return array;
+		return order;
 	}
 
 	public virtual void Main()
