@@ -135,8 +135,8 @@ public class CbInteractionItem_CheckBox_103 : MonoBehaviour
 			
 			if(bBackgroundTouch == true)
 			{
-				GameObject obj = Instantiate(effectPrefab, new Vector3(hit.point.x, hit.point.y, hit.point.z), Quaternion.identity) as GameObject;
-				obj.SetActive(true);
+				GameObject effect = Instantiate(effectPrefab, new Vector3(hit.point.x, hit.point.y, hit.point.z), Quaternion.identity) as GameObject;
+				effect.SetActive(true);
 			}
 		}
 	}
