@@ -32,11 +32,11 @@ public class CreateMeteorite_223C3 : MonoBehaviour
 	{
 		// The integer Range gives rotation angles from 0 to 358. Height is a float between minY
 		// and maxY.
-		GameObject gameObject = UnityEngine.Object.Instantiate(meteorite, new Vector3(30, UnityEngine.Random.Range(minY, maxY), 0), Quaternion.Euler(new Vector3(UnityEngine.Random.Range(0, 359), UnityEngine.Random.Range(0, 359), UnityEngine.Random.Range(0, 359)))) as GameObject;
-		gameObject.SetActive(true);
+		GameObject meteor = UnityEngine.Object.Instantiate(meteorite, new Vector3(30, UnityEngine.Random.Range(minY, maxY), 0), Quaternion.Euler(new Vector3(UnityEngine.Random.Range(0, 359), UnityEngine.Random.Range(0, 359), UnityEngine.Random.Range(0, 359)))) as GameObject;
+		meteor.SetActive(true);
 		// Uses a single uniform scale between 4 and 6 for all axes.
-		float num = UnityEngine.Random.Range(4f, 6f);
-		gameObject.transform.localScale = new Vector3(num, num, num);
+		float scale = UnityEngine.Random.Range(4f, 6f);
+		meteor.transform.localScale = new Vector3(scale, scale, scale);
 	}
 
 	public virtual void Main()
