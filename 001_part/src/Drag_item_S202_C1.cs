@@ -60,14 +60,14 @@ public class Drag_item_S202_C1 : MonoBehaviour
 
 	public bool CheckClickItem()
 	{
-		RaycastHit hit2 = new RaycastHit();
+		RaycastHit hit = new RaycastHit();
 			
-		Ray ray2 = cam.ScreenPointToRay(Input.mousePosition) ;
+		Ray ray = cam.ScreenPointToRay(Input.mousePosition) ;
         	
-		if ( Physics.Raycast( ray2, out hit2, 20 ) )
+		if ( Physics.Raycast( ray, out hit, 20 ) )
 		{
 			if(Time.timeScale == 0)	return false;
-			if(target == hit2.transform.gameObject)	return true;
+			if(target == hit.transform.gameObject)	return true;
 		}
 		
 		return false;
