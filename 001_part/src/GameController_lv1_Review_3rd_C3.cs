@@ -30,10 +30,10 @@ public class GameController_lv1_Review_3rd_C3 : MonoBehaviour
     /// </summary>
     public virtual void CreateMap()
     {
-        bool flag = true;
+        bool creating = true;
         int selectNumber = 0;
         GameObject clone = null;
-        while( flag )
+        while( creating )
         {
             selectNumber = Random.Range(0,mapObject.Length); 
             clone = Instantiate(mapObject[selectNumber]) as GameObject;
@@ -53,7 +53,7 @@ public class GameController_lv1_Review_3rd_C3 : MonoBehaviour
                     break;
                 case 5:
                     clone.transform.position = mapInstance[createMapCounter-1].transform.gameObject.GetComponent< Map_lv1_Review_3rd_C3 >().GetEndPoint();
-                    flag = false;
+                    creating = false;
                     break;
             }
         }
