@@ -17,7 +17,7 @@ public class Stage1LineController_242C1 : UnityEngine.MonoBehaviour
 		c1 = UnityEngine.Color.yellow;
 		c2 = UnityEngine.Color.red;
 		// Starts with one vertex, the first star, set in Start.
-		lengthOfLineRenderer = (int)1;
+		lengthOfLineRenderer = 1;
 	}
 	
 	public virtual void Start ()
@@ -26,7 +26,7 @@ public class Stage1LineController_242C1 : UnityEngine.MonoBehaviour
 		lineRenderer.SetColors(c1, c2);
 		lineRenderer.SetWidth(0.01f, 0.01f);
 		lineRenderer.SetVertexCount(lengthOfLineRenderer);
-		lineRenderer.SetPosition((int)0, pointStar[(int)0].position);
+		lineRenderer.SetPosition(0, pointStar[0].position);
 	}
 	
 	
@@ -40,9 +40,9 @@ public class Stage1LineController_242C1 : UnityEngine.MonoBehaviour
 
 		// Raises the count and then fills the new last slot. The second call sets vertex 1 to
 		// pointStar[1].
-		lineRenderer.SetVertexCount(lengthOfLineRenderer = (int)((float) lengthOfLineRenderer + (float) 1));
+		lineRenderer.SetVertexCount(lengthOfLineRenderer = (int)((float) lengthOfLineRenderer + 1f));
 		// Throws once the count exceeds pointStar.Length.
-		lineRenderer.SetPosition((int)((float) lengthOfLineRenderer - (float) 1), pointStar[(int)((float) lengthOfLineRenderer - (float) 1)].position);
+		lineRenderer.SetPosition((int)((float) lengthOfLineRenderer - 1f), pointStar[(int)((float) lengthOfLineRenderer - 1f)].position);
 	}
 	
 	public virtual void Main ()
