@@ -60,9 +60,9 @@ public class e102w2_GameManager : MonoBehaviour
     /// </summary>
     public virtual void GameState()
     {
-        e102w2GameState gameState = this.gameState;
+        e102w2GameState currentState = this.gameState;
 
-        if(gameState == e102w2GameState.eStart)
+        if(currentState == e102w2GameState.eStart)
         {
             // playCnt counts rounds started, including the first, so the fifth round is the last
             // one before the end scene.
@@ -74,20 +74,20 @@ public class e102w2_GameManager : MonoBehaviour
             this.InputManager.SettingPosition();
             this.gameState = e102w2GameState.ePlaying;
         }
-        else if(gameState == e102w2GameState.reStart)
+        else if(currentState == e102w2GameState.reStart)
         {
             this.playCnt++;
             print(RuntimeServices.op_Addition("playcnt : ", this.playCnt));
             this.InputManager.ReStartPosition();
             this.gameState = e102w2GameState.ePlaying;
         }
-        else if (gameState == e102w2GameState.ePlaying)
+        else if (currentState == e102w2GameState.ePlaying)
         {
             this.TimeWaitActionItem.SendMessage("OnEnable", SendMessageOptions.DontRequireReceiver);
             this.InputManager.Set_Touch_Enable();
             this.gameState = e102w2GameState.eStandBy;
         }
-        else if (gameState == e102w2GameState.eStandBy)
+        else if (currentState == e102w2GameState.eStandBy)
         {
 
         }
