@@ -210,9 +210,9 @@ public class DragFruitGameCon_e_lv1_Review_2nd_C3 : MonoBehaviour {
 
 				if(successCnt == fruits.Length) {
 					for(int i = 0; i < touchedFruits.Count; i++) {
-						GameObject obj = (GameObject) touchedFruits[i];
-						obj.SendMessage("TwinkleStart", SendMessageOptions.DontRequireReceiver);
-						obj.collider.enabled = true;
+						GameObject fruit = (GameObject) touchedFruits[i];
+						fruit.SendMessage("TwinkleStart", SendMessageOptions.DontRequireReceiver);
+						fruit.collider.enabled = true;
 					}
 					
 					drawingCompleteEffs[playCnt].SetActive(true);
