@@ -118,16 +118,16 @@ public class EP211_C1_Fruit : MonoBehaviour {
 			nStateIndex++;
 			FruitStateObjs[nStateIndex].SetActive(true);
 			
-			GameObject obj;
+			GameObject effect;
 			// The final step spawns the success effect instead of the crash effect.
 			if(nStateIndex < FruitStateObjs.Length - 1){
-				obj = Instantiate(Eff_Crash) as GameObject;
+				effect = Instantiate(Eff_Crash) as GameObject;
 			}else{
-				obj = Instantiate(Eff_Success) as GameObject;
+				effect = Instantiate(Eff_Success) as GameObject;
 			}
 			
-			obj.transform.position = FruitObj.transform.position;
-			obj.SetActive(true);
+			effect.transform.position = FruitObj.transform.position;
+			effect.SetActive(true);
 		}
 
 			// Re-enables the collider after a delay, so one touch cannot crush several states at
