@@ -197,9 +197,9 @@ public class GameController_133_c3_2 : MonoBehaviour {
 	{
 		// Only cutEff[0] or cutEff[1] is used (upper bound excluded), so the array needs at least
 		// two entries.
-		int num = Random.Range(0,2);
-		GameObject _eff = Instantiate(cutEff[num]) as GameObject;
-		_eff.transform.parent = cutEff[num].transform.parent;
+		int effIndex = Random.Range(0,2);
+		GameObject _eff = Instantiate(cutEff[effIndex]) as GameObject;
+		_eff.transform.parent = cutEff[effIndex].transform.parent;
 		_eff.SetActive(true);
 		_eff.transform.position = hitPos;
 	}
