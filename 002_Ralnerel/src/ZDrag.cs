@@ -247,8 +247,8 @@ public class ZDrag : MonoBehaviour {
 					{
 						// Wrong pen: the sheep tweens back to its shuffled spawn slot and its
 						// collider returns through touchTargetColEnAble.
-						string num = curTarget.transform.name.Split('_')[2];
-						int index = int.Parse(num);
+						string indexText = curTarget.transform.name.Split('_')[2];
+						int index = int.Parse(indexText);
 
 						int tarPosIndex = sheepindex[index];
 						curTarget.collider.enabled = false; 
@@ -279,8 +279,8 @@ public class ZDrag : MonoBehaviour {
 					}
 				}
 				else {
-					string num = curTarget.transform.name.Split('_')[2];
-					int index = int.Parse(num);
+					string indexText = curTarget.transform.name.Split('_')[2];
+					int index = int.Parse(indexText);
 					
 					int tarPosIndex = sheepindex[index];
 					curTarget.collider.enabled = false; 
