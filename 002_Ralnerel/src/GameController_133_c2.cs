@@ -623,11 +623,11 @@ public class GameController_133_c2 : MonoBehaviour {
 		wrongGameObject_2[tempState] = item;
 	}
 
-	void JaguarTurn(int num){
+	void JaguarTurn(int side){
 
 		if(!isGame2end)
 		{//1
-			if(num == 0)
+			if(side == 0)
 			{
 				Vector3 angle = new Vector3(0, -90, 0);
 				ITweenRotate(jaguar, angle, jaguarTurnTime, 0.0f);
@@ -654,7 +654,7 @@ public class GameController_133_c2 : MonoBehaviour {
 		}
 		else
 		{//2
-			if(num == 0)
+			if(side == 0)
 			{
 				Vector3 angle = new Vector3(0, -90, 0);
 				ITweenRotate(jaguar, angle, jaguarTurnTime, 0.0f);
