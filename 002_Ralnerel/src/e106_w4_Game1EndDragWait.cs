@@ -33,20 +33,20 @@ public class e106_w4_Game1EndDragWait : MonoBehaviour {
             
              if(Physics.Raycast(ray, out hitObj, 100f))
              {
-                 GameObject obj = hitObj.transform.gameObject;
+                 GameObject hitTarget = hitObj.transform.gameObject;
                 
-                 Debug.Log("hitObj.name hitObj.name ::" + obj.name);
+                 Debug.Log("hitObj.name hitObj.name ::" + hitTarget.name);
                  
                  for( int i =0; i< toucObject.Length;i++)
                  {
                     // Only a press on toucObject[0] starts a drag. The loop repeats the same check
                     // once per element, so the sound may play several times on one press.
-                    if ( obj.name == toucObject[0].name )
+                    if ( hitTarget.name == toucObject[0].name )
                     {
 
                         AudioSource.PlayClipAtPoint(touchSoundClip,Vector3.zero);
                         isTouchMove = true;
-                        Debug.Log("success success success ::" + obj.name );
+                        Debug.Log("success success success ::" + hitTarget.name );
                     }
                  }
 
@@ -62,13 +62,13 @@ public class e106_w4_Game1EndDragWait : MonoBehaviour {
             
             if(Physics.Raycast(ray, out hitObj, 100f))
             {
-                GameObject obj = hitObj.transform.gameObject;
+                GameObject hitTarget = hitObj.transform.gameObject;
                 
-                Debug.Log("hitObj.name hitObj.name ::" + obj.name);
+                Debug.Log("hitObj.name hitObj.name ::" + hitTarget.name);
                 
                 for( int i =0; i< toucObject.Length;i++)
                 {
-                    if ( obj.name == toucObject[i].name )
+                    if ( hitTarget.name == toucObject[i].name )
                     {
                         switch(i)
                         {
