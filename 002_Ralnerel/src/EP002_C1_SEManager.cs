@@ -19,9 +19,9 @@ public class EP002_C1_SEManager : MonoBehaviour {
 	/// </summary>
 	public void Play_CS_RainObjs(string strName){
 
-		foreach(GameObject obj in CS_RainObjs){
-			if(obj.name.Contains(strName)){
-				obj.SetActive(true);
+		foreach(GameObject rainObj in CS_RainObjs){
+			if(rainObj.name.Contains(strName)){
+				rainObj.SetActive(true);
 				break;
 			}
 		}
@@ -32,9 +32,9 @@ public class EP002_C1_SEManager : MonoBehaviour {
 
 		Debug.Log("Play_CS_Results");
 
-		foreach(GameObject obj in CS_Results){
-			if(obj.name.Contains(strName)){
-				obj.SetActive(true);
+		foreach(GameObject result in CS_Results){
+			if(result.name.Contains(strName)){
+				result.SetActive(true);
 				break;
 			}
 		}
