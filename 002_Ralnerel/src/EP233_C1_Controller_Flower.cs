@@ -287,8 +287,8 @@ public class EP233_C1_Controller_Flower : MonoBehaviour
 		if (GuideHand.activeSelf) {
 			GuideHand.SetActive (false);
 		}
-		foreach (GameObject obj in GuideHands) {
-			obj.SetActive(false);
+		foreach (GameObject hand in GuideHands) {
+			hand.SetActive(false);
 		}
 	}
 
