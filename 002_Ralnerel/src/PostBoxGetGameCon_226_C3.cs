@@ -174,11 +174,11 @@ public class PostBoxGetGameCon_226_C3 : MonoBehaviour {
 	}
 	
 	void StopWaitScene () {
-		foreach(GameObject obj in waitScenes) {
-			if(obj.activeSelf) {
-				obj.SendMessage("EndCutscene", SendMessageOptions.DontRequireReceiver);
+		foreach(GameObject scene in waitScenes) {
+			if(scene.activeSelf) {
+				scene.SendMessage("EndCutscene", SendMessageOptions.DontRequireReceiver);
 				// Assumes every active wait scene has a CutsceneMgr with actors that have audio.
-				foreach(CutsceneStep step in obj.GetComponent<CutsceneMgr>().steps) {
+				foreach(CutsceneStep step in scene.GetComponent<CutsceneMgr>().steps) {
 					step.actor.audio.Stop();
 				}
 				break;
