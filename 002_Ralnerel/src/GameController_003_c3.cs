@@ -501,10 +501,10 @@ public class GameController_003_c3 : MonoBehaviour {
 
 	void ShowSwiperFx()
 	{
-		var obj = Instantiate(swiperTouchEff) as GameObject;
-		obj.transform.parent = swiperTouchEff.transform.parent;
-		obj.SetActive(true);
-		obj.transform.position = swiperTouchEff.transform.position;
+		var touchEff = Instantiate(swiperTouchEff) as GameObject;
+		touchEff.transform.parent = swiperTouchEff.transform.parent;
+		touchEff.SetActive(true);
+		touchEff.transform.position = swiperTouchEff.transform.position;
 
 	}
 
