@@ -424,10 +424,10 @@ public class DragFruitGameCon_e_lv1_Review_2nd_C3 : MonoBehaviour {
 		}
 
 		else {
-			int temp = currentPathIndexes[0];
+			int firstIndex = currentPathIndexes[0];
 
 			for(int i = 0; i < playCnt + 1; i++) {
-				currentPathIndexes[i] = currentPathIndexes[playCnt + 1] - temp + currentPathIndexes[i] - 1;
+				currentPathIndexes[i] = currentPathIndexes[playCnt + 1] - firstIndex + currentPathIndexes[i] - 1;
 
 				// In this branch the length is current - last; if the two are equal the array is
 				// empty and movePath[0] would throw in the path branch.
