@@ -68,12 +68,12 @@ public class e207w3_CloudCreator : MonoBehaviour {
 		// about half of frames.
 		if(curCreateCount <= minCreateCount || Random.Range(0, 2) == 1)
 		{
-			GameObject temp = Instantiate(cloud, Vector3.zero, Quaternion.identity) as GameObject;
-			temp.transform.position = GetRandomPosition();
-			temp.SetActive(true);
+			GameObject newCloud = Instantiate(cloud, Vector3.zero, Quaternion.identity) as GameObject;
+			newCloud.transform.position = GetRandomPosition();
+			newCloud.SetActive(true);
 			// The list holds the child that carries the collider, so a tapped hit object matches
 			// the entry removed on tap.
-			cloudList.Add(temp.transform.FindChild("christmas_cloud").gameObject);
+			cloudList.Add(newCloud.transform.FindChild("christmas_cloud").gameObject);
 			curCreateCount++;
 		}
 	}
