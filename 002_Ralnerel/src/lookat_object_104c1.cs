@@ -11,10 +11,10 @@ public class lookat_object_104c1 : MonoBehaviour
 	{
 		yield return new WaitForSeconds(delayTime);
 		
-		Vector3 temp = lookatPosition.transform.position;
+		Vector3 lookPos = lookatPosition.transform.position;
 		// Keeps the target's own height so it turns only around the vertical axis and doesn't
 		// tilt.
-		temp.y = target.transform.position.y;
-		target.transform.LookAt(temp);
+		lookPos.y = target.transform.position.y;
+		target.transform.LookAt(lookPos);
 	}
 }
