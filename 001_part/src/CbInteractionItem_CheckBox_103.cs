@@ -107,8 +107,8 @@ public class CbInteractionItem_CheckBox_103 : MonoBehaviour
 		
 		// Removes the oldest entry first, so particles added in order are destroyed in the same
 		// order.
-		GameObject temp = particleResources.Shift() as GameObject; 
-		Destroy(temp);
+		GameObject oldest = particleResources.Shift() as GameObject; 
+		Destroy(oldest);
 		yield return null;
 	}		
 	
