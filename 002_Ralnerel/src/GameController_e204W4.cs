@@ -428,7 +428,7 @@ public class GameController_e204W4 : myTouchController {
 			iTween.Stop(CurTouchTarget);
 			CurTouchTarget.transform.localScale = new Vector3(0.8f,0.8f,0.8f); 
 
-			GameObject temp = CurTouchTarget;
+			GameObject returningTarget = CurTouchTarget;
 			int uiIndex = ConvertNameToIndex(CurTouchTarget.name.Split('_')[3]);
 			
 			// 원래 자리로 돌아감
@@ -439,7 +439,7 @@ public class GameController_e204W4 : myTouchController {
 			                                          "easeType",iTween.EaseType.linear,
 			                                          "oncomplete","returnEndAction",
 			                                          "oncompletetarget",this.gameObject,
-			                                          "oncompleteParams",temp));
+			                                          "oncompleteParams",returningTarget));
 		}
 	}
 
