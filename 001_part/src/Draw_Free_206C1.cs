@@ -52,30 +52,30 @@ public class Draw_Free_206C1 : MonoBehaviour
 
 	public virtual void GameState()
 	{
-		e206C1FreeDrawGameSTATE i = gameSTATE;
+		e206C1FreeDrawGameSTATE state = gameSTATE;
 		// eNothing is an idle state. Only outside calls such as Set_eTouchListner or Set_eEnd move
 		// the game on from here.
-		if (i == e206C1FreeDrawGameSTATE.eNothing)
+		if (state == e206C1FreeDrawGameSTATE.eNothing)
 		{
 			return;
 		}
-		if (i == e206C1FreeDrawGameSTATE.eSetup)
+		if (state == e206C1FreeDrawGameSTATE.eSetup)
 		{
 			Setup_LineRenderer();
 			gameSTATE = e206C1FreeDrawGameSTATE.eIntro;
 		}
-		else if (i == e206C1FreeDrawGameSTATE.eIntro)
+		else if (state == e206C1FreeDrawGameSTATE.eIntro)
 		{
 			// Intro runs for one frame and then goes idle. The dialog is expected to call
 			// Set_eTouchListner to enable dragging.
 			dialog_Start.SetActive(true);
 			gameSTATE = e206C1FreeDrawGameSTATE.eNothing;
 		}
-		else if (i == e206C1FreeDrawGameSTATE.eTouchListner)
+		else if (state == e206C1FreeDrawGameSTATE.eTouchListner)
 		{
 			TouchListener();
 		}
-		else if (i == e206C1FreeDrawGameSTATE.eEnd)
+		else if (state == e206C1FreeDrawGameSTATE.eEnd)
 		{
 			Ending ();
 			gameSTATE = e206C1FreeDrawGameSTATE.eNothing;
@@ -126,8 +126,8 @@ public class Draw_Free_206C1 : MonoBehaviour
 		
 		if (target && onMouseDrag)
 		{
-			Vector3 _v3 = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, targetScreenPos.z);
-			Vector3 _targetPos = targetCamera.ScreenToWorldPoint (_v3)+  targetOffset;
+			Vector3 _screenPos = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, targetScreenPos.z);
+			Vector3 _targetPos = targetCamera.ScreenToWorldPoint (_screenPos)+  targetOffset;
 			target.position = _targetPos;
 		}
 	}
@@ -144,14 +144,14 @@ public class Draw_Free_206C1 : MonoBehaviour
 
 	public virtual bool isEnding()
 	{
-		bool _flag = true;
+		bool _allSelected = true;
 		
 		foreach(GameObject _star in star)
 		{
 			if (_star.GetComponent<star_zoom_206C1>().Get_Seleted() == false)
-				_flag = false;
+				_allSelected = false;
 		}
-		return _flag;
+		return _allSelected;
 	}
 
 	public virtual void Setup_LineRenderer()
