@@ -51,8 +51,8 @@ public class GameController_227C3 : MonoBehaviour
 			if (Physics.Raycast((Ray) ray, out hit, 100f))
 			{
 				hitGameObject = hit.transform.gameObject;
-				string a = (string) hitGameObject.name;
-				if (a == "LeftButton")
+				string hitName = hitGameObject.name;
+				if (hitName == "LeftButton")
 				{
 					// Lanes are clamped to 0 to 2; the button still flashes when the move is
 					// refused.
@@ -63,7 +63,7 @@ public class GameController_227C3 : MonoBehaviour
 					}
 					hitGameObject.GetComponent<UiButton_227C3>().OpaqueButton();
 				}
-				else if (a == "RightButton")
+				else if (hitName == "RightButton")
 				{
 					if (enableTouchInput == true && nowPosition < 2)
 					{
@@ -77,27 +77,27 @@ public class GameController_227C3 : MonoBehaviour
 	}
 	public virtual void  MovePosition(int targetPos)
 	{
-		float a = 0;
+		float tilt = 0;
 		// Input stays off until the move tween finishes and CompleteMove turns it back on.
 		DisableTouchInput();
 		if (oldPosition > targetPos)
 		{
 			// Tilts the carpet toward the direction of travel for half the move, then levels it
 			// over the other half.
-			a = 0.15f;
+			tilt = 0.15f;
 		}
 		else if (oldPosition < targetPos)
 		{
-			a = -0.15f;
+			tilt = -0.15f;
 		}
 		else
 		{
-			a = 0;
+			tilt = 0;
 		}
 		oldPosition = targetPos;
-		iTween.RotateBy(pritevioCarpet.gameObject, iTween.Hash("z", a, "easeType", iTween.EaseType.linear, "delay", 0f, "time", timeSpeed * 0.5f));
+		iTween.RotateBy(pritevioCarpet.gameObject, iTween.Hash("z", tilt, "easeType", iTween.EaseType.linear, "delay", 0f, "time", timeSpeed * 0.5f));
 		iTween.RotateTo(pritevioCarpet.gameObject, iTween.Hash("z", 0, "easeType", iTween.EaseType.linear, "delay", timeSpeed * 0.5f, "time", timeSpeed * 0.5f));
-		iTween.MoveTo(pritevioCarpet.gameObject, iTween.Hash("position", (object) pritevioPosition[targetPos].position, "easeType", "easeOutQuad", "time", timeSpeed, "oncomplete", "CompleteMove", "oncompletetarget", (transform as Transform).gameObject));
+		iTween.MoveTo(pritevioCarpet.gameObject, iTween.Hash("position", pritevioPosition[targetPos].position, "easeType", "easeOutQuad", "time", timeSpeed, "oncomplete", "CompleteMove", "oncompletetarget", transform.gameObject));
 	}
 	public virtual void  CompleteMove()
 	{
@@ -105,12 +105,12 @@ public class GameController_227C3 : MonoBehaviour
 	}
 	public virtual void  CreateDragonFoot()
 	{
-		int a;
-		int b;
-		int c;
-		GameObject f;
-		GameObject g;
-		int i;
+		int lane;
+		int firstLane;
+		int secondLane;
+		GameObject firstFoot;
+		GameObject secondFoot;
+		int currentLane;
 		// The count increments before the test, so with completeCount 20 twenty rounds spawn and
 		// the twenty-first call ends the scene.
 		if ((createFootCount += 1) > completeCount)
@@ -119,50 +119,50 @@ public class GameController_227C3 : MonoBehaviour
 		}
 		else
 		{
-			a = 0;
-			b = -1;
-			c = -1;
-			f = null;
-			g = null;
+			lane = 0;
+			firstLane = -1;
+			secondLane = -1;
+			firstFoot = null;
+			secondFoot = null;
 			isSuccess = true;
-			i = nowPosition;
+			currentLane = nowPosition;
 			// The open lane is always the current lane or next to it: from lane 0 it is 0 or 1,
 			// from 1 any lane, from 2 it is 1 or 2.
-			if (i == 0)
+			if (currentLane == 0)
 			{
 				blankSpace = Random.Range(0, 2);
 			}
-			else if (i == 1)
+			else if (currentLane == 1)
 			{
 				blankSpace = Random.Range(0, 3);
 			}
-			else if (i == 2)
+			else if (currentLane == 2)
 			{
 				blankSpace = Random.Range(1, 3);
 			}
-			a = 0;
-			// Fills b and c with the two lanes other than blankSpace, in ascending order; both are
-			// always set.
-			for (; a < 3; a++)
+			lane = 0;
+			// Fills firstLane and secondLane with the two lanes other than blankSpace, in ascending
+			// order; both are always set.
+			for (; lane < 3; lane++)
 			{
-				if (a != blankSpace)
+				if (lane != blankSpace)
 				{
-					if (b < 0)
+					if (firstLane < 0)
 					{
-						b = a;
+						firstLane = lane;
 					}
 					else
 					{
-						c = a;
+						secondLane = lane;
 					}
 				}
 			}
-			f = (GameObject) Instantiate(dragonFoot[b], new Vector3(dragonFoot[b].transform.position.x, dragonFoot[b].transform.position.y, dragonFoot[b].transform.position.z), Quaternion.Euler(new Vector3(0, 0, 0)));
-			f.SetActive(true);
-			f.gameObject.SendMessage("StartAction");
-			g = (GameObject) Instantiate(dragonFoot[c], new Vector3(dragonFoot[c].transform.position.x, dragonFoot[c].transform.position.y, dragonFoot[c].transform.position.z), Quaternion.Euler(new Vector3(0, 0, 0)));
-			g.SetActive(true);
-			g.gameObject.SendMessage("StartAction");
+			firstFoot = (GameObject) Instantiate(dragonFoot[firstLane], new Vector3(dragonFoot[firstLane].transform.position.x, dragonFoot[firstLane].transform.position.y, dragonFoot[firstLane].transform.position.z), Quaternion.Euler(new Vector3(0, 0, 0)));
+			firstFoot.SetActive(true);
+			firstFoot.gameObject.SendMessage("StartAction");
+			secondFoot = (GameObject) Instantiate(dragonFoot[secondLane], new Vector3(dragonFoot[secondLane].transform.position.x, dragonFoot[secondLane].transform.position.y, dragonFoot[secondLane].transform.position.z), Quaternion.Euler(new Vector3(0, 0, 0)));
+			secondFoot.SetActive(true);
+			secondFoot.gameObject.SendMessage("StartAction");
 			// Reschedules itself, so rounds repeat every footCreateTime seconds until End or
 			// StopCreateDragonFoot.
 			Invoke("CreateDragonFoot", footCreateTime);
