@@ -35,13 +35,13 @@ public class GameController_227C3G2 : MonoBehaviour
 			if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit, 100f))
 			{
 				hitGameObj = hit.transform.gameObject;
-				string a = (string) hitGameObj.name;
-				if (a == "failZoon")
+				string hitName = hitGameObj.name;
+				if (hitName == "failZoon")
 				{
 					waitMessage.WaitingRestart();
 					soundFail.SetActive(true);
 				}
-				else if (a == "magic_banana_rock01" || a == "magic_banana_rock02" || a == "magic_banana_rock03" || a == "magic_banana_rock04")
+				else if (hitName == "magic_banana_rock01" || hitName == "magic_banana_rock02" || hitName == "magic_banana_rock03" || hitName == "magic_banana_rock04")
 				{
 					CreateHand(Input.mousePosition);
 					hitGameObj.GetComponent<BananaRock_227C3G2>().SetMouseDown();
@@ -62,11 +62,11 @@ public class GameController_227C3G2 : MonoBehaviour
 			target.x = target.x + Random.Range(60, 100);
 		}
 		target.y = target.y + Random.Range(-60, 60);
-		Vector3 a = UICamera.ScreenToWorldPoint(target);
-		GameObject b = (GameObject) Instantiate(pritevioHand, new Vector3(a.x, a.y, 1), Quaternion.Euler(new Vector3(0, 0, 0)));
-		b.SetActive(true);
+		Vector3 handPos = UICamera.ScreenToWorldPoint(target);
+		GameObject hand = (GameObject) Instantiate(pritevioHand, new Vector3(handPos.x, handPos.y, 1), Quaternion.Euler(new Vector3(0, 0, 0)));
+		hand.SetActive(true);
 		// Each hand shows for 0.4 seconds.
-		Destroy(b, 0.4f);
+		Destroy(hand, 0.4f);
 	}
 	public virtual void  BreakSuccess()
 	{
