@@ -110,7 +110,7 @@ public class GameController_e104_w3_1 : MonoBehaviour {
 					isActiveStart = true;
 					// Maps Success0N to End0N: Success01 is 1, so 7 + 1 - 1 = 8, which is End01.
 					// Depends on the enum order.
-					ActiveDialog ((SCENE_TYPE)(7 + (int)sceneType-1));
+					ActiveDialog ((SCENE_TYPE)((int)SCENE_TYPE.End01 + (int)sceneType-1));
 				}
 				else{
 					// While a success dialog plays, the idle timer is held at zero so no shake
