@@ -203,7 +203,7 @@ public class GameController_e107_w1_game1 : MonoBehaviour
                             // Number i maps to Success01 + i (enum value 3 + i), so there can be
                             // at most six Numbers. Disabling its collider stops the same number
                             // from being picked twice.
-                            ActiveDialog((SCENE_TYPE)(3 + i));
+                            ActiveDialog((SCENE_TYPE)((int)SCENE_TYPE.Success01 + i));
                             break;
                         }
                     }
