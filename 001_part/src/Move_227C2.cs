@@ -21,21 +21,19 @@ public class Move_227C2 : MonoBehaviour
 	}
 	public virtual void  Start()
 	{
-		oldYpos = (transform as Transform).position.y;
+		oldYpos = transform.position.y;
 	}
 	public virtual void  Update()
 	{
 		if (moveSwitch)
 		{
-			float a = (transform as Transform).position.x - speed * Time.deltaTime;
-			Vector3 b = (transform as Transform).position;
-			float f;
-			b.x = f = a;
-			Vector3 g;
-			(transform as Transform).position = g = b;
-			if ((transform as Transform).position.x <= -2.5f)
+			float newX = transform.position.x - speed * Time.deltaTime;
+			Vector3 pos = transform.position;
+			pos.x = newX;
+			transform.position = pos;
+			if (transform.position.x <= -2.5f)
 			{
-				Destroy((transform as Transform).gameObject);
+				Destroy(transform.gameObject);
 			}
 		}
 		if (setUpDownAnimation)
@@ -53,18 +51,18 @@ public class Move_227C2 : MonoBehaviour
 	}
 	public virtual void  OnTriggerEnter(Collider other)
 	{
-		string a = other.gameObject.name.ToString();
-		if (a == "npc_carpet")
+		string otherName = other.gameObject.name.ToString();
+		if (otherName == "npc_carpet")
 		{
 			// The controller matches on this object's own name, and the collider is disabled so
 			// each obstacle reports only once.
-			GameController.ColliderFailAction((transform as Transform).gameObject.name.ToString());
-			(transform as Transform).gameObject.GetComponent<SphereCollider>().enabled = false;
+			GameController.ColliderFailAction(transform.gameObject.name.ToString());
+			transform.gameObject.GetComponent<SphereCollider>().enabled = false;
 		}
-		else if (a == "isSuccessCollider")
+		else if (otherName == "isSuccessCollider")
 		{
-			GameController.ColliderSuccessAction((transform as Transform).gameObject.name.ToString());
-			(transform as Transform).gameObject.GetComponent<SphereCollider>().enabled = false;
+			GameController.ColliderSuccessAction(transform.gameObject.name.ToString());
+			transform.gameObject.GetComponent<SphereCollider>().enabled = false;
 		}
 	}
 	/// <summary>
@@ -73,32 +71,28 @@ public class Move_227C2 : MonoBehaviour
 	/// </summary>
 	public virtual void  SetUpDownAnimation()
 	{
-		float a;
-		Vector3 b;
-		float c;
-		Vector3 f;
+		float loweredY;
+		Vector3 downPos;
+		float raisedY;
+		Vector3 upPos;
 		if (!upDirection)
 		{
-			a = (transform as Transform).position.y - aniSpeed * Time.deltaTime;
-			b = (transform as Transform).position;
-			float i;
-			b.y = i = a;
-			Vector3 l;
-			(transform as Transform).position = l = b;
-			if ((transform as Transform).position.y <= -1f)
+			loweredY = transform.position.y - aniSpeed * Time.deltaTime;
+			downPos = transform.position;
+			downPos.y = loweredY;
+			transform.position = downPos;
+			if (transform.position.y <= -1f)
 			{
 				upDirection = true;
 			}
 		}
 		else
 		{
-			c = (transform as Transform).position.y + aniSpeed * Time.deltaTime;
-			f = (transform as Transform).position;
-			float p;
-			f.y = p = c;
-			Vector3 r;
-			(transform as Transform).position = r = f;
-			if ((transform as Transform).position.y >= oldYpos)
+			raisedY = transform.position.y + aniSpeed * Time.deltaTime;
+			upPos = transform.position;
+			upPos.y = raisedY;
+			transform.position = upPos;
+			if (transform.position.y >= oldYpos)
 			{
 				upDirection = false;
 			}
