@@ -30,7 +30,7 @@ public class DragonFoot_227C3 : MonoBehaviour
 		shadow.SetActive(true);
 		// Landing is keyed to this tween's completion, so CompleteAction fires after timeSpeed
 		// seconds.
-		iTween.MoveBy((transform as Transform).gameObject, iTween.Hash("z", -6f, "easeType", "linear", "time", timeSpeed, "oncomplete", "CompleteAction", "oncompletetarget", (transform as Transform).gameObject));
+		iTween.MoveBy(transform.gameObject, iTween.Hash("z", -6f, "easeType", "linear", "time", timeSpeed, "oncomplete", "CompleteAction", "oncompletetarget", transform.gameObject));
 		iTween.MoveBy(foot.gameObject, iTween.Hash("z", -2.27f, "easeType", "easeInQuart", "time", timeSpeed));
 		iTween.FadeTo(shadow.gameObject, iTween.Hash("alpha", 0.8f, "time", timeSpeed));
 		iTween.ScaleTo(shadow.gameObject, iTween.Hash("scale", new Vector3(1.5f, 1.5f, 1.5f), "easeType", "linear", "time", timeSpeed));
@@ -44,7 +44,7 @@ public class DragonFoot_227C3 : MonoBehaviour
 		// Lets the controller show success dialogue if no foot hit the carpet during this round.
 		gameController.EndFootAction();
 		// Lifts the foot 3 units after 0.1 s and then destroys the whole foot object.
-		iTween.MoveBy(foot.gameObject, iTween.Hash("z", 3f, "easeType", "linear", "delay", 0.1f, "time", 0.3f, "oncomplete", "DestroyMySelf", "oncompletetarget", (transform as Transform).gameObject));
+		iTween.MoveBy(foot.gameObject, iTween.Hash("z", 3f, "easeType", "linear", "delay", 0.1f, "time", 0.3f, "oncomplete", "DestroyMySelf", "oncompletetarget", transform.gameObject));
 	}
 	public virtual void  ShakeCamera()
 	{
@@ -52,7 +52,7 @@ public class DragonFoot_227C3 : MonoBehaviour
 	}
 	public virtual void  DestroyMySelf()
 	{
-		Destroy((transform as Transform).gameObject);
+		Destroy(transform.gameObject);
 	}
 	public virtual void Main()
 	{
