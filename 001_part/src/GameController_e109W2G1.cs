@@ -52,11 +52,11 @@ public class GameController_e109W2G1 : MonoBehaviour
 	/// so three draws cannot win by themselves.
 	/// </summary>
 	public virtual void  CreateQuestion (){
-		bool t = true;
-		while(t){
+		bool retry = true;
+		while(retry){
 			questionManager.CreateQuestion();
 			SetSlotPosition();
-			if(CheckQuestion()) t = false;
+			if(CheckQuestion()) retry = false;
 		}
 		soundStartCard.SetActive(true);
 		Invoke("GotoBasePosition", 1);
@@ -67,29 +67,29 @@ public class GameController_e109W2G1 : MonoBehaviour
 	/// a full diagonal. Each loop stops after 100 tries and keeps its last layout.
 	/// </summary>
 	public virtual void  SetSlotPosition (){
-		bool t = true;
+		bool retry = true;
 		bool limit = true;
 		int safety = 0;
-		while(t){
+		while(retry){
 			userQuestionArray = Shuffle(_SLOTTOTALCOUNT);
 			SetIDAndPosition("user");
-			if(CheckPosition(1, "user") == limit && !CheckDiagonalPosition("user")) t = false;
+			if(CheckPosition(1, "user") == limit && !CheckDiagonalPosition("user")) retry = false;
 			safety += 1;
 			if(safety >= 100) {
-				t = false;
+				retry = false;
 				print("==============userQuestionArray==============");
 			}
 		}
 		
-		t = true;
+		retry = true;
 		safety = 0;
-		while(t){
+		while(retry){
 			roosterQuestionArray = Shuffle(_SLOTTOTALCOUNT);
 			SetIDAndPosition("rooster");
-			if(CheckPosition(0, "rooster") == limit && !CheckDiagonalPosition("rooster")) t = false;
+			if(CheckPosition(0, "rooster") == limit && !CheckDiagonalPosition("rooster")) retry = false;
 			safety += 1;
 			if(safety >= 100) {
-				t = false;
+				retry = false;
 				print("==============roosterQuestionArray==============");
 			}
 		}
