@@ -62,16 +62,16 @@ public class SlotManager_242C3 : MonoBehaviour {
 	}
 
 	public virtual void isCompleteNowFloor() {
-		bool t = true;
+		bool floorDone = true;
 		// The floor is done when none of its slots is still active.
 		foreach (Transform point in stageSlot[successFloorCount].Floor){
 			if(point.gameObject.activeSelf) {
-				t = false;
+				floorDone = false;
 				break;
 			}
 		}
 
-		if(t) NextFloor();
+		if(floorDone) NextFloor();
 	}
 
 	public virtual void NextFloor() {
