@@ -51,22 +51,22 @@ public class WaitingMessage2 : MonoBehaviour {
 
 	}
 	public virtual void WaitingStart() {
-		var b = true;
+		var shown = true;
 		Invoke("WaitingDialog", waitTime);
-		if(loopDialog != null && loopDialog.activeSelf == b) loopDialog.SetActive(false);
+		if(loopDialog != null && loopDialog.activeSelf == shown) loopDialog.SetActive(false);
 	}
 	
 	public virtual void WaitingRestart() {
-		var b = true;
+		var shown = true;
 		WaitingStop();
 		WaitingStart();
-		if(loopDialog != null && loopDialog.activeSelf == b) loopDialog.SetActive(false);
+		if(loopDialog != null && loopDialog.activeSelf == shown) loopDialog.SetActive(false);
 	}
 	
 	public virtual void WaitingStop() {
-		var b = true;
+		var shown = true;
 		if(IsInvoking("WaitingDialog")) CancelInvoke("WaitingDialog");
-		if(loopDialog != null && loopDialog.activeSelf == b) loopDialog.SetActive(false);
+		if(loopDialog != null && loopDialog.activeSelf == shown) loopDialog.SetActive(false);
 	}
 	
 	public virtual void WaitingDialog() {
