@@ -234,13 +234,13 @@ public class GameController_234C3 : MonoBehaviour {
 		
 		// While held, the ball wobbles on a random axis each frame.
 		if(isTouchReaction){
-			Vector3 r;
+			Vector3 wobbleAxis;
 			
-			r.x = Random.Range(-300,300);
-			r.y = Random.Range(-300,300);
-			r.z = Random.Range(-300,300);
+			wobbleAxis.x = Random.Range(-300,300);
+			wobbleAxis.y = Random.Range(-300,300);
+			wobbleAxis.z = Random.Range(-300,300);
 			
-			DummySnowBall.transform.Rotate( r 			, Time.deltaTime * 50 	, Space.Self );
+			DummySnowBall.transform.Rotate( wobbleAxis 			, Time.deltaTime * 50 	, Space.Self );
 		}
 		
 		// Spin and wobble above run in the tutorial too; everything below is live-game only.
@@ -275,12 +275,12 @@ public class GameController_234C3 : MonoBehaviour {
 		
 		// Tapping either snow pile rebuilds the ball there, only while no ball is ready.
 		if(Input.GetMouseButtonUp(0)){ //대상 스노우 볼 변경
-			GameObject t = GetTouchObject();
-			if(t!=null && !triggerKey){
+			GameObject touched = GetTouchObject();
+			if(touched!=null && !triggerKey){
 				
-				if(t.name.Equals("LeftSnow")){
+				if(touched.name.Equals("LeftSnow")){
 					Reload (0);
-				}else if(t.name.Equals("RightSnow")){
+				}else if(touched.name.Equals("RightSnow")){
 					Reload (1);
 				}
 				
@@ -297,9 +297,9 @@ public class GameController_234C3 : MonoBehaviour {
 		
 		if(Input.GetMouseButtonDown(0)){ //첫 터치 감지
 			target = null;
-			GameObject t = GetTouchObject();
+			GameObject touched = GetTouchObject();
 			// Grabbing the ball stops the spell countdown, so holding it is the safe state.
-			if(t!=null && t.name.Equals("Trigger")){
+			if(touched!=null && touched.name.Equals("Trigger")){
 				isTutorial = false;
 				StartCoroutine("draging");
 				isTouchReaction = true;
@@ -315,22 +315,22 @@ public class GameController_234C3 : MonoBehaviour {
 				Guide_Hand.SetActive(false);
 				Guide_Hand	= null;
 			}
-			t = null;
+			touched = null;
 			
 		}
 		
 		
 		
 		if(Input.GetMouseButtonUp(0)){
-			GameObject t = GetTouchObject();
+			GameObject touched = GetTouchObject();
 			
-			if(t!=null ){
+			if(touched!=null ){
 				
-				if(t.name.Equals("LeftSnow")){
+				if(touched.name.Equals("LeftSnow")){
 					TriggerOff();
 					timerStop();
 					Reload (0);
-				}else if(t.name.Equals("RightSnow")){
+				}else if(touched.name.Equals("RightSnow")){
 					TriggerOff();
 					timerStop();
 					Reload (1);
