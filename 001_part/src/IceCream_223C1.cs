@@ -86,9 +86,9 @@ public class IceCream_223C1 : MonoBehaviour
 				{
 					child = RuntimeServices.Coerce(child, typeof(Transform));
 				}
-				Transform transform = (Transform)child;
-				UnityEngine.Object.Destroy(transform.gameObject);
-				UnityRuntimeServices.Update(enumerator, transform);
+				Transform childTransform = (Transform)child;
+				UnityEngine.Object.Destroy(childTransform.gameObject);
+				UnityRuntimeServices.Update(enumerator, childTransform);
 			}
 		}
 		GameObject[] scoops1 = demo01;
