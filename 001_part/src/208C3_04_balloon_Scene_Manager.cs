@@ -170,11 +170,11 @@ public class s208C3_04_balloon_Scene_Manager : MonoBehaviour {
         if (nowSelectObject != null && onMouseDrag)
         {
 			Vector3 screenPos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, targetScreenPos.z);
-			Vector3 posZ = targetCamera.ScreenToWorldPoint(screenPos) + targetOffset;
-			nowSelectObject.gameObject.transform.position = posZ;
+			Vector3 dragPos = targetCamera.ScreenToWorldPoint(screenPos) + targetOffset;
+			nowSelectObject.gameObject.transform.position = dragPos;
 			
-			posZ.z = targetScreenPos.z;
-			nowSelectObject.gameObject.transform.position = posZ;
+			dragPos.z = targetScreenPos.z;
+			nowSelectObject.gameObject.transform.position = dragPos;
 
         }
     }
