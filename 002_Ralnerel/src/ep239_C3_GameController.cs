@@ -328,8 +328,8 @@ public class ep239_C3_GameController : MonoBehaviour
 				// keeps its depth while the finger moves.
 				objPlane = new Plane(Vector3.back, target.transform.position);
 				objPlane.Raycast(ray, out distance);
-				Vector3 s = ray.GetPoint(distance);
-				Vector3 pos = new Vector3(s.x, s.y, s.z);
+				Vector3 planePoint = ray.GetPoint(distance);
+				Vector3 pos = new Vector3(planePoint.x, planePoint.y, planePoint.z);
 				target.transform.position = pos;
 
 				SetCheckTimeNow();
@@ -425,9 +425,9 @@ public class ep239_C3_GameController : MonoBehaviour
 		// Only one effect instance lives at a time. The previous one is destroyed before the new
 		// one is made.
 		if (this.tempEff != null) Destroy(tempEff);
-		GameObject te = Instantiate(effStarStampSmall, effStarStampSmall.transform.position, effStarStampSmall.transform.rotation) as GameObject;
-		te.SetActive(true);
-		tempEff = te;
+		GameObject effect = Instantiate(effStarStampSmall, effStarStampSmall.transform.position, effStarStampSmall.transform.rotation) as GameObject;
+		effect.SetActive(true);
+		tempEff = effect;
 		successSe.SetActive(true);
 	}
 	/// <summary>
@@ -436,10 +436,10 @@ public class ep239_C3_GameController : MonoBehaviour
 	void CreatePaintColor()
 	{
 		if (this.tempEff != null) Destroy(tempEff);
-		GameObject te = Instantiate(effPaintColor[paintNum], effPaintColor[paintNum].transform.position, effPaintColor[paintNum].transform.rotation) as GameObject;
-		te.transform.localScale = paintScale.transform.localScale;
-		te.SetActive(true);
-		tempEff = te;
+		GameObject effect = Instantiate(effPaintColor[paintNum], effPaintColor[paintNum].transform.position, effPaintColor[paintNum].transform.rotation) as GameObject;
+		effect.transform.localScale = paintScale.transform.localScale;
+		effect.SetActive(true);
+		tempEff = effect;
 	}
 	/// <summary>
 	/// 色塗りした尾を複製して次のオブジェクトの子にするメソッド
@@ -448,10 +448,10 @@ public class ep239_C3_GameController : MonoBehaviour
 	{
 		// The painted tail is copied and the source hidden. The copy, parented under nextObj, is
 		// what later receives the motifs and is carried to the next scene.
-		GameObject te = Instantiate(objActorTail[selectNum], objActorTail[selectNum].transform.position, objActorTail[selectNum].transform.rotation) as GameObject;
+		GameObject tailCopy = Instantiate(objActorTail[selectNum], objActorTail[selectNum].transform.position, objActorTail[selectNum].transform.rotation) as GameObject;
 		objActorTail[selectNum].SetActive(false);
-		te.SetActive(true);
-		dontDestoryTail = te;
+		tailCopy.SetActive(true);
+		dontDestoryTail = tailCopy;
 		dontDestoryTail.transform.parent = nextObj.transform;
 	}
 	#region Action Setting Area
@@ -555,13 +555,13 @@ public class ep239_C3_GameController : MonoBehaviour
 
 		objPlane = new Plane(Vector3.back, objActorTail[selectNum].transform.position);
 		objPlane.Raycast(ray3D, out distance);
-		Vector3 s = ray3D.GetPoint(distance);
+		Vector3 planePoint = ray3D.GetPoint(distance);
 		// Pulled 0.05 toward the camera, for example z 0 becomes -0.05, so the motif sits in front
 		// of the tail surface.
-		Vector3 dieHit = new Vector3(s.x, s.y, s.z - 0.05f);
-		GameObject te = Instantiate(objActorMotif3D[motifNum], dieHit, motif3DObj.transform.rotation) as GameObject;
-		te.SetActive(true);
-		iTween.ScaleTo(te, iTween.Hash("scale", motif3DObj.transform.localScale, "time", 0.5f, "easetype", iTween.EaseType.linear));
+		Vector3 dieHit = new Vector3(planePoint.x, planePoint.y, planePoint.z - 0.05f);
+		GameObject motif = Instantiate(objActorMotif3D[motifNum], dieHit, motif3DObj.transform.rotation) as GameObject;
+		motif.SetActive(true);
+		iTween.ScaleTo(motif, iTween.Hash("scale", motif3DObj.transform.localScale, "time", 0.5f, "easetype", iTween.EaseType.linear));
 
 		motifCreateCount[motifNum]++;
 
@@ -578,7 +578,7 @@ public class ep239_C3_GameController : MonoBehaviour
 			uiMotifObj[motifNum].SetActive(true);
 			iTween.ScaleTo(uiMotifObj[motifNum], iTween.Hash("scale", motif2DObj.transform.localScale, "time", 0.5f, "easetype", iTween.EaseType.linear));
 		}
-		tempMotifTransform = te;
+		tempMotifTransform = motif;
 		motifDelaySuccessBool = true;
 		StopCoroutine("ActionCheck");
 		StartCoroutine("ActionCheck");
