@@ -221,17 +221,17 @@ public class GameController_e105_w2_game2 : MonoBehaviour {
 			Vector3 mousePos = Input.mousePosition;
 			// The depth keeps the fruit on its starting plane; kiwi and apple are pulled 0.1 and
 			// 0.03 towards the camera.
-			Vector3 hehe = cam.ScreenToWorldPoint(new Vector3(mousePos.x, mousePos.y, posFruits[selectIndex].z - cam.transform.position.z));
+			Vector3 dragPos = cam.ScreenToWorldPoint(new Vector3(mousePos.x, mousePos.y, posFruits[selectIndex].z - cam.transform.position.z));
 			switch(selectIndex)
 			{
 			case 0:
-				hehe.z -= 0.1f;
+				dragPos.z -= 0.1f;
 				break;
 			case 1:
-				hehe.z -= 0.03f;
+				dragPos.z -= 0.03f;
 				break;
 			}
-			fruits[selectIndex].transform.position = hehe;
+			fruits[selectIndex].transform.position = dragPos;
 			
 
 
