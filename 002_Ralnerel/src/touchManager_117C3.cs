@@ -241,10 +241,10 @@ public class touchManager_117C3 : MonoBehaviour {
 	}
 
 	void SuccessEff() {
-		Vector3 aa = hitObj.transform.position;
-		aa += new Vector3(0f, 0.5f, -0.8f);
+		Vector3 effPos = hitObj.transform.position;
+		effPos += new Vector3(0f, 0.5f, -0.8f);
 
-		clone = Instantiate(successEff, aa, Quaternion.Euler(270, 0, 0)) as GameObject;
+		clone = Instantiate(successEff, effPos, Quaternion.Euler(270, 0, 0)) as GameObject;
 
 		if(clone != null) {
 			clone.SetActive(true);
