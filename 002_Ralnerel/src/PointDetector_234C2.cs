@@ -160,9 +160,9 @@ public class PointDetector_234C2 : MonoBehaviour {
 		yield return new WaitForSeconds(0.2f);
 		
 		stopPoint.IceFairy.SetActive(true);
-		GameObject _temp = copyLineRender.gameObject as GameObject;
+		GameObject _lineObj = copyLineRender.gameObject;
 		// Fades the demo line over 2 s, then afterDestory destroys it.
-		iTween.ColorTo(_temp, iTween.Hash("a",0,"time",2,"easeType",iTween.EaseType.linear,"oncomplete","afterDestory","oncompletetarget",this.gameObject,"oncompleteparams",_temp));
+		iTween.ColorTo(_lineObj, iTween.Hash("a",0,"time",2,"easeType",iTween.EaseType.linear,"oncomplete","afterDestory","oncompletetarget",this.gameObject,"oncompleteparams",_lineObj));
 		Vector3 originPos = stopPoint.IceFairy.transform.position;
 		iTween.MoveTo(stopPoint.IceFairy,iTween.Hash(
 		"x",stopPoint.Pos_FairyOrigin.position.x,"time",1.5f,"easeType",iTween.EaseType.easeOutSine				));
@@ -316,8 +316,8 @@ public class PointDetector_234C2 : MonoBehaviour {
 			if(isSetLineRender)
 			{		
 				
-				GameObject _temp = copyLineRender.gameObject as GameObject;
-				iTween.ColorTo(_temp, iTween.Hash("a",0,"time",2,"easeType",iTween.EaseType.linear,"oncomplete","afterDestory","oncompletetarget",this.gameObject,"oncompleteparams",_temp));
+				GameObject _lineObj = copyLineRender.gameObject;
+				iTween.ColorTo(_lineObj, iTween.Hash("a",0,"time",2,"easeType",iTween.EaseType.linear,"oncomplete","afterDestory","oncompletetarget",this.gameObject,"oncompleteparams",_lineObj));
 				copyLineRender = null;				
 				isSetLineRender = false;
 				
@@ -415,8 +415,8 @@ public class PointDetector_234C2 : MonoBehaviour {
 		
 		if(copyLineRender != null)
 		{
-			GameObject _temp = copyLineRender.gameObject as GameObject;
-		iTween.ColorTo(_temp, iTween.Hash("a",0,"time",3,"easeType",iTween.EaseType.linear,"oncomplete","afterDestory","oncompletetarget",this.gameObject,"oncompleteparams",_temp));
+			GameObject _lineObj = copyLineRender.gameObject;
+		iTween.ColorTo(_lineObj, iTween.Hash("a",0,"time",3,"easeType",iTween.EaseType.linear,"oncomplete","afterDestory","oncompletetarget",this.gameObject,"oncompleteparams",_lineObj));
 		}
 		
 		Vector3 originPos = stopPoint.IceFairy.transform.position;
