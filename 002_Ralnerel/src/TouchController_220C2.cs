@@ -206,17 +206,17 @@ public class TouchController_220C2 : myTouchController {
 		rndId = Random.Range(0,3);
 		Dialog_Currect[rndId].SetActive(true);
 		
-		int tt = int.Parse(nestIndex);
-		NestController.GetEgg(tt);
+		int nestNumber = int.Parse(nestIndex);
+		NestController.GetEgg(nestNumber);
 		
-		StartCoroutine(delayAfterReturn(tt));
+		StartCoroutine(delayAfterReturn(nestNumber));
 	}
 	
 	//튜토리얼에 프로포즈 후에 호출되는 함수
 	void GetEggTutorialAction(string nestIndex)
 	{
-		int tt = int.Parse(nestIndex);
-		NestController.GetEggTurorial(tt);
+		int nestNumber = int.Parse(nestIndex);
+		NestController.GetEggTurorial(nestNumber);
 		StartCoroutine(delayAfterTutorialReturn());
 	}
 	
