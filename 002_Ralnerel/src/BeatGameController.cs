@@ -218,8 +218,8 @@ public class BeatGameController : myTouchController {
 		
 		// A sound plays when its object name, lowercased, equals the grade name.
 		foreach(AudioSource childObj in judementSounds) {
-			string par = childObj.gameObject.name;
-			if (effObjName.Equals(par.ToLower())) {
+			string soundName = childObj.gameObject.name;
+			if (effObjName.Equals(soundName.ToLower())) {
 				childObj.Play();
 			}
 		}
