@@ -110,18 +110,18 @@ public class Controller_ClickMove : MonoBehaviour
 								// The camera aims at a point one unit lower on z. For example, an
 								// object at z 5 gives 4.
 								temp_CamPos.transform.position = targetObject.transform.position;
-								float zz = temp_CamPos.transform.position.z - 1.0f;
+								float aimZ = temp_CamPos.transform.position.z - 1.0f;
 								Vector3 vPosZ = temp_CamPos.transform.position;
-								vPosZ.z = zz;
+								vPosZ.z = aimZ;
 								temp_CamPos.transform.position = vPosZ;
 								actionItem_MoveCam.SendMessage("SetTarget",temp_CamPos,SendMessageOptions.DontRequireReceiver);
 								
 							}else if(i==1)
 							{
 								temp_CamPos.transform.position = targetObject.transform.position;
-								float zz = temp_CamPos.transform.position.z - 1.0f;
+								float aimZ = temp_CamPos.transform.position.z - 1.0f;
 								Vector3 vPosZ = temp_CamPos.transform.position;
-								vPosZ.z = zz;
+								vPosZ.z = aimZ;
 								temp_CamPos.transform.position = vPosZ;
 								actionItem_MoveCam.SendMessage("SetTarget",temp_CamPos,SendMessageOptions.DontRequireReceiver);
 								
@@ -139,9 +139,9 @@ public class Controller_ClickMove : MonoBehaviour
 						{
 							
 							temp_CamPos.transform.position = targetObject.transform.position;
-							float zz = temp_CamPos.transform.position.z - 1.0f;
+							float aimZ = temp_CamPos.transform.position.z - 1.0f;
 							Vector3 vPosZ = temp_CamPos.transform.position;
-							vPosZ.z = zz;
+							vPosZ.z = aimZ;
 							temp_CamPos.transform.position = vPosZ;
 							actionItem_MoveCam.SendMessage("SetTarget",temp_CamPos,SendMessageOptions.DontRequireReceiver);
 							
