@@ -141,11 +141,11 @@ public class Question_lv1_Review_4th_C1 : MonoBehaviour
 	/// </summary>
 	public virtual void HiddinBadAnimalSlot()
 	{
-		GameObject ga = null;
+		GameObject animal = null;
 		for( int i = 0 ; i < topfullSlot.Length ; i++ )
 		{
-			ga = ((Slot_lv1_Review_4th_C1)topfullSlot[i].GetComponent(typeof(Slot_lv1_Review_4th_C1))).GetMyAnimal();
-			if( !((Animal_lv1_Review_4th_C1)ga.GetComponent(typeof(Animal_lv1_Review_4th_C1))).GetIsFindAnimal() ) ga.gameObject.SendMessage( "SetDefaultPosition", SendMessageOptions.DontRequireReceiver );
+			animal = ((Slot_lv1_Review_4th_C1)topfullSlot[i].GetComponent(typeof(Slot_lv1_Review_4th_C1))).GetMyAnimal();
+			if( !((Animal_lv1_Review_4th_C1)animal.GetComponent(typeof(Animal_lv1_Review_4th_C1))).GetIsFindAnimal() ) animal.gameObject.SendMessage( "SetDefaultPosition", SendMessageOptions.DontRequireReceiver );
 		}
 	}
 
