@@ -125,56 +125,56 @@ public class GameController_e109W2G1 : MonoBehaviour
 	/// </summary>
 	public virtual bool  CheckPosition ( int  limit , string  target   ){
 		int count = 0;
-		int count2 = 0;
+		int filledSlots = 0;
 		int i = 0;
 		int j = 0;
 		for(i = 0; i < checkArray.Length; i += 3){
-			count2 = 0;
+			filledSlots = 0;
 			for(j = i; j < i + 3; j ++){
 				switch(target.ToString()){
 					case "user":
-						if((userPosition[checkArray[j]].GetComponent(typeof(SlotPoint_e109W2G1)) as SlotPoint_e109W2G1).GetID() >= 0) count2 += 1;
+						if((userPosition[checkArray[j]].GetComponent(typeof(SlotPoint_e109W2G1)) as SlotPoint_e109W2G1).GetID() >= 0) filledSlots += 1;
 						break;
 					case "rooster":
-						if((roosterPosition[checkArray[j]].GetComponent(typeof(SlotPoint_e109W2G1)) as SlotPoint_e109W2G1).GetID() >= 0) count2 += 1;
+						if((roosterPosition[checkArray[j]].GetComponent(typeof(SlotPoint_e109W2G1)) as SlotPoint_e109W2G1).GetID() >= 0) filledSlots += 1;
 						break;
 				}
 			}
-			if(count2 >= 3) count += 1;
+			if(filledSlots >= 3) count += 1;
 		}
 		return (count != limit ? false : true);		
 	}
 	
 	public virtual bool  CheckDiagonalPosition ( string  target   ){
 		int count = 0;
-		int count2 = 0;
+		int filledSlots = 0;
 		int i = 0;
 		int j = 0;
 		for(i = 0; i < checkBadArray.Length; i += 3){
-			count2 = 0;
+			filledSlots = 0;
 			for(j = i; j < i + 3; j ++){
 				switch(target.ToString()){
 					case "user":
-						if((userPosition[checkBadArray[j]].GetComponent(typeof(SlotPoint_e109W2G1)) as SlotPoint_e109W2G1).GetID() >= 0) count2 += 1;
+						if((userPosition[checkBadArray[j]].GetComponent(typeof(SlotPoint_e109W2G1)) as SlotPoint_e109W2G1).GetID() >= 0) filledSlots += 1;
 						break;
 					case "rooster":
-						if((roosterPosition[checkBadArray[j]].GetComponent(typeof(SlotPoint_e109W2G1)) as SlotPoint_e109W2G1).GetID() >= 0) count2 += 1;
+						if((roosterPosition[checkBadArray[j]].GetComponent(typeof(SlotPoint_e109W2G1)) as SlotPoint_e109W2G1).GetID() >= 0) filledSlots += 1;
 						break;
 				}
 			}
-			if(count2 >= 3) count += 1;
+			if(filledSlots >= 3) count += 1;
 		}
 		return (count <= 0 ? false : true);		
 	}
 	
 	/// <summary>
-	/// count2 is the index of the line being checked, so line[count2] is the drawn line.
+	/// lineIndex is the index of the line being checked, so line[lineIndex] is the drawn line.
 	/// successStar takes the three stamped cards of the first completed line.
 	/// </summary>
 	public virtual bool  CheckSuccess (){
 		bool success = true;
 		int count = 0;
-		int count2 = 0;
+		int lineIndex = 0;
 		int i = 0;
 		int j = 0;
 		GameObject tempItem;
@@ -190,10 +190,10 @@ public class GameController_e109W2G1 : MonoBehaviour
 				if((tempItem.GetComponent(typeof(CellItem_e109W2G1)) as CellItem_e109W2G1).GetSuccessBoolean() == success) successStar[count ++] = tempItem;
 			}
 			if(count >= 3){
-				StartCoroutine(ActiveLine(count2));
+				StartCoroutine(ActiveLine(lineIndex));
 				return true;
 			}
-			count2 ++;
+			lineIndex ++;
 		}
 		return false;
 	}
@@ -317,18 +317,18 @@ public class GameController_e109W2G1 : MonoBehaviour
 	}
 	
 	public virtual int [] Shuffle ( int  size   ){
-		int[] a = new int[size];
+		int[] order = new int[size];
 		int rand;
-		int I;
-		int buff;
-		for(I = 0; I < size; I ++) a[I] = I;
-		for(I = 0; I < a.Length; I ++){
-			rand = Random.Range(0, I);
-			buff = a[rand];
-			a[rand] = a[I];
-			a[I] = buff;
+		int i;
+		int temp;
+		for(i = 0; i < size; i ++) order[i] = i;
+		for(i = 0; i < order.Length; i ++){
+			rand = Random.Range(0, i);
+			temp = order[rand];
+			order[rand] = order[i];
+			order[i] = temp;
 		}
-		return a;
+		return order;
 	}
 
 }
