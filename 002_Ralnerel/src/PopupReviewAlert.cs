@@ -32,8 +32,8 @@ public class PopupReviewAlert : PopupUIView
     public void OnClickRemove()
     {
     	ReportStaticManager.Instance.GetReportDataManager().RemoveBookMarkPlayerPrefs(cardView.GetReviewData());
-		ToastMessage t = (ToastMessage)PritevioPlatform.GetPopupManager().GetToastController().Show("Toast_Message", false);
-		t.ResetView("Toast_bookmark_delete");
+		ToastMessage toast = (ToastMessage)PritevioPlatform.GetPopupManager().GetToastController().Show("Toast_Message", false);
+		toast.ResetView("Toast_bookmark_delete");
     	ReportUIManager.instance.RefreshCurrentView();
     	CloseView();
     }
