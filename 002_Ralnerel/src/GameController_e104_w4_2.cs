@@ -259,8 +259,8 @@ public class GameController_e104_w4_2 : MonoBehaviour {
 			} else {
 				// Disabling the collider stops the same letter being picked again.
 				Letters[selectIndex].GetComponent<BoxCollider>().enabled = false;
-				GameObject goTemp = Instantiate(effectTouch, Letters[selectIndex].transform.position, effectTouch.transform.rotation) as GameObject;
-				goTemp.SetActive(true);
+				GameObject touchEff = Instantiate(effectTouch, Letters[selectIndex].transform.position, effectTouch.transform.rotation) as GameObject;
+				touchEff.SetActive(true);
 
 				StartCoroutine(MoveObject(1.0f));
 			}
@@ -389,8 +389,8 @@ public class GameController_e104_w4_2 : MonoBehaviour {
 					isInputUser2 = false;
 					effectTouchWait.SetActive(false);
 
-					GameObject goTemp = Instantiate(effectTouch2, Alphabet[selectIndex/2].transform.position, effectTouch2.transform.rotation) as GameObject;
-					goTemp.SetActive(true);
+					GameObject touchEff = Instantiate(effectTouch2, Alphabet[selectIndex/2].transform.position, effectTouch2.transform.rotation) as GameObject;
+					touchEff.SetActive(true);
 					
 					ActiveDialog((SCENE_TYPE)(SCENE_TYPE.Success01 + selectIndex/2));
 					
@@ -467,8 +467,8 @@ public class GameController_e104_w4_2 : MonoBehaviour {
 		// Parenting to the bag makes collected letters move with it at game end.
 		Letters[selectIndex].transform.parent = LetterBag.transform;
 		
-		GameObject goTemp = Instantiate(effectObjectClear, Letters[selectIndex].transform.position, effectObjectClear.transform.rotation) as GameObject;
-		goTemp.SetActive(true);
+		GameObject clearEff = Instantiate(effectObjectClear, Letters[selectIndex].transform.position, effectObjectClear.transform.rotation) as GameObject;
+		clearEff.SetActive(true);
 
 		sndObjectClear.Play();
 		SuccessCount++;
