@@ -265,9 +265,9 @@ public class e111w1_Game2_GameController : MonoBehaviour {
     {
         // The clone inherits the template's parent and position; the template object itself is
         // left as it is.
-        GameObject go = Instantiate(endEff) as GameObject;
-        go.transform.parent = endEff.transform.parent;
-        go.SetActive(true);
-        go.transform.position = endEff.transform.position;
+        GameObject endEffClone = Instantiate(endEff) as GameObject;
+        endEffClone.transform.parent = endEff.transform.parent;
+        endEffClone.SetActive(true);
+        endEffClone.transform.position = endEff.transform.position;
     }
 }
