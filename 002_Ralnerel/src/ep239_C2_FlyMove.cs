@@ -204,8 +204,8 @@ public class ep239_C2_FlyMove : MonoBehaviour {
 			Destroy(tempObjEff);
 		}
 		
-		GameObject tmpObj = Instantiate(biteFailEff, flyPathMove[Index].transform.position, biteFailEff.transform.rotation) as GameObject;
-		tempObjEff = tmpObj;
+		GameObject failEff = Instantiate(biteFailEff, flyPathMove[Index].transform.position, biteFailEff.transform.rotation) as GameObject;
+		tempObjEff = failEff;
 		tempObjEff.SetActive(true);
 		
 		biteCount = 0;
