@@ -158,13 +158,13 @@ public class DragFruitGameCon_e_lv1_Review_2nd_C3 : MonoBehaviour {
 						fruits[i].transform.localScale = fruitsOriginScale[playCnt];
 					}
 
-					GameObject tempObj = null;
+					GameObject touched = null;
 					
 					for(int i = 0; i < touchedFruits.Count; i++) {
-						tempObj = (GameObject) touchedFruits[i];
-						tempObj.collider.enabled = true;
+						touched = (GameObject) touchedFruits[i];
+						touched.collider.enabled = true;
 						
-						if(tempObj.tag == "CollisionBox") {
+						if(touched.tag == "CollisionBox") {
 							if(!failScene_Fruit.activeSelf) {
 								failScene_Fruit.SetActive(true);
 							}
@@ -232,13 +232,13 @@ public class DragFruitGameCon_e_lv1_Review_2nd_C3 : MonoBehaviour {
 				}
 
 				else {
-					GameObject tempObj = null;
+					GameObject touched = null;
 					
 					for(int i = 0; i < touchedFruits.Count; i++) {
-						tempObj = (GameObject) touchedFruits[i];
-						tempObj.collider.enabled = true;
+						touched = (GameObject) touchedFruits[i];
+						touched.collider.enabled = true;
 						
-						if(tempObj.tag == "CollisionBox") {
+						if(touched.tag == "CollisionBox") {
 							if(!failScene_Fruit.activeSelf) {
 								failScene_Fruit.SetActive(true);
 							}
@@ -252,13 +252,13 @@ public class DragFruitGameCon_e_lv1_Review_2nd_C3 : MonoBehaviour {
 			}
 
 			else {
-				GameObject tempObj = null;
+				GameObject touched = null;
 				
 				for(int i = 0; i < touchedFruits.Count; i++) {
-					tempObj = (GameObject) touchedFruits[i];
-					tempObj.collider.enabled = true;
+					touched = (GameObject) touchedFruits[i];
+					touched.collider.enabled = true;
 					
-					if(tempObj.tag == "CollisionBox") {
+					if(touched.tag == "CollisionBox") {
 						if(!failScene_Fruit.activeSelf) {
 							failScene_Fruit.SetActive(true);
 						}
