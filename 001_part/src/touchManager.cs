@@ -28,8 +28,7 @@ public class touchManager: MonoBehaviour {
 				// 레이캐스트로 타깃 오브젝트 판단
 				if(Time.timeScale == 0)
 					return null;
-				GameObject targetObject = rayhit.transform.gameObject;
-				return targetObject;
+				return rayhit.transform.gameObject;
 			}
 		}
 		return null;
