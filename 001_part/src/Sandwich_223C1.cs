@@ -71,38 +71,38 @@ public class Sandwich_223C1 : MonoBehaviour
 
 	public virtual void ReSetDemoSandwith()
 	{
-		bool flag = true;
-		GameObject[] array = demo01;
-		int length = array.Length;
+		bool active = true;
+		GameObject[] demos = demo01;
+		int length = demos.Length;
 		int i = default(int);
 		for (i = 0; i < length; i++)
 		{
-			GameObject gameObject = array[i];
-			if (gameObject.gameObject.activeSelf == flag)
+			GameObject demo = demos[i];
+			if (demo.gameObject.activeSelf == active)
 			{
-				gameObject.gameObject.SetActive(false);
+				demo.gameObject.SetActive(false);
 			}
 		}
-		GameObject[] array2 = demo02;
-		int length2 = array2.Length;
+		GameObject[] demos2 = demo02;
+		int length2 = demos2.Length;
 		int i2 = default(int);
 		for (i2 = 0; i2 < length2; i2++)
 		{
-			GameObject gameObject2 = array2[i2];
-			if (gameObject2.gameObject.activeSelf == flag)
+			GameObject demo2 = demos2[i2];
+			if (demo2.gameObject.activeSelf == active)
 			{
-				gameObject2.gameObject.SetActive(false);
+				demo2.gameObject.SetActive(false);
 			}
 		}
-		GameObject[] array3 = demo03;
-		int length3 = array3.Length;
+		GameObject[] demos3 = demo03;
+		int length3 = demos3.Length;
 		int i3 = default(int);
 		for (i3 = 0; i3 < length3; i3++)
 		{
-			GameObject gameObject3 = array3[i3];
-			if (gameObject3.gameObject.activeSelf == flag)
+			GameObject demo3 = demos3[i3];
+			if (demo3.gameObject.activeSelf == active)
 			{
-				gameObject3.gameObject.SetActive(false);
+				demo3.gameObject.SetActive(false);
 			}
 		}
 	}
@@ -112,29 +112,29 @@ public class Sandwich_223C1 : MonoBehaviour
 	/// </summary>
 	public virtual int[] Shuffle(int size)
 	{
-		int[] array = new int[size];
-		int num = default(int);
-		num = default(int);
-		int num2 = default(int);
-		num2 = default(int);
-		int num3 = default(int);
-		num3 = default(int);
-		num3 = 0;
-		while (num3 < size)
+		int[] order = new int[size];
+		int j = default(int);
+		j = default(int);
+		int temp = default(int);
+		temp = default(int);
+		int i = default(int);
+		i = default(int);
+		i = 0;
+		while (i < size)
 		{
-			array[num3] = num3;
-			num3++;
+			order[i] = i;
+			i++;
 		}
-		num3 = 0;
-		while (num3 < array.Length)
+		i = 0;
+		while (i < order.Length)
 		{
-			num = UnityEngine.Random.Range(0, num3 + 1);
-			num2 = array[num];
-			array[num] = array[num3];
-			array[num3] = num2;
-			num3++;
+			j = UnityEngine.Random.Range(0, i + 1);
+			temp = order[j];
+			order[j] = order[i];
+			order[i] = temp;
+			i++;
 		}
-		return array;
+		return order;
 	}
 
 	public virtual void Main()
