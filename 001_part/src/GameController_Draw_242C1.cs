@@ -38,14 +38,14 @@ public class GameController_Draw_242C1 : UnityEngine.MonoBehaviour
         
 		iTween.MoveTo(waterpaste.gameObject, iTween.Hash(new object[]{"position", drawPosition[0].gameObject.transform.position, "time", moveTime, "delay", 0, "easeType", iTween.EaseType.linear}));
 		iTween.MoveTo(waterpaste.gameObject, iTween.Hash(new object[]{"position", drawPosition[1].gameObject.transform.position, "time", moveTime, "delay", moveTime, "easeType", iTween.EaseType.linear}));
-		iTween.MoveTo(waterpaste.gameObject, iTween.Hash(new object[]{"position", drawPosition[2].gameObject.transform.position, "time", moveTime, "delay", moveTime * (float) 2, "easeType", iTween.EaseType.linear}));
-		iTween.MoveTo(waterpaste.gameObject, iTween.Hash(new object[]{"position", drawPosition[3].gameObject.transform.position, "time", moveTime, "delay", moveTime * (float) 3, "easeType", iTween.EaseType.linear}));
+		iTween.MoveTo(waterpaste.gameObject, iTween.Hash(new object[]{"position", drawPosition[2].gameObject.transform.position, "time", moveTime, "delay", moveTime * 2f, "easeType", iTween.EaseType.linear}));
+		iTween.MoveTo(waterpaste.gameObject, iTween.Hash(new object[]{"position", drawPosition[3].gameObject.transform.position, "time", moveTime, "delay", moveTime * 3f, "easeType", iTween.EaseType.linear}));
 		// The trail skips point 0 and starts from wherever it sits, so it should be placed at
 		// point 0 beforehand.
 		drawTrailEffect.SetActive(true);
 		iTween.MoveTo(drawTrailEffect.gameObject, iTween.Hash(new object[]{"position", drawPosition[1].gameObject.transform.position, "time", moveTime, "delay", moveTime, "easeType", iTween.EaseType.linear}));
-		iTween.MoveTo(drawTrailEffect.gameObject, iTween.Hash(new object[]{"position", drawPosition[2].gameObject.transform.position, "time", moveTime, "delay", moveTime * (float) 2, "easeType", iTween.EaseType.linear}));
-		iTween.MoveTo(drawTrailEffect.gameObject, iTween.Hash(new object[]{"position", drawPosition[3].gameObject.transform.position, "time", moveTime, "delay", moveTime * (float) 3, "easeType", iTween.EaseType.linear}));
+		iTween.MoveTo(drawTrailEffect.gameObject, iTween.Hash(new object[]{"position", drawPosition[2].gameObject.transform.position, "time", moveTime, "delay", moveTime * 2f, "easeType", iTween.EaseType.linear}));
+		iTween.MoveTo(drawTrailEffect.gameObject, iTween.Hash(new object[]{"position", drawPosition[3].gameObject.transform.position, "time", moveTime, "delay", moveTime * 3f, "easeType", iTween.EaseType.linear}));
         
 	}
 	
