@@ -77,7 +77,7 @@ public class GameController_lv1_Review_4th_C1 : MonoBehaviour
 				{
 					// The bat reuses the parrot sound and switches it off after 1 second.
 					OnSoundParrot();
-					Invoke( "OffSoundParrot", (float)1 );
+					Invoke( "OffSoundParrot", 1f );
 				}
 				else if( animalName == "npc_snake" )soundSnake.SetActive(true);
 				else if( animalName == "npc_racoon" )soundRacoon.SetActive(true);
