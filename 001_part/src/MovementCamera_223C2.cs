@@ -48,8 +48,7 @@ public class MovementCamera_223C2 : MonoBehaviour
 
 	public virtual void MovingCamera()
 	{
-		bool flag = true;
-		if (isMove && directionRight == flag)
+		if (isMove && directionRight == true)
 		{
 			// At the last point, the camera turns back and steps to the previous point instead of
 			// repeating the same one. For example, with 3 points the order is 0,1,2,1,0,1.
