@@ -53,30 +53,27 @@ public class SlotManager_242C1 : UnityEngine.MonoBehaviour
 		i = 0;
 		while (i < slotPoint.Length) {
 			// Only empty slots are filled, so calling this again tops up without duplicating.
-			if ((UnityEngine.Object) nowCreateSlotObject[((int)i)] == (UnityEngine.Object) null)
+			if (nowCreateSlotObject[i] == null)
 			{
                 // Integer Range excludes the maximum, giving a valid index into data. An empty
                 // data array makes the index step throw.
                 k = UnityEngine.Random.Range(0, slotObject[i].data.Length);
                 // Tilt offset in whole degrees, -30..29.
                 x = UnityEngine.Random.Range(-30, 30);
-                nowCreateSlotObject[((int)i)] = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(slotObject[((int)i)].data[((int)k)].gameObject, slotPoint[((int)i)].position, UnityEngine.Quaternion.identity);
-                float temp4 = (float)nowCreateSlotObject[((int)i)].transform.rotation.eulerAngles.z +  (float) x;
-                UnityEngine.Quaternion local0 = nowCreateSlotObject[((int)i)].transform.rotation;
-                UnityEngine.Vector3 local1 = local0.eulerAngles;
-                float local3;
-                local1.z = local3 = temp4;
-                UnityEngine.Vector3 local5;
-                local0.eulerAngles = local5 = local1;
-                UnityEngine.Quaternion local7;
-                nowCreateSlotObject[((int)i)].transform.rotation = local7 = local0;
+                nowCreateSlotObject[i] = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(slotObject[i].data[k].gameObject, slotPoint[i].position, UnityEngine.Quaternion.identity);
+                float tiltedZ = nowCreateSlotObject[i].transform.rotation.eulerAngles.z + x;
+                UnityEngine.Quaternion rotation = nowCreateSlotObject[i].transform.rotation;
+                UnityEngine.Vector3 angles = rotation.eulerAngles;
+                angles.z = tiltedZ;
+                rotation.eulerAngles = angles;
+                nowCreateSlotObject[i].transform.rotation = rotation;
                 // These messages must be handled by a script on the spawned prefab, since
                 // SendMessage requires a receiver by default. The order matters: the base position
                 // and scale are sent before Create.
-                nowCreateSlotObject[((int)i)].SendMessage("SetBasePosition", slotPoint[((int)i)].position);
-                nowCreateSlotObject[((int)i)].SendMessage("SetBaseScale", nowCreateSlotObject[((int)i)].transform.localScale);
-                nowCreateSlotObject[((int)i)].SendMessage("SetmySlotNumber", i);
-                nowCreateSlotObject[((int)i)].SendMessage("Create");
+                nowCreateSlotObject[i].SendMessage("SetBasePosition", slotPoint[i].position);
+                nowCreateSlotObject[i].SendMessage("SetBaseScale", nowCreateSlotObject[i].transform.localScale);
+                nowCreateSlotObject[i].SendMessage("SetmySlotNumber", i);
+                nowCreateSlotObject[i].SendMessage("Create");
 			}
 			i = (int)((float) i + (float) 1);
 		}
@@ -90,20 +87,17 @@ public class SlotManager_242C1 : UnityEngine.MonoBehaviour
 	{
         int k = UnityEngine.Random.Range(0, slotObject[i].data.Length);
         float x = UnityEngine.Random.Range(-30, 30);
-        nowCreateSlotObject[((int)i)] = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(slotObject[((int)i)].data[((int)k)].gameObject, slotPoint[((int)i)].position, UnityEngine.Quaternion.identity);
-        float temp4 = (float)nowCreateSlotObject[((int)i)].transform.rotation.eulerAngles.z +  (float) x;
-        UnityEngine.Quaternion local0 = nowCreateSlotObject[((int)i)].transform.rotation;
-        UnityEngine.Vector3 local1 = local0.eulerAngles;
-        float local3;
-        local1.z = local3 = temp4;
-        UnityEngine.Vector3 local5;
-        local0.eulerAngles = local5 = local1;
-        UnityEngine.Quaternion local7;
-        nowCreateSlotObject[((int)i)].transform.rotation = local7 = local0;
-        nowCreateSlotObject[((int)i)].SendMessage("SetBasePosition", slotPoint[((int)i)].position);
-        nowCreateSlotObject[((int)i)].SendMessage("SetBaseScale", nowCreateSlotObject[((int)i)].transform.localScale);
-        nowCreateSlotObject[((int)i)].SendMessage("SetmySlotNumber", i);
-        nowCreateSlotObject[((int)i)].SendMessage("Create");        
+        nowCreateSlotObject[i] = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(slotObject[i].data[k].gameObject, slotPoint[i].position, UnityEngine.Quaternion.identity);
+        float tiltedZ = nowCreateSlotObject[i].transform.rotation.eulerAngles.z + x;
+        UnityEngine.Quaternion rotation = nowCreateSlotObject[i].transform.rotation;
+        UnityEngine.Vector3 angles = rotation.eulerAngles;
+        angles.z = tiltedZ;
+        rotation.eulerAngles = angles;
+        nowCreateSlotObject[i].transform.rotation = rotation;
+        nowCreateSlotObject[i].SendMessage("SetBasePosition", slotPoint[i].position);
+        nowCreateSlotObject[i].SendMessage("SetBaseScale", nowCreateSlotObject[i].transform.localScale);
+        nowCreateSlotObject[i].SendMessage("SetmySlotNumber", i);
+        nowCreateSlotObject[i].SendMessage("Create");        
 	}
 	
 	/// <summary>
@@ -112,15 +106,15 @@ public class SlotManager_242C1 : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void DestroySlotObject (int i, UnityEngine.GameObject go)
 	{
-		destoryObjectNumber = (int)i;
+		destoryObjectNumber = i;
         reSet_SlotObject = go;
-        iTween.ScaleTo(nowCreateSlotObject[(int)destoryObjectNumber].gameObject, iTween.Hash(new object[]{"x", (float)0, "y", (float)0, "z", (float)0, "time", destroySpeed, "delay", (int)0, "easetype", "linear", "oncomplete", "DestroyPrecess", "oncompletetarget", gameObject}));
+        iTween.ScaleTo(nowCreateSlotObject[destoryObjectNumber].gameObject, iTween.Hash(new object[]{"x", 0f, "y", 0f, "z", 0f, "time", destroySpeed, "delay", 0, "easetype", "linear", "oncomplete", "DestroyPrecess", "oncompletetarget", gameObject}));
 	}
     
     public virtual void DestroyPrecess ()
 	{
 		// Runs as the tween callback. It destroys whatever the slot holds at callback time.
-		UnityEngine.Object.Destroy(nowCreateSlotObject[(int)destoryObjectNumber].gameObject);
+		UnityEngine.Object.Destroy(nowCreateSlotObject[destoryObjectNumber].gameObject);
 		ReSetSlotObject();
 	}
     
@@ -128,23 +122,21 @@ public class SlotManager_242C1 : UnityEngine.MonoBehaviour
 	{
         // With a null go, the slot keeps a reference to the destroyed object, which compares equal
         // to null afterward.
-        if ((UnityEngine.Object) reSet_SlotObject != (UnityEngine.Object) null) {
-			nowCreateSlotObject[(int)destoryObjectNumber] = reSet_SlotObject;
+        if (reSet_SlotObject != null) {
+			nowCreateSlotObject[destoryObjectNumber] = reSet_SlotObject;
 		}
-		destoryObjectNumber = (int)0;
+		destoryObjectNumber = 0;
 		reSet_SlotObject = null;
 	}
 	
 	public virtual void DestroyAll ()
 	{
-		int local0;
-		UnityEngine.GameObject local1;
-		local0 = (int)0;
-		UnityEngine.GameObject[] temp2 = nowCreateSlotObject;
-		for (int i = local0, temp3 = (int)temp2.Length; i < temp3; i++ ) {
-			local1 = temp2[((int)i)];
-			if ((UnityEngine.Object) local1 != (UnityEngine.Object) null) {
-				UnityEngine.Object.Destroy(local1.gameObject);
+		UnityEngine.GameObject piece;
+		UnityEngine.GameObject[] slots = nowCreateSlotObject;
+		for (int i = 0, length = slots.Length; i < length; i++ ) {
+			piece = slots[i];
+			if (piece != null) {
+				UnityEngine.Object.Destroy(piece.gameObject);
 			}
 		}
 	}
