@@ -20,7 +20,7 @@ public class ep202C1_Touch_Object : MonoBehaviour
     public virtual void Start()
     {
         // The start point is taken once, so moving the object before Start shifts the reference.
-        basePosition = ((Component)this).gameObject.transform.position;
+        basePosition = gameObject.transform.position;
         completeTouch = false;
     }
 
@@ -32,9 +32,9 @@ public class ep202C1_Touch_Object : MonoBehaviour
     {
         // Completion is never reset, so one far drag followed by a return to the start still
         // counts on release.
-        if (!(basePosition.x + 0.5f < ((Component)this).gameObject.transform.position.x))
+        if (!(basePosition.x + 0.5f < gameObject.transform.position.x))
         {
-            if (!(basePosition.x - 0.5f <= ((Component)this).gameObject.transform.position.x))
+            if (!(basePosition.x - 0.5f <= gameObject.transform.position.x))
             {
                 completeTouch = true;
             }
@@ -43,9 +43,9 @@ public class ep202C1_Touch_Object : MonoBehaviour
         {
             completeTouch = true;
         }
-        if (!(basePosition.y + 0.5f < ((Component)this).gameObject.transform.position.y))
+        if (!(basePosition.y + 0.5f < gameObject.transform.position.y))
         {
-            if (!(basePosition.y - 0.5f <= ((Component)this).gameObject.transform.position.y))
+            if (!(basePosition.y - 0.5f <= gameObject.transform.position.y))
             {
                 completeTouch = true;
             }
