@@ -132,23 +132,23 @@ public class CoconutChooseGameCon_e_lv1_Review_C1 : MonoBehaviour {
 		coconutBundle[indexs[gamePlayCnt]].SetActive(true);
 		coconutBundle[indexs[gamePlayCnt]].transform.FindChild("Pritevio_Touch_Wait_eff_big").gameObject.SetActive(true);
 	
-		int num;
+		int decoyIndex;
 
 		// Picks a decoy that differs from the answer; this needs at least two coconuts or the loop
 		// never ends.
 		while(true) {
-			num = Random.Range(0, coconutBundle.Length);
+			decoyIndex = Random.Range(0, coconutBundle.Length);
 
-			if(num != indexs[gamePlayCnt]) {
-				coconutBundle[num].transform.FindChild("Pritevio_Touch_Wait_eff_big").gameObject.SetActive(true);
+			if(decoyIndex != indexs[gamePlayCnt]) {
+				coconutBundle[decoyIndex].transform.FindChild("Pritevio_Touch_Wait_eff_big").gameObject.SetActive(true);
 				break;
 			}
 		}
 
 		showCoconutIndex = indexs[gamePlayCnt];
-		coconutBundle[num].transform.position = coconutPositions[1].position;
+		coconutBundle[decoyIndex].transform.position = coconutPositions[1].position;
 
-		coconutBundle[num].SetActive(true);
+		coconutBundle[decoyIndex].SetActive(true);
 
 		SetIsTouchEnable();
 		SetCheckTimeNow();
