@@ -32,35 +32,35 @@ public class UpAndDownAction : MonoBehaviour {
 	void UpStartAction(int index) {
 
 		float value = Random.Range(0.1f, 0.5f);
-		GameObject obj = ActionObjs[index];
+		GameObject actionObj = ActionObjs[index];
 		Vector3 pos = OrizinPos[index];
 			// Target y comes from the object's own stored height; x and z stay put.
-			iTween.MoveTo(obj,iTween.Hash("x",pos.x, "y", pos.y + moveHeight, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType , "oncomplete", "UpAfterAction", "oncompletetarget", this.gameObject, "oncompleteparams", index));
+			iTween.MoveTo(actionObj,iTween.Hash("x",pos.x, "y", pos.y + moveHeight, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType , "oncomplete", "UpAfterAction", "oncompletetarget", this.gameObject, "oncompleteparams", index));
 	}
 
 	void UpAfterAction(int index) {
 			
 		float value = Random.Range(0.1f, 0.5f);
-		GameObject obj = ActionObjs[index];
+		GameObject actionObj = ActionObjs[index];
 		Vector3 pos = OrizinPos[index];
-			iTween.MoveTo(obj,iTween.Hash("x",pos.x, "y", pos.y - moveHeight, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType, "oncomplete", "UpStartAction", "oncompletetarget", this.gameObject,"oncompleteparams", index));
+			iTween.MoveTo(actionObj,iTween.Hash("x",pos.x, "y", pos.y - moveHeight, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType, "oncomplete", "UpStartAction", "oncompletetarget", this.gameObject,"oncompleteparams", index));
 	}
 
 	void DownStartAction(int index) {
 
 		float value = Random.Range(0.1f, 0.5f);
-		GameObject obj = ActionObjs[index];
+		GameObject actionObj = ActionObjs[index];
 		Vector3 pos = OrizinPos[index];
 			// The low bob is fixed at 0.1 either side and ignores moveHeight.
-			iTween.MoveTo(obj,iTween.Hash("x",pos.x, "y", pos.y - 0.1f, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType, "oncomplete", "DownAfterAction", "oncompletetarget", this.gameObject,"oncompleteparams", index));
+			iTween.MoveTo(actionObj,iTween.Hash("x",pos.x, "y", pos.y - 0.1f, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType, "oncomplete", "DownAfterAction", "oncompletetarget", this.gameObject,"oncompleteparams", index));
 	}
 
 	void DownAfterAction(int index) {
 
 		float value = Random.Range(0.1f, 0.5f);
-		GameObject obj = ActionObjs[index];
+		GameObject actionObj = ActionObjs[index];
 		Vector3 pos = OrizinPos[index];
-			iTween.MoveTo(obj,iTween.Hash("x",pos.x, "y", pos.y + 0.1f, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType, "oncomplete", "DownStartAction", "oncompletetarget", this.gameObject,"oncompleteparams", index));
+			iTween.MoveTo(actionObj,iTween.Hash("x",pos.x, "y", pos.y + 0.1f, "z", pos.z, "speed", speed, "looptype", iTween.LoopType.none, "easetype", easeType, "oncomplete", "DownStartAction", "oncompletetarget", this.gameObject,"oncompleteparams", index));
 	}
 
 	// Update is called once per frame
