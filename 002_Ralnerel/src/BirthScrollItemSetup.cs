@@ -77,8 +77,8 @@ public class BirthScrollItemSetup : MonoBehaviour
 		{
 			index = -real % count;
 		}
-		int num = itemArray[index];
-		go.GetComponent<MonthItemPrefabData>().SetNumberTargetText(num);
+		int number = itemArray[index];
+		go.GetComponent<MonthItemPrefabData>().SetNumberTargetText(number);
 	}
 
 	public void Centering()
@@ -89,22 +89,22 @@ public class BirthScrollItemSetup : MonoBehaviour
 		{
 			popupDatePicker.touchOffObject.SetActive(true);
 		}
-		float num = 0f;
+		float offset = 0f;
 		if (year != 0)
 		{
 			// Each item is 150 units tall. Years count from 2000, while months and days count from
 			// 1, and firstCenterLocateY moves the target onto the centre line.
-			num = (float)(-150 * (year - 2000));
+			offset = (float)(-150 * (year - 2000));
 		}
 		else if (month != 0)
 		{
-			num = (float)(-150 * (month - 1));
+			offset = (float)(-150 * (month - 1));
 		}
 		else if (day != 0)
 		{
-			num = (float)(-150 * (day - 1));
+			offset = (float)(-150 * (day - 1));
 		}
-		targetScrollview.GetComponent<SpringPanel>().target = new Vector3(targetScrollview.transform.localPosition.x, 0f - num + (float)firstCenterLocateY, 0f);
+		targetScrollview.GetComponent<SpringPanel>().target = new Vector3(targetScrollview.transform.localPosition.x, 0f - offset + (float)firstCenterLocateY, 0f);
 		targetScrollview.GetComponent<SpringPanel>().enabled = true;
 		targetScrollview.GetComponent<SpringPanel>().onFinished = OnFinished;
 	}
