@@ -56,32 +56,32 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 
 	private void ImageRefresh()
 	{
-		string text = string.Empty;
+		string iconName = string.Empty;
 		if (couponCardData.appId == "1000000003")
 		{
-			text = "icon_heart_17";
+			iconName = "icon_heart_17";
 		}
 		else if (couponCardData.appId == "1000000004")
 		{
-			text = "icon_heart_18";
+			iconName = "icon_heart_18";
 		}
 		else if (couponCardData.appId == "1000000005")
 		{
-			text = "icon_heart_19";
+			iconName = "icon_heart_19";
 		}
 		else if (couponCardData.appId == "1000000001")
 		{
-			text = "icon_heart_20";
+			iconName = "icon_heart_20";
 		}
 		// Any app id not listed above leaves the icon as it is, because SetDefaultAppIcon does
 		// nothing.
-		if (string.IsNullOrEmpty(text))
+		if (string.IsNullOrEmpty(iconName))
 		{
 			SetDefaultAppIcon();
 		}
 		else
 		{
-			appIcon.spriteName = text;
+			appIcon.spriteName = iconName;
 		}
 	}
 
@@ -103,11 +103,11 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 		}
 		else
 		{
-			Color32 color2 = otherAppColor;
-			bottomButton.color = color2;
-			topLine.color = color2;
-			textArr[1].color = color2;
-			textArr[3].color = color2;
+			Color32 color = otherAppColor;
+			bottomButton.color = color;
+			topLine.color = color;
+			textArr[1].color = color;
+			textArr[3].color = color;
 		}
 	}
 
@@ -127,10 +127,10 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 		}
 		else
 		{
-			string text2 = PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_app_others");
-			textArr[3].text = text2;
-			text2 = PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_Btn_gotouse");
-			textArr[4].text = text2;
+			string text = PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_app_others");
+			textArr[3].text = text;
+			text = PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_Btn_gotouse");
+			textArr[4].text = text;
 		}
 		RefreshDateText();
 		RefreshAppIconInfo();
@@ -145,15 +145,15 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 		TimeSpan timeSpan = result.Subtract(DateTime.Now);
 		// The cast truncates toward zero. For example, 30.9 days left gives 30, which shows as a
 		// D-day count, while 31 or more shows the end date.
-		int num = (int)timeSpan.TotalDays;
+		int daysLeft = (int)timeSpan.TotalDays;
 		string text;
-		if (num > 30)
+		if (daysLeft > 30)
 		{
 			text = PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_enddate", new string[]{couponCardData.endDate});
 		}
 		else
 		{
-			text = PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_dday", new string[]{num.ToString()});
+			text = PritevioPlatform.GetTableData().GetCouponStringTableController().ReturnId("C_dday", new string[]{daysLeft.ToString()});
 		}
 		textArr[5].text = text;
 	}
@@ -277,11 +277,11 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 
 	private void NextFlowToCouponType()
 	{
-		string text = couponCardData.skinImageType;
+		string skinType = couponCardData.skinImageType;
 		CouponStringTableController couponStringTableController = PritevioPlatform.GetTableData().GetCouponStringTableController();
 		// Pass, "epall" and "default" coupons only confirm the result. Every other type offers to
 		// go straight to its content.
-		if (text == "pass" || text == "epall" || text == "default")
+		if (skinType == "pass" || skinType == "epall" || skinType == "default")
 		{
 			string title = couponStringTableController.ReturnId("C_alert_enrollfinish");
 			string submit = couponStringTableController.ReturnId("C_btn_confirm");
@@ -292,17 +292,16 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 		}
 		else
 		{
-			string title2 = couponStringTableController.ReturnId("c_Alert_enrolled");
+			string title = couponStringTableController.ReturnId("c_Alert_enrolled");
 			string cancel = couponStringTableController.ReturnId("C_Btn_lateruse");
-			string submit2 = couponStringTableController.ReturnId("C_btn_nowuse");
-			PritevioPlatform.GetRalnerelPopupManager().RalnerelAlertController.Show(title2, cancel, submit2, null, AlertPopupCallbackGoToEp).PreventEasyClose();
+			string submit = couponStringTableController.ReturnId("C_btn_nowuse");
+			PritevioPlatform.GetRalnerelPopupManager().RalnerelAlertController.Show(title, cancel, submit, null, AlertPopupCallbackGoToEp).PreventEasyClose();
 		}
 	}
 
 	private void AlertPopupCallbackGoToEp()
 	{
-		string text = couponCardData.skinImageType;
-		switch (text)
+		switch (couponCardData.skinImageType)
 		{
 		// Both the episode types and the category types go to the category page. For episodes, the
 		// category is looked up from the first episode id, and an empty or missing bundle means
