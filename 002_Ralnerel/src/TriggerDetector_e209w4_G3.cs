@@ -108,23 +108,23 @@ public class TriggerDetector_e209w4_G3 : MonoBehaviour {
 		// Expects at least four '_'-separated parts; the fourth picks the slot: "i"=0, "j"=1,
 		// "k"=2, "l"=3, anything else falls back to 0.
 		string temp = name.Split('_')[3];
-		int num = 0;
+		int index = 0;
 		switch (temp) {
 			case "i":
-				num = 0;
+				index = 0;
 				break;
 			case "j":
-				num = 1;
+				index = 1;
 				break;
 			case "k":
-				num = 2;
+				index = 2;
 				break;
 			case "l":
-				num = 3;
+				index = 3;
 				break;
 		}
 		
-		return num;
+		return index;
 		
 	}
 
