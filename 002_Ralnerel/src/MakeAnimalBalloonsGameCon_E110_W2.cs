@@ -201,16 +201,16 @@ public class MakeAnimalBalloonsGameCon_E110_W2 : SHGameBase
 	{
 		// The animation event passes the balloon index as text; anything that isn't an integer
 		// throws here.
-		int num = int.Parse(s);
+		int balloonIndex = int.Parse(s);
 
 		boingSound.Play();
 
-		iTween.ScaleBy(exampleBalloons[num], iTween.Hash("amount", Vector3.one * 1.3f, "delay", 0f, "time", 0.35f, 
+		iTween.ScaleBy(exampleBalloons[balloonIndex], iTween.Hash("amount", Vector3.one * 1.3f, "delay", 0f, "time", 0.35f, 
 										 	 			  "easetype", iTween.EaseType.easeOutExpo));
 
 		// Scaling by 1/1.3 after a 0.35 s delay undoes the first scale, so the balloon returns to
 		// its original size.
-		iTween.ScaleBy(exampleBalloons[num], iTween.Hash("amount", Vector3.one / 1.3f, "delay", 0.35f, "time", 0.35f, 
+		iTween.ScaleBy(exampleBalloons[balloonIndex], iTween.Hash("amount", Vector3.one / 1.3f, "delay", 0.35f, "time", 0.35f, 
 										 	 			  "easetype", iTween.EaseType.easeInExpo));
 	}
 
@@ -275,9 +275,9 @@ public class MakeAnimalBalloonsGameCon_E110_W2 : SHGameBase
 
 	private void FloatBalloon(string s)
 	{
-		int num = int.Parse(s);
+		int balloonIndex = int.Parse(s);
 
-		iTween.MoveBy(balloons[num], iTween.Hash("y", 0.1f, "time", 1f, 
+		iTween.MoveBy(balloons[balloonIndex], iTween.Hash("y", 0.1f, "time", 1f, 
 									 			  "easetype", iTween.EaseType.easeInOutQuad, 
 									              "looptype", "pingpong"));
 	}
