@@ -37,11 +37,11 @@ public class Ep114C3_TrollAutoPainter : UnityEngine.MonoBehaviour
 			}
 		}
 		// Starts at 1: material 0 is left alone, matching the offset used when painting.
-		int num = 1;
-		while (num < this.troll.renderer.materials.Length)
+		int i = 1;
+		while (i < this.troll.renderer.materials.Length)
 		{
-			this.troll.renderer.materials[num].color = this.colorType[Ep114C3_TrollColorIndex.colorIndex[num]];
-			num++;
+			this.troll.renderer.materials[i].color = this.colorType[Ep114C3_TrollColorIndex.colorIndex[i]];
+			i++;
 		}
 	}
 }
