@@ -125,7 +125,7 @@ public class EP225_C3_2_GameManager : MonoBehaviour
     {
         // Widens only x by 4/3, e.g. scale 2.5 becomes about 3.33 wide; ScreenRatio is computed
         // but does not affect the result.
-        float DefaultRatio = (float)4 / (float)3;
+        float DefaultRatio = 4f / 3f;
         float ScreenRatio = (float)Screen.height / (float)Screen.width;
         potoObj.transform.localScale = new Vector3(potoObj.transform.localScale.x * DefaultRatio, potoObj.transform.localScale.y, potoObj.transform.localScale.z);
     }
