@@ -134,9 +134,9 @@ public class EP230_C2_MiniGameManager : MonoBehaviour {
 
 	private void Show_Eff_Clear(Vector3 currentPosition)
 	{
-		GameObject obj = Instantiate (Eff_Clear) as GameObject;
-		obj.transform.position = Eff_Clear.transform.position;
-		obj.SetActive (true);
+		GameObject clearEff = Instantiate (Eff_Clear) as GameObject;
+		clearEff.transform.position = Eff_Clear.transform.position;
+		clearEff.SetActive (true);
 	}
 
 	/// <summary>
