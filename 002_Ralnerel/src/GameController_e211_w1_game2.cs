@@ -235,9 +235,9 @@ public class GameController_e211_w1_game2 : MonoBehaviour {
 	{
 		// The effect is cloned at the template's own position and rotation, so each tap leaves a
 		// new instance in the scene.
-		GameObject obj = Instantiate(effSuccess[selectIndex], effSuccess[selectIndex].transform.position,
+		GameObject successEff = Instantiate(effSuccess[selectIndex], effSuccess[selectIndex].transform.position,
 			effSuccess[selectIndex].transform.rotation) as GameObject;
-		obj.SetActive(true);
+		successEff.SetActive(true);
 
 		if(isWaitTargetToys[selectIndex] == true)
 		{
