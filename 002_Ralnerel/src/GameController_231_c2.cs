@@ -222,7 +222,7 @@ public class GameController_231_c2 : MonoBehaviour {
     private void SetLotus()
     {
         bool isCreate = false;
-        int temp = 0;
+        int candidate = 0;
         int randomIndex = 0;
         float lifeCycle = 0f;
         
@@ -244,13 +244,13 @@ public class GameController_231_c2 : MonoBehaviour {
                         do {
                             // The upper bound NUMBER_MAX is exclusive, so wrong numbers range from
                             // 0 to 8 and 9 never appears as a decoy.
-                            temp = Random.Range(0, NUMBER_MAX);
+                            candidate = Random.Range(0, NUMBER_MAX);
                             int n=0;
                             for (n=0; n<lotusNumber[j].no.Length; n++) {
                                 // A candidate is rejected if it equals the right answer or any
                                 // value already in the row. Unfilled slots hold 0, so 0 is also
                                 // rejected as a decoy.
-                                if (temp == j || temp == lotusNumber[j].no[n]) {
+                                if (candidate == j || candidate == lotusNumber[j].no[n]) {
                                     break;
                                 }
                             }
@@ -267,7 +267,7 @@ public class GameController_231_c2 : MonoBehaviour {
                                 return;
                             }
                         } while (isCreate == false);
-                        lotusNumber[j].no[i] = temp;
+                        lotusNumber[j].no[i] = candidate;
                     }
                     // Places a number prefab as a child of the leaf, offset by posNoGap and laid
                     // flat with a 90 degree X rotation.
