@@ -81,24 +81,24 @@ public class ep207C2_Controller_game : MonoBehaviour {
 		// check marks how many entries are neighbours; entries after it are the remaining cells,
 		// picked in ascending order.
 		int check = count;
-		bool check2 = false;
+		bool isPicked = false;
 		
 		for(int j=0;j<ticoIndex.Length;j++)
 		{
-			check2 = false;
+			isPicked = false;
 			 
 			for(int i=0;i<count;i++)
 			{
 				if(ticoIndex[i] == j)
 				{
-					check2 = true;
+					isPicked = true;
 				}
 			}
 			
 			
 			 
 			// ticoIndex holds one slot per group, so filling stops at its length.
-			if(!check2 && count < ticoIndex.Length)
+			if(!isPicked && count < ticoIndex.Length)
 			{
 				ticoIndex[count] = j;
 				
