@@ -76,10 +76,8 @@ public class ScrewRotateObject_242C3_2 : MonoBehaviour {
 					if( screw.transform.position.x > 1.6235f	)
 						
 					{
-						float tmp2 = 1.6235f;
-						
 						Vector3 pos2 = screw.transform.position;
-						pos2.x = tmp2;
+						pos2.x = 1.6235f;
 						screw.transform.position = pos2;
 					}
 				}
