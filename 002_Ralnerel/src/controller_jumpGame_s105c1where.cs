@@ -276,12 +276,12 @@ public class controller_jumpGame_s105c1where : MonoBehaviour
 
 	void JumpAction()
 	{
-		Vector3 tempV01 = actors[PRITEVIO].transform.position;
-		Vector3 tempV02 = actors[BOOTS].transform.position;
+		Vector3 pritevioPos = actors[PRITEVIO].transform.position;
+		Vector3 bootsPos = actors[BOOTS].transform.position;
 		
 		// Both jumps land 0.5 units ahead on x.
-		tempV01.x += 0.5f;
-		tempV02.x += 0.5f;
+		pritevioPos.x += 0.5f;
+		bootsPos.x += 0.5f;
 
 		// bSuccessBox is set through SetSuccessBox. When true, the jump counts as a star catch.
 		if(bSuccessBox)
@@ -291,22 +291,22 @@ public class controller_jumpGame_s105c1where : MonoBehaviour
 				collisionBox.SendMessage("SetFollowStar", SendMessageOptions.DontRequireReceiver);
 			}
 			
-			actors[0].SetCatching(true);
-			actors[1].SetCatching(true);
+			actors[PRITEVIO].SetCatching(true);
+			actors[BOOTS].SetCatching(true);
 			
 			sound_CatchStar.Play();
 		}
 		else
 		{
-			actors[0].SetCatching(false);
-			actors[1].SetCatching(false);
+			actors[PRITEVIO].SetCatching(false);
+			actors[BOOTS].SetCatching(false);
 		}
 
 		bJumping = true;
 		startJumpingTime = Time.time;		
 
-		actors[0].JumpTo(tempV01, 1.0f);
-		actors[1].JumpTo(tempV02, 1.0f);
+		actors[PRITEVIO].JumpTo(pritevioPos, 1.0f);
+		actors[BOOTS].JumpTo(bootsPos, 1.0f);
 
 		sound_Jump.Play();
 	}
