@@ -200,23 +200,23 @@ public class GameController_lv1_Review_3rd_C2 : MonoBehaviour
     public virtual void NextStage()
     {
         
-        bool b = false;
+        bool isStageComplete = false;
         switch( completeStageCount )
         {
             case 0:
                 if( completeCount >= spadeIcon.Length )
-                    b = true;
+                    isStageComplete = true;
                 break;
             case 1:
                 if( completeCount >= starIcon.Length )
-                    b = true;
+                    isStageComplete = true;
                 break;
             case 2:
                 if( completeCount >= heartIcon.Length )
-                    b = true;
+                    isStageComplete = true;
                 break;
         }
-        if( b )
+        if( isStageComplete )
         {
             // stageSuccess needs one entry per stage; after the third stage completeStageCount is
             // 3 and no case matches again.
