@@ -344,7 +344,7 @@ public class GameController_e203_w4_1 : MonoBehaviour
 		yield return new WaitForSeconds(1.0f);
 		
 		// Index 9 is GameEnd in SCENE_TYPE.
-		DialogData[9].SetActive(true);
+		DialogData[(int)SCENE_TYPE.GameEnd].SetActive(true);
 		Debug.Log("TheEnd - NextScene Loading....");
 	}
 	
