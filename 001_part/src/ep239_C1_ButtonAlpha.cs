@@ -23,11 +23,10 @@ public class ep239_C1_ButtonAlpha : MonoBehaviour
 	/// </summary>
 	virtual public void Alpha100 ()
 	{	
-		float tmpFloat = 1;  
 		// Reading renderer.material gives this object its own material copy.
-		Color tmpColor = renderer.material.color; 
-		tmpColor.a = tmpFloat; 
-		renderer.material.color = tmpColor; 
+		Color color = renderer.material.color; 
+		color.a = 1f; 
+		renderer.material.color = color; 
 		
 		if (IsInvoking("Alpha64")) 
 			CancelInvoke("Alpha64"); 
@@ -37,10 +36,9 @@ public class ep239_C1_ButtonAlpha : MonoBehaviour
 	
 	virtual public void Alpha64 ()
 	{	
-		float tmpFloat = 0.25f;  
-		Color tmpColor = renderer.material.color; 
-		tmpColor.a = tmpFloat; 
-		renderer.material.color = tmpColor; 
+		Color color = renderer.material.color; 
+		color.a = 0.25f; 
+		renderer.material.color = color; 
 	}
 	
 	virtual public void Main ()
