@@ -68,12 +68,12 @@ public class CoconutTreeController_127_c1 : MonoBehaviour
 
 	void CreateCoconut()
 	{
-		Vector3 temp = coconutCreateTrans.transform.position;
+		Vector3 spawnPos = coconutCreateTrans.transform.position;
 		// x is random within the spawn object's renderer width; y and z stay at its position.
-		temp.x = Random.Range(coconutCreateTrans.renderer.bounds.center.x - coconutCreateTrans.renderer.bounds.size.x / 2, 
+		spawnPos.x = Random.Range(coconutCreateTrans.renderer.bounds.center.x - coconutCreateTrans.renderer.bounds.size.x / 2, 
 			                coconutCreateTrans.renderer.bounds.center.x + coconutCreateTrans.renderer.bounds.size.x / 2);
 
-		GameObject cocoObj =  Instantiate(coconut, temp, Quaternion.identity) as GameObject;
+		GameObject cocoObj =  Instantiate(coconut, spawnPos, Quaternion.identity) as GameObject;
 		cocoObj.SetActive (true);
 		cocoObj.rigidbody.useGravity = true;
 	}
