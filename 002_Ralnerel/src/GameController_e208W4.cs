@@ -57,9 +57,9 @@ public class GameController_e208W4 : MonoBehaviour {
 
 		if(stateSender == null)
 		{
-			GameObject temp = new GameObject();
-			temp.name = "StateSender";
-			tempStateSender = temp.AddComponent("StateSender_e208W4") as StateSender_e208W4;
+			GameObject senderObj = new GameObject();
+			senderObj.name = "StateSender";
+			tempStateSender = senderObj.AddComponent("StateSender_e208W4") as StateSender_e208W4;
 		}
 	}
 
@@ -566,10 +566,10 @@ public class GameController_e208W4 : MonoBehaviour {
 		for(int i = 0; i < ary.Length; i++)
 		{
 			int j = Random.Range(0, i+1);
-			int tempObj = ary[i];
+			int temp = ary[i];
 			
 			ary[i] = ary[j];
-			ary[j] = tempObj;
+			ary[j] = temp;
 		}
 	}
 }
