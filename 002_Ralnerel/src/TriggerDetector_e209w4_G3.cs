@@ -107,9 +107,9 @@ public class TriggerDetector_e209w4_G3 : MonoBehaviour {
 		
 		// Expects at least four '_'-separated parts; the fourth picks the slot: "i"=0, "j"=1,
 		// "k"=2, "l"=3, anything else falls back to 0.
-		string temp = name.Split('_')[3];
+		string slotKey = name.Split('_')[3];
 		int index = 0;
-		switch (temp) {
+		switch (slotKey) {
 			case "i":
 				index = 0;
 				break;
