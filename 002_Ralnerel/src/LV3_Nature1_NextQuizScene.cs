@@ -58,27 +58,27 @@ public class LV3_Nature1_NextQuizScene : MonoBehaviour
     {
         Debug.Log("LoadData");
         char[] chars = new char[] { '_', '-' };
-        string temp_Str = PlayerPrefs.GetString(KeyString);
-        string[] temp = temp_Str.Split(chars);
+        string savedText = PlayerPrefs.GetString(KeyString);
+        string[] entries = savedText.Split(chars);
 
         for (int p = 0; p < Result_List.Count; p++)
         {
             // The saved string ends with '_', so the split yields one extra empty element that
             // this loop never reads; fewer stored entries than DataNumber throws here.
-            int temp_Int = int.Parse(temp[p]);
-            Result_List[p] = (QuizType)temp_Int;
+            int typeValue = int.Parse(entries[p]);
+            Result_List[p] = (QuizType)typeValue;
         }
     }
     public void SaveData()
     {
         Debug.Log("SaveData");
-        string temp = string.Empty;
+        string savedText = string.Empty;
         for (int p = 0; p < Result_List.Count; p++)
         {
             // Each value is followed by '_', so four entries give for example "0_1_2_2_".
-            temp = temp + ((int)Result_List[p]).ToString() + '_';
+            savedText = savedText + ((int)Result_List[p]).ToString() + '_';
         }
-        PlayerPrefs.SetString(KeyString, temp);
+        PlayerPrefs.SetString(KeyString, savedText);
     }
 
 
