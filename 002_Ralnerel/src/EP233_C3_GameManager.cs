@@ -90,10 +90,10 @@ public class EP233_C3_GameManager : MonoBehaviour {
         // The stored number is SelectIndex+1, so a saved 0 keeps meaning no seed was planted on
         // that cloud.
         SaveNumber.SetObjNumber(CloudIndex, SelectIndex+1);  //Seed put
-        string tmp= (SelectIndex+1).ToString();         //Seed Index
+        string seedIndex= (SelectIndex+1).ToString();         //Seed Index
         // The same 1-based number goes out as a string, so the cloud receiving ShowSeed gets "1"
         // for the first pouch.
-        CloudObjs[CloudIndex].SendMessage("ShowSeed", tmp, SendMessageOptions.DontRequireReceiver);
+        CloudObjs[CloudIndex].SendMessage("ShowSeed", seedIndex, SendMessageOptions.DontRequireReceiver);
     }
 
     public void NextStepCheck()
