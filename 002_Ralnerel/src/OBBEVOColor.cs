@@ -322,132 +322,132 @@ public class OBBEVOColor {
 	{
 		// Any value with no case, such as an integer cast to PlatformColor outside the listed
 		// members, falls through and returns opaque white.
-		Color temp = Color.white;
+		Color color = Color.white;
 		
 		switch (pc)
 		{
 			case PlatformColor.levelTag0:
 				// The array indices here must follow the order of the array initializers above.
 				// Reordering an array without updating these cases swaps colors between entries.
-				temp = arrLevelTag[0];
+				color = arrLevelTag[0];
 			break;
 			
 			case PlatformColor.levelTag1:
-				temp = arrLevelTag[1];
+				color = arrLevelTag[1];
 			break;
 			
 			case PlatformColor.levelTag2:
-				temp = arrLevelTag[2];
+				color = arrLevelTag[2];
 			break;
 			
 			case PlatformColor.levelTag3:
-				temp = arrLevelTag[3];
+				color = arrLevelTag[3];
 			break;
 			
 			case PlatformColor.levelTag4:
-				temp = arrLevelTag[4];
+				color = arrLevelTag[4];
 			break;
 			
 			case PlatformColor.levelTag5:
-				temp = arrLevelTag[5];
+				color = arrLevelTag[5];
 			break;
 			
 			case PlatformColor.levelTagDe0:
-				temp = arrLevelTagDe[0];
+				color = arrLevelTagDe[0];
 			break;
 			
 			case PlatformColor.levelTagDe1:
-				temp = arrLevelTagDe[1];
+				color = arrLevelTagDe[1];
 			break;
 			
 			case PlatformColor.levelTagDe2:
-				temp = arrLevelTagDe[2];
+				color = arrLevelTagDe[2];
 			break;
 			
 			case PlatformColor.levelTagDe3:
-				temp = arrLevelTagDe[3];
+				color = arrLevelTagDe[3];
 			break;
 			
 			case PlatformColor.levelTagDe4:
-				temp = arrLevelTagDe[4];
+				color = arrLevelTagDe[4];
 			break;
 			
 			case PlatformColor.levelTagDe5:
-				temp = arrLevelTagDe[5];
+				color = arrLevelTagDe[5];
 			break;
 			
 			case PlatformColor.level0:
-				temp = arrLevel[0];
+				color = arrLevel[0];
 			break;
 			
 			case PlatformColor.level1:
-				temp = arrLevel[1];
+				color = arrLevel[1];
 			break;
 			
 			case PlatformColor.level2:
-				temp = arrLevel[2];
+				color = arrLevel[2];
 			break;
 			
 			case PlatformColor.level3:
-				temp = arrLevel[3];
+				color = arrLevel[3];
 			break;
 			
 			case PlatformColor.level4:
-				temp = arrLevel[4];
+				color = arrLevel[4];
 			break;
 			
 			case PlatformColor.level5:
-				temp = arrLevel[5];
+				color = arrLevel[5];
 			break;
 			
 			
 			case PlatformColor.levelBox0:
-				temp = arrLevelBox[0];
+				color = arrLevelBox[0];
 			break;
 			
 			case PlatformColor.levelBox1:
-				temp = arrLevelBox[1];
+				color = arrLevelBox[1];
 			break;
 			
 			case PlatformColor.levelBox2:
-				temp = arrLevelBox[2];
+				color = arrLevelBox[2];
 			break;
 			
 			case PlatformColor.levelBox3:
-				temp = arrLevelBox[3];
+				color = arrLevelBox[3];
 			break;
 			
 			case PlatformColor.levelBox4:
-				temp = arrLevelBox[4];
+				color = arrLevelBox[4];
 			break;
 			
 			case PlatformColor.levelBox5:
-				temp = arrLevelBox[5];
+				color = arrLevelBox[5];
 			break;
 			
 			
 			case PlatformColor.levelBG0:
-				temp = arrLevelBG[0];
+				color = arrLevelBG[0];
 			break;
 			
 			case PlatformColor.levelBG1:
-				temp = arrLevelBG[1];
+				color = arrLevelBG[1];
 			break;
 			
 			case PlatformColor.levelBG2:
-				temp = arrLevelBG[2];
+				color = arrLevelBG[2];
 			break;
 			
 			case PlatformColor.levelBG3:
-				temp = arrLevelBG[3];
+				color = arrLevelBG[3];
 			break;
 			
 			case PlatformColor.levelBG4:
-				temp = arrLevelBG[4];
+				color = arrLevelBG[4];
 			break;
 			
 			case PlatformColor.levelBG5:
-				temp = arrLevelBG[5];
+				color = arrLevelBG[5];
 			break;
 			
 			
@@ -455,228 +455,228 @@ public class OBBEVOColor {
 			// Single colors are returned by field value. Reassigning the static field at runtime
 			// changes what later calls return.
 			case PlatformColor.point:
-				temp = pointColor;
+				color = pointColor;
 			break;	
 			
 			case PlatformColor.heavy:
-				temp = heavyColor;
+				color = heavyColor;
 			break;	
 			
 			case PlatformColor.normal:
-				temp = normalColor;
+				color = normalColor;
 			break;	
 			
 			case PlatformColor.light:
-				temp = lightColor;
+				color = lightColor;
 			break;	
 			
 			case PlatformColor.bgColor:
-				temp = BGColor;
+				color = BGColor;
 			break;	
 			
 			
 			
 			case PlatformColor.dimColor:
-				temp = DimColor;
+				color = DimColor;
 			break;	
 			
 			case PlatformColor.white:
-				temp = white;
+				color = white;
 			break;	
 			
 			case PlatformColor.shadow:
-				temp = shadow;
+				color = shadow;
 			break;	
 			
 			case PlatformColor.BGShadow:
-				temp = BGShadow;
+				color = BGShadow;
 			break;	
 			
 			case PlatformColor.whiteShadow:
-				temp = whiteShadow;
+				color = whiteShadow;
 			break;	
 			
 			
 			
 			case PlatformColor.black:
-				temp = black;
+				color = black;
 			break;	
 			
 			case PlatformColor.red:
-				temp = red;
+				color = red;
 			break;	
 			
 			case PlatformColor.green:
-				temp = green;
+				color = green;
 			break;	
 			
 			case PlatformColor.blue:
-				temp = blue;
+				color = blue;
 			break;	
 			
 			
 			
 			case PlatformColor.shopItem00:
-				temp = arrShop[0];
+				color = arrShop[0];
 			break;
 			
 			case PlatformColor.shopItem01:
-				temp = arrShop[1];
+				color = arrShop[1];
 			break;
 			
 			case PlatformColor.shopItem02:
-				temp = arrShop[2];
+				color = arrShop[2];
 			break;
 			
 			case PlatformColor.shopItem03:
-				temp = arrShop[3];
+				color = arrShop[3];
 			break;
 			
 			case PlatformColor.shopItem04:
-				temp = arrShop[4];
+				color = arrShop[4];
 			break;
 			
 			case PlatformColor.shopItem05:
-				temp = arrShop[5];
+				color = arrShop[5];
 			break;
 			
 			
 			case PlatformColor.shopItemComming00:
-				temp = arrShopComming[0];
+				color = arrShopComming[0];
 			break;
 			
 			case PlatformColor.shopItemComming01:
-				temp = arrShopComming[1];
+				color = arrShopComming[1];
 			break;
 			
 			case PlatformColor.shopItemComming02:
-				temp = arrShopComming[2];
+				color = arrShopComming[2];
 			break;
 			
 			case PlatformColor.shopItemComming03:
-				temp = arrShopComming[3];
+				color = arrShopComming[3];
 			break;
 			
 			case PlatformColor.shopItemComming04:
-				temp = arrShopComming[4];
+				color = arrShopComming[4];
 			break;
 			
 			case PlatformColor.shopItemComming05:
-				temp = arrShopComming[5];
+				color = arrShopComming[5];
 			break;
 			
 			
 			case PlatformColor.shopItemUsing00:
-				temp = arrShopUsing[0];
+				color = arrShopUsing[0];
 			break;
 			
 			case PlatformColor.shopItemUsing01:
-				temp = arrShopUsing[1];
+				color = arrShopUsing[1];
 			break;
 			
 			case PlatformColor.shopItemUsing02:
-				temp = arrShopUsing[2];
+				color = arrShopUsing[2];
 			break;
 			
 			case PlatformColor.shopItemUsing03:
-				temp = arrShopUsing[3];
+				color = arrShopUsing[3];
 			break;
 			
 			case PlatformColor.shopItemUsing04:
-				temp = arrShopUsing[4];
+				color = arrShopUsing[4];
 			break;
 			
 			case PlatformColor.shopItemUsing05:
-				temp = arrShopUsing[5];
+				color = arrShopUsing[5];
 			break;
 			
 			
 			case PlatformColor.yellow:
-				temp = yellow;
+				color = yellow;
 			break;	
 			
 			
 			
 			case PlatformColor.inputBox:
-				temp = inputBox;
+				color = inputBox;
 			break;	
 			
 
 			//Menu Icon Color
 			case PlatformColor.iconColor01:
-				temp = iconColor01;
+				color = iconColor01;
 			break;	
 			
 			case PlatformColor.iconColor02:
-				temp = iconColor02;
+				color = iconColor02;
 			break;	
 			
 			case PlatformColor.iconColor03:
-				temp = iconColor03;
+				color = iconColor03;
 			break;		
 			
 			case PlatformColor.iconClose:
-				temp = iconClose;
+				color = iconClose;
 			break;	
 
 			case PlatformColor.btnTextColor:
-				temp = btnTextColor;
+				color = btnTextColor;
 			break;
 
 			case PlatformColor.popupBtn01:
-				temp = popupBtn01;
+				color = popupBtn01;
 			break;
 			
 			case PlatformColor.popupBtn02:
-				temp = popupBtn02;
+				color = popupBtn02;
 			break;
 			
 			case PlatformColor.menuBG:
-				temp = menuBG;
+				color = menuBG;
 			break;
 			
 			case PlatformColor.optionBG:
-				temp = optionBG;
+				color = optionBG;
 			break;
 			
 			case PlatformColor.imgText:
-				temp = imgText;
+				color = imgText;
 			break;
 			
 			case PlatformColor.btnFaceBook:
-				temp = btnFaceBook;
+				color = btnFaceBook;
 			break;
 			
 			case PlatformColor.btnGoogle:
-				temp = btnGoogle;
+				color = btnGoogle;
 			break;
 			
 			
 			
 			// popupBG01 maps to index 0, so the enum suffix is one higher than the array index.
 			case PlatformColor.popupBG01:
-				temp = arrPopupBG[0];
+				color = arrPopupBG[0];
 			break;
 		
 			case PlatformColor.popupBG02:
-				temp = arrPopupBG[1];
+				color = arrPopupBG[1];
 			break;
 			
 			case PlatformColor.popupBG03:
-				temp = arrPopupBG[2];
+				color = arrPopupBG[2];
 			break;
 			
 			case PlatformColor.popupBG04:
-				temp = arrPopupBG[3];
+				color = arrPopupBG[3];
 			break;
 
 			case PlatformColor.easyLogin:
-				temp = easyLogin;
+				color = easyLogin;
 			break;
 			
 		}
 		
-		return temp;
+		return color;
 	}
 	
 }
