@@ -238,12 +238,12 @@ public class ReportHistoryManager : MonoBehaviour
 		if (checkPointArray.Length != expList.Count)
 			return true;
 		
-		int tmpCpoint = 0;
+		int savedPoint = 0;
 		for (int i=0; i < expList.Count; i++)
 		{
 			// An entry that fails to parse is skipped, not treated as a change.
-			if (int.TryParse(checkPointArray[i], out tmpCpoint))
-				if (tmpCpoint != expList[i])
+			if (int.TryParse(checkPointArray[i], out savedPoint))
+				if (savedPoint != expList[i])
 					return true;
 		}
 		return false;
