@@ -226,15 +226,15 @@ public class ep239_C2_Game02Controller : MonoBehaviour {
 			Destroy(tempHitObj);
 		}
 		
-		GameObject tmpObj;
+		GameObject newHitEff;
 		
 		if (!guideActionBool) {
-			tmpObj = Instantiate(effHit, copyTouchObj.transform.position, effHit.transform.rotation) as GameObject;
+			newHitEff = Instantiate(effHit, copyTouchObj.transform.position, effHit.transform.rotation) as GameObject;
 		} else {
-			tmpObj = Instantiate(effHit, uiHandEffGiraffe.transform.position, effHit.transform.rotation) as GameObject;
+			newHitEff = Instantiate(effHit, uiHandEffGiraffe.transform.position, effHit.transform.rotation) as GameObject;
 		}
 		
-		tempHitObj = tmpObj;
+		tempHitObj = newHitEff;
 		tempHitObj.SetActive(true);
 		
 		hitSound.SetActive(true);
