@@ -15,14 +15,14 @@ public class CouponStringTableController
 	/// </summary>
 	public string ReturnId(string id)
 	{
-		string tempString = id.ToLower();
+		string key = id.ToLower();
 		
-		if(table.ContainsKey(tempString) == false)
+		if(table.ContainsKey(key) == false)
 		{
-			return tempString;
+			return key;
 		}
 		
-		return table[tempString];
+		return table[key];
 	}
 	
 	/// <summary>
@@ -31,14 +31,14 @@ public class CouponStringTableController
 	/// </summary>
 	public string ReturnId(string id,string[] param)
 	{
-		string tempString = id.ToLower();
+		string key = id.ToLower();
 		
-		if(table.ContainsKey(tempString) == false)
+		if(table.ContainsKey(key) == false)
 		{
-			return tempString;
+			return key;
 		}
 		
-		string message  = table[tempString];
+		string message  = table[key];
 		
 		for(int i = 0;i < param.Length;++i)
 		{
