@@ -214,7 +214,7 @@ public class BlockAction_e203_w1 : MonoBehaviour
 
 	void CheckCollider_Move(Vector3 blockScreenPos, int block)
 	{
-		bool tmp_return = false;
+		bool isSelected = false;
 
 		//ドラッグ終了
 		Ray ray = Camera.main.ScreenPointToRay(blockScreenPos);
@@ -222,7 +222,7 @@ public class BlockAction_e203_w1 : MonoBehaviour
 
 		for (int i = 0; i < hits.Length; i++)
 		{
-			tmp_return = false;
+			isSelected = false;
 			Debug.Log("CheckCollider_Move 1 : hits name[" + i + "]=" + hits[i].transform.parent.name + " Blocks[" + block + "]=" + Blocks[block].name);
 
 			// Blocks 4 and 8 start a bobbing pair; either block of the pair can be hit, and (block
@@ -259,7 +259,7 @@ public class BlockAction_e203_w1 : MonoBehaviour
 						isActiveTouchWaitEff[blockCount - MOVE_BLOCK_COUNT] = false;
 						isActiveTouchWaitEff[(blockCount + 1) - MOVE_BLOCK_COUNT] = false;
 
-						tmp_return = SelectBlock(true, split[1], hitPos, block);
+						isSelected = SelectBlock(true, split[1], hitPos, block);
 
 						// Skips both blocks of the pair.
 						blockCount += 2;
@@ -292,7 +292,7 @@ public class BlockAction_e203_w1 : MonoBehaviour
 						isActiveTouchWaitEff[blockCount - MOVE_BLOCK_COUNT] = false;
 
 
-						tmp_return = SelectBlock(false, split[1], hitPos, block);
+						isSelected = SelectBlock(false, split[1], hitPos, block);
 
 						blockCount = UpDownBlocks[nameIndex, block -1];
 					}
@@ -316,7 +316,7 @@ public class BlockAction_e203_w1 : MonoBehaviour
 
 
 
-						tmp_return = SelectBlock(true, split[1], hitPos, block);
+						isSelected = SelectBlock(true, split[1], hitPos, block);
 
 						Blocks[block].GetComponentInChildren<BoxCollider>().enabled = false;
 
@@ -354,7 +354,7 @@ public class BlockAction_e203_w1 : MonoBehaviour
 
 
 
-						tmp_return = SelectBlock(true, split[1], hitPos, block);
+						isSelected = SelectBlock(true, split[1], hitPos, block);
 
 						Blocks[block].GetComponentInChildren<BoxCollider>().enabled = false;
 						// The goal block has no marker slot, so its flag is left alone.
@@ -368,7 +368,7 @@ public class BlockAction_e203_w1 : MonoBehaviour
 			}
 
 			// SelectBlock always returns true, so the first matching hit ends the loop.
-			if (tmp_return)
+			if (isSelected)
 			{
 				Debug.Log("CheckCollider_Move 4: Complete break;");
 				if (blockCount < (MAX_COUNT - 1))
