@@ -16,50 +16,48 @@ public class CouponTableIdToText : MonoBehaviour
 		stringId = stringId.ToLower();
 		if (PritevioPlatform.GetLocalizeManager() != null)
 		{
-			string text = PritevioPlatform.GetTableData().GetCouponStringTableController()
+			string localizedText = PritevioPlatform.GetTableData().GetCouponStringTableController()
 				.ReturnId(stringId);
 			if (inputUIInput)
 			{
-				UIInput component = GetComponent<UIInput>();
-				if (component != null)
+				UIInput input = GetComponent<UIInput>();
+				if (input != null)
 				{
-					component.defaultText = text;
+					input.defaultText = localizedText;
 				}
 				// An input field gets only placeholder text; the underline and strike styles are
 				// not applied.
 				return;
 			}
-			UILabel component2 = GetComponent<UILabel>();
-			if (component2 != null)
+			UILabel label = GetComponent<UILabel>();
+			if (label != null)
 			{
-				component2.text = text;
+				label.text = localizedText;
 			}
 			if (typeUnderline)
 			{
-				text = PritevioPlatform.GetTableData().GetCouponStringTableController()
+				localizedText = PritevioPlatform.GetTableData().GetCouponStringTableController()
 					.ReturnId(stringId);
-				int length = text.Length;
 				// Wraps the text in NGUI underline tags; underline wins when both flags are set.
-				string text2 = text.Insert(length, "[/u]");
-				text2 = text2.Insert(0, "[u]");
-				component2 = GetComponent<UILabel>();
-				if (component2 != null)
+				string underlined = localizedText.Insert(localizedText.Length, "[/u]");
+				underlined = underlined.Insert(0, "[u]");
+				label = GetComponent<UILabel>();
+				if (label != null)
 				{
-					component2.text = text2;
+					label.text = underlined;
 				}
 			}
 			else if (typeMidLine)
 			{
-				text = PritevioPlatform.GetTableData().GetCouponStringTableController()
+				localizedText = PritevioPlatform.GetTableData().GetCouponStringTableController()
 					.ReturnId(stringId);
-				int length2 = text.Length;
 				// NGUI strike-through tags around the text.
-				string text3 = text.Insert(length2, "[/s]");
-				text3 = text3.Insert(0, "[s]");
-				component2 = GetComponent<UILabel>();
-				if (component2 != null)
+				string struck = localizedText.Insert(localizedText.Length, "[/s]");
+				struck = struck.Insert(0, "[s]");
+				label = GetComponent<UILabel>();
+				if (label != null)
 				{
-					component2.text = text3;
+					label.text = struck;
 				}
 			}
 		}
