@@ -90,8 +90,7 @@ public class CouponImageUI : MonoBehaviour
 				SetDefaultUI();
 				return;
 			}
-			string text = couponCardData.productData.episodeId[0];
-			Texture texture = Resources.Load("Texture/Category/" + text) as Texture2D;
+			Texture texture = Resources.Load("Texture/Category/" + couponCardData.productData.episodeId[0]) as Texture2D;
 			if (texture == null)
 			{
 				SetDefaultUI();
@@ -110,17 +109,17 @@ public class CouponImageUI : MonoBehaviour
 				return;
 			}
 			string[] episodeId = couponCardData.productData.episodeId;
-			Texture texture2 = Resources.Load("Texture/Category/" + episodeId[0]) as Texture2D;
-			Texture texture3 = Resources.Load("Texture/Category/" + episodeId[1]) as Texture2D;
+			Texture firstTexture = Resources.Load("Texture/Category/" + episodeId[0]) as Texture2D;
+			Texture secondTexture = Resources.Load("Texture/Category/" + episodeId[1]) as Texture2D;
 			// The two-image card falls back to default only when both textures are missing. One
 			// missing texture leaves its slot empty.
-			if (texture2 == null && texture3 == null)
+			if (firstTexture == null && secondTexture == null)
 			{
 				SetDefaultUI();
 				return;
 			}
-			twoEpTexture0.mainTexture = texture2;
-			twoEpTexture1.mainTexture = texture3;
+			twoEpTexture0.mainTexture = firstTexture;
+			twoEpTexture1.mainTexture = secondTexture;
 		}
 		else if (couponCardData.skinImageType == "Ca")
 		{
@@ -130,15 +129,14 @@ public class CouponImageUI : MonoBehaviour
 				SetDefaultUI();
 				return;
 			}
-			string text2 = couponCardData.productData.categoryId[0];
-			Texture texture4 = Resources.Load("Texture/Category/" + text2) as Texture2D;
-			if (texture4 == null)
+			Texture texture = Resources.Load("Texture/Category/" + couponCardData.productData.categoryId[0]) as Texture2D;
+			if (texture == null)
 			{
 				SetDefaultUI();
 			}
 			else
 			{
-				oneCaTexture.mainTexture = texture4;
+				oneCaTexture.mainTexture = texture;
 			}
 		}
 		else if (couponCardData.skinImageType == "Cas")
@@ -150,15 +148,15 @@ public class CouponImageUI : MonoBehaviour
 				return;
 			}
 			string[] categoryId = couponCardData.productData.categoryId;
-			Texture texture5 = Resources.Load("Texture/Category/" + categoryId[0]) as Texture2D;
-			Texture texture6 = Resources.Load("Texture/Category/" + categoryId[1]) as Texture2D;
-			if (texture5 == null && texture6 == null)
+			Texture firstTexture = Resources.Load("Texture/Category/" + categoryId[0]) as Texture2D;
+			Texture secondTexture = Resources.Load("Texture/Category/" + categoryId[1]) as Texture2D;
+			if (firstTexture == null && secondTexture == null)
 			{
 				SetDefaultUI();
 				return;
 			}
-			twoCaTexture0.mainTexture = texture5;
-			twoCaTexture1.mainTexture = texture6;
+			twoCaTexture0.mainTexture = firstTexture;
+			twoCaTexture1.mainTexture = secondTexture;
 		}
 		else if (couponCardData.skinImageType == "obbevoLv")
 		{
@@ -175,30 +173,30 @@ public class CouponImageUI : MonoBehaviour
 	{
 		// Slot 8 is the other-app card. An id not listed below adds default slot 9 on top of it.
 		imageTypeArr[8].SetActive(value: true);
-		string text = string.Empty;
+		string spriteName = string.Empty;
 		if (couponCardData.appId == "1000000003")
 		{
-			text = "icon_heart_17";
+			spriteName = "icon_heart_17";
 		}
 		else if (couponCardData.appId == "1000000004")
 		{
-			text = "icon_heart_18";
+			spriteName = "icon_heart_18";
 		}
 		else if (couponCardData.appId == "1000000005")
 		{
-			text = "icon_heart_19";
+			spriteName = "icon_heart_19";
 		}
 		else if (couponCardData.appId == "1000000001")
 		{
-			text = "icon_heart_20";
+			spriteName = "icon_heart_20";
 		}
-		if (string.IsNullOrEmpty(text))
+		if (string.IsNullOrEmpty(spriteName))
 		{
 			SetDefaultUI();
 		}
 		else
 		{
-			appIcon.spriteName = text;
+			appIcon.spriteName = spriteName;
 		}
 	}
 
