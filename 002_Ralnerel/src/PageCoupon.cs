@@ -89,22 +89,22 @@ public class PageCoupon : RalnerelPageModalView
 	{
 		wrap.minIndex = 0;
 		viewItemCount = 4;
-		int num = listCouponCardData.Count;
-		if (num <= viewItemCount)
+		int couponCount = listCouponCardData.Count;
+		if (couponCount <= viewItemCount)
 		{
 			wrap.maxIndex = viewItemCount - 1;
 			// This reduces to the coupon count, from 0 up to 4.
 			nWrapChildrenCount = viewItemCount - (viewItemCount - listCouponCardData.Count);
 		}
-		else if (num >= wrap.transform.childCount)
+		else if (couponCount >= wrap.transform.childCount)
 		{
-			wrap.maxIndex = num - 1;
+			wrap.maxIndex = couponCount - 1;
 			nWrapChildrenCount = wrap.transform.childCount;
 		}
 		else
 		{
-			wrap.maxIndex = num - 1;
-			nWrapChildrenCount = num;
+			wrap.maxIndex = couponCount - 1;
+			nWrapChildrenCount = couponCount;
 		}
 		// With addButtonDefaultCount cards or fewer the content is centred, and with more it is
 		// anchored top-left so scrolling starts from the first card.
@@ -118,20 +118,20 @@ public class PageCoupon : RalnerelPageModalView
 		}
 		for (int i = 0; i < wrap.transform.childCount; i++)
 		{
-			CouponCardUI component = wrap.transform.GetChild(i).GetComponent<CouponCardUI>();
+			CouponCardUI card = wrap.transform.GetChild(i).GetComponent<CouponCardUI>();
 			// Every slot is hidden first, so slots past the coupon count and past
 			// addButtonDefaultCount stay blank.
-			component.ObjectVisible(false);
+			card.ObjectVisible(false);
 			if (i < nWrapChildrenCount)
 			{
-				component.Setup(listCouponCardData[i]);
-				component.gameObject.SetActive(true);
-				component.UIRefresh();
+				card.Setup(listCouponCardData[i]);
+				card.gameObject.SetActive(true);
+				card.UIRefresh();
 			}
 			else if (i < addButtonDefaultCount)
 			{
-				component.gameObject.SetActive(true);
-				component.UIRefreshAddButton();
+				card.gameObject.SetActive(true);
+				card.UIRefreshAddButton();
 			}
 		}
 		wrap.onInitializeItem = OnInitializeItem;
@@ -145,12 +145,11 @@ public class PageCoupon : RalnerelPageModalView
 
 	private void OnInitializeItem(GameObject go, int wrapIndex, int realIndex)
 	{
-		int num = realIndex;
 		// The wrap can ask for indexes beyond the list, and those slots keep whatever they last
 		// showed.
-		if (num < listCouponCardData.Count)
+		if (realIndex < listCouponCardData.Count)
 		{
-			go.GetComponent<CouponCardUI>().Setup(listCouponCardData[num]);
+			go.GetComponent<CouponCardUI>().Setup(listCouponCardData[realIndex]);
 			go.GetComponent<CouponCardUI>().UIRefresh();
 		}
 	}
