@@ -103,8 +103,8 @@ public class ReportViewController : BaseView
 		{
 			if(allView == null)
 			{
-				GameObject obj = Resources.Load("Prefabs/Report/Report_MainController") as GameObject;
-				GameObject view = GameObject.Instantiate(obj) as GameObject;
+				GameObject prefab = Resources.Load("Prefabs/Report/Report_MainController") as GameObject;
+				GameObject view = GameObject.Instantiate(prefab) as GameObject;
 				view.name = "ParentMainController";
 				// Setting parent before position and scale keeps the assigned values relative to
 				// the new parent.
@@ -120,8 +120,8 @@ public class ReportViewController : BaseView
 		{
 			if(themeView == null)
 			{
-				GameObject obj = Resources.Load("Prefabs/Report/Report_Theme") as GameObject;
-				GameObject view = GameObject.Instantiate(obj) as GameObject;
+				GameObject prefab = Resources.Load("Prefabs/Report/Report_Theme") as GameObject;
+				GameObject view = GameObject.Instantiate(prefab) as GameObject;
 				view.name = "Report_ThemeController";
 				view.transform.parent = this.transform;
 				view.transform.position = Vector3.zero;
@@ -135,8 +135,8 @@ public class ReportViewController : BaseView
 		{
 			if(reviewView == null)
 			{
-				GameObject obj = Resources.Load("Prefabs/Report/Report_Review") as GameObject;
-				GameObject view = GameObject.Instantiate(obj) as GameObject;
+				GameObject prefab = Resources.Load("Prefabs/Report/Report_Review") as GameObject;
+				GameObject view = GameObject.Instantiate(prefab) as GameObject;
 				view.name = "Report_ReviewController";
 				view.transform.parent = this.transform;
 				view.transform.position = Vector3.zero;
@@ -150,8 +150,8 @@ public class ReportViewController : BaseView
 		{
 			if(intellView == null)
 			{
-				GameObject obj = Resources.Load("Prefabs/Report/Report_Intell") as GameObject;
-				GameObject view = GameObject.Instantiate(obj) as GameObject;
+				GameObject prefab = Resources.Load("Prefabs/Report/Report_Intell") as GameObject;
+				GameObject view = GameObject.Instantiate(prefab) as GameObject;
 				view.name = "Report_IntellController";
 				view.transform.parent = this.transform;
 				view.transform.position = Vector3.zero;
@@ -165,8 +165,8 @@ public class ReportViewController : BaseView
 		{
 			if(rankView == null)
 			{
-				GameObject obj = Resources.Load("Prefabs/Report/Report_Rank_Tag") as GameObject;
-				GameObject view = GameObject.Instantiate(obj) as GameObject;
+				GameObject prefab = Resources.Load("Prefabs/Report/Report_Rank_Tag") as GameObject;
+				GameObject view = GameObject.Instantiate(prefab) as GameObject;
 				view.name = "Report_RankController";
 				view.transform.parent = this.transform;
 				view.transform.position = Vector3.zero;
@@ -180,8 +180,8 @@ public class ReportViewController : BaseView
 		{
 			if(statisView == null)
 			{
-				GameObject obj = Resources.Load("Prefabs/Report/Report_Statis") as GameObject;
-				GameObject view = GameObject.Instantiate(obj) as GameObject;
+				GameObject prefab = Resources.Load("Prefabs/Report/Report_Statis") as GameObject;
+				GameObject view = GameObject.Instantiate(prefab) as GameObject;
 				view.name = "Report_StatisController";
 				view.transform.parent = this.transform;
 				view.transform.position = Vector3.zero;
