@@ -352,10 +352,10 @@ public class StatisView : BaseView
 		else 
 			keyString = "Pop_sentence_total_msg";
 
-		string text = PritevioPlatform.GetLocalizeManager().ReturnId(keyString) ;
+		string content = PritevioPlatform.GetLocalizeManager().ReturnId(keyString) ;
 
 		PopupQuestion popup = PritevioPlatform.GetPopupManager().GetPopupController().Show("Popup_Question",false) as PopupQuestion;
-		popup.ResetView("time",selectIndex,keyString,text);
+		popup.ResetView("time",selectIndex,keyString,content);
 	}
 
 	public void OnClickGoalBtn()
@@ -369,10 +369,10 @@ public class StatisView : BaseView
 		else 
 			keyString = "Pop_compare_sentence_msg";
 		
-		string text = PritevioPlatform.GetLocalizeManager().ReturnId(keyString) ;
+		string content = PritevioPlatform.GetLocalizeManager().ReturnId(keyString) ;
 
 		PopupQuestion popup = PritevioPlatform.GetPopupManager().GetPopupController().Show("Popup_Question",false) as PopupQuestion;
-		popup.ResetView("goal",selectIndex,keyString,text);
+		popup.ResetView("goal",selectIndex,keyString,content);
 	}
 
 	public void OnClickGraphBtn()
@@ -386,10 +386,10 @@ public class StatisView : BaseView
 		else 
 			keyString = "Pop_graph_sentence_msg";
 		
-		string text = PritevioPlatform.GetLocalizeManager().ReturnId(keyString) ;
+		string content = PritevioPlatform.GetLocalizeManager().ReturnId(keyString) ;
 
 		PopupQuestion popup = PritevioPlatform.GetPopupManager().GetPopupController().Show("Popup_Question",false) as PopupQuestion;
-		popup.ResetView("graph",selectIndex,keyString,text);
+		popup.ResetView("graph",selectIndex,keyString,content);
 	}
 
 	public void OnClickGoalSettingBtn()
