@@ -59,30 +59,30 @@ public class DeleteAllData_Of_Device : MonoBehaviour
 	/// </summary>
 	public virtual void onDelete(string ts)
 	{
-		int num = 0;
+		int number = 0;
 		targetEpisodeName = ts.ToString();
-		num = 100;
-		while (num < 1000)
+		number = 100;
+		while (number < 1000)
 		{
-			string text = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(targetEpisodeName, num);
-			string text2 = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(text, "Gift");
-			string key = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(text, "GiftBox");
-			if (PlayerPrefs.HasKey(text))
+			string chapterKey = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(targetEpisodeName, number);
+			string giftKey = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(chapterKey, "Gift");
+			string giftBoxKey = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(chapterKey, "GiftBox");
+			if (PlayerPrefs.HasKey(chapterKey))
 			{
-				PlayerPrefs.DeleteKey(text);
+				PlayerPrefs.DeleteKey(chapterKey);
 				delete_Count++;
 			}
-			if (PlayerPrefs.HasKey(text2))
+			if (PlayerPrefs.HasKey(giftKey))
 			{
-				PlayerPrefs.DeleteKey(text2);
+				PlayerPrefs.DeleteKey(giftKey);
 				delete_Count++;
 			}
-			if (PlayerPrefs.HasKey(key))
+			if (PlayerPrefs.HasKey(giftBoxKey))
 			{
-				PlayerPrefs.DeleteKey(key);
+				PlayerPrefs.DeleteKey(giftBoxKey);
 				delete_Count++;
 			}
-			num++;
+			number++;
 		}
 	}
 
