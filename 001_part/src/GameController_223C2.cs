@@ -61,28 +61,28 @@ public class GameController_223C2 : MonoBehaviour
 	{
 		// The swipe is normalised to the screen size. For example, a 540 px swipe up on a 1080
 		// px-high screen gives 0.5.
-		float num = (endPoint.x - startPoint.x) / (float)Screen.width;
-		float num2 = (endPoint.y - startPoint.y) / (float)Screen.height;
+		float swipeX = (endPoint.x - startPoint.x) / (float)Screen.width;
+		float swipeY = (endPoint.y - startPoint.y) / (float)Screen.height;
 		// The boosts stack, so a swipe under 0.1 s gets ×1.331.
 		if (totalDragTime < 0.3f)
 		{
-			num2 *= 1.1f;
+			swipeY *= 1.1f;
 		}
 		if (totalDragTime < 0.2f)
 		{
-			num2 *= 1.1f;
+			swipeY *= 1.1f;
 		}
 		if (totalDragTime < 0.1f)
 		{
-			num2 *= 1.1f;
+			swipeY *= 1.1f;
 		}
 		// A downward swipe, a zero swipe, or a hold over 1 s drops the aim 3 units, which forces a
 		// miss.
-		if (num2 <= 0f || totalDragTime > 1f)
+		if (swipeY <= 0f || totalDragTime > 1f)
 		{
-			num2 = -3f;
+			swipeY = -3f;
 		}
-		targetObject.SetPosition(new Vector3(num, num2, 1));
+		targetObject.SetPosition(new Vector3(swipeX, swipeY, 1));
 		ball.throwBall();
 		naxtStage.SetActive(true);
 		totalDragTime = 0f;
