@@ -47,8 +47,8 @@ public class ball_223C2 : MonoBehaviour
 		ballPlySound.SetActive(true);
 		// Only the direction is used, so the force is always equal to power, however far away the
 		// target is.
-		Vector3 vector = (targetObject.position - transform.position).normalized;
-		transform.rigidbody.AddForce(vector * power);
+		Vector3 direction = (targetObject.position - transform.position).normalized;
+		transform.rigidbody.AddForce(direction * power);
 		isSuccessThrow = false;
 		isThrowMode = true;
 	}
@@ -71,10 +71,9 @@ public class ball_223C2 : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision collision)
 	{
-		bool flag = true;
 		// A miss is counted only once per throw, and only if the ball touched the floor before
 		// going through the goal trigger.
-		if (collision.gameObject.name == "floorCollider" && isThrowMode == flag && !isSuccessThrow)
+		if (collision.gameObject.name == "floorCollider" && isThrowMode && !isSuccessThrow)
 		{
 			ui.FailShot();
 			isSuccessThrow = false;
