@@ -96,10 +96,8 @@ public class CreateFlower_222C1 : MonoBehaviour {
 	public void DestroyFlowerAll ()
 	{
 		GameObject[] ufoArray = GameObject.FindGameObjectsWithTag("UFO");
-		GameObject item;
-		foreach(GameObject item2 in ufoArray)
+		foreach(GameObject item in ufoArray)
 		{
-			item=item2 as GameObject;
 			item.gameObject.SendMessage("moveOff");
 		}
 	}
