@@ -112,9 +112,9 @@ public class EP004_C1_GameManager : MonoBehaviour {
             fWait_Time = 0;
             fAutoPlayWait_Time = 0.1f;
 
-            GameObject obj = hit.collider.gameObject;
+            GameObject hitObject = hit.collider.gameObject;
 
-            if (obj.name.Contains("pinata"))
+            if (hitObject.name.Contains("pinata"))
             {
                 PinataClash();             
             }
