@@ -167,11 +167,11 @@ public class EP230_C2_SEManager : MonoBehaviour {
 	{
 		// Each call makes a new copy, so overlapping calls each get their own effect, destroyed
 		// after 2.5 s, just after the 2 s move ends.
-		GameObject obj = Instantiate (Eff_SunShine) as GameObject;
-		obj.SetActive (true);
+		GameObject sunShine = Instantiate (Eff_SunShine) as GameObject;
+		sunShine.SetActive (true);
 		int nRandoms = Random.Range (0, SunShinePosition.Length);
-		iTween.MoveTo (obj, SunShinePosition[nRandoms].transform.position, 2f);
-		StartCoroutine ("EffSunShineCoroutine", obj);
+		iTween.MoveTo (sunShine, SunShinePosition[nRandoms].transform.position, 2f);
+		StartCoroutine ("EffSunShineCoroutine", sunShine);
 	}
 
 	IEnumerator EffSunShineCoroutine(GameObject eff)
