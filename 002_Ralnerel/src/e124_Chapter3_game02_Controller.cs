@@ -162,8 +162,8 @@ private readonly Vector3[] originalScale = new Vector3[6];
 		case 6:
 			if(bTicoAction==false){
 				bTicoAction = true;
-				int num = Random.Range(0,2);
-				if(num==0){
+				int choice = Random.Range(0,2);
+				if(choice==0){
 					ticoCutSceneAction.SetActive(true);
 				}else {
 					ticoCutSceneAction2.SetActive(true);
