@@ -227,19 +227,19 @@ public class ep142_C3_Game01Controller : MonoBehaviour {
 			rabbitBaby[selectNum].collider.enabled = false;
 			minigame_shell_sind.SetActive(true);
 			
-			int num = 0;
+			int burrowIndex = 0;
 			// The baby climbs out of its own burrow: burRan1 goes with randomSelect1 and burRan2
 			// with randomSelect2.
 			if(Index == randomSelect1)
 			{
-				num = burRan1;
+				burrowIndex = burRan1;
 			}
 			else if(Index == randomSelect2)
 			{
-				num = burRan2;
+				burrowIndex = burRan2;
 			}
 			
-			iTween.MoveTo(rabbitBaby[selectNum], iTween.Hash("position", babyBurrowSuccessPos[num].position, "time", 0.5f, "easetype", iTween.EaseType.easeOutExpo));
+			iTween.MoveTo(rabbitBaby[selectNum], iTween.Hash("position", babyBurrowSuccessPos[burrowIndex].position, "time", 0.5f, "easetype", iTween.EaseType.easeOutExpo));
 			rabbitDady.transform.position = dadyOriginalPos;
 			// SuccessCheck waits for this flag. The StopCoroutine by name just below then stops
 			// any previous SuccessCheck loop, so only one is polling.
