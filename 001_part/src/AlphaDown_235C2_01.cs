@@ -18,14 +18,14 @@ public class AlphaDown_235C2_01 : MonoBehaviour
         // The counter is reset every frame, so it counts the effects that have fully faded.
         finishEffectCount           = 0;
 
-        foreach (var temp in effectObject)
+        foreach (var effect in effectObject)
         {
             //Effect가 0보다 크면 계속 진행..
-            if (temp.renderer.material.color.a > 0)
+            if (effect.renderer.material.color.a > 0)
             {
-                Color color                         = temp.renderer.material.color;
-                color.a                             = temp.renderer.material.color.a - downSpeed * Time.deltaTime;
-                temp.renderer.material.color        = color;
+                Color color                         = effect.renderer.material.color;
+                color.a                             = effect.renderer.material.color.a - downSpeed * Time.deltaTime;
+                effect.renderer.material.color      = color;
 
                 continue;
             }
@@ -41,12 +41,12 @@ public class AlphaDown_235C2_01 : MonoBehaviour
             .gameObject.SetActive(false);
 
             // Alpha goes back to 1, so the effect plays again in full when it is next enabled.
-            foreach(var temp1 in effectObject)
+            foreach(var effect in effectObject)
             {
                 //알파값을 다시 1로 되돌린다..
-                Color color                         = temp1.renderer.material.color;
+                Color color                         = effect.renderer.material.color;
                 color.a                             = 1f;
-                temp1.renderer.material.color       = color;
+                effect.renderer.material.color      = color;
             }
         }
     }
