@@ -454,7 +454,7 @@ public class GameController_106C1 : MonoBehaviour
     public virtual void leftLoadTicoCarRotate()
     {
         // Tilts to -30 on X after 0.6 s, taking 1.2 s.
-        iTween.RotateTo(TicoCar_TreeSelection, iTween.Hash( "x", ((int)(-30)), "easeType", iTween.EaseType.linear, "delay", ( ( 0.6f ) ), "time", ( ( 1.2f ) ) ));
+        iTween.RotateTo(TicoCar_TreeSelection, iTween.Hash( "x", -30, "easeType", iTween.EaseType.linear, "delay", ( ( 0.6f ) ), "time", ( ( 1.2f ) ) ));
     }
 
     public virtual void isEnding()
