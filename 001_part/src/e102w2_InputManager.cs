@@ -68,9 +68,7 @@ public class e102w2_InputManager : MonoBehaviour
 
     public virtual void Touch_Listener()
     {
-        bool xx = Input.GetMouseButtonDown(0);
-
-        if(xx)
+        if(Input.GetMouseButtonDown(0))
         {
             ray = targetCamera.ScreenPointToRay(Input.mousePosition);
             if(Physics.Raycast(ray, out hit, 100f))
