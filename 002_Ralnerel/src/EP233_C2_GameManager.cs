@@ -173,12 +173,12 @@ public class EP233_C2_GameManager : MonoBehaviour
 		{
 			// Contains rather than equality, so any tag that includes "TouchAble" as a substring
 			// also counts.
-			if( ((Component)mHit.collider).gameObject.tag.Contains( strTouchObjTag  ) )
+			if( mHit.collider.gameObject.tag.Contains( strTouchObjTag  ) )
 			{
 				// Input is turned off before the step is told which leaf was hit, so one tap
 				// cannot be judged twice; the step flow has to turn touch back on.
 				TouchDisable();
-				StepManager.SendMessage( "CheckLeaf", ((Component)mHit.collider).gameObject, SendMessageOptions.DontRequireReceiver );
+				StepManager.SendMessage( "CheckLeaf", mHit.collider.gameObject, SendMessageOptions.DontRequireReceiver );
 			}
 		}
 		
