@@ -145,7 +145,7 @@ public class EpisodeRewardBox : MonoBehaviour
 
         OpenBox();
 
-        GameObject prefabEffect = (GameObject)Resources.Load( "Effect/" + EFFECT_NAME ) as GameObject;
+        GameObject prefabEffect = (GameObject)Resources.Load( "Effect/" + EFFECT_NAME );
         GameObject effectObj = Instantiate( prefabEffect ) as GameObject;
         effectObj.transform.parent = transform;
         effectObj.transform.localPosition = defaultPosition;
