@@ -331,9 +331,9 @@ public class GameController_106C1 : MonoBehaviour
         {
             // Int Random.Range excludes the upper bound, giving a valid index into the remaining
             // shapes.
-            uint  _arrshape_temp_id_  = (uint)Random.Range(0,arrShapeType.length);
+            uint  shapeIndex  = (uint)Random.Range(0,arrShapeType.length);
 
-            var _shapeType = (arrShapeType[((int)(_arrshape_temp_id_))]).ToString();
+            var _shapeType = (arrShapeType[((int)(shapeIndex))]).ToString();
             if ((_shapeType == "circle"))
             {
                 RightAnswerINT = 0;
@@ -353,7 +353,7 @@ public class GameController_106C1 : MonoBehaviour
 
             }
 
-            arrShapeType.RemoveAt((int)_arrshape_temp_id_);
+            arrShapeType.RemoveAt((int)shapeIndex);
             setTree();
         }
         else
