@@ -168,16 +168,16 @@ public class GameController_227C1 : MonoBehaviour
 	/// </summary>
 	public virtual void SplitNumber ( int targetNumber  )
 	{
-		var _TEMP = targetNumber;
+		var rest = targetNumber;
 		tenNumber = 0;
 		oneNumber = 0;
-		while ( _TEMP > 9 )	
+		while ( rest > 9 )	
 		{
 			tenNumber += 10;
-			_TEMP -= 10;
+			rest -= 10;
 		}
 
-		oneNumber = _TEMP;
+		oneNumber = rest;
 	}
 
 
@@ -253,8 +253,7 @@ public class GameController_227C1 : MonoBehaviour
 		targetPos.y +=	0.14f;
 		pritevio.transform.LookAt(targetPos);
 
-		var _TEMPROTATION = 0;
-		pritevio.transform.localRotation = Quaternion.Euler(_TEMPROTATION, pritevio.transform.localRotation.eulerAngles.y, pritevio.transform.localRotation.eulerAngles.z);
+		pritevio.transform.localRotation = Quaternion.Euler(0, pritevio.transform.localRotation.eulerAngles.y, pritevio.transform.localRotation.eulerAngles.z);
 
 		jump_Start_Ani.SetActive(true);
 
@@ -279,8 +278,7 @@ public class GameController_227C1 : MonoBehaviour
 		jump_End_Ani.SetActive(true);
 		lamp.transform.LookAt((lamp.transform.position - cameraParent.transform.position).normalized * 10);
 
-		var _TEMPROTATION = 0;
-		lamp.transform.localRotation = Quaternion.Euler(_TEMPROTATION, lamp.transform.localRotation.eulerAngles.y, lamp.transform.localRotation.eulerAngles.z);
+		lamp.transform.localRotation = Quaternion.Euler(0, lamp.transform.localRotation.eulerAngles.y, lamp.transform.localRotation.eulerAngles.z);
 
 		// During the tutorial the camera stays still and input is not turned back on here.
 		if ( !tutorialMode )	MoveCamera();
@@ -319,8 +317,7 @@ public class GameController_227C1 : MonoBehaviour
 		targetCarpetFrontPos.y = pritevio.transform.position.y;
 		pritevio.transform.LookAt(targetCarpetFrontPos);
 
-		var _TEMPROTATION = 0;
-		pritevio.transform.localRotation = Quaternion.Euler(_TEMPROTATION, pritevio.transform.localRotation.eulerAngles.y, pritevio.transform.localRotation.eulerAngles.z);
+		pritevio.transform.localRotation = Quaternion.Euler(0, pritevio.transform.localRotation.eulerAngles.y, pritevio.transform.localRotation.eulerAngles.z);
 
 		jump_Start_Ani.SetActive(true);
 		iTween.MoveBy(core, iTween.Hash("y", lobHeight, "time", lobTime / 2, "easeType", iTween.EaseType.easeOutQuad));
@@ -333,8 +330,7 @@ public class GameController_227C1 : MonoBehaviour
 		targetCarpetFrontPos2.y =	lamp.transform.position.y;
 		lamp.transform.LookAt(targetCarpetFrontPos2);
 
-		var _TEMPROTATION2 = 0;
-		lamp.transform.localRotation = Quaternion.Euler(_TEMPROTATION2, lamp.transform.localRotation.eulerAngles.y, lamp.transform.localRotation.eulerAngles.z);
+		lamp.transform.localRotation = Quaternion.Euler(0, lamp.transform.localRotation.eulerAngles.y, lamp.transform.localRotation.eulerAngles.z);
 
 		iTween.MoveBy(lampCore, iTween.Hash("y", lobHeight, "time", lobTime / 2, "easeType", iTween.EaseType.easeOutQuad));
 		iTween.MoveBy(lampCore, iTween.Hash("y", -lobHeight, "time", lobTime / 2, "delay", lobTime / 2, "easeType", iTween.EaseType.easeInCubic));
@@ -359,13 +355,11 @@ public class GameController_227C1 : MonoBehaviour
 
 		pritevio.transform.LookAt(cameraCore.gameObject.transform.position);
 
-		var _TEMPROTATION = 0;
-		pritevio.transform.localRotation = Quaternion.Euler(_TEMPROTATION, pritevio.transform.localRotation.eulerAngles.y, pritevio.transform.localRotation.eulerAngles.z);
+		pritevio.transform.localRotation = Quaternion.Euler(0, pritevio.transform.localRotation.eulerAngles.y, pritevio.transform.localRotation.eulerAngles.z);
 
 		lamp.transform.LookAt(cameraCore.gameObject.transform.position);
 
-		var _TEMPROTATION2 = 0;
-		lamp.transform.localRotation = Quaternion.Euler(_TEMPROTATION2, lamp.transform.localRotation.eulerAngles.y, lamp.transform.localRotation.eulerAngles.z);
+		lamp.transform.localRotation = Quaternion.Euler(0, lamp.transform.localRotation.eulerAngles.y, lamp.transform.localRotation.eulerAngles.z);
 
 		dialogComplete.SetActive(true);
 	}
