@@ -235,16 +235,16 @@ public class GameManager_e_lv2_Review_c2 : MonoBehaviour {
 	void MoveTransform(float dis, float time, float delay)
 	{
 		float moveTemp;
-		Vector3 temp_0;
-		Vector3 temp_1;
+		Vector3 bootsTargetPos;
+		Vector3 pritevioTargetPos;
 		moveTemp = dis;
-		temp_0=new Vector3(m_boots.transform.position.x+moveTemp,
+		bootsTargetPos=new Vector3(m_boots.transform.position.x+moveTemp,
 							m_boots.transform.position.y,m_boots.transform.position.z);
-		temp_1=new Vector3(m_Pritevio.transform.position.x+moveTemp,
+		pritevioTargetPos=new Vector3(m_Pritevio.transform.position.x+moveTemp,
 							m_Pritevio.transform.position.y,m_Pritevio.transform.position.z);
 		
-		ITweenMoveTo(m_boots,temp_0,time,delay);
-		ITweenMoveTo(m_Pritevio,temp_1,time,delay);
+		ITweenMoveTo(m_boots,bootsTargetPos,time,delay);
+		ITweenMoveTo(m_Pritevio,pritevioTargetPos,time,delay);
 		
 		Walk();
 		StartCoroutine(SetMoveTransform(time));
