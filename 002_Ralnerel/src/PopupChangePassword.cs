@@ -86,8 +86,8 @@ public class PopupChangePassword : PopupUIView
 			}
 			currentPassword = string.Empty;
 			AccountManager accountManager = PritevioPlatform.AccountManager;
-			RalnerelAccountManager accountManager2 = RalnerelApplicationContext.GetConext().GetAccountManager();
-			RalnerelAccount recentlyUsedAccount = accountManager2.GetRecentlyUsedAccount();
+			RalnerelAccountManager ralnerelAccountManager = RalnerelApplicationContext.GetConext().GetAccountManager();
+			RalnerelAccount recentlyUsedAccount = ralnerelAccountManager.GetRecentlyUsedAccount();
 			// The stored Ralnerel account password is used only when its id matches the current email;
 			// otherwise the password from AccountManager is used.
 			if (string.IsNullOrEmpty(recentlyUsedAccount.id))
@@ -113,17 +113,17 @@ public class PopupChangePassword : PopupUIView
 			}
 			else if (!strNewPassword.Equals(strCheckNewPassword))
 			{
-				string content2 = PritevioPlatform.GetLocalizeManager().ReturnId("Pop_msg_checknewpw");
-				string okText2 = PritevioPlatform.GetLocalizeManager().ReturnId("btn_confirm");
+				string content = PritevioPlatform.GetLocalizeManager().ReturnId("Pop_msg_checknewpw");
+				string okText = PritevioPlatform.GetLocalizeManager().ReturnId("btn_confirm");
 				PritevioPlatform.GetPopupManager().GetAlertController().Show(true)
-					.ResetView(content2, okText2, FuncCallbackdummy);
+					.ResetView(content, okText, FuncCallbackdummy);
 			}
 			else if (currentPassword.Equals(strNewPassword))
 			{
-				string content3 = PritevioPlatform.GetLocalizeManager().ReturnId("pop_changepw_overwritepw");
-				string okText3 = PritevioPlatform.GetLocalizeManager().ReturnId("btn_confirm");
+				string content = PritevioPlatform.GetLocalizeManager().ReturnId("pop_changepw_overwritepw");
+				string okText = PritevioPlatform.GetLocalizeManager().ReturnId("btn_confirm");
 				PritevioPlatform.GetPopupManager().GetAlertController().Show(true)
-					.ResetView(content3, okText3, FuncCallbackdummy);
+					.ResetView(content, okText, FuncCallbackdummy);
 			}
 			else
 			{
