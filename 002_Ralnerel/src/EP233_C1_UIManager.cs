@@ -35,11 +35,11 @@ public class EP233_C1_UIManager : MonoBehaviour {
 
 	void Start () {
 		//UI 위치 잡기
-		Vector3 ObjTemp = UICameraObj.camera.ViewportToWorldPoint( ScreenAlign_v );
+		Vector3 ViewportPos = UICameraObj.camera.ViewportToWorldPoint( ScreenAlign_v );
 		// Places AlignObj at a viewport point, offset by its collider size times ObjAlign_v, e.g.
 		// x 0.5 on a 2-unit box shifts it 1 unit.
-		Vector3 ObjTemp2 = new Vector3(ObjTemp.x, ObjTemp.y, AlignObj.transform.position.z) + new Vector3(AlignObj.collider.bounds.size.x * ObjAlign_v.x, AlignObj.collider.bounds.size.y * ObjAlign_v.y, AlignObj.collider.bounds.size.z * ObjAlign_v.z);
-		AlignObj.transform.position = ObjTemp2;
+		Vector3 AlignedPos = new Vector3(ViewportPos.x, ViewportPos.y, AlignObj.transform.position.z) + new Vector3(AlignObj.collider.bounds.size.x * ObjAlign_v.x, AlignObj.collider.bounds.size.y * ObjAlign_v.y, AlignObj.collider.bounds.size.z * ObjAlign_v.z);
+		AlignObj.transform.position = AlignedPos;
 	}
 
 	public void ChangeDialogManager (GameObject obj) {
