@@ -403,19 +403,19 @@ public class GameController_e209w4_G3 : MonoBehaviour {
 
 	private int[] rndValGenerator(int min, int max){
 		
-		int[] temp = new int[max];
+		int[] indexes = new int[max];
 		for(int i=0; i<max; i++){
-			temp[i] = i;
+			indexes[i] = i;
 		}
 
-		for(int i=0; i<temp.Length; i++){
+		for(int i=0; i<indexes.Length; i++){
 			int randIndex = UnityEngine.Random.Range(0, i+1);
-            int temp1 = temp[i];
-            temp[i] = temp[randIndex];
-            temp[randIndex] = temp1;
+            int temp = indexes[i];
+            indexes[i] = indexes[randIndex];
+            indexes[randIndex] = temp;
 		}
 
-		return temp;
+		return indexes;
 	}
 
 	private void RandomIndexSorting(int[] ary){
