@@ -318,8 +318,8 @@ public class GameManager_e_lv2_Review_c2 : MonoBehaviour {
 		Vector3 pos = gameCameraPos1.position;
 		ITweenMoveTo(gameCamera,pos,3.0f,0f);
 		// For example, a wall x scale of 1.5 gives a 3 unit walk over 3 seconds.
-		float temp = rock_wall.transform.localScale.x;
-		MoveTransform(temp*2,3f,0f);
+		float wallScaleX = rock_wall.transform.localScale.x;
+		MoveTransform(wallScaleX*2,3f,0f);
 		yield return new WaitForSeconds(3.5f);
 		
 		switch(quizGameNum[0])
