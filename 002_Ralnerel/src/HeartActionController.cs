@@ -23,15 +23,15 @@ public class HeartActionController : MainView {
     /// </summary>
     public void GiftHeartAction(GameObject obj, int point)
     {
-        GameObject temp = Instantiate(giftHeart) as GameObject;
-        temp.transform.parent = transform;
+        GameObject heart = Instantiate(giftHeart) as GameObject;
+        heart.transform.parent = transform;
         // Transform values are copied after reparenting so the clone matches the template,
         // although StartAction repositions it right away.
-        temp.transform.position = giftHeart.transform.position;
-        temp.transform.localScale = giftHeart.transform.localScale;
-        temp.SetActive(true);
+        heart.transform.position = giftHeart.transform.position;
+        heart.transform.localScale = giftHeart.transform.localScale;
+        heart.SetActive(true);
 
-        temp.GetComponent<HeartGift>().StartAction(obj.transform.position, wayPoint.transform.position, destination.transform.position, point);
+        heart.GetComponent<HeartGift>().StartAction(obj.transform.position, wayPoint.transform.position, destination.transform.position, point);
     }
 
     /// <summary>
@@ -39,13 +39,13 @@ public class HeartActionController : MainView {
     /// </summary>
     public void MissionHeartAction(GameObject obj, int point)
     {
-        GameObject temp = Instantiate(giftHeart) as GameObject;
-        temp.transform.parent = transform;
-        temp.transform.position = giftHeart.transform.position;
-        temp.transform.localScale = giftHeart.transform.localScale;
-        temp.SetActive(true);
+        GameObject heart = Instantiate(giftHeart) as GameObject;
+        heart.transform.parent = transform;
+        heart.transform.position = giftHeart.transform.position;
+        heart.transform.localScale = giftHeart.transform.localScale;
+        heart.SetActive(true);
 
-        temp.GetComponent<HeartGift>().StartAction(obj.transform.position, missionWayPoint.transform.position, missionDestination.transform.position, point);
+        heart.GetComponent<HeartGift>().StartAction(obj.transform.position, missionWayPoint.transform.position, missionDestination.transform.position, point);
     }
 
     /// <summary>
@@ -53,12 +53,12 @@ public class HeartActionController : MainView {
     /// </summary>
     public void UseHeartAction(GameObject obj, int point)
     {
-        GameObject temp = Instantiate(useHeart) as GameObject;
-        temp.transform.parent = transform;
-        temp.transform.position = useHeart.transform.position;
-        temp.transform.localScale = useHeart.transform.localScale;
-        temp.SetActive(true);
+        GameObject heart = Instantiate(useHeart) as GameObject;
+        heart.transform.parent = transform;
+        heart.transform.position = useHeart.transform.position;
+        heart.transform.localScale = useHeart.transform.localScale;
+        heart.SetActive(true);
 
-        temp.GetComponent<HeartUse>().StartAction(obj.transform.position, point);
+        heart.GetComponent<HeartUse>().StartAction(obj.transform.position, point);
     }
 }
