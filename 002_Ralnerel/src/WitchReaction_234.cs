@@ -59,9 +59,9 @@ public class WitchReaction_234 : MonoBehaviour {
 			Snd_Hit.Play();
 			
 			if(coll.transform.GetChild(0)!= null){
-				ParticleEmitter a = coll.transform.GetChild(0).gameObject.GetComponent<ParticleEmitter>();
-				a.transform.parent = coll.transform.parent;
-				a.emit = false;
+				ParticleEmitter emitter = coll.transform.GetChild(0).gameObject.GetComponent<ParticleEmitter>();
+				emitter.transform.parent = coll.transform.parent;
+				emitter.emit = false;
 			}
 		}
 		
