@@ -769,8 +769,8 @@ public class ep124_C2_game01_controller : MonoBehaviour {
 	void RandomFailSound()
 	{
 		// The int overload excludes the upper bound, so only failSound[0] and [1] are ever used.
-		int temp = Random.Range(0,2);
-		failSound[temp].SetActive(true);
+		int soundIndex = Random.Range(0,2);
+		failSound[soundIndex].SetActive(true);
 	}
 	
 	void WaitAction()
