@@ -290,8 +290,8 @@ public class ep124_C3_game1_Controller : MonoBehaviour {
 			}
 			bCorrect = true;
 			// The upper bound is exclusive, so only failSound[0] and failSound[1] are used.
-			int a = Random.Range(0,2);
-			failSound[a].SetActive(true);
+			int soundIndex = Random.Range(0,2);
+			failSound[soundIndex].SetActive(true);
 			ui_touchFail.SetActive(true);
 				
 		}
