@@ -82,16 +82,15 @@ public class ep207C2_Controller_ticocousin_move : MonoBehaviour {
 		else if(other.gameObject != trigger)
 		{
 			
-			// This local hides the field of the same name.
-			int temp = CheckTriggerItemIndex(other); // -1 : not found
+			int markerIndex = CheckTriggerItemIndex(other); // -1 : not found
 		
 	
-			if(temp > -1)
+			if(markerIndex > -1)
 			{
 				
 				// The turn runs only when the marker index matches the current angle; e.g. marker
 				// 1 with z at 90 gives 180/180 = 1.
-				if(((1 + temp) * 90) / ((int)(this.transform.eulerAngles.z + 90)) == 1)
+				if(((1 + markerIndex) * 90) / ((int)(this.transform.eulerAngles.z + 90)) == 1)
 				{
 				iTween.RotateTo(this.gameObject,iTween.Hash("z",
 							this.transform.eulerAngles.z + 90,"time",1f, 
