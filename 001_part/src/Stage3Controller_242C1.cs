@@ -66,9 +66,9 @@ public class Stage3Controller_242C1 : MonoBehaviour {
 		if(t != null){
 			// Papers are matched by their clone name, so these names have to stay in step with the
 			// scene objects.
-			string s = t.transform.gameObject.name.ToString();
+			string objectName = t.transform.gameObject.name.ToString();
 			
-			switch(s){
+			switch(objectName){
 				
 			case "colorPaper(Clone)" :
 				soundSelect.SetActive(true);
@@ -99,15 +99,13 @@ public class Stage3Controller_242C1 : MonoBehaviour {
 	public void DragObject(Transform t){
 		if(hitObject){
 			
-			bool i = true;			
-			
 			//if hitObject is scalable(in object's area), house scale up;
-			if(feedback == false && DragFeedBack() == i){
+			if(feedback == false && DragFeedBack() == true){
 				feedback = true;
 				ScaleUpHouse();
 			}
 			
-			else if(feedback == i && !DragFeedBack()){
+			else if(feedback == true && !DragFeedBack()){
 				feedback = false;
 				ScaleRestoreHouse();
 			}
@@ -164,7 +162,7 @@ public class Stage3Controller_242C1 : MonoBehaviour {
 	
 	public bool DragFeedBack(){
 		
-		bool s = false;
+		bool isInArea = false;
 		
 		if(hitObject){
 			
@@ -172,16 +170,16 @@ public class Stage3Controller_242C1 : MonoBehaviour {
 			if(hitObject.transform.position.y < wallRightTop.position.y)
 			{
 				if(DecorationWallFeedBack(hitObject))
-					s = true;
+					isInArea = true;
 			}
 			
 			//지붕 꾸밀 때
 			else if(DecorationRoofFeedBack(hitObject))
-				s = true;
+				isInArea = true;
 						
 		}
 		
-		return s;
+		return isInArea;
 	}
 	
 	
