@@ -36,8 +36,8 @@ public class Stage4Controller_242C1 : MonoBehaviour {
 		if(t != null){
 			hitObject = t.transform.gameObject;
 			
-			string s = t.transform.gameObject.name.ToString();
-			switch(s){
+			string objectName = t.transform.gameObject.name.ToString();
+			switch(objectName){
 				
 			case "paper_door_center_L" :
 				OpenDoor("left");
