@@ -79,21 +79,21 @@ public class Controller_ClickMove_E201_w4_treasure : MonoBehaviour
 							// The camera target sits one unit toward negative z from the object.
 							// For example, an object at z 5 gives a target at z 4.
 							temp_CamPos.transform.position = targetObject.transform.position ;
-							var tempz = temp_CamPos.transform.position.z - 1 ;
+							var targetZ = temp_CamPos.transform.position.z - 1 ;
 							
-							var temppos  = temp_CamPos.transform.position;
-							temppos.z = tempz;
-							temp_CamPos.transform.position = temppos;
+							var camPos  = temp_CamPos.transform.position;
+							camPos.z = targetZ;
+							temp_CamPos.transform.position = camPos;
 							
 							actionItem_MoveCam.SendMessage( "SetTarget", temp_CamPos, SendMessageOptions.DontRequireReceiver ) ;
 							
 						}else if( interaction_count == 1 ){
 							temp_CamPos.transform.position = targetObject.transform.position ;
-							var tempz = temp_CamPos.transform.position.z - 1 ;
+							var targetZ = temp_CamPos.transform.position.z - 1 ;
 							
-							var temppos  = temp_CamPos.transform.position;
-							temppos.z = tempz;
-							temp_CamPos.transform.position = temppos;
+							var camPos  = temp_CamPos.transform.position;
+							camPos.z = targetZ;
+							temp_CamPos.transform.position = camPos;
 							
 							actionItem_MoveCam.SendMessage( "SetTarget", temp_CamPos, SendMessageOptions.DontRequireReceiver ) ;
 						}
@@ -111,11 +111,11 @@ public class Controller_ClickMove_E201_w4_treasure : MonoBehaviour
 					if( targetObject.name == go.name ){
 						
 						temp_CamPos.transform.position = targetObject.transform.position ;
-						var tempz = temp_CamPos.transform.position.z - 1 ;
+						var targetZ = temp_CamPos.transform.position.z - 1 ;
 						
-						var temppos  = temp_CamPos.transform.position;
-						temppos.z = tempz;
-						temp_CamPos.transform.position = temppos;
+						var camPos  = temp_CamPos.transform.position;
+						camPos.z = targetZ;
+						temp_CamPos.transform.position = camPos;
 						
 						actionItem_MoveCam.SendMessage( "SetTarget", temp_CamPos, SendMessageOptions.DontRequireReceiver ) ;
 						
