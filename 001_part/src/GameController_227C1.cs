@@ -121,8 +121,8 @@ public class GameController_227C1 : MonoBehaviour
 	{
 		// Each loop goes up one row and moves one place left or right at random, wrapping between
 		// 1 and 8, until the row reaches 180 or more. For example, 22 becomes 32, then 31 or 33.
-		var _RUN = true;
-		while ( _RUN )	{
+		var isRunning = true;
+		while ( isRunning )	{
 			if ( STARTSTEPNUMBER < 180 )	{	
 				STARTSTEPNUMBER += 10;
 				
@@ -141,11 +141,11 @@ public class GameController_227C1 : MonoBehaviour
 				stepNumberCollection.Push(STARTSTEPNUMBER);
 				GameObject instance;
 
-				foreach ( GameObject done in stepPoints ){
+				foreach ( GameObject point in stepPoints ){
 					// The stepPoints objects must be named by their number. A number with no
 					// matching point gets no step, and any jump to it fails.
-					if ( UnityBuiltins.parseInt(done.name) == STARTSTEPNUMBER )	{
-						instance = Instantiate(step, done.transform.position, done.transform.rotation) as GameObject;
+					if ( UnityBuiltins.parseInt(point.name) == STARTSTEPNUMBER )	{
+						instance = Instantiate(step, point.transform.position, point.transform.rotation) as GameObject;
 						instance.GetComponent<Step_227C1>().SetID(STARTSTEPNUMBER);
 
 						instanceStepCollection.Push(instance);
@@ -157,7 +157,7 @@ public class GameController_227C1 : MonoBehaviour
 					}
 				}			
 			} else {
-				_RUN = false;
+				isRunning = false;
 			}
 		}
 	}
