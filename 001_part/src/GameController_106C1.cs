@@ -331,9 +331,9 @@ public class GameController_106C1 : MonoBehaviour
         {
             // Int Random.Range excludes the upper bound, giving a valid index into the remaining
             // shapes.
-            uint  _arrshape_temp_id_  = (uint)Random.Range(0,arrShapeType.length);
+            uint  shapeIndex  = (uint)Random.Range(0,arrShapeType.length);
 
-            var _shapeType = (arrShapeType[((int)(_arrshape_temp_id_))]).ToString();
+            var _shapeType = (arrShapeType[((int)(shapeIndex))]).ToString();
             if ((_shapeType == "circle"))
             {
                 RightAnswerINT = 0;
@@ -353,7 +353,7 @@ public class GameController_106C1 : MonoBehaviour
 
             }
 
-            arrShapeType.RemoveAt((int)_arrshape_temp_id_);
+            arrShapeType.RemoveAt((int)shapeIndex);
             setTree();
         }
         else
@@ -454,7 +454,7 @@ public class GameController_106C1 : MonoBehaviour
     public virtual void leftLoadTicoCarRotate()
     {
         // Tilts to -30 on X after 0.6 s, taking 1.2 s.
-        iTween.RotateTo(TicoCar_TreeSelection, iTween.Hash( "x", ((int)(-30)), "easeType", iTween.EaseType.linear, "delay", ( ( 0.6f ) ), "time", ( ( 1.2f ) ) ));
+        iTween.RotateTo(TicoCar_TreeSelection, iTween.Hash( "x", -30, "easeType", iTween.EaseType.linear, "delay", ( ( 0.6f ) ), "time", ( ( 1.2f ) ) ));
     }
 
     public virtual void isEnding()
