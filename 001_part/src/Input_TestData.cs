@@ -25,26 +25,26 @@ public class Input_TestData : MonoBehaviour
 	{
 		if (PlayerPrefs.HasKey(episodeName))
 		{
-			int num = 0;
+			int total = 0;
 			if (chapter1 > 0)
 			{
 				// Uses the thousands, hundreds and tens encoding. For example 2, 1, 3 gives
 				// 2000+100+30 = 2130. Each field is multiplied in place, so enabling the object
 				// again scales it a second time.
 				chapter1 *= 1000;
-				num += chapter1;
+				total += chapter1;
 			}
 			if (chapter2 > 0)
 			{
 				chapter2 *= 100;
-				num += chapter2;
+				total += chapter2;
 			}
 			if (chapter3 > 0)
 			{
 				chapter3 *= 10;
-				num += chapter3;
+				total += chapter3;
 			}
-			PlayerPrefs.SetInt(episodeName, num);
+			PlayerPrefs.SetInt(episodeName, total);
 		}
 	}
 
