@@ -39,42 +39,31 @@ public class UI_223C2 : MonoBehaviour
 	/// </summary>
 	public virtual void Get_Screen_Rate()
 	{
-		float num = UnityBuiltins.parseFloat(Screen.height) / UnityBuiltins.parseFloat(Screen.width);
-		float num2;
-		Vector3 vector;
-		float num3;
-		Vector3 vector2;
-		float num4;
-		Vector3 vector3;
-		float num5;
-		Vector3 vector4;
-		if (num >= 0.7f && num < 0.79f)
+		float ratio = UnityBuiltins.parseFloat(Screen.height) / UnityBuiltins.parseFloat(Screen.width);
+		Vector3 pos;
+		if (ratio >= 0.7f && ratio < 0.79f)
 		{
-			num2 = -1f;
-			vector = transform.position;
-			vector.x = num2;
-			transform.position = vector;
+			pos = transform.position;
+			pos.x = -1f;
+			transform.position = pos;
 		}
-		else if (num >= 0.5f && num < 0.59f)
+		else if (ratio >= 0.5f && ratio < 0.59f)
 		{
-			num3 = -1.4f;
-			vector2 = transform.position;
-			vector2.x = num3;
-			transform.position = vector2;
+			pos = transform.position;
+			pos.x = -1.4f;
+			transform.position = pos;
 		}
-		else if (num >= 0.6f && num < 0.69f)
+		else if (ratio >= 0.6f && ratio < 0.69f)
 		{
-			num4 = -1.2f;
-			vector3 = transform.position;
-			vector3.x = num4;
-			transform.position = vector3;
+			pos = transform.position;
+			pos.x = -1.2f;
+			transform.position = pos;
 		}
 		else
 		{
-			num5 = -1f;
-			vector4 = transform.position;
-			vector4.x = num5;
-			transform.position = vector4;
+			pos = transform.position;
+			pos.x = -1f;
+			transform.position = pos;
 		}
 	}
 
