@@ -29,14 +29,14 @@ public class d : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		global::UnityEngine.GUILayout.BeginArea(new global::UnityEngine.Rect((float)(global::UnityEngine.Screen.width / 2 - 150), (float)(global::UnityEngine.Screen.height / 2 + 50), (float)300, (float)100), "선택하세요", GUI.skin.window);
-		if (GUI.Button(new global::UnityEngine.Rect((float)3, (float)20, (float)297, (float)30), "Input"))
+		global::UnityEngine.GUILayout.BeginArea(new global::UnityEngine.Rect((float)(global::UnityEngine.Screen.width / 2 - 150), (float)(global::UnityEngine.Screen.height / 2 + 50), 300, 100), "선택하세요", GUI.skin.window);
+		if (GUI.Button(new global::UnityEngine.Rect(3, 20, 297, 30), "Input"))
 		{
 			onInput("ep");
 			onInput("eps");
 			ViewResult();
 		}
-		if (GUI.Button(new global::UnityEngine.Rect((float)3, (float)55, (float)297, (float)30), "Cancle"))
+		if (GUI.Button(new global::UnityEngine.Rect(3, 55, 297, 30), "Cancle"))
 		{
 			Application.Quit();
 		}
@@ -45,18 +45,18 @@ public class d : MonoBehaviour
 
 	public virtual void onInput(string ts)
 	{
-		int num = 0;
+		int episodeNumber = 0;
 		targetEpisodeName = ts.ToString();
 		// Writes 3330 to the keys 200 to 299 for the prefix. For example "ep" gives "ep200" to
 		// "ep299", 100 keys for each prefix.
-		num = 200;
-		while (num < 300)
+		episodeNumber = 200;
+		while (episodeNumber < 300)
 		{
-			string key = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(targetEpisodeName, num);
+			string key = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(targetEpisodeName, episodeNumber);
 			// In the chapter encoding, 3330 decodes to 3 stars in each of the three chapters.
 			PlayerPrefs.SetInt(key, 3330);
 			input_Count++;
-			num++;
+			episodeNumber++;
 		}
 	}
 
