@@ -80,9 +80,9 @@ public class e202w1_GameManager : MonoBehaviour
 		if (UnityEngine.Input.GetMouseButtonDown(0))
 		{
 			ray = targetCamera.ScreenPointToRay(UnityEngine.Input.mousePosition);
-			if (Physics.Raycast((Ray)ray, out hit, (float)100))
+			if (Physics.Raycast((Ray)ray, out hit, 100f))
 			{
-				if (Time.timeScale == (float)(0))
+				if (Time.timeScale == 0f)
 				{
 					return;
 				}
@@ -138,11 +138,11 @@ public class e202w1_GameManager : MonoBehaviour
 
 	public virtual void Jump(GameObject targetObj)
 	{
-		iTween.MoveTo(targetObj.gameObject, iTween.Hash("position", jumpPosition.gameObject.transform.position, "time", (float)0.5f, "easeType", iTween.EaseType.linear));
+		iTween.MoveTo(targetObj.gameObject, iTween.Hash("position", jumpPosition.gameObject.transform.position, "time", 0.5f, "easeType", iTween.EaseType.linear));
 		// The scale-down and the second move share a 0.5 second delay, so the animal shrinks to
 		// 60% while it travels from the jump point to its landing spot.
-		iTween.ScaleTo(targetObj.gameObject, iTween.Hash("x", (object)(targetObj.gameObject.transform.localScale.x * 0.6f), "y", (object)(targetObj.gameObject.transform.localScale.y * 0.6f), "z", (object)(targetObj.gameObject.transform.localScale.z * 0.6f), "time", (object)0.5f, "delay", (object)0.5f, "easetype", "linear"));
-		iTween.MoveTo(targetObj.gameObject, iTween.Hash("position", landingPosition[CompleteCount].gameObject.transform.position, "time", (float)0.5f, "delay", (float)0.5f, "easeType", iTween.EaseType.linear, "oncomplete", "Finish_Jump", "oncompletetarget", this.gameObject));
+		iTween.ScaleTo(targetObj.gameObject, iTween.Hash("x", targetObj.gameObject.transform.localScale.x * 0.6f, "y", targetObj.gameObject.transform.localScale.y * 0.6f, "z", targetObj.gameObject.transform.localScale.z * 0.6f, "time", 0.5f, "delay", 0.5f, "easetype", "linear"));
+		iTween.MoveTo(targetObj.gameObject, iTween.Hash("position", landingPosition[CompleteCount].gameObject.transform.position, "time", 0.5f, "delay", 0.5f, "easeType", iTween.EaseType.linear, "oncomplete", "Finish_Jump", "oncompletetarget", this.gameObject));
 	}
 	public virtual void Finish_Jump()
 	{
