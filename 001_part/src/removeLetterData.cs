@@ -27,15 +27,14 @@ public class removeLetterData : MonoBehaviour
 
 	public virtual void GetConfig()
 	{
-		GameObject gameObject = GameObject.Find("_letterConfig");
-		letterCfg = (letterConfig)gameObject.GetComponent("letterConfig");
+		GameObject configObject = GameObject.Find("_letterConfig");
+		letterCfg = (letterConfig)configObject.GetComponent("letterConfig");
 		EpisodeName = letterCfg.episodeName;
 	}
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (base.active == flag)
+		if (base.active)
 		{
 			// EpisodeName comes from Start, so this relies on Start having run before the first
 			// Update.
