@@ -48,13 +48,12 @@ public class ColorpaperItem_242C1 : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void MoveTransform (string s)
 	{
-		string local0 = s;
-		if (local0 == "start") {
+		if (s == "start") {
 			// MoveComplete is called on this object when the move tween ends. The rotate tween has
 			// no callback.
 			iTween.MoveTo(gameObject, iTween.Hash(new object[]{"position", startTransform.position, "time", moveTime, "easeType", iTween.EaseType.linear, "oncomplete", "MoveComplete", "oncompletetarget", gameObject}));
 			iTween.RotateTo(gameObject, iTween.Hash(new object[]{"rotation", startTransform.rotation.eulerAngles, "time", moveTime, "easeType", iTween.EaseType.linear}));
-		} else if (local0 == "target") {
+		} else if (s == "target") {
             
             // Only switches the sound object on. If it is already active, nothing replays, since
             // nothing here switches it off again.
@@ -62,7 +61,7 @@ public class ColorpaperItem_242C1 : UnityEngine.MonoBehaviour
             
 			iTween.MoveTo(gameObject, iTween.Hash(new object[]{"position", targetTransform.position, "time", moveTime, "easeType", iTween.EaseType.linear, "oncomplete", "MoveComplete", "oncompletetarget", gameObject}));
 			iTween.RotateTo(gameObject, iTween.Hash(new object[]{"rotation",  targetTransform.rotation.eulerAngles, "time", moveTime, "easeType", iTween.EaseType.linear}));
-		} else if (local0 == "end") {
+		} else if (s == "end") {
             
             soundOutput.SetActive(true);
             
@@ -77,12 +76,11 @@ public class ColorpaperItem_242C1 : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void ChangeTransform (string s, UnityEngine.Transform t)
 	{
-		string local0 = s;
-		if (local0 == "start") {
+		if (s == "start") {
 			startTransform = t;
-		} else if (local0 == "target") {
+		} else if (s == "target") {
 			targetTransform = t;
-		} else if (local0 == "end") {
+		} else if (s == "end") {
 			endTransform = t;
 		}
 	}
