@@ -24,16 +24,14 @@ public class MoveRock_227C2 : MonoBehaviour
 	{
 		if (moveSwitch)
 		{
-			float a = (transform as Transform).position.x - speed * Time.deltaTime;
-			Vector3 b = (transform as Transform).position;
-			float f;
-			b.x = f = a;
-			Vector3 g;
-			(transform as Transform).position = g = b;
+			float newX = transform.position.x - speed * Time.deltaTime;
+			Vector3 pos = transform.position;
+			pos.x = newX;
+			transform.position = pos;
 			// Leaving past x -2.5 destroys the whole rock.
-			if ((transform as Transform).position.x <= -2.5f)
+			if (transform.position.x <= -2.5f)
 			{
-				Destroy((transform as Transform).gameObject);
+				Destroy(transform.gameObject);
 			}
 		}
 	}
