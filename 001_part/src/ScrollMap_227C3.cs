@@ -28,14 +28,14 @@ public class ScrollMap_227C3 : MonoBehaviour
 	}
 	public virtual void  OnTriggerEnter(Collider other)
 	{
-		string a = other.gameObject.name;
-		if (a == "c_SwapPoint01")
+		string hitName = other.gameObject.name;
+		if (hitName == "c_SwapPoint01")
 		{
 			// Reaching a swap point moves the other piece to the end of the current one, so the
 			// two always join.
 			map2.transform.position = map1EndPoint.position;
 		}
-		else if (a == "c_SwapPoint02")
+		else if (hitName == "c_SwapPoint02")
 		{
 			map1.transform.position = map2EndPoint.position;
 		}
@@ -43,20 +43,16 @@ public class ScrollMap_227C3 : MonoBehaviour
 	public virtual void  ScrollMap()
 	{
 		// Both pieces move by the same amount each frame so the seam between them stays closed.
-		float a = map1.transform.position.z - speed * Time.deltaTime;
-		Vector3 b = map1.transform.position;
-		float c;
-		Vector3 f;
-		float i;
-		b.z = i = a;
-		Vector3 l;
-		map1.transform.position = l = b;
-		c = map2.transform.position.z - speed * Time.deltaTime;
-		f = map2.transform.position;
-		float o;
-		f.z = o = c;
-		Vector3 p;
-		map2.transform.position = p = f;
+		float map1Z = map1.transform.position.z - speed * Time.deltaTime;
+		Vector3 map1Pos = map1.transform.position;
+		float map2Z;
+		Vector3 map2Pos;
+		map1Pos.z = map1Z;
+		map1.transform.position = map1Pos;
+		map2Z = map2.transform.position.z - speed * Time.deltaTime;
+		map2Pos = map2.transform.position;
+		map2Pos.z = map2Z;
+		map2.transform.position = map2Pos;
 	}
 	public virtual void  StopScrollMap()
 	{
