@@ -21,12 +21,9 @@ public class UiButton_227C3 : MonoBehaviour
 	}
 	public virtual void  TranslucentButton()
 	{
-		float a = 0.4f;
-		Color b = (transform as Transform).renderer.material.color;
-		float c;
-		b.a = c = a;
-		Color f;
-		(transform as Transform).renderer.material.color = f = b;
+		Color color = transform.renderer.material.color;
+		color.a = 0.4f;
+		transform.renderer.material.color = color;
 	}
 	public virtual void  OpaqueButton()
 	{
@@ -36,12 +33,9 @@ public class UiButton_227C3 : MonoBehaviour
 		{
 			CancelInvoke("TranslucentButton");
 		}
-		float a = 1f;
-		Color b = (transform as Transform).renderer.material.color;
-		float c;
-		b.a = c = a;
-		Color f;
-		(transform as Transform).renderer.material.color = f = b;
+		Color color = transform.renderer.material.color;
+		color.a = 1f;
+		transform.renderer.material.color = color;
 		Invoke("TranslucentButton", 0.3f);
 	}
 	public virtual void Main()
