@@ -73,15 +73,15 @@ public class Checker_228C3F : MonoBehaviour {
 	}
 
 	int switchNameByIndex(string name){
-		int num;
+		int index;
 		
 		// Any unknown third name part falls back to 3, which has no footprint path.
-		if(name.Equals("Button")) num = 0;
-		else if (name.Equals("floccus")) num = 1;
-		else if(name.Equals("footPrint")) num = 2;
-		else num = 3;
+		if(name.Equals("Button")) index = 0;
+		else if (name.Equals("floccus")) index = 1;
+		else if(name.Equals("footPrint")) index = 2;
+		else index = 3;
 		
-		return num;
+		return index;
 	}
 
 	void footPrintSpawn() {
