@@ -175,23 +175,23 @@ public class Ep114C2_ControllerGame : UnityEngine.MonoBehaviour
 
 	private void SetFocus(int index)
 	{
-		int num = 0;
-		while (num < this.focus.Length)
+		int i = 0;
+		while (i < this.focus.Length)
 		{
-			switch (num == index)
+			switch (i == index)
 			{
 				case default(bool):
 				{
-					this.focus[num].SetActive(false);
+					this.focus[i].SetActive(false);
 					break;
 				}
 				case (true):
 				{
-					this.focus[num].SetActive(true);
+					this.focus[i].SetActive(true);
 					break;
 				}
 			}
-			num++;
+			i++;
 		}
 	}
 
@@ -202,14 +202,14 @@ public class Ep114C2_ControllerGame : UnityEngine.MonoBehaviour
 			case default(bool):
 			{
 				this.SetFocus(-1);
-				int num;
+				int picked;
 				do
 				{
 					this.randomIndex = UnityEngine.Random.Range(0, 6);
 					// Two prompts share each colour. For example, randomIndex 4 or 5 gives
 					// colorIndex 2.
 					this.colorIndex = this.randomIndex / 2;
-					num = 0;
+					picked = 0;
 					// Colours already used are redrawn. With all three used this loop would never
 					// end, so GameGuide must not run once bCheckItem is full.
 					switch (!this.bCheckItem[this.colorIndex])
@@ -221,13 +221,13 @@ public class Ep114C2_ControllerGame : UnityEngine.MonoBehaviour
 						case (true):
 						{
 							this.bCheckItem[this.colorIndex] = true;
-							num = 1;
+							picked = 1;
 							break;
 						}
 					}
 					break;
 				}
-				while (num == 0);
+				while (picked == 0);
 				this.bCheckItem[this.colorIndex] = true;
 				this.startActionItem.SendMessage("SetIndex", this.randomIndex, UnityEngine.SendMessageOptions.RequireReceiver);
 				this.startActionItem.SendMessage("ActionStart", UnityEngine.SendMessageOptions.RequireReceiver);
@@ -267,11 +267,11 @@ public class Ep114C2_ControllerGame : UnityEngine.MonoBehaviour
 
 	private int GetCheckItemCount()
 	{
-		int num = 0;
-		int num2 = 0;
-		while (num2 < this.bCheckItem.Length)
+		int count = 0;
+		int i = 0;
+		while (i < this.bCheckItem.Length)
 		{
-			switch (this.bCheckItem[num2])
+			switch (this.bCheckItem[i])
 			{
 				case default(bool):
 				{
@@ -279,12 +279,12 @@ public class Ep114C2_ControllerGame : UnityEngine.MonoBehaviour
 				}
 				case (true):
 				{
-					num++;
+					count++;
 					break;
 				}
 			}
-			num2++;
+			i++;
 		}
-		return num;
+		return count;
 	}
 }
