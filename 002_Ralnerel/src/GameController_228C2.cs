@@ -63,13 +63,13 @@ public class GameController_228C2 : myTouchController {
 	public override void update () {
 		if(!isStop)
 		{
-			int num = 0;
+			int dialogIndex = 0;
 			stime += Time.deltaTime;
 			if (stime >= waitTime) {
 				// The int overload of Random.Range excludes the max, so only Dialog_Wait[0] or [1]
 				// is ever picked.
-				num = Random.Range (0, 2);
-				Dialog_Wait[num].SetActive(true);
+				dialogIndex = Random.Range (0, 2);
+				Dialog_Wait[dialogIndex].SetActive(true);
 				stime = 0.0F;
 			}
 		}
