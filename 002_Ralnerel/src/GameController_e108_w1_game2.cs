@@ -383,16 +383,16 @@ public class GameController_e108_w1_game2 : MonoBehaviour {
 		{
 			if(effectUpNotes[index] != null)
 			{
-				GameObject	obj = Instantiate(effectUpNotes[index]) as GameObject;
-				obj.SetActive(true);
+				GameObject	noteEffect = Instantiate(effectUpNotes[index]) as GameObject;
+				noteEffect.SetActive(true);
 			}
 		}
 		else
 		{
 			if(effectDownNotes[index] != null)
 			{
-				GameObject	obj = Instantiate(effectDownNotes[index]) as GameObject;
-				obj.SetActive(true);
+				GameObject	noteEffect = Instantiate(effectDownNotes[index]) as GameObject;
+				noteEffect.SetActive(true);
 			}
 		}
 	}
