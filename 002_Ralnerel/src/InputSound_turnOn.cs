@@ -24,8 +24,8 @@ public class InputSound_turnOn : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		GameObject obj = GameObject.FindGameObjectWithTag("QuickMenu");
-		micCom = obj.GetComponent<MicComponent>();
+		GameObject quickMenu = GameObject.FindGameObjectWithTag("QuickMenu");
+		micCom = quickMenu.GetComponent<MicComponent>();
 		micCom.StartSoundSenser(1,100);
 
 		oldTime = Time.time;
