@@ -131,9 +131,9 @@ public class JaguarController_133_c2 : MonoBehaviour {
 
 		// Path points must be children named "1" through "n" with no gaps; a missing name makes
 		// FindChild return null and the loop throws.
-		int num = pathParent.transform.childCount;
+		int pointCount = pathParent.transform.childCount;
 
-		Vector3[] jumpPath = new Vector3[num];
+		Vector3[] jumpPath = new Vector3[pointCount];
 		for(int i=0;i<jumpPath.Length;i++)
 		{
 			string tStr = (i+1).ToString();
@@ -234,9 +234,9 @@ public class JaguarController_133_c2 : MonoBehaviour {
 	/// scene instead of turning again.
 	/// </summary>
 	void JumpPath2(){
-		int num = pathParent2.transform.childCount;
+		int pointCount = pathParent2.transform.childCount;
 		
-		Vector3[] jumpPath = new Vector3[num];
+		Vector3[] jumpPath = new Vector3[pointCount];
 
 		for(int i=0;i<jumpPath.Length;i++)
 		{
