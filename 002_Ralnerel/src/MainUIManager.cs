@@ -29,8 +29,8 @@ public class MainUIManager : MonoBehaviour {
         get {
             if (categoryUIController == null)
             {
-                GameObject obj = Resources.Load("Prefabs/Main/CategoryUIController_S3") as GameObject;
-                categoryUIController = (Instantiate(obj) as GameObject).GetComponent<CategoryUIController>();
+                GameObject prefab = Resources.Load("Prefabs/Main/CategoryUIController_S3") as GameObject;
+                categoryUIController = (Instantiate(prefab) as GameObject).GetComponent<CategoryUIController>();
                 categoryUIController.name = "CategoryController";
                 // Parenting uses the static instance, so it must be set before the first access
                 // (done in Awake).
