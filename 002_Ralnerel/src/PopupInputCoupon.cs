@@ -187,14 +187,14 @@ public class PopupInputCoupon : RalnerelPopupUIView
 		inputCouponNumber.value = inputCouponNumber.value.Replace("-", string.Empty);
 		// This is the number of groups of four, rounded up. For example, 10 characters give 3
 		// groups.
-		int length2 = inputCouponNumber.value.Length / 4;
-		int num = inputCouponNumber.value.Length % 4;
-		if (num != 0)
+		int groupCount = inputCouponNumber.value.Length / 4;
+		int remainder = inputCouponNumber.value.Length % 4;
+		if (remainder != 0)
 		{
-			length2++;
+			groupCount++;
 		}
 		string text = inputCouponNumber.value;
-		for (int i = 1; i < length2; i++)
+		for (int i = 1; i < groupCount; i++)
 		{
 			// Each earlier hyphen shifts the later positions by one, so hyphens go at 4, 9 and 14.
 			text = text.Insert(i * 4 + i - 1, "-");
