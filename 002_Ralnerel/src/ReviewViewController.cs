@@ -106,14 +106,14 @@ public class ReviewViewController : BaseView
 
 		for(int i = 0 ; i < wrapContent.transform.childCount ; i ++)
 		{
-			GameObject obj = wrapContent.transform.GetChild(i).gameObject;
+			GameObject child = wrapContent.transform.GetChild(i).gameObject;
 			if(i < nWrapChildrenCount)
 			{
-				obj.gameObject.SetActive(true);
+				child.gameObject.SetActive(true);
 			}
 			else
 			{
-				obj.gameObject.SetActive(false);
+				child.gameObject.SetActive(false);
 			}
 		}
 
@@ -148,10 +148,10 @@ public class ReviewViewController : BaseView
 		{
 			for(int i = 0 ; i < wrapContent.transform.childCount ; i ++)
 			{
-				GameObject obj = wrapContent.transform.GetChild(i).gameObject;
-				if(obj.activeInHierarchy)
+				GameObject child = wrapContent.transform.GetChild(i).gameObject;
+				if(child.activeInHierarchy)
 				{
-					obj.GetComponent<ReviewCardView>().RefreshView();
+					child.GetComponent<ReviewCardView>().RefreshView();
 				}
 			}
 		}
