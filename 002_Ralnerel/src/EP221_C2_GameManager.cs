@@ -79,19 +79,19 @@ public class EP221_C2_GameManager : MonoBehaviour
 	{
 		// LcPath is read before the null check, so that check cannot stop a missing component from
 		// failing here.
-		Vector3[] array = new Vector3[PathParent.gameObject.GetComponent<LcPath>().forms.Length];
+		Vector3[] path = new Vector3[PathParent.gameObject.GetComponent<LcPath>().forms.Length];
 		
 		if(PathParent.gameObject.GetComponent<LcPath>() != null)
 		{
 			for(int i=0; i<PathParent.gameObject.GetComponent<LcPath>().forms.Length; i++)
 			{
-				array[i] = new Vector3(PathParent.gameObject.GetComponent<LcPath>().forms[i].position.x,
+				path[i] = new Vector3(PathParent.gameObject.GetComponent<LcPath>().forms[i].position.x,
 				                       Ducks_Array[nDuckNum].gameObject.transform.position.y,
 				                       PathParent.gameObject.GetComponent<LcPath>().forms[i].position.z);
 			}
 		}
 		
-		return array;
+		return path;
 	}
 
 	// Use this for initialization
