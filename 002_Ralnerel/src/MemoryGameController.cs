@@ -514,16 +514,16 @@ public class MemoryGameController : MonoBehaviour {
 	}
 	
 	void cardEffDisable(float delay) {
-		foreach(GameObject obj in CardEff) {
+		foreach(GameObject effect in CardEff) {
 			// Every effect fades, then afterEff restores alpha and turns them all off.
-			iTween.FadeTo(obj, iTween.Hash("alpha", 0, "time", 0.5f, "Delay", delay, "oncomplete", "afterEff", "oncompletetarget", this.gameObject));	
+			iTween.FadeTo(effect, iTween.Hash("alpha", 0, "time", 0.5f, "Delay", delay, "oncomplete", "afterEff", "oncompletetarget", this.gameObject));	
 		}
 	}
 	
 	void afterEff() {
-		foreach(GameObject obj in CardEff) {
-			iTween.FadeTo(obj, iTween.Hash("alpha", 1, "time", 0f, "Delay", 0f));
-			obj.SetActive(false);
+		foreach(GameObject effect in CardEff) {
+			iTween.FadeTo(effect, iTween.Hash("alpha", 1, "time", 0f, "Delay", 0f));
+			effect.SetActive(false);
 		}
 	}
 	void addSuccessEffect(GameObject _storedCard) {
