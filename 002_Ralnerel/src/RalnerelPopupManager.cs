@@ -75,9 +75,9 @@ public class RalnerelPopupManager : MonoBehaviour
 	/// </summary>
 	public void Clear() // 초기화
 	{
-		foreach(KeyValuePair<string, GameObject> obj in popupBundle)
+		foreach(KeyValuePair<string, GameObject> pair in popupBundle)
 		{
-			Destroy(obj.Value);
+			Destroy(pair.Value);
 		}
 		
 		popupBundle.Clear();
