@@ -9,20 +9,20 @@ public class Pritevio1 : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		Object obj;
+		Object clipAsset;
 		AnimationClip anim;
 
-		obj = Resources.Load("CharacterAnimation/PritevioAni/idle0");
-		anim = (AnimationClip)obj;
+		clipAsset = Resources.Load("CharacterAnimation/PritevioAni/idle0");
+		anim = (AnimationClip)clipAsset;
 		anim.wrapMode = WrapMode.Loop;
 		// Clips are added under their asset name, so Update can play the blink as "fe_blink".
-		animation.AddClip(anim, obj.name);
-		animation.Play(obj.name);
+		animation.AddClip(anim, clipAsset.name);
+		animation.Play(clipAsset.name);
 
-		obj = Resources.Load("CharacterAnimation/PritevioAni/fe_blink");
-		anim = (AnimationClip)obj;
+		clipAsset = Resources.Load("CharacterAnimation/PritevioAni/fe_blink");
+		anim = (AnimationClip)clipAsset;
 		anim.wrapMode = WrapMode.Once;
-		animation.AddClip(anim, obj.name);
+		animation.AddClip(anim, clipAsset.name);
 			
 	}
 	
