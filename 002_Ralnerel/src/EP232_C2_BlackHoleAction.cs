@@ -37,16 +37,16 @@ public class EP232_C2_BlackHoleAction : MonoBehaviour {
         
 		// Both lists are emptied so a restart keeps no debris from an earlier run.
 		if ( Destroy_List.Count > 0 ) {
-			foreach( GameObject obj in Destroy_List ) {
-				Destroy( obj );
+			foreach( GameObject debris in Destroy_List ) {
+				Destroy( debris );
 			}
 			
             Destroy_List.Clear();
         }
 		
         if ( Debris_List.Count > 0 ) {
-            foreach( GameObject obj in Debris_List ) {
-				Destroy( obj );
+            foreach( GameObject debris in Debris_List ) {
+				Destroy( debris );
             }
 
             Debris_List.Clear();
@@ -66,8 +66,8 @@ public class EP232_C2_BlackHoleAction : MonoBehaviour {
         nLoopCount--;
 
 		if ( Destroy_List.Count > 0 ) {
-			foreach( GameObject obj in Destroy_List ) {
-				Destroy( obj );
+			foreach( GameObject debris in Destroy_List ) {
+				Destroy( debris );
 			}
 			
             Destroy_List.Clear();
@@ -79,8 +79,8 @@ public class EP232_C2_BlackHoleAction : MonoBehaviour {
             Debris_List.Clear();
         }
 
-        foreach ( GameObject obj in Debris ) {
-			GameObject tmp = Instantiate( obj, obj.transform.position, obj.transform.rotation ) as GameObject;
+        foreach ( GameObject template in Debris ) {
+			GameObject tmp = Instantiate( template, template.transform.position, template.transform.rotation ) as GameObject;
             tmp.SetActive( true );
 
             Debris_List.Add( tmp );
