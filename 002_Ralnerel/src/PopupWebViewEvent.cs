@@ -350,10 +350,10 @@ public class PopupWebViewEvent : PopupUIView
 			// A pool miss shows a spinner and downloads; a hit uses the cached texture directly.
 			if (this.uITexture.mainTexture == null)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(this.progressIndicator) as GameObject;
-				gameObject.transform.parent = this.progressIndicatorRootParent.transform;
-				gameObject.transform.localScale = Vector3.one;
-				this.webviewProgress = gameObject.GetComponent<WebviewProgress>();
+				GameObject indicator = UnityEngine.Object.Instantiate(this.progressIndicator) as GameObject;
+				indicator.transform.parent = this.progressIndicatorRootParent.transform;
+				indicator.transform.localScale = Vector3.one;
+				this.webviewProgress = indicator.GetComponent<WebviewProgress>();
 				base.StartCoroutine(this.WebImageLoad(eventPopupData.GetButtonCount()));
 			}
 		}
