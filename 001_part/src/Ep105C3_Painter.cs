@@ -231,11 +231,11 @@ public class Ep105C3_Painter : MonoBehaviour
 				
 							// Brush type
 							int ii=0;
-							Texture2D[] items = textures;
-							int jj = items.Length;
+							Texture2D[] paintTextures = textures;
+							int jj = paintTextures.Length;
 							for ( ; ii < jj; ii++) {
-								if (items[ii] != null) {
-									Brush(dragEnd, preDrag, items[ii]);
+								if (paintTextures[ii] != null) {
+									Brush(dragEnd, preDrag, paintTextures[ii]);
 								}
 							}
 
@@ -349,11 +349,11 @@ public class Ep105C3_Painter : MonoBehaviour
 				        dragEnd.y = Mathf.Round(pixelUV.y);
 					
 						i=0;
-						Texture2D[] items2 = textures;
-						int jj = items2.Length;
+						Texture2D[] paintTextures = textures;
+						int jj = paintTextures.Length;
 						for ( ; i < jj; i++) {
-							if (items2[i] != null) {
-								Brush(dragEnd, preDrag, items2[i]);
+							if (paintTextures[i] != null) {
+								Brush(dragEnd, preDrag, paintTextures[i]);
 							}
 						}
 
