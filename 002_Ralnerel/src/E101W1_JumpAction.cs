@@ -45,13 +45,13 @@ public class E101W1_JumpAction : MonoBehaviour {
 
 	void RotateJumpPosition(Vector3 pos){
 		Vector3 direction;
-		Vector3 pos2;
+		Vector3 actorPos;
 		for(int i=0;i<moveActors.Length;i++){
-			pos2=moveActors[i].transform.position;
+			actorPos=moveActors[i].transform.position;
 			// The height is flattened so actors turn only around the vertical axis and do not tilt
 			// toward the target.
-			pos2.y=pos.y;
-			direction=pos-pos2;
+			actorPos.y=pos.y;
+			direction=pos-actorPos;
 			direction=direction.normalized;
 			Quaternion rot=Quaternion.LookRotation(direction);
 			moveActors[i].transform.rotation=rot;
