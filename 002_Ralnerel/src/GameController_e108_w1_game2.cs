@@ -350,9 +350,8 @@ public class GameController_e108_w1_game2 : MonoBehaviour {
 			break;
 		}
 		
-		// Compares against the literal 7, not SUCCESS_MAX; the game ends after the seventh
-		// success.
-		if(SuccessCount == 7)
+		// The game ends after the seventh success.
+		if(SuccessCount == SUCCESS_MAX)
 		{
 			ActiveDialog( SCENE_TYPE.GameEnd, 1f );
 		}
