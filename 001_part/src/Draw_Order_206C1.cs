@@ -54,8 +54,7 @@ public class Draw_Order_206C1 : MonoBehaviour
 
 	public virtual void Intro_Dialog()
 	{
-		int _switch = narrator;
-		switch(_switch){
+		switch(narrator){
 			case 0:{
 				int _stage = game_Controller.Get_Stage();
 				if(_stage == 1){
@@ -178,22 +177,20 @@ public class Draw_Order_206C1 : MonoBehaviour
 	}
 	
 	public virtual bool Ignore_Bad_Sound() {
-		int _iter = iter;
 		float _range;
-		_range = Vector3.Distance(starPoints[_iter].gameObject.transform.position, endLinePoint.gameObject.transform.position);
+		_range = Vector3.Distance(starPoints[iter].gameObject.transform.position, endLinePoint.gameObject.transform.position);
 		return _range > 0.07f ? false : true;
 	}
 
 	public virtual void CreateStarEffect(Vector3 v, string s)
 	{
-		string _switch = s;
-		if (_switch == "star")
+		if (s == "star")
 		{
 			GameObject _instance = (GameObject)Instantiate (starEffect, v, Quaternion.identity);
 			_instance.SetActive (true);
 			UnityEngine.Object.Destroy (_instance, 2f);
 		}
-		else if(_switch == "finish")
+		else if(s == "finish")
 		{
 			GameObject _instance = (GameObject)Instantiate (completeEffect, v, Quaternion.identity);
 			sound_Complete.SetActive(true);
@@ -206,8 +203,7 @@ public class Draw_Order_206C1 : MonoBehaviour
 	}
 	
 	public virtual void PlayCounterDialog(int i){ //PLay narrator dialog sound
-		int _switch = narrator;
-		switch(_switch){
+		switch(narrator){
 			case 0:{
 				dialog_PritevioCounter[i].SetActive(true);
 			}
@@ -264,8 +260,7 @@ public class Draw_Order_206C1 : MonoBehaviour
 	}
 
 	public virtual void PlayWaitDialog(){
-		int _switch = narrator;
-		switch(_switch){
+		switch(narrator){
 			case 0:{
 				dialog_PritevioWait[ Random.Range(0,dialog_PritevioWait.Length) ].SetActive(true);
 			}
