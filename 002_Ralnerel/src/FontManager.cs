@@ -179,7 +179,7 @@ public class FontManager : MonoBehaviour
 			return;
 		}
 		
-		UIFont prefFont = (UIFont)go.GetComponent<UIFont>();
+		UIFont prefFont = go.GetComponent<UIFont>();
 		prefFont.dynamicFont = null;
 		
 		TextAsset normalFont = bundle.Load(bitMapFontName, typeof(TextAsset)) as TextAsset;
@@ -201,7 +201,7 @@ public class FontManager : MonoBehaviour
 			return;
 		}
 		
-		UIFont prefFont = (UIFont)go.GetComponent<UIFont>();
+		UIFont prefFont = go.GetComponent<UIFont>();
 		prefFont.dynamicFont = fnt;
 		prefFont.material = fnt.material;
 	}
