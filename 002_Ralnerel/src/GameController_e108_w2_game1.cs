@@ -259,7 +259,7 @@ public class GameController_e108_w2_game1 : MonoBehaviour {
 			pos = Camera2D.WorldToScreenPoint(obj.transform.position);
 		}
 		
-		switch((int)direction)
+		switch(direction)
 		{
 		case (int)SetDirection.Left:
 			pos.x = 0;
