@@ -173,9 +173,9 @@ public class GameController_s207C1G1 : MonoBehaviour {
 	/// 1.0 counts as close.
 	/// </summary>
 	public bool distance(Vector3 target1, Vector3 target2, float dis) {
-		var l = Vector3.Distance(target1, target2);
+		var length = Vector3.Distance(target1, target2);
 
-		if(dis < l)
+		if(dis < length)
 			return false;
 		else
 			return true;
