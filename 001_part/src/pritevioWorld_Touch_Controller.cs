@@ -119,9 +119,8 @@ public class pritevioWorld_Touch_Controller : MonoBehaviour
 	        Vector3 mousePoint = targetCamera.ScreenToWorldPoint(mousePos) + targetOffset;
 	        
 	        // Only x follows the pointer; y and z stay as they are.
-	        var xz = mousePoint.x;
             Vector3 vPos = map_object.gameObject.transform.position;
-            vPos.x = xz;
+            vPos.x = mousePoint.x;
             map_object.gameObject.transform.position = vPos;
             
 	        
