@@ -27,10 +27,10 @@ public class LookAtController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(startAction){
-			Vector3 re = lookatPosition.transform.position;
+			Vector3 lookPos = lookatPosition.transform.position;
 			// Using the target's own height removes pitch, so the target only turns around Y.
-			re.y = target.transform.position.y;
-			target.transform.LookAt(re);
+			lookPos.y = target.transform.position.y;
+			target.transform.LookAt(lookPos);
 		}
 	}
 }
