@@ -96,22 +96,22 @@ public class e208w203_ControllerGame : MonoBehaviour
 
 	int GetDirection()
 	{
-		Vector3 vec = Input.mousePosition - pressMousePos;
+		Vector3 swipe = Input.mousePosition - pressMousePos;
 
-		vec = vec.normalized;
+		swipe = swipe.normalized;
 
 		// Atan only returns -90 to 90 degrees, so a swipe and its reverse give the same type.
-		float zz = Mathf.Atan( vec.y / vec.x );
+		float angle = Mathf.Atan( swipe.y / swipe.x );
 
-		zz *= Mathf.Rad2Deg;
+		angle *= Mathf.Rad2Deg;
 
 		int type;
 
-		// For example zz = -60 gives type 1; zz = 80 or -80 gives type 2.
-		if( zz >= -45.0f && zz < 0.0f ) type = 0;
-		else if( zz >= -75.0f && zz < -45.0f ) type = 1;
-		else if( zz >= 75.0f || zz < -75.0f ) type = 2;
-		else if( zz >= 40.0f && zz < 75.0f ) type = 3;
+		// For example angle = -60 gives type 1; angle = 80 or -80 gives type 2.
+		if( angle >= -45.0f && angle < 0.0f ) type = 0;
+		else if( angle >= -75.0f && angle < -45.0f ) type = 1;
+		else if( angle >= 75.0f || angle < -75.0f ) type = 2;
+		else if( angle >= 40.0f && angle < 75.0f ) type = 3;
 		else type = 4;
 
 		return type;
