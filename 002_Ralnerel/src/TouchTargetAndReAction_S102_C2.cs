@@ -69,8 +69,8 @@ public class TouchTargetAndReAction_S102_C2 : MonoBehaviour {
 			SetCheckTimeNow();
 		}
 		
-		GameObject gm = Instantiate(gimmick) as GameObject;
-		gm.SendMessage("ActionStart", SendMessageOptions.RequireReceiver);
+		GameObject gimmickClone = Instantiate(gimmick) as GameObject;
+		gimmickClone.SendMessage("ActionStart", SendMessageOptions.RequireReceiver);
 	}
 	
 	void OnDisable(){
