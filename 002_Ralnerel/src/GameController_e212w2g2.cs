@@ -105,7 +105,7 @@ public class GameController_e212w2g2 : MonoBehaviour {
 
 			if(stime < duriation) {
 				stime += Time.deltaTime;
-				speed = (float)ExpoEaseOut(stime, (double)StartSpeed, (double)MaxSpeed, (double)duriation);
+				speed = (float)ExpoEaseOut(stime, StartSpeed, MaxSpeed, duriation);
 			}
 			// The spin is largest just after a tap (speed equals MaxSpeed then drops by the eased
 			// amount) and shrinks as stime reaches duriation.
