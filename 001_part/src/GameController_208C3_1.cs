@@ -193,8 +193,8 @@ public class GameController_208C3_1 : MonoBehaviour
 
 
     /// <summary>
-    /// Returns a permutation of 0..size-1. The range excludes i itself, so element 0 never stays in
-    /// place when size &gt; 1.
+    /// Returns a permutation of 0..size-1. The range includes i itself, so any element may stay in
+    /// place.
     /// </summary>
     public int[] Shuffle(int size)
     {
