@@ -53,7 +53,8 @@ public class GameController_e104_w3_song : MonoBehaviour {
 			{
 				if(Input.GetMouseButtonDown(0))
 				{
-					// Input stays off until the current action object deactivates itself.
+					// Input stays off until the current action object deactivates itself; a tap that
+					// hits nothing turns it back on at once.
 					isInputUser = false;
 					
 					Ray my_ray = Camera.main.ScreenPointToRay(Input.mousePosition);
