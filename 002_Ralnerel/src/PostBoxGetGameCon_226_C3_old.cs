@@ -90,8 +90,8 @@ public class PostBoxGetGameCon_226_C3_old : MonoBehaviour {
 				// reset the idle timer.
 				for(int i =0; i<touchBottoms.Length; i++){
 					if (hitObj == touchBottoms [i]) {
-						// Stops any cart tween so a new tap can take over; the MoveTo after it
-						// then finds no iTween and runs.
+						// Stops any cart tween and removes it at once so a new tap can take over;
+						// the MoveTo after it then finds no iTween and runs.
 						iTween.Stop(cart.transform.parent.gameObject);
 						foreach (iTween tween in cart.transform.parent.gameObject.GetComponents<iTween>()) {
 							DestroyImmediate(tween);
