@@ -179,7 +179,7 @@ public class painter : MonoBehaviour {
 				
 				hit_temp = hits[j];
 				// A hit tagged "CollisionBox" anywhere along the ray blocks painting for this
-				// frame, even if a paintable surface was hit first.
+				// frame, even if a paintable surface was hit first; a release still ends the stroke.
 				if(hit_temp.transform.gameObject.tag == "CollisionBox"){
 					if(Input.GetKeyUp("mouse 0") || (Input.touchCount > 0 && (Input.touches[0].phase == TouchPhase.Ended || Input.touches[0].phase == TouchPhase.Canceled))) break;
 					return;
