@@ -122,7 +122,7 @@ public class Ep137C2_ControllerGame : MonoBehaviour {
 		if(curStep < successCountStep.Length)
 		{
 			// successCountStep holds the tap count for each step; the tree shakes only when the
-			// count matches exactly, before it is incremented.
+			// count equals the sum of the steps so far, before it is incremented.
 			if(curSuccessCount == GetTotalCount(curStep))//맞췄을경우만
 			{
 				curStep++;
