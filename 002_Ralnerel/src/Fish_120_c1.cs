@@ -35,7 +35,7 @@ public class Fish_120_c1 : MonoBehaviour
 	void Init(){
 		if(isAni){ fish = gameObject.GetComponent<Animator>(); }
 		// traped doubles as a one-shot latch: Update clears it and starts one jitter, and
-		// TrapMoveEnd sets it again, so only one jitter tween runs at a time.
+		// TrapMoveEnd sets it again until release, so only one jitter tween runs at a time.
 		traped = true;
 		groupOriginPos = gameObject.transform.position;
 		Idle();
@@ -49,7 +49,8 @@ public class Fish_120_c1 : MonoBehaviour
 	}
 	
 	void FishActionStart(){
-		// Clearing the latch stops new jitters once the release sequence starts.
+		// Clearing the latch and marking released stops new jitters once the release sequence
+		// starts, even when a jitter still in flight completes.
 		traped = false;
 		released = true;
 		Move();
