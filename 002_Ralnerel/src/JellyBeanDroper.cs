@@ -19,8 +19,8 @@ public class JellyBeanDroper : MonoBehaviour
 	int i = 0;
 	
 	/// <summary>
-	/// Drops each child bean in turn and removes the matching bean from tubeBean, so tubeBean needs
-	/// at least as many children as this object.
+	/// Drops each child bean in turn and removes the first remaining bean from tubeBean, so tubeBean
+	/// needs at least as many children as this object.
 	/// </summary>
 	IEnumerator startDrop()
 	{
@@ -39,7 +39,7 @@ public class JellyBeanDroper : MonoBehaviour
 			Snd_Drop.Play();
 	 	}
 		
-		// Reset so the next trigger starts from the first tube bean.
+		// i only counts the drops; it starts again from 0 for the next trigger.
 		i = 0;
 	}
 	
