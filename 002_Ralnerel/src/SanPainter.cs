@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Paints a brush texture onto a runtime copy of the base texture where the mouse ray hits; the
-/// copy keeps the source asset unchanged.
+/// Paints a brush texture onto a runtime copy of the base texture where the mouse ray first hits
+/// objectToBePainted; the copy keeps the source asset unchanged.
 /// </summary>
 public class SanPainter : MonoBehaviour {
     public GameObject    objectToBePainted; 
