@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Spawns a copy of the current touch effect where each new touch hits a MiniGameItem. Touches are
-/// ignored until ActionStart, ChangeEff1 or ChangeEff2 has run.
+/// ignored until ActionStart, ChangeEff1 or ChangeEff2 has run, and spawn nothing until ChangeEff1
+/// or ChangeEff2 has set the effect.
 /// </summary>
 public class ShowEffController_001_c2 : MonoBehaviour
 {
