@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Same painter as the other one but with no release-time pixel count and no bounds check when
-/// writing pixels.
+/// Same painter as the other one but with no release-time pixel count; brush pixels that fall
+/// outside the texture are skipped when writing.
 /// </summary>
 public class e111_w3_Painter : MonoBehaviour {
 
