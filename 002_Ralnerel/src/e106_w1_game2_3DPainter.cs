@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Paints the camera's raycast hit into a per-instance copy of a texture; must sit on an object
-/// with a Camera, since the ray comes from its camera.
+/// Paints the camera's raycast hit on objectToBePainted, when that is the first collider on the
+/// ray, into a per-instance copy of a texture; must sit on an object with a Camera, since the ray
+/// comes from its camera.
 /// </summary>
 public class e106_w1_game2_3DPainter : MonoBehaviour
 {
