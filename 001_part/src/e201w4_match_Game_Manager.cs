@@ -96,7 +96,7 @@ public class e201w4_match_Game_Manager : MonoBehaviour
 
 	/// <summary>
 	/// Returns the numbers 0 to size-1 in mixed order. Swapping keeps each value exactly once.
-	/// Range with int bounds excludes the maximum, so i 0 gives 0.
+	/// Range with int bounds excludes the maximum, so i+1 lets the swap pick i itself.
 	/// </summary>
 	public virtual int[] Shuffle ( int size  ){
 		int[] arr = new int[size] ;
