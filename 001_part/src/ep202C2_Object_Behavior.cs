@@ -266,7 +266,7 @@ public class ep202C2_Object_Behavior : MonoBehaviour {
 	/// </summary>
 	public virtual void		SizeDown()
 	{
-		// Snaps straight back to the saved scale with no tween.
+		// Stops any scale tween, then snaps straight back to the saved scale.
 		iTween.Stop(gameObject, "scale");
 		gameObject.transform.localScale	=	myScale;
 		
