@@ -293,7 +293,7 @@ public class ep204C2_Painter_test : MonoBehaviour
 						}
 						else 
 						{
-							// Unlike the touch branch, a hit on another object resets preDrag to
+							// As in the touch branch, a hit on another object resets preDrag to
 							// zero. The next Brush then starts with a dot.
 							preDrag = Vector2.zero;
 						} 
