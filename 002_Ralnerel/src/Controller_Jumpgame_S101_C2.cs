@@ -286,8 +286,8 @@ public class Controller_JumpGame_S101_C2 : MonoBehaviour {	//Pritevio, Boots, Be
 		if(ui_Camera != null)
 		{
 			
-			// The raycast runs every frame while the button is held, not only on press; the
-			// TouchEffect and MusicAction guards limit how often the effects repeat.
+			// The raycast runs every frame while the button is held, but a jump starts only on the
+			// press; the TouchEffect and MusicAction guards limit how often the effects repeat.
 			if(Input.GetKey(KeyCode.Mouse0) && Input.GetMouseButton(0))
 			{
 				if(bIsTutorial)
