@@ -72,8 +72,8 @@ public class BkPlaneMove_e108_w2 : MonoBehaviour {
 		posMove.x -= speed*Time.deltaTime;
 		transform.position = posMove;
 		
-		// Once it has scrolled a full plane width, the reference point moves by that distance and
-		// the front plane is moved behind the last one.
+		// Once it has scrolled a full plane width, the reference point moves by exactly one width
+		// (any overshoot carries over) and the front plane is moved behind the last one.
 		if((posOrg.x-posMove.x)>=PLANE_SIZE_X)
 		{
 			posOrg.x -= PLANE_SIZE_X;
