@@ -479,8 +479,8 @@ public class DLAPageSelector : MonoBehaviour {
 
 	
 	/// <summary>
-	/// For main_categorycard_episodemap the map opens in the scroll callback, so it waits for the
-	/// card scroll to finish.
+	/// For main_categorycard_episodemap and its learning-objective variant the map opens in the
+	/// scroll callback, so it waits for the card scroll to finish.
 	/// </summary>
 	private void GotoMain() {
 		if (pageType == DLAPageSelector.PageType.main_categorycard_episodemap || pageType == DLAPageSelector.PageType.main_categorycard_episodemap_learningobjective) {
