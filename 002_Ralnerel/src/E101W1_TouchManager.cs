@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Tap-to-collect game: each tap on a check item counts toward successTotalCount, and a wait action
+/// Tap-to-collect game: each check item counts once toward successTotalCount, and a wait action
 /// fires whenever no tap lands within waitDelayTime while the timer runs.
 /// </summary>
 public class E101W1_TouchManager : MonoBehaviour
@@ -124,8 +124,8 @@ public class E101W1_TouchManager : MonoBehaviour
 
 	void OnCompleteMove()
 	{
-		// The item starts falling only after the move completes; hitObj must still be the last
-		// tapped item here.
+		// The item starts falling when the move completes, or sooner if another item is tapped
+		// first; hitObj must still be the last tapped item here.
 		bBootsMoving = false;
 		hitObj.rigidbody.useGravity = true;
 		hitObj.rigidbody.isKinematic = false;
