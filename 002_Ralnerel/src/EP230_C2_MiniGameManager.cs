@@ -86,7 +86,7 @@ public class EP230_C2_MiniGameManager : MonoBehaviour {
 						float fDistance = vCurrentTouchPosition.y - vFirstTouchPosition.y;
 						Debug.Log("fDistance : " + fDistance);
 						// A rise of more than 10 pixels counts; touch is turned off at once so the
-						// success runs only once per thorn.
+						// success runs once per swipe, and SuccessStep turns the thorn's collider off.
 						if(fDistance > 10.0f)
 						{
 							isTouchEnable = false;
