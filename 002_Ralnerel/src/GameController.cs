@@ -108,7 +108,8 @@ public class GameController : MonoBehaviour
     //match된 정확한 name을 위치시키는 함수
     IEnumerator ActiveCloth(string targetName, float clothDelay)
     {
-        // The name is taken before the delay, while currentPhase still points at this snowman.
+        // The name and phase are taken before the delay, while currentPhase still points at this
+        // snowman, and the name is stored at once.
         string clothName = FindClothName(targetName);
         int phase = currentPhase;
 
@@ -284,8 +285,8 @@ public class GameController : MonoBehaviour
         {
             Debug.Log("Finish");
             Debug.Log("snowClothNum : " + snowmansClohtArr.Length);
-            // Saves all eight names; every slot must have been filled, or ToString is called on
-            // null.
+            // Saves all eight names; ActiveCloth stores each name before its delay, so every slot
+            // is filled by now.
             for (int i = 0; i < snowmansClohtArr.Length; i++)
             {
                 Debug.Log("snowChoth Name " + i + ": " + snowmansClohtArr[i].ToString());
