@@ -862,7 +862,7 @@ public class GameController_008_c3_game : MonoBehaviour
 			DeActiveEffHand_Touch();
 			isInputUser = false;
 			// The brush is hidden before the demo. SwiperHintStart or HintLineStart shows it again
-			// at the demo point.
+			// at the demo point; with no demo point left, Update shows it before the question.
 			drawBrushes[selectIndex].SetActive(false);
 			this.DialogData[(int)type].SetActive(true);
 			isActiveStart = false;
