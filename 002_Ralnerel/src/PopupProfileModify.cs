@@ -349,7 +349,7 @@ public class PopupProfileModify : PageModalView
                 byte[] buf = tex.EncodeToPNG();
 
                 // The cache is filled by profile id before the upload, and again in the upload
-                // callback by URL or id.
+                // callback by URL or id when the upload succeeds.
                 ImageObjectPool.Add(apiResult.profileData.pf_id, texture2D);
 
                 var request = new ApiRequestProfileImgUpload(apiResult.profileData.pf_id, imageData, ImgApiResultCallback);
