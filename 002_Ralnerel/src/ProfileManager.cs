@@ -233,7 +233,7 @@ public class ProfileManager : MonoBehaviour
 							
 							// 현재 프로필 데이터 리스트에 저장
 							int idx = 0;
-							// Hidden profiles are skipped and don't use one of the 3 slots.
+							// Hidden profiles are removed and don't use one of the 3 slots.
 							// Existing profiles update in place so references stay valid.
 							for (int i = 0; i < result.profileDataArray.Length; i++) {
 									//숨겨진 프로필 패스
