@@ -192,8 +192,8 @@ public class WebCameraObj : MonoBehaviour {
 		float texOffsetY = 0;
 		
 		// Each call sets one of Xoffset and Yoffset and zeroes the other. Here the full height is
-		// kept and the width is cropped: a 640x480
-		// feed on a square plane gives texWidth 480, Xoffset 80, UV scale 0.75 and offset 0.125.
+		// kept and the width is cropped: a 640x480 feed on a square plane gives texWidth 480,
+		// Xoffset 80, UV scale 0.75 and offset 0.125.
 		if(planeSize >= imgSize)
 		{
 			texWidth =  (int)(tex.height * (baseScale.x / baseScale.y));
