@@ -80,7 +80,7 @@ public class painter_231_c3 : MonoBehaviour
     public virtual void ResetData()
 	{
         // Painting goes to a fresh copy of baseTex, so the asset itself is not changed; every call
-        // makes a new copy.
+        // makes a new copy and destroys the plane's previous one.
         Texture oldTex              = (obj_PaintPlane != null) ? obj_PaintPlane.renderer.material.mainTexture : null;
         clone_PaintTexture          = (Texture2D) Instantiate(baseTex, new Vector3(0,0,0), Quaternion.identity);
 
@@ -161,7 +161,6 @@ public class painter_231_c3 : MonoBehaviour
                         break;
                     }
 
-                    //DrawBrush의 경우 0번째 객체만 해당된다.
                     {
                         pixelUV                 = hit.textureCoord;
                         // UV runs from 0 to 1 and is scaled to pixels, e.g. u 0.25 on a 512-wide
@@ -234,7 +233,6 @@ public class painter_231_c3 : MonoBehaviour
                 if (textures[0].format != TextureFormat.ARGB32 && textures[0].format != TextureFormat.RGBA32) 
                     return;
 
-                //터치 작동이오브젝트들 중에 0번째 오브젝트만 해당된다..
                 { 
                     pixelUV             = hit.textureCoord;
                     pixelUV.x          *= textures[0].width;
