@@ -113,12 +113,12 @@ public class e201w4_match_SubGame02_Manager : MonoBehaviour
 				lock_Object_Group.SetActive(true);
 				// The group is set to y 48 first so the tween to y 50 slides it up into view.
 				// Complete_StandLock moves it back to 48.
-				lock_Object_Group.gameObject.transform.position = new Vector3(lock_Object_Group.gameObject.transform.position.x, (float)48, lock_Object_Group.gameObject.transform.position.z);
-				iTween.MoveTo(lock_Object_Group.gameObject, iTween.Hash("y", (float)50f, "time", (float)0.5f, "delay", (float)0.25f));
-				iTween.RotateTo(lock_Object_Group, iTween.Hash("islocal", (bool)true, "x", (object)90, "time", (object)1, "delay", (object)2.5f));
+				lock_Object_Group.gameObject.transform.position = new Vector3(lock_Object_Group.gameObject.transform.position.x, 48f, lock_Object_Group.gameObject.transform.position.z);
+				iTween.MoveTo(lock_Object_Group.gameObject, iTween.Hash("y", 50f, "time", 0.5f, "delay", 0.25f));
+				iTween.RotateTo(lock_Object_Group, iTween.Hash("islocal", true, "x", 90, "time", 1, "delay", 2.5f));
 				// The Invoke fires at 2 seconds, before the 2.5 second rotation delay, so the
 				// guide hand shows while the lock is still turning.
-				Invoke("Set_eGuide", (float)(2));
+				Invoke("Set_eGuide", 2f);
 				gameSTATE = e201w4_match_sub02_GameSTATE.eStandBy;
 				break;
 			}
@@ -133,14 +133,14 @@ public class e201w4_match_SubGame02_Manager : MonoBehaviour
 				// Runs every frame until the Invoke moves the state on, so several
 				// Set_eTouchListner calls can be queued.
 				move_Guide_Hand[using_Lock_Object - 1].SetActive(true);
-				Invoke("Set_eTouchListner", (float)(1));
+				Invoke("Set_eTouchListner", 1f);
 				break;
 			}
 			case (int)e201w4_match_sub02_GameSTATE.eStandLockAndAnimation:
 			{
-				Invoke("Destroy_Drag_Effect", (float)0.5f);
+				Invoke("Destroy_Drag_Effect", 0.5f);
 
-				iTween.RotateTo(lock_Object_Group, iTween.Hash("islocal", (bool)true, "x", (object)0, "time", (object)1, "delay", (object)1, "oncomplete", "Complete_StandLock", "oncompletetarget", this.gameObject));
+				iTween.RotateTo(lock_Object_Group, iTween.Hash("islocal", true, "x", 0, "time", 1, "delay", 1, "oncomplete", "Complete_StandLock", "oncompletetarget", this.gameObject));
 				gameSTATE = e201w4_match_sub02_GameSTATE.eImsi_StandBy;
 				break;
 			}
@@ -149,12 +149,12 @@ public class e201w4_match_SubGame02_Manager : MonoBehaviour
 				// Input is still read here so that a release cleans up the drag effect. The state
 				// check in Drag_Listener stops that release from counting as a failure.
 				Drag_Listener();
-				Invoke("Set_eStandBy", (float)0.2f);
+				Invoke("Set_eStandBy", 0.2f);
 				break;
 			}
 			case (int)e201w4_match_sub02_GameSTATE.eEnd:
 			{
-				Invoke("End", (float)(2));
+				Invoke("End", 2f);
 				gameSTATE = e201w4_match_sub02_GameSTATE.eStandBy;
 				break;
 			}
@@ -179,7 +179,7 @@ public class e201w4_match_SubGame02_Manager : MonoBehaviour
 	public virtual void Complete_StandLock()
 	{
 		lock_Open_Animation_Dialog[using_Lock_Object - 1].SetActive(true);
-		iTween.MoveTo(lock_Object_Group.gameObject, iTween.Hash("y", (float)48, "time", (float)0.5f, "delay", (float)0.25f, "oncomplete", "Close_Lock", "oncompletetarget", this.gameObject));
+		iTween.MoveTo(lock_Object_Group.gameObject, iTween.Hash("y", 48f, "time", 0.5f, "delay", 0.25f, "oncomplete", "Close_Lock", "oncompletetarget", this.gameObject));
 		gameSTATE = e201w4_match_sub02_GameSTATE.eEnd;
 	}
 	public virtual void Close_Lock()
@@ -224,7 +224,7 @@ public class e201w4_match_SubGame02_Manager : MonoBehaviour
 			mouseInputPoint.gameObject.transform.position = new Vector3(mouseInputPoint.gameObject.transform.position.x, tmpY, mouseInputPoint.gameObject.transform.position.z);
 			int tmpZ = 5;
 			mouseInputPoint.gameObject.transform.position = new Vector3(mouseInputPoint.gameObject.transform.position.x, mouseInputPoint.gameObject.transform.position.y, tmpZ);
-			if ((bool)tmp_Drag_Effect)
+			if (tmp_Drag_Effect)
 			{
 				float tmpValX = ray.origin.x;
 				tmp_Drag_Effect.gameObject.transform.position = new Vector3(tmpValX, tmp_Drag_Effect.gameObject.transform.position.y, tmp_Drag_Effect.gameObject.transform.position.z);
@@ -243,7 +243,7 @@ public class e201w4_match_SubGame02_Manager : MonoBehaviour
 	}
 	public virtual void Destroy_Drag_Effect()
 	{
-		if ((bool)tmp_Drag_Effect) Destroy(tmp_Drag_Effect);
+		if (tmp_Drag_Effect) Destroy(tmp_Drag_Effect);
 	}
 	/// <summary>
 	/// The trigger counter maps to key angles: 3 to -90, 6 to -180, 9 to -270, 12 to 0 with the
@@ -256,7 +256,7 @@ public class e201w4_match_SubGame02_Manager : MonoBehaviour
 		{
 			if (!rotation_Step_01)
 			{
-				iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", (object)(-90), "easeType", iTween.EaseType.linear, "islocal", (bool)true, "delay", (object)(float)0, "time", (object)0.5f));
+				iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", -90, "easeType", iTween.EaseType.linear, "islocal", true, "delay", 0f, "time", 0.5f));
 				success_Dialog[UnityEngine.Random.Range(0, success_Dialog.Length)].SetActive(true);
 				rotation_Step_01 = true;
 			}
@@ -265,7 +265,7 @@ public class e201w4_match_SubGame02_Manager : MonoBehaviour
 		{
 			if (!rotation_Step_02)
 			{
-				iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", (object)(-180), "easeType", iTween.EaseType.linear, "islocal", (bool)true, "delay", (object)(float)0, "time", (object)0.5f));
+				iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", -180, "easeType", iTween.EaseType.linear, "islocal", true, "delay", 0f, "time", 0.5f));
 				success_Dialog[UnityEngine.Random.Range(0, success_Dialog.Length)].SetActive(true);
 				rotation_Step_02 = true;
 			}
@@ -274,7 +274,7 @@ public class e201w4_match_SubGame02_Manager : MonoBehaviour
 		{
 			if (!rotation_Step_03)
 			{
-				iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", (object)(-270), "easeType", iTween.EaseType.linear, "islocal", (bool)true, "delay", (object)(float)0, "time", (object)0.5f));
+				iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", -270, "easeType", iTween.EaseType.linear, "islocal", true, "delay", 0f, "time", 0.5f));
 				success_Dialog[UnityEngine.Random.Range(0, success_Dialog.Length)].SetActive(true);
 				rotation_Step_03 = true;
 			}
@@ -283,7 +283,7 @@ public class e201w4_match_SubGame02_Manager : MonoBehaviour
 		{
 			// There is no flag at 12, so this runs every frame until the state changes. The state
 			// changes here, which stops it after one frame.
-			iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", (object)0, "easeType", iTween.EaseType.linear, "islocal", (bool)true, "delay", (object)(float)0, "time", (object)0.5f));
+			iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", 0, "easeType", iTween.EaseType.linear, "islocal", true, "delay", 0f, "time", 0.5f));
 			success_Dialog[UnityEngine.Random.Range(0, success_Dialog.Length)].SetActive(true);
 			foreach (GameObject item in Fail_Dialog)
 			{
@@ -319,13 +319,13 @@ public class e201w4_match_SubGame02_Manager : MonoBehaviour
 		{
 			// The key unwinds in three chained steps through -180 and -90 to 0, with each delay
 			// matching the one before, rather than turning straight back.
-			iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", (object)(-180), "easeType", iTween.EaseType.linear, "islocal", (bool)true, "delay", (object)(float)0, "time", (object)0.17f));
-			iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", (object)(-90), "easeType", iTween.EaseType.linear, "islocal", (bool)true, "delay", (object)0.17f, "time", (object)0.34f));
-			iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", (object)0, "easeType", iTween.EaseType.linear, "islocal", (bool)true, "delay", (object)0.34f, "time", (object)0.51f));
+			iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", -180, "easeType", iTween.EaseType.linear, "islocal", true, "delay", 0f, "time", 0.17f));
+			iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", -90, "easeType", iTween.EaseType.linear, "islocal", true, "delay", 0.17f, "time", 0.34f));
+			iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", 0, "easeType", iTween.EaseType.linear, "islocal", true, "delay", 0.34f, "time", 0.51f));
 		}
 		else
 		{
-			iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", (object)0, "easeType", iTween.EaseType.linear, "islocal", (bool)true, "delay", (object)(float)0, "time", (object)0.5f));
+			iTween.RotateTo(rotation_Key.gameObject, iTween.Hash("y", 0, "easeType", iTween.EaseType.linear, "islocal", true, "delay", 0f, "time", 0.5f));
 		}
 	}
 	public virtual void Bad_Reaction()
