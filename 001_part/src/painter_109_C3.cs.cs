@@ -101,7 +101,7 @@ public class painter_109_C3 : MonoBehaviour
 		{
 			obj_LinkPaintPlane.renderer.material.mainTexture = clone_PaintTexture;
 		}
-		var i = (int) 0;
+		var i = 0;
 		// obj_LinkPaintPlanes must be assigned, even if empty; the length check does not cover a
 		// null array.
 		if (this.obj_LinkPaintPlanes.Length != 0)
@@ -132,7 +132,7 @@ public class painter_109_C3 : MonoBehaviour
 		{
 			return;
 		}
-		var i = (int) 0;
+		var i = 0;
 		// In tutorial mode the stroke follows the DrawFinger transform instead of real input, so
 		// it runs every frame with no press or release handling.
 		if (TutorialMode)
@@ -157,7 +157,7 @@ public class painter_109_C3 : MonoBehaviour
 				return;
 			}
 			tex = ((Texture2D)(tempRenderer.material.mainTexture));
-			pixelUV = ((Vector2)(hit.textureCoord));
+			pixelUV = hit.textureCoord;
 			// UV runs 0..1; scaling by the texture size gives a pixel position, e.g. uv (0.25,
 			// 0.5) on a 512x256 texture is pixel (128, 128).
 			pixelUV.x *= tex.width;
@@ -193,7 +193,7 @@ public class painter_109_C3 : MonoBehaviour
 							return;
 						}
 						Array.Clear(textures, 0, textures.Length);
-						var model = ((RaycastHit)default(RaycastHit));
+						var model = default(RaycastHit);
 						i = 0;
 						for (; i < hitInfo.Length; i++)
 						{
@@ -229,7 +229,7 @@ public class painter_109_C3 : MonoBehaviour
 								if ((i == 0))
 								{
 									textures[0] = ((Texture2D)(tempRenderer.material.mainTexture));
-									pixelUV = ((Vector2)(model.textureCoord));
+									pixelUV = model.textureCoord;
 									pixelUV.x *= textures[0].width;
 									pixelUV.y *= textures[0].height;
 								}
@@ -333,7 +333,7 @@ public class painter_109_C3 : MonoBehaviour
 						return;
 					}
 					Array.Clear(textures, 0, textures.Length);
-					var model2 = ((RaycastHit)default(RaycastHit));
+					var model2 = default(RaycastHit);
 					i = 0;
 					for (; i < hitInfo2.Length; i++)
 					{
@@ -362,7 +362,7 @@ public class painter_109_C3 : MonoBehaviour
 							if ((i == 0))
 							{
 								textures[0] = ((Texture2D)(tempRenderer.material.mainTexture));
-								pixelUV = ((Vector2)(model2.textureCoord));
+								pixelUV = model2.textureCoord;
 								pixelUV.x *= textures[0].width;
 								pixelUV.y *= textures[0].height;
 							}
