@@ -19,14 +19,14 @@ public class ep239_C3_CheckBtnAlpha : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Alpha100 ()
 	{
-        float number = (float) 1;
+        float alpha = 1f;
         // Color is a struct, so the copy must be edited and written back for the material to
         // change.
-        UnityEngine.Color local2 = this.renderer.material.color;
+        UnityEngine.Color color = this.renderer.material.color;
         float local3;
-        local2.a = local3 = number;
+        color.a = local3 = alpha;
         UnityEngine.Color local4;
-        this.renderer.material.color = local4 = local2;
+        this.renderer.material.color = local4 = color;
 
     }
     
@@ -35,12 +35,12 @@ public class ep239_C3_CheckBtnAlpha : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Alpha64 ()
 	{
-        float number = (float) 0.25;
-        UnityEngine.Color local0 = this.renderer.material.color;
+        float alpha = 0.25f;
+        UnityEngine.Color color = this.renderer.material.color;
         float local1;
-        local0.a = local1 = number;
+        color.a = local1 = alpha;
         UnityEngine.Color local2;
-        this.renderer.material.color = local2 = local0;
+        this.renderer.material.color = local2 = color;
        
     }
     
