@@ -56,16 +56,15 @@ public class letterDataManager_new140207 : MonoBehaviour
 			letterEpisodeName = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(letterCfg.episodeName, "letter");
 			if (PlayerPrefs.HasKey(letterEpisodeName))
 			{
-				int num2 = PlayerPrefs.GetInt(letterEpisodeName);
-				int num = num2;
+				int savedValue = PlayerPrefs.GetInt(letterEpisodeName);
 				// A saved value other than 0 or 1 matches neither branch, so bLetter keeps
 				// whatever it held before.
-				if (num == 0)
+				if (savedValue == 0)
 				{
 					global::UnityEngine.Debug.Log(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(letterEpisodeName, "bLetter = false;"));
 					bLetter = false;
 				}
-				else if (num == 1)
+				else if (savedValue == 1)
 				{
 					global::UnityEngine.Debug.Log(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(letterEpisodeName, "bLetter = true;"));
 					bLetter = true;
