@@ -34,14 +34,14 @@ public class TargetObject_223C2 : MonoBehaviour
 	/// </summary>
 	public virtual void SetPosition(Vector3 v)
 	{
-		float num = transform.position.y + v.y;
-		Vector3 vector = transform.position;
-		vector.y = num;
-		transform.position = vector;
-		num = transform.position.z + v.x;
-		Vector3 vector4 = transform.position;
-		vector4.z = num;
-		transform.position = vector4;
+		float coord = transform.position.y + v.y;
+		Vector3 withY = transform.position;
+		withY.y = coord;
+		transform.position = withY;
+		coord = transform.position.z + v.x;
+		Vector3 withZ = transform.position;
+		withZ.z = coord;
+		transform.position = withZ;
 	}
 
 	public virtual void Main()
