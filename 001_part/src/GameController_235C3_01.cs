@@ -77,7 +77,6 @@ public class GameController_235C3_01 : MonoBehaviour
 	/// </summary>
 	virtual public void DragObject (Transform t)
 	{
-		bool flag = true; 
 		if (hitObject)
 		{	
 			if ((!setOnGuide) && Vector3.Distance(hitObject.transform.position, isSuccessDistancePoint.transform.position) <= _successDistance)
@@ -85,7 +84,7 @@ public class GameController_235C3_01 : MonoBehaviour
 				(guidePlan[_successCount].GetComponent(typeof(GuidePlan_235C3_01)) as GuidePlan_235C3_01).On();
 				setOnGuide = true; 
 			}
-			else if ((setOnGuide == flag) && Vector3.Distance(hitObject.transform.position, isSuccessDistancePoint.transform.position) > _successDistance)
+			else if ((setOnGuide) && Vector3.Distance(hitObject.transform.position, isSuccessDistancePoint.transform.position) > _successDistance)
 			{
 				(guidePlan[_successCount].GetComponent(typeof(GuidePlan_235C3_01)) as GuidePlan_235C3_01).FlickerOn();
 				setOnGuide = false; 
