@@ -37,7 +37,6 @@ public class GameController_227C2 : MonoBehaviour
 	}
 	public virtual void  Update()
 	{
-		bool b = true;
 		if (isTouchListener && Input.GetMouseButtonDown(0))
 		{
 			// Taps are ignored at or above maxY, or within delayTime (0.3 s) of the last accepted
@@ -51,7 +50,7 @@ public class GameController_227C2 : MonoBehaviour
 				HeroJump();
 			}
 		}
-		if (isPlayMode == b)
+		if (isPlayMode)
 		{
 			// Sinking is skipped while the jump tween runs so the two movements do not fight over
 			// the y position.
@@ -63,16 +62,15 @@ public class GameController_227C2 : MonoBehaviour
 	}
 	public virtual void  HeroJump()
 	{
-		bool a = true;
 		// A tap during a jump stops the running tween first, so the new 0.5 lift starts from the
 		// current height.
-		if (isJumpMode == a)
+		if (isJumpMode)
 		{
 			iTween.Stop(hero.gameObject);
 		}
 		isJumpMode = true;
 		// EndJump is called on this controller when the tween completes, which resumes sinking.
-		iTween.MoveBy(hero.gameObject, iTween.Hash("y", (object) jumpDistance, "time", (object) 0.3f, "delay", (object) 0f, "islocal", (object) false, "easeType", iTween.EaseType.easeOutCirc, "oncomplete", "EndJump", "oncompletetarget", (transform as Transform).gameObject));
+		iTween.MoveBy(hero.gameObject, iTween.Hash("y", jumpDistance, "time", 0.3f, "delay", 0f, "islocal", false, "easeType", iTween.EaseType.easeOutCirc, "oncomplete", "EndJump", "oncompletetarget", transform.gameObject));
 		waitMessage.WaitingRestart();
 	}
 	public virtual void  EndJump()
@@ -82,14 +80,14 @@ public class GameController_227C2 : MonoBehaviour
 	public virtual void  HeroDown()
 	{
 		// Sinks 0.25 units per second; from maxY 2.5 to minY 1 takes six seconds without taps.
-		float a = hero.transform.position.y - downSpeed * Time.deltaTime;
-		Vector3 b = hero.transform.position;
-		float c;
-		Vector3 f;
+		float newY = hero.transform.position.y - downSpeed * Time.deltaTime;
+		Vector3 pos = hero.transform.position;
+		float floorY;
+		Vector3 clamped;
 		float i;
-		b.y = i = a;
+		pos.y = i = newY;
 		Vector3 l;
-		hero.transform.position = l = b;
+		hero.transform.position = l = pos;
 		// Above the floor the map runs at speed 5; on reaching minY the hero is clamped and
 		// DialogHot may slow it to 2.
 		if (hero.transform.position.y >= minY)
@@ -99,12 +97,12 @@ public class GameController_227C2 : MonoBehaviour
 		else
 		{
 			DialogHot();
-			c = minY;
-			f = hero.transform.position;
+			floorY = minY;
+			clamped = hero.transform.position;
 			float o;
-			f.y = o = c;
+			clamped.y = o = floorY;
 			Vector3 p;
-			hero.transform.position = p = f;
+			hero.transform.position = p = clamped;
 		}
 	}
 	public virtual void  EndingHeroDown()
@@ -119,8 +117,8 @@ public class GameController_227C2 : MonoBehaviour
 	/// </summary>
 	public virtual void  ColliderFailAction(string target)
 	{
-		string a = target.ToString();
-		if (a == "upstream(Clone)")
+		string targetName = target.ToString();
+		if (targetName == "upstream(Clone)")
 		{
 			if (!isFirstCommentUpstream)
 			{
@@ -133,12 +131,12 @@ public class GameController_227C2 : MonoBehaviour
 				isFirstCommentUpstream = false;
 			}
 		}
-		else if (a == "waterbomb(Clone)")
+		else if (targetName == "waterbomb(Clone)")
 		{
 			dialogFailWaterbomb[Random.Range(0, dialogFailWaterbomb.Length)].SetActive(true);
 			faceAnimaiton.StartAnger();
 		}
-		else if (a == "rockCore")
+		else if (targetName == "rockCore")
 		{
 			if (!isFirstCommentRock)
 			{
@@ -154,13 +152,13 @@ public class GameController_227C2 : MonoBehaviour
 	}
 	public virtual void  ColliderSuccessAction(string target)
 	{
-		string a = target.ToString();
-		if (a == "upstream(Clone)" || a == "waterbomb(Clone)")
+		string targetName = target.ToString();
+		if (targetName == "upstream(Clone)" || targetName == "waterbomb(Clone)")
 		{
 			dialogSuccess[1].SetActive(true);
 			faceAnimaiton.StartSmall();
 		}
-		else if (a == "rockCore")
+		else if (targetName == "rockCore")
 		{
 			dialogSuccess[0].SetActive(true);
 			faceAnimaiton.StartSmall();
