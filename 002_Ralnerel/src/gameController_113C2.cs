@@ -227,13 +227,13 @@ public class gameController_113C2 : UnityEngine.MonoBehaviour
 										// again.
 										this.hitObj.collider.enabled = false;
 										this.handEff.SetActive(false);
-										int num = 0;
+										int stumpIndex = 0;
 										// The ping-pong bobbing on every stump has to stop before
 										// the new MoveTo, or the two tweens would fight over Y.
-										while (num < this.stumpObjs.Length)
+										while (stumpIndex < this.stumpObjs.Length)
 										{
-											iTween.Stop(this.stumpObjs[num]);
-											num++;
+											iTween.Stop(this.stumpObjs[stumpIndex]);
+											stumpIndex++;
 										}
 										// The touch effect is raised 0.45 units above the stump's
 										// position.
@@ -255,11 +255,11 @@ public class gameController_113C2 : UnityEngine.MonoBehaviour
 										// When the rise finishes, iTween calls JumpPritevioBoots on
 										// this controller, which starts the characters' jump.
 										iTween.MoveTo(this.hitObj, iTween.Hash("y", this.MAX_POS, "time", 0.8f, "easeType", iTween.EaseType.easeInSine, "oncomplete", "JumpPritevioBoots", "oncompletetarget", this.gameObject));
-										int num2 = 0;
-										while (num2 < this.wrongObjs.Length)
+										int wrongIndex = 0;
+										while (wrongIndex < this.wrongObjs.Length)
 										{
-											iTween.MoveTo(this.wrongObjs[num2], iTween.Hash("y", this.MIN_POS, "time", 0.8f, "easeType", iTween.EaseType.easeInSine));
-											num2++;
+											iTween.MoveTo(this.wrongObjs[wrongIndex], iTween.Hash("y", this.MIN_POS, "time", 0.8f, "easeType", iTween.EaseType.easeInSine));
+											wrongIndex++;
 										}
 										return;
 									}
@@ -277,36 +277,36 @@ public class gameController_113C2 : UnityEngine.MonoBehaviour
 
 	private void SetRandomNum()
 	{
-		int num = 0;
-		// Rejection sampling: a repeated value decrements num so the slot is drawn again. The
+		int i = 0;
+		// Rejection sampling: a repeated value decrements i so the slot is drawn again. The
 		// result is a permutation of 0..2, and this needs randomNum.Length to be at most 3.
-		while (num < this.randomNum.Length)
+		while (i < this.randomNum.Length)
 		{
-			this.randomNum[num] = UnityEngine.Random.Range(0, 3);
-			int num2 = 0;
-			while (num2 < num)
+			this.randomNum[i] = UnityEngine.Random.Range(0, 3);
+			int j = 0;
+			while (j < i)
 			{
-				if (this.randomNum[num] == this.randomNum[num2])
+				if (this.randomNum[i] == this.randomNum[j])
 				{
-					num--;
+					i--;
 					break;
 				}
-				num2++;
+				j++;
 			}
-			num++;
+			i++;
 		}
 		this.SetStumpPos();
 	}
 
 	private void SetStumpPos()
 	{
-		int num = 0;
-		while (num < this.stumpObjs.Length)
+		int i = 0;
+		while (i < this.stumpObjs.Length)
 		{
 			// Stump i goes to position randomNum[i]. stumpPos needs at least 3 entries, and
 			// stumpObjs must be no longer than randomNum.
-			this.stumpObjs[num].transform.position = this.stumpPos[this.randomNum[num]].transform.position;
-			num++;
+			this.stumpObjs[i].transform.position = this.stumpPos[this.randomNum[i]].transform.position;
+			i++;
 		}
 	}
 
@@ -431,12 +431,12 @@ public class gameController_113C2 : UnityEngine.MonoBehaviour
 
 	private void SetLastJumpCam()
 	{
-		int num = 0;
-		while (num < this.stumpPos.Length)
+		int i = 0;
+		while (i < this.stumpPos.Length)
 		{
 			// This relies on an exact float match of X between the right stump and a stump
 			// position. The index found picks the matching camera pose.
-			switch (this.stumpPos[num].transform.position.x == this.rightObj.transform.position.x)
+			switch (this.stumpPos[i].transform.position.x == this.rightObj.transform.position.x)
 			{
 				case default(bool):
 				{
@@ -444,12 +444,12 @@ public class gameController_113C2 : UnityEngine.MonoBehaviour
 				}
 				case (true):
 				{
-					iTween.MoveTo(this.transCam, iTween.Hash("position", this.camPos[num].position, "time", 1, "easeType", iTween.EaseType.linear));
-					iTween.RotateTo(this.transCam, iTween.Hash("rotation", this.camPos[num], "time", 1, "easeType", iTween.EaseType.linear));
+					iTween.MoveTo(this.transCam, iTween.Hash("position", this.camPos[i].position, "time", 1, "easeType", iTween.EaseType.linear));
+					iTween.RotateTo(this.transCam, iTween.Hash("rotation", this.camPos[i], "time", 1, "easeType", iTween.EaseType.linear));
 					break;
 				}
 			}
-			num++;
+			i++;
 		}
 	}
 
