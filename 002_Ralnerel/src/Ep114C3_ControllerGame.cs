@@ -172,21 +172,21 @@ public class Ep114C3_ControllerGame : UnityEngine.MonoBehaviour
 			case (true):
 			{
 				this.hitObj = hitInfo.transform.gameObject;
-				int num = 0;
-				while (num < this.checkItem.Length)
+				int i = 0;
+				while (i < this.checkItem.Length)
 				{
-					switch (this.checkItem[num] == this.hitObj)
+					switch (this.checkItem[i] == this.hitObj)
 					{
 						case default(bool):
 						{
-							num++;
+							i++;
 							continue;
 						}
 						case (true):
 						{
 							// selectIndex is offset by one because material 0 is never painted,
 							// matching the painter's loop starting at 1.
-							this.selectIndex = num + 1;
+							this.selectIndex = i + 1;
 							// The part's collider is turned off so each part is painted only once.
 							hitInfo.collider.enabled = false;
 							return true;
@@ -244,38 +244,38 @@ public class Ep114C3_ControllerGame : UnityEngine.MonoBehaviour
 
 	private void SetRandomColorIndex()
 	{
-		int num = 0;
-		while (num < this.colorIndex.Length)
+		int i = 0;
+		while (i < this.colorIndex.Length)
 		{
-			int num2;
+			int repeated;
 			do
 			{
 				// Rejection sampling builds a permutation of 0..3, so each round gets a different
 				// colour. colorType needs at least 4 entries.
-				this.colorIndex[num] = UnityEngine.Random.Range(0, this.colorIndex.Length);
-				num2 = 0;
-				int num3 = 0;
-				while (num3 < num)
+				this.colorIndex[i] = UnityEngine.Random.Range(0, this.colorIndex.Length);
+				repeated = 0;
+				int j = 0;
+				while (j < i)
 				{
-					switch (this.colorIndex[num3] == this.colorIndex[num])
+					switch (this.colorIndex[j] == this.colorIndex[i])
 					{
 						case default(bool):
 						{
-							num3++;
+							j++;
 							continue;
 						}
 						case (true):
 						{
-							num2 = 1;
+							repeated = 1;
 							break;
 						}
 					}
 					break;
 				}
 			}
-			while (num2 != 0);
-			UnityEngine.Debug.Log(num.ToString() + " : " + this.colorIndex[num]);
-			num++;
+			while (repeated != 0);
+			UnityEngine.Debug.Log(i.ToString() + " : " + this.colorIndex[i]);
+			i++;
 		}
 	}
 
