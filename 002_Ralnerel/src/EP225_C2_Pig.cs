@@ -54,17 +54,17 @@ public class EP225_C2_Pig : MonoBehaviour
 	{
 		// A name with neither suffix gets key 0, which AddList never reads; a second child with
 		// the same key makes Add throw.
-		int num = 0;
+		int key = 0;
 		if(child.name.Contains("_01"))
 		{
-			num = 1;
+			key = 1;
 		}
 		else if(child.name.Contains("_02"))
 		{
-			num = 2;
+			key = 2;
 		}
 		// Add throws if two children resolve to the same key in the same action.
-		dic.Add(num, child);
+		dic.Add(key, child);
 	}
 
 	public void InitStage(int nStageNum)
@@ -154,8 +154,8 @@ public class EP225_C2_Pig : MonoBehaviour
 		}
 		else
 		{
-			int num = UnityEngine.Random.Range(0, WrongAction_List.Count);
-			WrongAction_List[num].SetActive(true);
+			int wrongIndex = UnityEngine.Random.Range(0, WrongAction_List.Count);
+			WrongAction_List[wrongIndex].SetActive(true);
 		}
 	}
 }
