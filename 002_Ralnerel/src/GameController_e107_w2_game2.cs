@@ -271,11 +271,11 @@ public class GameController_e107_w2_game2 : MonoBehaviour
 	void SetBoubleCount(){
 		boubleIndex = 0;
 		boubleTouchCount = 0;
-		bool flag = false;
+		bool found = false;
 		do {
 			boubleIndex = Random.Range(0, 3);
-			if(!isActiveBoubles[boubleIndex]) flag = true;
-		} while(!flag);
+			if(!isActiveBoubles[boubleIndex]) found = true;
+		} while(!found);
 
 		isActiveBoubles[boubleIndex] = true;
 	}
