@@ -70,23 +70,23 @@ public class ChoosePath_107_C3 : MonoBehaviour {
 					return;
 				}
 
-				GameObject	obj = hit.transform.gameObject;
+				GameObject	touched = hit.transform.gameObject;
 				
 				if (this.gameObject.name == "choosePath01" || this.gameObject.name == "choosePath03") {
-					if (obj.name == "touchArea01") {
+					if (touched.name == "touchArea01") {
 						correctScene.SetActive (true);
 						this.gameObject.SetActive (false);
-					} else if (obj.name == "touchArea02") {
+					} else if (touched.name == "touchArea02") {
 						wrongScene.SetActive (true);
 						// A wrong pick hides only that touch area, so the child can still pick the
 						// other.
-						obj.SetActive (false);
+						touched.SetActive (false);
 					}
 				} else {
-					if (obj.name == "touchArea01") {
+					if (touched.name == "touchArea01") {
 						wrongScene.SetActive (true);
-						obj.SetActive (false);
-					} else if (obj.name == "touchArea02") {
+						touched.SetActive (false);
+					} else if (touched.name == "touchArea02") {
 						correctScene.SetActive (true);
 						this.gameObject.SetActive (false);
 					}
