@@ -32,8 +32,8 @@ public class Randomposition2 : MonoBehaviour
 	{
 		actor.Rotate (actor.transform.rotation.eulerAngles);
 		
-		GameObject obj = GameObject.FindGameObjectWithTag ("QuickMenu");
-		micCom = obj.GetComponent<MicComponent> ();
+		GameObject quickMenu = GameObject.FindGameObjectWithTag ("QuickMenu");
+		micCom = quickMenu.GetComponent<MicComponent> ();
 		micCom.StartSoundSenser (1, 100);
 		oldTime = Time.time;
 		
