@@ -459,9 +459,7 @@ public class e204_C4_GameController : MonoBehaviour {
 
 	private int getRandomNumber()
 	{
-		int num = UnityEngine.Random.Range(0, 3);
-		
-		return num;
+		return UnityEngine.Random.Range(0, 3);
 	}
 	
 	/// <summary>
