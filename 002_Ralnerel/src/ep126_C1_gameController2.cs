@@ -127,8 +127,8 @@ public class ep126_C1_gameController2 : MonoBehaviour
 	//앞표지 Ui 나오기전 나타나는 효과
 	void FxAppearCreate()
 	{
-		GameObject obj = Instantiate(fxAppear, fxAppear.transform.position, Quaternion.identity) as GameObject;
-		obj.SetActive(true);
+		GameObject fx = Instantiate(fxAppear, fxAppear.transform.position, Quaternion.identity) as GameObject;
+		fx.SetActive(true);
 	}
 	
 	
