@@ -25,10 +25,10 @@ public class ep209C2_ActorJump : MonoBehaviour {
 			// Moves horizontally over 1 s while the child hops up 1 unit in 0.5 s and down in the
 			// next 0.5 s.
 			iTween.MoveTo(actor[i], iTween.Hash("position",newPos,"time",1.0f,"easetype",iTween.EaseType.easeOutCubic));
-			GameObject obj = actor[i].transform.GetChild(0).gameObject;
-			iTween.MoveTo(obj, iTween.Hash("y",obj.transform.position.y + 1.0f,"islocal",true,"time",0.5f,"easetype",iTween.EaseType.linear));
+			GameObject child = actor[i].transform.GetChild(0).gameObject;
+			iTween.MoveTo(child, iTween.Hash("y",child.transform.position.y + 1.0f,"islocal",true,"time",0.5f,"easetype",iTween.EaseType.linear));
 			// The second tween is delayed 0.5 s so it starts as the rise ends.
-			iTween.MoveTo(obj, iTween.Hash("y",0,"islocal",true,"time",0.5f,"delay",0.5f,"easetype",iTween.EaseType.linear));
+			iTween.MoveTo(child, iTween.Hash("y",0,"islocal",true,"time",0.5f,"delay",0.5f,"easetype",iTween.EaseType.linear));
 		}
 	}
 
