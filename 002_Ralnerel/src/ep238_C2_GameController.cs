@@ -281,38 +281,38 @@ public class ep238_C2_GameController : MonoBehaviour
 	{
 		successSound.SetActive(true);
 		
-		// num is 0 or 1; the else branch uses successDialog[num], so index 1 is shown there, and
-		// index 0 comes from the num == 0 branch in rounds 2 and 3.
-		int num = UnityEngine.Random.Range(0, 2);
+		// ran is 0 or 1; the else branch uses successDialog[ran], so index 1 is shown there, and
+		// index 0 comes from the ran == 0 branch in rounds 2 and 3.
+		int ran = UnityEngine.Random.Range(0, 2);
 		switch(gameCount)
 		{
 		case 0:
 			successAction[0].SetActive(true);
-			if(num == 0)
+			if(ran == 0)
 			{
 				successDialog[3].SetActive(true);
 			}
 			else
 			{
-				successDialog[num].SetActive(true);
+				successDialog[ran].SetActive(true);
 			}
 			break;
 		case 1:
 			successAction[1].SetActive(true);
-			if(num == 0)
+			if(ran == 0)
 			{
 				successDialog[2].SetActive(true);
 			}
 			else
 			{
-				successDialog[num].SetActive(true);
+				successDialog[ran].SetActive(true);
 			}
 			break;
 		case 2:
 			successAction[0].SetActive(true);
-			if(num == 0)
+			if(ran == 0)
 			{
-				successDialog[num].SetActive(true);
+				successDialog[ran].SetActive(true);
 			}
 			else
 			{
@@ -321,9 +321,9 @@ public class ep238_C2_GameController : MonoBehaviour
 			break;
 		case 3:
 			successAction[3].SetActive(true);
-			if(num == 0)
+			if(ran == 0)
 			{
-				successDialog[num].SetActive(true);
+				successDialog[ran].SetActive(true);
 			}
 			else
 			{
@@ -339,8 +339,8 @@ public class ep238_C2_GameController : MonoBehaviour
 		isTouchEnable = false;
 		failSound.SetActive(true);
 		
-		int num = UnityEngine.Random.Range(0, 3);
-		failDialog[num].SetActive(true);
+		int ran = UnityEngine.Random.Range(0, 3);
+		failDialog[ran].SetActive(true);
 		
 		cap2DSelect[selectNum].SendMessage("OnEnable");
 		
