@@ -25,7 +25,7 @@ public class gameController_119C1 : MonoBehaviour
 	public float cloudTime = 1.0f;		//雲が出る発生
 	public float gimmickTime = 13.0f;		//ギミックが出る間隔
 
-	private int num = 0;
+	private int starEffIndex = 0;
 	private int gimmickNum = 0;
 	private int cloudCnt = 0;
 	private int gimmickCnt = 0;
@@ -295,10 +295,10 @@ public class gameController_119C1 : MonoBehaviour
 				hitObj.collider.enabled = false;
 				if( hitObj.name == "star_eps102" )					//星のタグを探す。
 				{
-					num = Random.Range( 0 , gimmickStarEff.Length );
+					starEffIndex = Random.Range( 0 , gimmickStarEff.Length );
 					stargimmick = hitObj;
-					gimmickStarEff[ num ].SetActive( true );
-					// The coroutine reads num when it ends, so a second firework hit within 6
+					gimmickStarEff[ starEffIndex ].SetActive( true );
+					// The coroutine reads starEffIndex when it ends, so a second firework hit within 6
 					// seconds leaves the earlier effect on.
 					StartCoroutine( "DisableStarEff" );
 					fireworkStarDialog[ Random.Range( 0, fireworkStarDialog.Length ) ].SetActive( true );
@@ -324,7 +324,7 @@ public class gameController_119C1 : MonoBehaviour
 	private IEnumerator DisableStarEff()
 	{
 		yield return new WaitForSeconds(6);		//6秒後に消すように
-		gimmickStarEff[ num ].SetActive( false );
+		gimmickStarEff[ starEffIndex ].SetActive( false );
 	}
 
 	private void SetUpGimmick()
