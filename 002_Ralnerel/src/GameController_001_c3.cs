@@ -275,28 +275,28 @@ public class GameController_001_c3 : MonoBehaviour {
     /// Fades a bubble in stages. Emission drops to 2, after 1 s maxParticles 0 stops all particles,
     /// and after another 1 s the bubble hides and its clean effect shows.
     /// </summary>
-    IEnumerator MakeParticleScaleDown( int num )
+    IEnumerator MakeParticleScaleDown( int index )
     {
         yield return new WaitForSeconds(0f);
-        bubble[num].GetComponent<ParticleSystem>().emissionRate = 2;
+        bubble[index].GetComponent<ParticleSystem>().emissionRate = 2;
         yield return new WaitForSeconds(1f);
-        bubble[num].GetComponent<ParticleSystem>().maxParticles = 0;
+        bubble[index].GetComponent<ParticleSystem>().maxParticles = 0;
         yield return new WaitForSeconds(1f);
-        bubble[num].SetActive(false);
-        cleanEff[num].SetActive(true);
-        gameStateCheck[num] = true;
-        if (num != 0)
+        bubble[index].SetActive(false);
+        cleanEff[index].SetActive(true);
+        gameStateCheck[index] = true;
+        if (index != 0)
         {
-            AnswerGame(num);
+            AnswerGame(index);
         }
     }
 
-    void AnswerGame( int num )
+    void AnswerGame( int index )
     {
         // Slots 1 to 3 send an indexed answer cue, while slots 4 and 5 use the shared success cue.
-        if( num < 4 )
+        if( index < 4 )
         {
-            answerActionItem.SendMessage("SetIndex", num);
+            answerActionItem.SendMessage("SetIndex", index);
             answerActionItem.SendMessage("ActionStart");
         }
         else
