@@ -75,8 +75,8 @@ public class FishManager_120_c1 : MonoBehaviour
 		}
 	}
 	
-	void SetNowState(int num){
-		nowState = num;
+	void SetNowState(int state){
+		nowState = state;
 	}
 	
 	/// <summary>
