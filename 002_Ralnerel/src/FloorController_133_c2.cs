@@ -19,10 +19,10 @@ public class FloorController_133_c2 : MonoBehaviour {
 	/// num 1 raises the first half of bgWall and num 2 the second half by 5.2; with an odd length
 	/// the middle wall belongs to the second half.
 	/// </summary>
-	void UpWall (int num)
+	void UpWall (int half)
 	{
 		Debug.Log ("upwall");
-		if (num == 1)
+		if (half == 1)
 		{
 			for(int i=0; i<bgWall.Length/2; i++)
 			{
@@ -31,7 +31,7 @@ public class FloorController_133_c2 : MonoBehaviour {
 				bgWall[i].transform.position = pos;
 			}
 		}
-		else if (num == 2)
+		else if (half == 2)
 		{
 			for(int i=bgWall.Length/2; i<bgWall.Length; i++)
 			{
