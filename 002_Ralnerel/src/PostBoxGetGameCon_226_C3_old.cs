@@ -171,11 +171,11 @@ public class PostBoxGetGameCon_226_C3_old : MonoBehaviour {
 		pushStickRanLastIndex = pushStickRanIndex;
 	}
 	
-	void PushPostBox(int num){
+	void PushPostBox(int index){
 		TurnOffConveyorBelt ();
-		iTween.MoveBy (pushSticks[num],iTween.Hash("z" , pushStickMoveByZ,"time",pushStickMoveTime,"delay", (pushStickMoveTime+pushStickWaitTime) * 0, 
+		iTween.MoveBy (pushSticks[index],iTween.Hash("z" , pushStickMoveByZ,"time",pushStickMoveTime,"delay", (pushStickMoveTime+pushStickWaitTime) * 0, 
 		                                           "easetype", iTween.EaseType.easeInSine, "space", Space.World,"onstart", "PlayPushSound", "onstartparams", 0, "onstarttarget", this.gameObject));
-		iTween.MoveBy (pushSticks[num],iTween.Hash("z" , -pushStickMoveByZ,"time",pushStickMoveTime/2, "delay", (pushStickMoveTime+pushStickWaitTime)*1, 
+		iTween.MoveBy (pushSticks[index],iTween.Hash("z" , -pushStickMoveByZ,"time",pushStickMoveTime/2, "delay", (pushStickMoveTime+pushStickWaitTime)*1, 
 		                                           "easetype", iTween.EaseType.easeInSine, "space", Space.World));
 	}
 	
