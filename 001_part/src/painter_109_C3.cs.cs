@@ -247,14 +247,14 @@ public class painter_109_C3 : MonoBehaviour
 							}
 							if (bDrawTouchStart)
 							{
-								var textureArray = (Texture2D[]) this.textures;
+								var textureArray = this.textures;
 								for (
 								i = 0; i < textureArray.Length; i++)
 								{
-									var tex1 = (Texture2D) textureArray[i];
-									if ((tex1 != null))
+									var texture = textureArray[i];
+									if ((texture != null))
 									{
-										BrushStart(dragStart, tex1);
+										BrushStart(dragStart, texture);
 									}
 								}
 							}
@@ -270,16 +270,16 @@ public class painter_109_C3 : MonoBehaviour
 							}
 							dragEnd.x = Mathf.Round(pixelUV.x);
 							dragEnd.y = Mathf.Round(pixelUV.y);
-							var textureArray3 = (Texture2D[]) this.textures;
+							var textureArray = this.textures;
 							for (
-							i = 0; i < textureArray3.Length; i++)
+							i = 0; i < textureArray.Length; i++)
 							{
-								var tex3 = (Texture2D) textureArray3[i];
-								if ((tex3 != null))
+								var texture = textureArray[i];
+								if ((texture != null))
 								{
 									// The same pixel position is painted into every hit texture,
 									// which only lines up when their layouts match.
-									Brush(dragEnd, preDrag, tex3);
+									Brush(dragEnd, preDrag, texture);
 								}
 							}
 							// The touch sound and effect start only once the finger has moved away
@@ -317,10 +317,10 @@ public class painter_109_C3 : MonoBehaviour
 			else
 			{
 				mouse = ((Vector2)(Input.mousePosition));
-				var hitInfo2 = (RaycastHit[]) null;
-				hitInfo2 = Physics.RaycastAll(camera.ScreenPointToRay(((Vector3)(mouse))), 100.0f);
-				Array.Sort(hitInfo2, (a, b) => a.distance.CompareTo(b.distance));
-				if (hitInfo2.Length == 0)
+				var hitInfo = (RaycastHit[]) null;
+				hitInfo = Physics.RaycastAll(camera.ScreenPointToRay(((Vector3)(mouse))), 100.0f);
+				Array.Sort(hitInfo, (a, b) => a.distance.CompareTo(b.distance));
+				if (hitInfo.Length == 0)
 				{
 					dragStart = Vector2.zero;
 					dragEnd = Vector2.zero;
@@ -333,12 +333,12 @@ public class painter_109_C3 : MonoBehaviour
 						return;
 					}
 					Array.Clear(textures, 0, textures.Length);
-					var model2 = default(RaycastHit);
+					var model = default(RaycastHit);
 					i = 0;
-					for (; i < hitInfo2.Length; i++)
+					for (; i < hitInfo.Length; i++)
 					{
-						model2 = hitInfo2[i];
-						if ((model2.transform.gameObject.tag == "CollisionBox"))
+						model = hitInfo[i];
+						if ((model.transform.gameObject.tag == "CollisionBox"))
 						{
 							if (Input.GetKeyUp("mouse 0"))
 							{
@@ -346,8 +346,8 @@ public class painter_109_C3 : MonoBehaviour
 							}
 							return;
 						}
-						tempRenderer = model2.collider.renderer;
-						tempMeshCollider = model2.collider as MeshCollider;
+						tempRenderer = model.collider.renderer;
+						tempMeshCollider = model.collider as MeshCollider;
 						if (((tempRenderer == null) || (tempRenderer.sharedMaterial == null) || (tempRenderer.sharedMaterial.mainTexture == null) || (tempMeshCollider == null)))
 						{
 							break;
@@ -362,7 +362,7 @@ public class painter_109_C3 : MonoBehaviour
 							if ((i == 0))
 							{
 								textures[0] = ((Texture2D)(tempRenderer.material.mainTexture));
-								pixelUV = model2.textureCoord;
+								pixelUV = model.textureCoord;
 								pixelUV.x *= textures[0].width;
 								pixelUV.y *= textures[0].height;
 							}
@@ -385,14 +385,14 @@ public class painter_109_C3 : MonoBehaviour
 						}
 						if (bDrawTouchStart)
 						{
-							var textureArray7 = (Texture2D[]) this.textures;
+							var textureArray = this.textures;
 							for (
-							i = 0; i < textureArray7.Length; i++)
+							i = 0; i < textureArray.Length; i++)
 							{
-								var tex7 = (Texture2D) textureArray7[i];
-								if ((tex7 != null))
+								var texture = textureArray[i];
+								if ((texture != null))
 								{
-									BrushStart(dragStart, tex7);
+									BrushStart(dragStart, texture);
 								}
 							}
 						}
@@ -409,14 +409,14 @@ public class painter_109_C3 : MonoBehaviour
 						}
 						dragEnd.x = Mathf.Round(pixelUV.x);
 						dragEnd.y = Mathf.Round(pixelUV.y);
-						var textureArray8 = (Texture2D[]) this.textures;
+						var textureArray = this.textures;
 						for (
-						i = 0; i < textureArray8.Length; i++)
+						i = 0; i < textureArray.Length; i++)
 						{
-							var tex8 = (Texture2D) textureArray8[i];
-							if ((tex8 != null))
+							var texture = textureArray[i];
+							if ((texture != null))
 							{
-								Brush(dragEnd, preDrag, tex8);
+								Brush(dragEnd, preDrag, texture);
 							}
 						}
 						if (((sound_Touch != null) && (sound_Touch.isPlaying == false) && (dragStart != dragEnd)))
@@ -424,7 +424,7 @@ public class painter_109_C3 : MonoBehaviour
 							sound_Touch.Play();
 							if ((effect_Touch != null))
 							{
-								Instantiate(effect_Touch, hitInfo2[0].point, effect_Touch.rotation);
+								Instantiate(effect_Touch, hitInfo[0].point, effect_Touch.rotation);
 							}
 						}
 					}
