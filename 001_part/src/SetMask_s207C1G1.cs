@@ -44,13 +44,13 @@ public virtual void Find_Mask()
         find_pritevio_mask.transform.position = hold;
         // The clone starts at the moved original's pose, and every local transform value is then
         // overwritten once it is parented.
-        GameObject a = (GameObject)GameObject.Instantiate(find_pritevio_mask.gameObject, find_pritevio_mask.gameObject.transform.position, find_pritevio_mask.gameObject.transform.rotation);
-        a.transform.parent = pritevio_mask_parent.transform;
+        GameObject clone = (GameObject)GameObject.Instantiate(find_pritevio_mask.gameObject, find_pritevio_mask.gameObject.transform.position, find_pritevio_mask.gameObject.transform.rotation);
+        clone.transform.parent = pritevio_mask_parent.transform;
         // Rotation, scale and offset are per-character fits: 0.25 for this one, 0.2 and 0.13 for
         // the others.
-        a.transform.localRotation = Quaternion.Euler(90, 270, 0);
-        a.transform.localScale = new Vector3(0.25f, 0.25f, 0.25f);
-        a.transform.localPosition = new Vector3(-0.11f, 0.19f, 0.02f);
+        clone.transform.localRotation = Quaternion.Euler(90, 270, 0);
+        clone.transform.localScale = new Vector3(0.25f, 0.25f, 0.25f);
+        clone.transform.localPosition = new Vector3(-0.11f, 0.19f, 0.02f);
 
         pritevio_mask.SetActive(false);
     }
@@ -62,11 +62,11 @@ public virtual void Find_Mask()
         hold.y = y;
         find_boots_mask.transform.position = hold;
 
-        GameObject a = (GameObject)GameObject.Instantiate(find_boots_mask.gameObject, find_boots_mask.gameObject.transform.position, find_boots_mask.gameObject.transform.rotation);
-        a.transform.parent = boots_mask_parent.transform;
-        a.transform.localRotation = Quaternion.Euler(90, 270, 0);
-        a.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
-        a.transform.localPosition = new Vector3(-0.098f, 0.13f, 0.022f);
+        GameObject clone = (GameObject)GameObject.Instantiate(find_boots_mask.gameObject, find_boots_mask.gameObject.transform.position, find_boots_mask.gameObject.transform.rotation);
+        clone.transform.parent = boots_mask_parent.transform;
+        clone.transform.localRotation = Quaternion.Euler(90, 270, 0);
+        clone.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
+        clone.transform.localPosition = new Vector3(-0.098f, 0.13f, 0.022f);
 
         boots_mask.SetActive(false);
     }
@@ -78,11 +78,11 @@ public virtual void Find_Mask()
         hold.y = y;
         find_swiper_mask.transform.position = hold;
 
-        GameObject a = (GameObject)GameObject.Instantiate(find_swiper_mask.gameObject, find_swiper_mask.gameObject.transform.position, find_swiper_mask.gameObject.transform.rotation);
-        a.transform.parent = swiper_mask_parent.transform;
-        a.transform.localRotation = Quaternion.Euler(90, 270, 0);
-        a.transform.localScale = new Vector3(0.13f, 0.13f, 0.13f);
-        a.transform.localPosition = new Vector3(-0.07f, 0.02f, 0);
+        GameObject clone = (GameObject)GameObject.Instantiate(find_swiper_mask.gameObject, find_swiper_mask.gameObject.transform.position, find_swiper_mask.gameObject.transform.rotation);
+        clone.transform.parent = swiper_mask_parent.transform;
+        clone.transform.localRotation = Quaternion.Euler(90, 270, 0);
+        clone.transform.localScale = new Vector3(0.13f, 0.13f, 0.13f);
+        clone.transform.localPosition = new Vector3(-0.07f, 0.02f, 0);
 
         swiper_mask.SetActive(false);
     }
