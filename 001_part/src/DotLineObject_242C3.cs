@@ -28,8 +28,7 @@ public class DotLineObject_242C3 : MonoBehaviour {
 	}
 
 	public virtual void StopFlicker() {
-		bool t = true;
-		if(isPlay == t) {
+		if(isPlay) {
 			if(IsInvoking("SetDisable")) CancelInvoke("SetDisable");
 			if(IsInvoking("SetEnable")) CancelInvoke("SetEnable");
 			// The dot line is left visible when flickering stops.
