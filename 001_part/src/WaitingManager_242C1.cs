@@ -38,7 +38,7 @@ public class WaitingManager_242C1 : MonoBehaviour {
 		
 		moveIndex = index;
 		
-		bool b = false;
+		bool found = false;
 	
 						
 		foreach (Transform dataObject in guideStarParent)
@@ -49,13 +49,13 @@ public class WaitingManager_242C1 : MonoBehaviour {
 				guideHand.transform.position = dataObject.transform.position;
 				
 				moveIndex += 1;
-				b = true;
+				found = true;
 				
 				break;
 			}
 		}
 		
-		if(b == true)
+		if(found == true)
 			MoveComplete();
 		
 	}
