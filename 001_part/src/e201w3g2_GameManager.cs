@@ -164,31 +164,31 @@ public class e201w3g2_GameManager : MonoBehaviour
 	
 	public virtual void Play_Shake()
 	{
-		int i = 0, j = 0;
-		bool k = true;
+		int i = 0, shakeCount = 0;
+		bool searching = true;
 		int count = 0;
 		
 		// Shakes at most two cars, and fewer when fewer remain uncompleted.
-		if(completeCount > 2) j = 2;
-		else j = completeCount;
+		if(completeCount > 2) shakeCount = 2;
+		else shakeCount = completeCount;
 		
-		for(i = 0; i < j; i++) {
-			k = true;
+		for(i = 0; i < shakeCount; i++) {
+			searching = true;
 			count = 0;
 			// Random picks retry until an idle car is found. The count cap of 100 ends the search
 			// when none is eligible, for example when every remaining car is already moving or
 			// shaking.
-			while(k) {
+			while(searching) {
 				int r = UnityEngine.Random.Range(0, car_Object.Length);
 				
 				if(!car_Object[r].gameObject.GetComponent<e201w3g2_Car>().Get_OnComplect() && 
 				!car_Object[r].gameObject.GetComponent<e201w3g2_Car>().Get_OnMove() && 
 				!car_Object[r].gameObject.GetComponent<e201w3g2_Car>().Get_OnShake()) {
 					car_Object[r].SendMessage("Play_Shake");
-					k = false;
+					searching = false;
 				}
 				count++;
-				if(count > 100) k = false;
+				if(count > 100) searching = false;
 			}
 		}
 	}
