@@ -31,9 +31,9 @@ public class letterDataManager_new140207 : MonoBehaviour
 	public virtual void GetConfig()
 	{
 		global::UnityEngine.Debug.Log("letterDataManager - GetConfig()");
-		GameObject gameObject = GameObject.Find("_letterConfig");
-		letterCfg = (letterConfig)gameObject.GetComponent("letterConfig");
-		if (!gameObject)
+		GameObject configObject = GameObject.Find("_letterConfig");
+		letterCfg = (letterConfig)configObject.GetComponent("letterConfig");
+		if (!configObject)
 		{
 			global::UnityEngine.Debug.Log("Not Find letterCfg");
 		}
