@@ -23,7 +23,7 @@ public class Chapter1_PritevioPutOn_s210C1 : MonoBehaviour {
 	public virtual void ReStorePutOn () {
 		if( ! PlayerPrefs.HasKey( "S210C0_SelectDress" ) )
 			PlayerPrefs.SetInt( "S210C0_SelectDress", 1 ) ;
-		var iSelectDress = (int)PlayerPrefs.GetInt( "S210C0_SelectDress" ) ;
+		var iSelectDress = PlayerPrefs.GetInt( "S210C0_SelectDress" ) ;
 		if( iSelectDress == 0 || iSelectDress == 1 )
 			dress[0].SetActive( true ) ;
 		else if( iSelectDress == 2 )
@@ -31,7 +31,7 @@ public class Chapter1_PritevioPutOn_s210C1 : MonoBehaviour {
 
 		if( ! PlayerPrefs.HasKey( "S210C0_SelectHeadband" ) )
 			PlayerPrefs.SetInt( "S210C0_SelectHeadband", 1 ) ;
-		var iSelectHeadband = (int)PlayerPrefs.GetInt( "S210C0_SelectHeadband" ) ;
+		var iSelectHeadband = PlayerPrefs.GetInt( "S210C0_SelectHeadband" ) ;
 		if( iSelectHeadband == 0 || iSelectHeadband == 1 )
 			headband[0].SetActive( true ) ;
 		else if( iSelectHeadband == 2 )
