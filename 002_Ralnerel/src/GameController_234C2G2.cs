@@ -67,7 +67,7 @@ public class GameController_234C2G2 : MonoBehaviour {
 				{			
 					// Random.Range with ints excludes the upper bound, so only Dialog_Wait[0] or
 					// [1] is ever shown.
-					int rndIndex = (int)Random.Range(0,2);
+					int rndIndex = Random.Range(0,2);
 					Dialog_Wait[rndIndex].SetActive(true);
 					stime = 0;
 				}
