@@ -118,13 +118,13 @@ public class ToppingSelector_220C3 : myTouchController
                 {
                     // Random.Range with int arguments excludes the max, so this picks 0 or 1;
                     // Dialog_Wait needs at least two entries. The int overload is chosen because
-                    // both arguments are ints, so the cast does nothing.
-                    int random = (int)Random.Range(0,2);
+                    // both arguments are ints.
+                    int random = Random.Range(0,2);
                     Dialog_Wait[random].SetActive(true);
                 }
                 else
                 {
-                    int random = (int)Random.Range(0,2);
+                    int random = Random.Range(0,2);
                     Dialog_BootWait[random].SetActive(true);
                 }
                 // Resetting here makes the prompt repeat every waitTime seconds while the child
