@@ -33,8 +33,7 @@ public class TouchInput_223C3 : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		var _ENABLED = true;
-		if ( enableInput == _ENABLED )	InputListener();
+		if ( enableInput )	InputListener();
 	}
 
 	public virtual void InputListener ()
