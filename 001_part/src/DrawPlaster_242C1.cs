@@ -42,10 +42,10 @@ public class DrawPlaster_242C1 : UnityEngine.MonoBehaviour
 			onMouseDrag = false;
 		}
 		if (onMouseDrag) {
-			UnityEngine.Vector3 temp1 = new UnityEngine.Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, targetScreenPos.z);
-			UnityEngine.Vector3 objPosition = targetCamera.ScreenToWorldPoint(temp1);
+			UnityEngine.Vector3 screenPos = new UnityEngine.Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, targetScreenPos.z);
+			UnityEngine.Vector3 objPosition = targetCamera.ScreenToWorldPoint(screenPos);
 			// Overrides the computed z with a fixed 6, whatever the captured depth was.
-			objPosition.z = (float) 6;
+			objPosition.z = 6f;
 			targetObject.gameObject.transform.position = objPosition;
 		}
     }
