@@ -103,7 +103,7 @@ public class Source_e109W1G3 : MonoBehaviour
 		SuccessAction();
 		
 		waitMessage.SetActive(false);
-		Invoke("SuccessSendMessage", (float)6);
+		Invoke("SuccessSendMessage", 6f);
 	}
 	
 	public virtual void  SuccessSendMessage (){
