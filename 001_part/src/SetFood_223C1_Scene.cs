@@ -30,11 +30,11 @@ public class SetFood_223C1_Scene : MonoBehaviour
 	{
 		sandwich = GameObject.Find("MakeSandwichWithSave");
 		sandwich.transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
-		GameObject gameObject = GameObject.Find("BreadUP");
-		GameObject gameObject2 = GameObject.Find("BreadUPdemo");
-		if (gameObject2 != null)
+		GameObject breadUp = GameObject.Find("BreadUP");
+		GameObject breadUpDemo = GameObject.Find("BreadUPdemo");
+		if (breadUpDemo != null)
 		{
-			gameObject2.SetActive(false);
+			breadUpDemo.SetActive(false);
 		}
 		Setting();
 	}
@@ -45,28 +45,28 @@ public class SetFood_223C1_Scene : MonoBehaviour
 
 	public virtual void Setting()
 	{
-		int num = 1;
-		num = 1;
-		while (num < tmpSandwich.Length)
+		int i = 1;
+		i = 1;
+		while (i < tmpSandwich.Length)
 		{
-			tmpSandwich[num] = UnityEngine.Object.Instantiate(sandwich, dishPoint[num].transform.position, sandwich.transform.rotation) as GameObject;
+			tmpSandwich[i] = UnityEngine.Object.Instantiate(sandwich, dishPoint[i].transform.position, sandwich.transform.rotation) as GameObject;
 			// The integer overload gives 0..364 degrees, and values above 359 wrap to the same
 			// angles.
-			int num2 = UnityEngine.Random.Range(0, 365);
-			Quaternion rotation = tmpSandwich[num].transform.rotation;
+			int angleY = UnityEngine.Random.Range(0, 365);
+			Quaternion rotation = tmpSandwich[i].transform.rotation;
 			Vector3 eulerAngles = rotation.eulerAngles;
-			eulerAngles.y = num2;
+			eulerAngles.y = angleY;
 			rotation.eulerAngles = eulerAngles;
-			tmpSandwich[num].transform.rotation = rotation;
-			tmpSandwich[num].SetActive(false);
-			num++;
+			tmpSandwich[i].transform.rotation = rotation;
+			tmpSandwich[i].SetActive(false);
+			i++;
 		}
 		// The copies are made before reparenting, so they keep the world scale of 0.4 set in
 		// Start.
 		sandwich.transform.parent = bennyHandParent;
-		Vector3 vector2 = new Vector3(0, 0, 0);
+		Vector3 noRotation = new Vector3(0, 0, 0);
 		Quaternion localRotation = sandwich.transform.localRotation;
-		localRotation.eulerAngles = vector2;
+		localRotation.eulerAngles = noRotation;
 		sandwich.transform.localRotation = localRotation;
 		sandwich.transform.position = dishPoint[0].position;
 	}
@@ -77,27 +77,27 @@ public class SetFood_223C1_Scene : MonoBehaviour
 	public virtual void DestroyFood()
 	{
 		UnityEngine.Object.Destroy(sandwich.gameObject);
-		GameObject[] array = tmpSandwich;
-		int length = array.Length;
+		GameObject[] copies = tmpSandwich;
+		int length = copies.Length;
 		int i = default(int);
 		for (i = 0; i < length; i++)
 		{
-			GameObject gameObject = array[i];
-			if (gameObject != null)
+			GameObject copy = copies[i];
+			if (copy != null)
 			{
-				UnityEngine.Object.Destroy(gameObject.gameObject);
+				UnityEngine.Object.Destroy(copy.gameObject);
 			}
 		}
 	}
 
 	public virtual void ShowSandwach()
 	{
-		int num = 1;
-		num = 1;
-		while (num < tmpSandwich.Length)
+		int i = 1;
+		i = 1;
+		while (i < tmpSandwich.Length)
 		{
-			tmpSandwich[num].SetActive(true);
-			num++;
+			tmpSandwich[i].SetActive(true);
+			i++;
 		}
 	}
 
