@@ -67,21 +67,21 @@ public class dataManager : MonoBehaviour
 	public virtual void GetEpisodeData(string episodeName)
 	{
 		this.episodeName = episodeName;
-		string text = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(episodeName, "Gift");
-		string text2 = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(episodeName, "GiftBox");
+		string giftKey = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(episodeName, "Gift");
+		string giftBoxKey = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(episodeName, "GiftBox");
 		// Only the chapter key is checked. If it exists but a gift key does not, GetInt returns 0
 		// for the gift key.
 		if (PlayerPrefs.HasKey(episodeName))
 		{
 			episodeInt = PlayerPrefs.GetInt(episodeName);
-			giftInt = PlayerPrefs.GetInt(text);
-			giftBoxInt = PlayerPrefs.GetInt(text2);
+			giftInt = PlayerPrefs.GetInt(giftKey);
+			giftBoxInt = PlayerPrefs.GetInt(giftBoxKey);
 		}
 		else
 		{
 			PlayerPrefs.SetInt(episodeName, 0);
-			PlayerPrefs.SetInt(text, 0);
-			PlayerPrefs.SetInt(text2, 0);
+			PlayerPrefs.SetInt(giftKey, 0);
+			PlayerPrefs.SetInt(giftBoxKey, 0);
 			PlayerPrefs.Save();
 			episodeInt = 0;
 			giftInt = 0;
@@ -109,26 +109,26 @@ public class dataManager : MonoBehaviour
 		C3 = 0;
 		if (episodeInt > 0)
 		{
-			int num2 = episodeInt;
-			if (num2 >= 1000)
+			int rest = episodeInt;
+			if (rest >= 1000)
 			{
-				for (; num2 >= 1000; C1++)
+				for (; rest >= 1000; C1++)
 				{
-					num2 -= 1000;
+					rest -= 1000;
 				}
 			}
-			if (num2 >= 100)
+			if (rest >= 100)
 			{
-				for (; num2 >= 100; C2++)
+				for (; rest >= 100; C2++)
 				{
-					num2 -= 100;
+					rest -= 100;
 				}
 			}
-			if (num2 >= 10)
+			if (rest >= 10)
 			{
-				for (; num2 >= 10; C3++)
+				for (; rest >= 10; C3++)
 				{
-					num2 -= 10;
+					rest -= 10;
 				}
 			}
 		}
@@ -144,26 +144,26 @@ public class dataManager : MonoBehaviour
 		G3 = 0;
 		if (giftInt > 0)
 		{
-			int num2 = giftInt;
-			if (num2 >= 100)
+			int rest = giftInt;
+			if (rest >= 100)
 			{
-				for (; num2 >= 100; G1++)
+				for (; rest >= 100; G1++)
 				{
-					num2 -= 100;
+					rest -= 100;
 				}
 			}
-			if (num2 >= 10)
+			if (rest >= 10)
 			{
-				for (; num2 >= 10; G2++)
+				for (; rest >= 10; G2++)
 				{
-					num2 -= 10;
+					rest -= 10;
 				}
 			}
-			if (num2 >= 1)
+			if (rest >= 1)
 			{
-				for (; num2 >= 1; G3++)
+				for (; rest >= 1; G3++)
 				{
-					num2--;
+					rest--;
 				}
 			}
 		}
@@ -176,26 +176,26 @@ public class dataManager : MonoBehaviour
 		GB3 = 0;
 		if (giftBoxInt > 0)
 		{
-			int num2 = giftBoxInt;
-			if (num2 >= 100)
+			int rest = giftBoxInt;
+			if (rest >= 100)
 			{
-				for (; num2 >= 100; GB1++)
+				for (; rest >= 100; GB1++)
 				{
-					num2 -= 100;
+					rest -= 100;
 				}
 			}
-			if (num2 >= 10)
+			if (rest >= 10)
 			{
-				for (; num2 >= 10; GB2++)
+				for (; rest >= 10; GB2++)
 				{
-					num2 -= 10;
+					rest -= 10;
 				}
 			}
-			if (num2 >= 1)
+			if (rest >= 1)
 			{
-				for (; num2 >= 1; GB3++)
+				for (; rest >= 1; GB3++)
 				{
-					num2--;
+					rest--;
 				}
 			}
 		}
