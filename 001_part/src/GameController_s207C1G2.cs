@@ -306,10 +306,10 @@ public virtual void Restore_Parent ( string targetObjectParent , GameObject targ
 public virtual void DisableCollider(){ 
     foreach(Transform model in swiper_masks_made.transform )
     {
-        var obj = model.gameObject.name;
-        if ((obj == "Jewel" ||
-              obj == "Sticker" ||
-              obj == "Plume")
+        var modelName = model.gameObject.name;
+        if ((modelName == "Jewel" ||
+              modelName == "Sticker" ||
+              modelName == "Plume")
             && model.gameObject.renderer.collider.enabled)
         {
             model.gameObject.collider.enabled = false; 
