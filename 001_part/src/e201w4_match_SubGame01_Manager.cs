@@ -86,14 +86,14 @@ public class e201w4_match_SubGame01_Manager : MonoBehaviour
 			{
 				// Starts the idle prompt cycle. Any press or drop cancels it or restarts its 10
 				// second countdown.
-				Invoke("Play_Wait_Dialog", (float)(10));
+				Invoke("Play_Wait_Dialog", 10f);
 				targetCamera.gameObject.SetActive(true);
 				guide_Hand.SetActive(true);
 				for (int i = 0; i < guide_Hand_Obect.Length; i++)
 				{
 					// Each guide hand is reset to the same x of -0.9 while keeping its own y and
 					// z.
-					guide_Hand_Obect[i].gameObject.transform.position = new Vector3((float)(-0.9f), guide_Hand_Obect[i].gameObject.transform.position.y, guide_Hand_Obect[i].gameObject.transform.position.z);
+					guide_Hand_Obect[i].gameObject.transform.position = new Vector3(-0.9f, guide_Hand_Obect[i].gameObject.transform.position.y, guide_Hand_Obect[i].gameObject.transform.position.z);
 				}
 				gameSTATE = e201w4_match_sub_GameSTATE.eTouchListner;
 				break;
@@ -135,12 +135,12 @@ public class e201w4_match_SubGame01_Manager : MonoBehaviour
 
 			// Any press cancels the idle prompt, even one that hits no key.
 			CancelInvoke("Play_Wait_Dialog");
-			if (Physics.Raycast((Ray)ray, out hit, (float)50f))
+			if (Physics.Raycast((Ray)ray, out hit, 50f))
 			{
 				if (hit.transform.gameObject.name == "treasure_key_a" || hit.transform.gameObject.name == "treasure_key_b" || hit.transform.gameObject.name == "treasure_key_c" || hit.transform.gameObject.name == "treasure_key_d")
 				{
 					// While the game is paused, a press on a key is ignored and no drag begins.
-					if (Time.timeScale == (float)(0))
+					if (Time.timeScale == 0f)
 					{
 						return;
 					}
@@ -156,7 +156,7 @@ public class e201w4_match_SubGame01_Manager : MonoBehaviour
 		else if (UnityEngine.Input.GetMouseButtonUp(0) && nowSelectObject)
 		{
 			onMouseDrag = false;
-			Invoke("Play_Wait_Dialog", (float)(10));
+			Invoke("Play_Wait_Dialog", 10f);
 
 
 
@@ -183,11 +183,11 @@ public class e201w4_match_SubGame01_Manager : MonoBehaviour
 				}
 				GameObject tmpObj = (GameObject)Instantiate(success_Effect.gameObject, success_Effect.gameObject.transform.position, success_Effect.gameObject.transform.rotation);
 				tmpObj.SetActive(true);
-				Destroy(tmpObj, (float)(1));
+				Destroy(tmpObj, 1f);
 				// Moving the key to local x 100 takes it out of view, so it cannot be picked
 				// again.
 				nowSelectObject.gameObject.transform.localPosition = new Vector3(100, nowSelectObject.gameObject.transform.localPosition.y, nowSelectObject.gameObject.transform.localPosition.z);
-				Invoke("Goto_Drag_Game", (float)(2));
+				Invoke("Goto_Drag_Game", 2f);
 			}
 			else
 			{
@@ -205,10 +205,10 @@ public class e201w4_match_SubGame01_Manager : MonoBehaviour
 		}
 		if (nowSelectObject && onMouseDrag)
 		{
-			Vector3 vector20 = new Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, targetScreenPos.z);
-			Vector3 vector21 = targetCamera.ScreenToWorldPoint(vector20) + targetOffset;
-			nowSelectObject.gameObject.transform.position = vector21;
-			float tmpZ = vector21.z;
+			Vector3 screenPos = new Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, targetScreenPos.z);
+			Vector3 worldPos = targetCamera.ScreenToWorldPoint(screenPos) + targetOffset;
+			nowSelectObject.gameObject.transform.position = worldPos;
+			float tmpZ = worldPos.z;
 			nowSelectObject.gameObject.transform.position = new Vector3(nowSelectObject.gameObject.transform.position.x, nowSelectObject.gameObject.transform.position.y, tmpZ);
 		}
 	}
@@ -217,9 +217,9 @@ public class e201w4_match_SubGame01_Manager : MonoBehaviour
 		if (UnityEngine.Input.GetMouseButtonDown(0) && Get_Touch())
 		{
 			ray = targetCamera.ScreenPointToRay(UnityEngine.Input.mousePosition);
-			if (Physics.Raycast((Ray)ray, out hit, (float)100))
+			if (Physics.Raycast((Ray)ray, out hit, 100f))
 			{
-				if (Time.timeScale == (float)(0))
+				if (Time.timeScale == 0f)
 				{
 					return;
 				}
@@ -282,9 +282,9 @@ public class e201w4_match_SubGame01_Manager : MonoBehaviour
 		for (i = 0; i < key.Length; i++)
 		{
 			int tmpIndex = UnityEngine.Random.Range(0, random_key_Positions.length);
-			object obj = random_key_Positions[tmpIndex];
-			if (!(obj is GameObject)) obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-			GameObject tmpObj = (GameObject)obj;
+			object slot = random_key_Positions[tmpIndex];
+			if (!(slot is GameObject)) slot = RuntimeServices.Coerce(slot, typeof(GameObject));
+			GameObject tmpObj = (GameObject)slot;
 			key[i].gameObject.transform.position = tmpObj.gameObject.transform.position;
 			random_key_Positions.RemoveAt(tmpIndex);
 			key[i].gameObject.SendMessage("Set_eSetup");
@@ -295,7 +295,7 @@ public class e201w4_match_SubGame01_Manager : MonoBehaviour
 	/// </summary>
 	public virtual void Play_Wait_Dialog()
 	{
-		Invoke("Play_Wait_Dialog", (float)(10));
+		Invoke("Play_Wait_Dialog", 10f);
 		Wait_Dialog[UnityEngine.Random.Range(0, Wait_Dialog.Length)].SetActive(true);
 		for (int i = 0; i < key.Length; i++)
 		{
