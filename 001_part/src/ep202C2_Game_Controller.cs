@@ -106,14 +106,14 @@ public class ep202C2_Game_Controller : MonoBehaviour
         j = 0;
         for (; j < hippo.Length; ++j)
         {
-            int n2;
+            int index;
             // Each draw removes its spot, so the creatures get distinct positions; more creatures
             // than spots would leave the pool empty and the index invalid.
-            n2 = UnityEngine.Random.Range(0, hippo_Position.length);
-            hippo[j].gameObject.transform.position = (Vector3)hippo_Position[n2];
+            index = UnityEngine.Random.Range(0, hippo_Position.length);
+            hippo[j].gameObject.transform.position = (Vector3)hippo_Position[index];
             // Every creature must handle SaveBasePosition, otherwise SendMessage logs an error.
             hippo[j].gameObject.SendMessage("SaveBasePosition");
-            hippo_Position.RemoveAt(n2);
+            hippo_Position.RemoveAt(index);
         }
     }
 
@@ -156,11 +156,11 @@ public class ep202C2_Game_Controller : MonoBehaviour
     public virtual void Drag_Listener()
     {
         int i = 0;
-        Vector3 vector;
-        float x;
-        Vector3 vector2;
-        Vector3 vector3;
-        Vector3 vector4;
+        Vector3 worldPos;
+        float z;
+        Vector3 mousePos;
+        Vector3 screenPos;
+        Vector3 pos;
         // A new grab is ignored while one is held, so only one creature moves at a time.
         if (Input.GetMouseButtonDown(0) && null == nowSelectObject)
         {
@@ -181,7 +181,7 @@ public class ep202C2_Game_Controller : MonoBehaviour
         }
         else
         {
-            if (Input.GetMouseButtonUp(0) && ((bool)nowSelectObject))
+            if (Input.GetMouseButtonUp(0) && nowSelectObject)
             {
                 onMouseDrag = false;
                 // Accepted only when it is the creature for this question and is dropped inside x
@@ -224,31 +224,31 @@ public class ep202C2_Game_Controller : MonoBehaviour
                 nowSelectObject = null;
             }
         }
-        if (!((bool)nowSelectObject) || !onMouseDrag)
+        if (!nowSelectObject || !onMouseDrag)
             return; 
-        vector2 = Input.mousePosition;
-        vector3 = new Vector3(vector2.x, vector2.y, targetScreenPos.z);
-        vector = targetCamera.ScreenToWorldPoint(vector3) + targetOffset;
-        nowSelectObject.gameObject.transform.position = vector;
+        mousePos = Input.mousePosition;
+        screenPos = new Vector3(mousePos.x, mousePos.y, targetScreenPos.z);
+        worldPos = targetCamera.ScreenToWorldPoint(screenPos) + targetOffset;
+        nowSelectObject.gameObject.transform.position = worldPos;
         // Re-applies the z already set, so it leaves the position unchanged.
-        x = vector.z;
-        vector4 = nowSelectObject.gameObject.transform.position;
-        vector4.z = x;
-        nowSelectObject.gameObject.transform.position = vector4;
+        z = worldPos.z;
+        pos = nowSelectObject.gameObject.transform.position;
+        pos.z = z;
+        nowSelectObject.gameObject.transform.position = pos;
     }
 
     public virtual void Exit_With_Stage(GameObject hippo, GameObject stage)
     {
-        Vector3 vector;
-        vector = stage_Right_Position.gameObject.transform.position;
-        vector.y = 0.2f;
+        Vector3 exitPos;
+        exitPos = stage_Right_Position.gameObject.transform.position;
+        exitPos.y = 0.2f;
         // Each finished pair lines up further along z so they do not overlap at the exit.
-        vector.z = vector.z + 1.5f * questionNumber;
-        iTween.MoveTo(hippo.gameObject, vector, 3f);
+        exitPos.z = exitPos.z + 1.5f * questionNumber;
+        iTween.MoveTo(hippo.gameObject, exitPos, 3f);
         // The platform moves to the same spot slightly lower so the creature rides on top.
-        vector.y = 0.0f - 0.1f;
-        iTween.MoveTo(stage.gameObject, vector, 3f);
-        ((Component)this).audio.PlayOneShot(move_SE);
+        exitPos.y = 0.0f - 0.1f;
+        iTween.MoveTo(stage.gameObject, exitPos, 3f);
+        audio.PlayOneShot(move_SE);
     }
 
     public virtual void Success_Effect()
