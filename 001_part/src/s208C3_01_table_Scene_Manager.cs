@@ -70,7 +70,7 @@ public class s208C3_01_table_Scene_Manager : MonoBehaviour {
 			{
 
 				// The table hint repeats every 15 seconds instead of 10.
-				Invoke ("Play_Wait_Dialog" , (float)15);
+				Invoke ("Play_Wait_Dialog" , 15f);
 				
 				targetCamera.gameObject.SetActive(true);
 				
@@ -167,7 +167,7 @@ public class s208C3_01_table_Scene_Manager : MonoBehaviour {
 			
 			
 			// Each release re-arms the idle hint that the press cancelled.
-			Invoke ("Play_Wait_Dialog",(float)15);
+			Invoke ("Play_Wait_Dialog",15f);
 			
 			
 			// Release counts as placed when the object is at y 0.4 or above; lower drops send it
@@ -269,7 +269,7 @@ public class s208C3_01_table_Scene_Manager : MonoBehaviour {
 	public  void Play_Wait_Dialog ()
 	{
 		
-		Invoke ("Play_Wait_Dialog" , (float)15);
+		Invoke ("Play_Wait_Dialog" , 15f);
 		Wait_Dialog.SetActive(true);
 	}
 	
