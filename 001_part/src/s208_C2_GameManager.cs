@@ -109,7 +109,7 @@ public class s208_C2_GameManager : MonoBehaviour {
 				
 				// Idle hint fires after 10 seconds and re-arms itself inside Play_Wait_Dialog, so
 				// it repeats every 10 seconds until a press cancels it.
-				Invoke ("Play_Wait_Dialog" , (float)10);
+				Invoke ("Play_Wait_Dialog" , 10f);
 				
 
 
@@ -447,14 +447,14 @@ public class s208_C2_GameManager : MonoBehaviour {
 	
 	public  void Set_Enable_Wait_Dialog ()
 	{
-		Invoke ("Play_Wait_Dialog" , (float)10);
+		Invoke ("Play_Wait_Dialog" , 10f);
 	}
 	
 	
 	public  void Play_Wait_Dialog ()
 	{
 		
-		Invoke ("Play_Wait_Dialog" , (float)10);
+		Invoke ("Play_Wait_Dialog" , 10f);
 		// Hint index follows progress: with two drops done, Wait_Dialog[2] shows, so Wait_Dialog
 		// needs an entry for every count reached while the hint timer is running.
 		Wait_Dialog[complateCount].SetActive(true);
