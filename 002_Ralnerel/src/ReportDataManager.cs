@@ -749,7 +749,7 @@ public class ReportDataManager : MonoBehaviour {
 		playTimeData.playCount = GetReportDataByDay( 7 ).totalPlayTime;
 		if( GetReportDataByDay( 7 ).totalPlayTime < 60 )
 		{
-			playTimeData.playRate = (float)GetReportDataByDay( 7 ).totalPlayTime / (float)60;
+			playTimeData.playRate = (float)GetReportDataByDay( 7 ).totalPlayTime / 60f;
 		}
 		else
 		{
