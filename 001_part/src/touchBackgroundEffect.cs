@@ -20,7 +20,7 @@ public class touchBackgroundEffect : MonoBehaviour {
 		
 		Ray ray = cam.ScreenPointToRay(Input.mousePosition);
 		
-		GameObject obj = Instantiate(targetEffect, ray.origin, Quaternion.identity) as GameObject;
-		obj.SetActive(true);		
+		GameObject effect = Instantiate(targetEffect, ray.origin, Quaternion.identity) as GameObject;
+		effect.SetActive(true);		
 	}	
 }
