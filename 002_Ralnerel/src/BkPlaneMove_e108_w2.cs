@@ -164,12 +164,12 @@ public class BkPlaneMove_e108_w2 : MonoBehaviour {
 		// Pulled 0.3 toward the camera so the line is drawn in front of the plane.
 		posTmp.z -= 0.3f;
 		
-		GameObject	obj = Instantiate(EffectLine, posTmp, Quaternion.identity) as GameObject;
+		GameObject	linePoint = Instantiate(EffectLine, posTmp, Quaternion.identity) as GameObject;
 		// Parented to the background so drawn points scroll with it.
-		obj.transform.parent = transform;
-		obj.SetActive(true);
+		linePoint.transform.parent = transform;
+		linePoint.SetActive(true);
 		
-		aryEffect_Pos.Add(obj.transform);
+		aryEffect_Pos.Add(linePoint.transform);
 		posCurrentHit = posTmp;
 	}
 	
