@@ -258,11 +258,11 @@ public class GameController_133_c3 : MonoBehaviour {
 	{
 		// Random.Range with ints excludes the upper bound, so any waterEff entry can be picked; an
 		// empty array throws.
-		int num = Random.Range(0,waterEff.Length);
-		GameObject _eff = Instantiate(waterEff[num]) as GameObject;
+		int index = Random.Range(0,waterEff.Length);
+		GameObject _eff = Instantiate(waterEff[index]) as GameObject;
 		// The clone shares the template's parent so it appears in the same hierarchy as the
 		// template.
-		_eff.transform.parent = waterEff[num].transform.parent;
+		_eff.transform.parent = waterEff[index].transform.parent;
 		_eff.SetActive(true);
 		_eff.transform.position = hitPos;
 	}
