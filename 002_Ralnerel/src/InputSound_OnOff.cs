@@ -17,8 +17,8 @@ public class InputSound_OnOff : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		GameObject obj = GameObject.FindGameObjectWithTag("QuickMenu");
-		micCom = obj.GetComponent<MicComponent>();
+		GameObject quickMenu = GameObject.FindGameObjectWithTag("QuickMenu");
+		micCom = quickMenu.GetComponent<MicComponent>();
 		micCom.StartSoundSenser(1,100);
 
 		pluginObj = GameObject.Find("Plugin");
