@@ -83,9 +83,9 @@ public class PopupAttendanceGift : PopupUIView
 			// tenth of the value, so 25 shows 2, since integer division rounds down.
 			if (int.Parse(checkinCardData.pu_reward) >= 10)
 			{
-				int num = int.Parse(checkinCardData.pu_reward) / 10;
+				int tenths = int.Parse(checkinCardData.pu_reward) / 10;
 				labelComment.text = PritevioPlatform.GetLocalizeManager().ReturnId("rwd_p_over10");
-				labelComment.text = labelComment.text.Replace("[p0]", num.ToString());
+				labelComment.text = labelComment.text.Replace("[p0]", tenths.ToString());
 			}
 			else
 			{
@@ -99,9 +99,9 @@ public class PopupAttendanceGift : PopupUIView
 		{
 			if (int.Parse(checkinCardData.npu_reward) >= 10)
 			{
-				int num2 = int.Parse(checkinCardData.npu_reward) / 10;
+				int tenths = int.Parse(checkinCardData.npu_reward) / 10;
 				labelComment.text = PritevioPlatform.GetLocalizeManager().ReturnId("rwd_p_over10");
-				labelComment.text = labelComment.text.Replace("[p0]", num2.ToString());
+				labelComment.text = labelComment.text.Replace("[p0]", tenths.ToString());
 			}
 			else
 			{
