@@ -37,7 +37,7 @@ public class MapMotion : MonoBehaviour
 	[SerializeField]
 	int moveDistance = 30;
 
-	GameObject obj; // 모션 적용 오브젝트.
+	GameObject motionTarget; // 모션 적용 오브젝트.
 
 	Vector3 defaultPos = Vector3.zero;
 	/// <summary>
@@ -54,18 +54,18 @@ public class MapMotion : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		if( obj == null )
+		if( motionTarget == null )
 		{
-			obj = this.gameObject;
+			motionTarget = this.gameObject;
 		}
 
 		if( motionType == MapMotionType.Once_BallonFly )
 		{
-			defaultPos = obj.transform.localPosition;
+			defaultPos = motionTarget.transform.localPosition;
 		}
 		else
 		{
-			defaultPos = obj.transform.localPosition;
+			defaultPos = motionTarget.transform.localPosition;
 		}
 	}
 
@@ -75,7 +75,7 @@ public class MapMotion : MonoBehaviour
 	/// </summary>
 	void OnDisable()
 	{
-		iTween.Stop( obj );
+		iTween.Stop( motionTarget );
 		DefaultPos();
 	}
 
@@ -127,7 +127,7 @@ public class MapMotion : MonoBehaviour
 
 	void ScaleDownMotion()
 	{
-		iTween.ScaleTo( obj
+		iTween.ScaleTo( motionTarget
 		               , iTween.Hash( "y", minValue
 		             , "time", motionTime1
 		             , "easetype", easeType1
@@ -137,7 +137,7 @@ public class MapMotion : MonoBehaviour
 
 	void ScaleUpMotion()
 	{
-		iTween.ScaleTo( obj
+		iTween.ScaleTo( motionTarget
 		               , iTween.Hash( "y", maxValue
 		             , "time", motionTime1
 		             , "easetype", easeType2
@@ -148,8 +148,8 @@ public class MapMotion : MonoBehaviour
 	void MoveToRight()
 	{
 		isMotion = true;
-		iTween.Stop( obj );
-		iTween.MoveTo( obj
+		iTween.Stop( motionTarget );
+		iTween.MoveTo( motionTarget
 		              , iTween.Hash( "x", defaultPos.x + moveDistance
 		            ,"time", motionTime1
 		            ,"delay", delayTime1
@@ -161,7 +161,7 @@ public class MapMotion : MonoBehaviour
 	
 	void MoveToLeft()
 	{
-		iTween.MoveTo( obj
+		iTween.MoveTo( motionTarget
 		              , iTween.Hash( "x", defaultPos.x
 		            ,"time", motionTime2
 		            ,"delay", delayTime2
@@ -174,8 +174,8 @@ public class MapMotion : MonoBehaviour
 	void MoveToUp()
 	{
 		isMotion = true;
-		iTween.Stop( obj );
-		iTween.MoveTo( obj
+		iTween.Stop( motionTarget );
+		iTween.MoveTo( motionTarget
 		            , iTween.Hash( "y", defaultPos.y + moveDistance
 		              ,"time", motionTime1
 		              ,"delay", delayTime1
@@ -191,7 +191,7 @@ public class MapMotion : MonoBehaviour
 		// to rest.
 		if( easeType2 == iTween.EaseType.linear )
 		{
-			iTween.MoveTo( obj
+			iTween.MoveTo( motionTarget
 			              , iTween.Hash( "y", defaultPos.y - moveDistance
 			              ,"time", motionTime2
 			              ,"easetype", easeType2
@@ -201,7 +201,7 @@ public class MapMotion : MonoBehaviour
 		}
 		else
 		{
-			iTween.MoveTo( obj
+			iTween.MoveTo( motionTarget
 			              , iTween.Hash( "y", defaultPos.y  
 			              ,"time", motionTime2
 			              ,"delay", delayTime2
@@ -214,7 +214,7 @@ public class MapMotion : MonoBehaviour
 
 	void MoveToDefaultPos()
 	{
-		iTween.MoveTo( obj
+		iTween.MoveTo( motionTarget
 		              , iTween.Hash( "y", defaultPos.y
 		            ,"time", motionTime1
 		            ,"easetype", easeType1
@@ -235,15 +235,15 @@ public class MapMotion : MonoBehaviour
 			path = new Vector3[4]{ defaultPos, wayPoint[0].transform.localPosition, wayPoint[1].transform.localPosition, destination.transform.localPosition };
 		}
 		
-		obj.transform.localPosition = defaultPos;
+		motionTarget.transform.localPosition = defaultPos;
 		
 		PathAction();
 	}
 	
 	void PathAction()
 	{
-		iTween.Stop( obj );
-		iTween.MoveTo( obj
+		iTween.Stop( motionTarget );
+		iTween.MoveTo( motionTarget
 		              , iTween.Hash( "path", path
 		              ,"time", motionTime1
 		              ,"easetype", easeType1
@@ -259,7 +259,7 @@ public class MapMotion : MonoBehaviour
 		// The scale grows from minValue by elapsed time, e.g. after 0.5 s it is minValue times
 		// 1.5.
 		scaleRate += Time.deltaTime;
-		obj.transform.localScale = Vector3.one * minValue * scaleRate;
+		motionTarget.transform.localScale = Vector3.one * minValue * scaleRate;
 	}
 	
 	void DefaultPos()
@@ -267,10 +267,10 @@ public class MapMotion : MonoBehaviour
 		if( motionType == MapMotionType.Once_BallonFly )
 		{
 			// Only the balloon resets its scale, back to minValue, before the next flight.
-			obj.transform.localScale = Vector3.one * minValue;
+			motionTarget.transform.localScale = Vector3.one * minValue;
 		}
 
-		obj.transform.localPosition = defaultPos;
+		motionTarget.transform.localPosition = defaultPos;
 		FinishMotion();
 	}
 
@@ -281,7 +281,7 @@ public class MapMotion : MonoBehaviour
 
 		// Fades to maxValue, waits, shows effects 0.05 s apart, then fades to minValue and hides
 		// them.
-		TweenAlpha.Begin( obj, motionTime1, maxValue );
+		TweenAlpha.Begin( motionTarget, motionTime1, maxValue );
 		yield return new WaitForSeconds( motionTime1 + delayTime1);
 
 		for( int i = 0; i < effect.Length; i++ )
@@ -290,7 +290,7 @@ public class MapMotion : MonoBehaviour
 			yield return new WaitForSeconds( 0.05f );
 		}
 
-		TweenAlpha.Begin( obj, motionTime2, minValue );
+		TweenAlpha.Begin( motionTarget, motionTime2, minValue );
 		yield return new WaitForSeconds( motionTime2 );
 
 		for( int i = 0; i < effect.Length; i++ )
@@ -306,8 +306,8 @@ public class MapMotion : MonoBehaviour
 		// Both phases overwrite the serialized times.
 		motionTime1 = ( maxValue - defaultPos.x ) * ( 0.0025f * moveSpeed );
 		
-		iTween.Stop( obj );
-		iTween.MoveTo( obj
+		iTween.Stop( motionTarget );
+		iTween.MoveTo( motionTarget
 		              , iTween.Hash( "x", maxValue
 		              ,"time", motionTime1
 		              ,"easetype", easeType1
@@ -323,9 +323,9 @@ public class MapMotion : MonoBehaviour
 		Vector3 vec = defaultPos;
 		vec.x = minValue;
 		// Jumps to minValue and slides back to rest, so the object wraps around from the far side.
-		obj.transform.localPosition = vec;
+		motionTarget.transform.localPosition = vec;
 		
-		iTween.MoveTo( obj
+		iTween.MoveTo( motionTarget
 		              , iTween.Hash( "x", defaultPos.x
 		              ,"time", motionTime2
 		              ,"easetype", easeType2
@@ -338,7 +338,7 @@ public class MapMotion : MonoBehaviour
 	{
 		motionTime1 = ( maxValue - defaultPos.x ) * ( 0.0025f * moveSpeed );
 		
-		iTween.MoveTo( obj
+		iTween.MoveTo( motionTarget
 		              , iTween.Hash( "x", maxValue
 		              ,"time", motionTime1
 		              ,"easetype", easeType1
@@ -353,9 +353,9 @@ public class MapMotion : MonoBehaviour
 		
 		Vector3 vec = defaultPos;
 		vec.x = minValue;
-		obj.transform.localPosition = vec;
+		motionTarget.transform.localPosition = vec;
 		
-		iTween.MoveTo( obj
+		iTween.MoveTo( motionTarget
 		              , iTween.Hash( "x", defaultPos.x
 		              ,"time", motionTime2
 		              ,"easetype", easeType2
@@ -366,7 +366,7 @@ public class MapMotion : MonoBehaviour
 
 	void MoveToTarget()
 	{
-		iTween.MoveTo( obj
+		iTween.MoveTo( motionTarget
 		              , iTween.Hash( "position", destination.transform.localPosition
 		            ,"time", motionTime1
 		            ,"delay", delayTime1
@@ -378,7 +378,7 @@ public class MapMotion : MonoBehaviour
 
 	void MoveToBack()
 	{
-		iTween.MoveTo( obj
+		iTween.MoveTo( motionTarget
 		              , iTween.Hash( "position", defaultPos
 		            ,"time", motionTime2
 		            ,"delay", delayTime2
@@ -390,8 +390,8 @@ public class MapMotion : MonoBehaviour
 
 	void LoopMoveUp()
 	{
-		iTween.Stop( obj );
-		iTween.MoveTo( obj
+		iTween.Stop( motionTarget );
+		iTween.MoveTo( motionTarget
 		              , iTween.Hash( "y", defaultPos.y + moveDistance
 		              ,"time", motionTime1
 		              ,"easetype", easeType1
@@ -402,7 +402,7 @@ public class MapMotion : MonoBehaviour
 
 	void LoopMoveDown()
 	{
-		iTween.MoveTo( obj
+		iTween.MoveTo( motionTarget
 		              , iTween.Hash( "y", defaultPos.y - moveDistance
 		              ,"time", motionTime2
 		              ,"easetype", easeType2
