@@ -106,12 +106,12 @@ public class PageModalController : ViewController
 		{
 			// First use of a name loads the page once and caches it; later calls reuse the same
 			// instance.
-			GameObject obj = PritevioPlatform.GetPopupManager().GetPageModalByName(name);
-			obj.name = name;
-			obj.transform.parent = this.transform;
-			obj.transform.localPosition = Vector3.zero;
-			obj.transform.localScale = Vector3.one;
-			popup = obj.GetComponent<PopupView>();
+			GameObject page = PritevioPlatform.GetPopupManager().GetPageModalByName(name);
+			page.name = name;
+			page.transform.parent = this.transform;
+			page.transform.localPosition = Vector3.zero;
+			page.transform.localScale = Vector3.one;
+			popup = page.GetComponent<PopupView>();
 
 			popupDic.Add(name, popup);
 		}
