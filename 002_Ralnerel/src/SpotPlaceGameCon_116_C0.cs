@@ -50,23 +50,23 @@ public class SpotPlaceGameCon_116_C0 : MonoBehaviour
 			// still seconds.
 			checkTime = Time.time;	
 
-			foreach(GameObject obj in speakCharacters)
+			foreach(GameObject character in speakCharacters)
 			{
-				obj.audio.Stop();
+				character.audio.Stop();
 			}
 
 			RaycastHit hit;
 			if(Physics.Raycast(ray, out hit))
 			{		
-				GameObject obj = hit.transform.gameObject;
+				GameObject hitObject = hit.transform.gameObject;
 
 				for(int i=0; i<spotPlaceColliders.Length; i++)
 				{
 					// spotPlaceColliders and spotCutScenes must line up by index; a found spot is
 					// turned off so it cannot trigger again.
-					if(obj == spotPlaceColliders[i])
+					if(hitObject == spotPlaceColliders[i])
 					{
-						Debug.Log(obj.name);
+						Debug.Log(hitObject.name);
 						SetIsTouchDisable();
 						dragSound.Stop();
 
