@@ -68,11 +68,11 @@ public class e111_w3_GameController : MonoBehaviour
 
         for (int k = 0; k < tempArray.Length; k++)
         {
-            GameObject obj = tempArray[k];
+            GameObject swapped = tempArray[k];
             //Pick random element to swap.
             int rnd = Random.Range(0, tempArray.Length - 1);
             tempArray[k] = tempArray[rnd];
-            tempArray[rnd] = obj;
+            tempArray[rnd] = swapped;
         }
 
         for (int i = 0; i < shuffleArray.Length; i++)
@@ -255,10 +255,10 @@ public class e111_w3_GameController : MonoBehaviour
 
     void ShowCleanFx()
     {
-        GameObject obj = Instantiate(endEff) as GameObject;
-        obj.transform.parent = endEff.transform.parent;
-        obj.SetActive(true);
-        obj.transform.position = endEff.transform.position;
+        GameObject effect = Instantiate(endEff) as GameObject;
+        effect.transform.parent = endEff.transform.parent;
+        effect.SetActive(true);
+        effect.transform.position = endEff.transform.position;
     }
 
 	void SuccessPaint()
