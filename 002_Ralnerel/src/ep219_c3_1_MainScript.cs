@@ -77,8 +77,8 @@ public class ep219_c3_1_MainScript : MonoBehaviour {
 			// without input.
 			if(fAlarm_Time >= Alarm_Time) {
 				fAlarm_Time = 0;
-				int num = UnityEngine.Random.Range(0, Hint_CutScenes.Length);
-				Hint_CutScenes[num].SetActive(true);
+				int index = UnityEngine.Random.Range(0, Hint_CutScenes.Length);
+				Hint_CutScenes[index].SetActive(true);
 			}
 			if(Input.GetMouseButton(0)) {
 				fAlarm_Time = 0;
