@@ -234,7 +234,7 @@ public class gameManager_134C1 : MonoBehaviour {
 				
 				// The tapped object must carry an Animator.
 				animator.SetBool("Action", true);
-				animator.SetFloat("LoopActionType", (float)0.0);
+				animator.SetFloat("LoopActionType", 0f);
 				
 				bStart = false;
 			}
@@ -265,7 +265,7 @@ public class gameManager_134C1 : MonoBehaviour {
 				starScene.SetActive(true);
 				
 				animator.SetBool("Action", true);
-				animator.SetFloat("LoopActionType", (float)0.0);
+				animator.SetFloat("LoopActionType", 0f);
 				
 				bStart = false;
 			}
