@@ -59,13 +59,13 @@ public class e201W2_Controller_ispy_game : MonoBehaviour
             {
                 actionItem_MoveCam.SendMessage("SetTarget", target, SendMessageOptions.DontRequireReceiver);
                 int count = 0;
-                foreach (GameObject obj in checkItems)
+                foreach (GameObject item in checkItems)
                 {
 
 
                     // Items are matched by name; count follows the checkItems index and is also
                     // used for successCount and the action arrays.
-                    if (target.name == obj.name)
+                    if (target.name == item.name)
                     {
                         temp_CamPos.transform.position = target.transform.position;
                         // The camera point is placed 3 units toward -z and 0.5 up from the target.
