@@ -164,9 +164,9 @@ public class game_controller_208C1 : MonoBehaviour
             if (azzle.gameObject.transform.position.x <= -27)
             {
                 int fx = -27;
-                var t2 = azzle.gameObject.transform.position;
-                t2.x = fx;
-                azzle.gameObject.transform.position = t2;
+                var pos = azzle.gameObject.transform.position;
+                pos.x = fx;
+                azzle.gameObject.transform.position = pos;
                 azzle_Stop_ani();
 
             }
@@ -174,9 +174,9 @@ public class game_controller_208C1 : MonoBehaviour
             if (azzle.gameObject.transform.position.x >= -9)
             {
                 int fx = -9;
-                var t2 = azzle.gameObject.transform.position;
-                t2.x = fx;
-                azzle.gameObject.transform.position = t2;
+                var pos = azzle.gameObject.transform.position;
+                pos.x = fx;
+                azzle.gameObject.transform.position = pos;
                 azzle_Stop_ani();
             }
         }
@@ -322,9 +322,9 @@ public class game_controller_208C1 : MonoBehaviour
             if ((target.position.y <= 0.02f))
             {
                 float fx = 0.02f;
-                Vector3 t2 = target.position;
-                t2.y = fx;
-                target.position = t2;
+                Vector3 pos = target.position;
+                pos.y = fx;
+                target.position = pos;
             }
         }
     }
