@@ -94,9 +94,9 @@ public class ChantController : MonoBehaviour
 	//Activate Object
 	private void ObjsActivator(GameObject[] objs){
 
-		foreach (var obj in objs) {
+		foreach (var item in objs) {
 			
-			obj.SetActive(true);
+			item.SetActive(true);
 			
 		}
 
@@ -105,9 +105,9 @@ public class ChantController : MonoBehaviour
 	//deActivate Object
 	private void ObjsDeActivator(GameObject[] objs){
 		
-		foreach (var obj in objs) {
+		foreach (var item in objs) {
 			
-			obj.SetActive(false);
+			item.SetActive(false);
 			
 		}
 		
