@@ -390,14 +390,14 @@ public class Controller_JumpGame_Sneck : MonoBehaviour {
 		float	x,y, r;
 		Vector3 pos;
 		
-		foreach(GameObject obj in stars)
+		foreach(GameObject star in stars)
 		{
-			if(obj != null){
+			if(star != null){
 				
 				
-				obj.SendMessage("SetStop", SendMessageOptions.DontRequireReceiver);
+				star.SendMessage("SetStop", SendMessageOptions.DontRequireReceiver);
 				
-				pos = obj.transform.position;
+				pos = star.transform.position;
 				// Angle in radians from -2.0 to 1.8; with sin for x and cos for y, each star moves
 				// 5 units in that direction from its position.
 				randNum = (Random.value *3.8f) - 2.0f;
@@ -409,7 +409,7 @@ public class Controller_JumpGame_Sneck : MonoBehaviour {
 				x = Mathf.Sin (randNum) * r;
 				y = Mathf.Cos (randNum) * r;
 				
-				iTween.MoveTo(obj, new Vector3(x + pos.x, y + pos.y, pos.z), 15.0f);
+				iTween.MoveTo(star, new Vector3(x + pos.x, y + pos.y, pos.z), 15.0f);
 			}
 		}
 	}
