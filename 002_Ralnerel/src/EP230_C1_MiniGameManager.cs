@@ -24,10 +24,10 @@ public class EP230_C1_MiniGameManager : MonoBehaviour {
 	void Start () {
         isTouchEnable = true;
 
-        foreach(GameObject obj in BeforeNotes)
+        foreach(GameObject note in BeforeNotes)
         {
-            obj.SetActive(true);
-            obj.GetComponent<EP230_C1_MiniGame_Note>().ShowNote();
+            note.SetActive(true);
+            note.GetComponent<EP230_C1_MiniGame_Note>().ShowNote();
         }
 	}
 	
