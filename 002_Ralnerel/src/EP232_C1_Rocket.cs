@@ -79,8 +79,8 @@ public class EP232_C1_Rocket : MonoBehaviour {
 	/// Trail pieces are only hidden. They stay in Eff_Array.
 	/// </summary>
 	public void ClearEff( ) {
-		foreach( GameObject obj in Eff_Array ) {
-			obj.SetActive( false );
+		foreach( GameObject eff in Eff_Array ) {
+			eff.SetActive( false );
         }
     }
 	#region Sound
