@@ -297,14 +297,14 @@ public class EP232_C3_BatteryDrawer : MonoBehaviour
 
     IEnumerator ClearOldBatteryCoroutine()
     {
-        foreach (GameObject obj in OldBatteries)
+        foreach (GameObject battery in OldBatteries)
         {
             // A copy falls while the original is hidden, so the original objects remain as fixed
             // target slots for new batteries.
-            GameObject ClearObj = Instantiate(obj) as GameObject;
-            ClearObj.transform.position = obj.transform.position;
-            ClearObj.transform.rotation = obj.transform.rotation;
-            obj.SetActive(false);
+            GameObject ClearObj = Instantiate(battery) as GameObject;
+            ClearObj.transform.position = battery.transform.position;
+            ClearObj.transform.rotation = battery.transform.rotation;
+            battery.SetActive(false);
             iTween.MoveAdd(ClearObj, iTween.Hash(new object[] { "y", fClearBatteryMove_Y_Distance, "time", fClearBatteryMove_Time }));
             iTween.RotateBy(ClearObj, iTween.Hash(new object[] { "x", fClearBatteryRotation_Count, "time", fClearBatteryMove_Time }));
             SEManager.SendMessage("Play_SE_ClearBattery");
@@ -379,9 +379,9 @@ public class EP232_C3_BatteryDrawer : MonoBehaviour
 
     IEnumerator CloseSocketCoroutine()
     {
-        foreach (GameObject obj in Covers)
+        foreach (GameObject cover in Covers)
         {
-            obj.SendMessage("CloseCover");
+            cover.SendMessage("CloseCover");
             SEManager.SendMessage("Play_SE_CloseCover");
             // Covers close half a move time apart. The drawer then waits another half before
             // sliding, so the last cover is shut first.
