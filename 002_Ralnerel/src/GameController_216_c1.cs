@@ -247,7 +247,7 @@ public class GameController_216_c1 : MonoBehaviour
 
 			// Success01 sits at enum value 3, so handStep 0..2 shows Success01..Success03 as the
 			// guide demonstrates the first three jumps.
-			ActiveDialog( (SCENE_TYPE)(3 + handStep));
+			ActiveDialog( SCENE_TYPE.Success01 + handStep);
 			StartCoroutine(NextHandStep(1f));
 		}
 	}
@@ -280,7 +280,7 @@ public class GameController_216_c1 : MonoBehaviour
 
 	void FinishedMoveHand()
 	{
-		ActiveDialog( (SCENE_TYPE)(3 + handStep));
+		ActiveDialog( SCENE_TYPE.Success01 + handStep);
 		handStep ++;
 	}
 
@@ -520,7 +520,7 @@ public class GameController_216_c1 : MonoBehaviour
 
 				// SuccessCount 0..5 maps onto Success01..Success06 (enum values 3..8); the Update
 				// branch for these scenes raises SuccessCount once the dialog closes.
-				ActiveDialog( (SCENE_TYPE)(3 + SuccessCount) );
+				ActiveDialog( SCENE_TYPE.Success01 + SuccessCount );
 
 				// 카메라 이동
 				if (SuccessCount < 4) 
