@@ -199,7 +199,7 @@ public class GameController_e203_w4_2 : MonoBehaviour {
 			StartCoroutine(CheckTrainBlockBox(0,0.1f));
 			// BLOCK 클리어
 
-			ActiveDialog ((SCENE_TYPE)(3+nowTrainNumber));
+			ActiveDialog (SCENE_TYPE.Success_I+nowTrainNumber);
 
 			// First-block pieces use indexes 0 to 3 and second-block pieces 4 to 7, so TrainBlocks
 			// needs eight entries.
@@ -212,19 +212,19 @@ public class GameController_e203_w4_2 : MonoBehaviour {
 
 			StartCoroutine (CheckTrainBlockBox (1, 0.1f));
 
-			ActiveDialog ((SCENE_TYPE)(3 + nowTrainNumber));
+			ActiveDialog (SCENE_TYPE.Success_I + nowTrainNumber);
 			TrainBlocks [nowTrainNumber + 4].SetActive (true);
 
 			// Random.Range with ints excludes the upper bound, hence the +1 so Clear03 can be
 			// picked.
 			ActiveDialog ((SCENE_TYPE)Random.Range((int)SCENE_TYPE.Clear01,(int)SCENE_TYPE.Clear03+1), 1.0f);
-			// 18+train maps train 0 to MoveOut_I through train 3 to MoveOut_L.
-			ActiveDialog ((SCENE_TYPE)(18 + nowTrainNumber), 1.0f);
+			// MoveOut_I+train maps train 0 to MoveOut_I through train 3 to MoveOut_L.
+			ActiveDialog (SCENE_TYPE.MoveOut_I + nowTrainNumber, 1.0f);
 
-			// 15+train gives MoveIn_J to MoveIn_L; after train 3 there is no next train, and
+			// MoveIn_J+train gives MoveIn_J to MoveIn_L; after train 3 there is no next train, and
 			// MoveOut_L starts the clear scene instead.
 			if(nowTrainNumber < 3)
-				ActiveDialog ((SCENE_TYPE)(15+nowTrainNumber), 2.0f);
+				ActiveDialog (SCENE_TYPE.MoveIn_J+nowTrainNumber, 2.0f);
 
 			break;
 		}
@@ -303,8 +303,8 @@ public class GameController_e203_w4_2 : MonoBehaviour {
 
 	public void AcitveFailScene(int failIndex)
 	{
-		// 7+failIndex maps 0 to 3 onto Fail_I to Fail_L.
-		ActiveDialog ((SCENE_TYPE)(7 + failIndex));
+		// Fail_I+failIndex maps 0 to 3 onto Fail_I to Fail_L.
+		ActiveDialog (SCENE_TYPE.Fail_I + failIndex);
 	}
 
 	IEnumerator ActiveEnd()
