@@ -154,9 +154,9 @@ public class game_controller_208C1 : MonoBehaviour
                 azzle_Move_ani();
             }
             float finalx = (azzle.gameObject.transform.position.x + movex);
-            var temp = azzle.gameObject.transform.position;
-            temp.x = finalx;
-            azzle.gameObject.transform.position = temp;
+            var pos = azzle.gameObject.transform.position;
+            pos.x = finalx;
+            azzle.gameObject.transform.position = pos;
             oldcurScreenPos = currentScreenSpace;
 
             // The locomotive stays between x = -27 and x = -9, and the move animation stops at
@@ -164,9 +164,9 @@ public class game_controller_208C1 : MonoBehaviour
             if (azzle.gameObject.transform.position.x <= -27)
             {
                 int fx = -27;
-                var pos = azzle.gameObject.transform.position;
-                pos.x = fx;
-                azzle.gameObject.transform.position = pos;
+                var clampedPos = azzle.gameObject.transform.position;
+                clampedPos.x = fx;
+                azzle.gameObject.transform.position = clampedPos;
                 azzle_Stop_ani();
 
             }
@@ -174,9 +174,9 @@ public class game_controller_208C1 : MonoBehaviour
             if (azzle.gameObject.transform.position.x >= -9)
             {
                 int fx = -9;
-                var pos = azzle.gameObject.transform.position;
-                pos.x = fx;
-                azzle.gameObject.transform.position = pos;
+                var clampedPos = azzle.gameObject.transform.position;
+                clampedPos.x = fx;
+                azzle.gameObject.transform.position = clampedPos;
                 azzle_Stop_ani();
             }
         }
@@ -322,9 +322,9 @@ public class game_controller_208C1 : MonoBehaviour
             if ((target.position.y <= 0.02f))
             {
                 float fx = 0.02f;
-                Vector3 pos = target.position;
-                pos.y = fx;
-                target.position = pos;
+                Vector3 clampedPos = target.position;
+                clampedPos.y = fx;
+                target.position = clampedPos;
             }
         }
     }
