@@ -211,38 +211,38 @@ public virtual IEnumerator ResultProcess( GameObject target )
 /// </summary>
 public virtual void ModifyObjectPosition ( GameObject target , Transform[] targetCharacter)
 {   
-    float hueihue = 0, eheyehey = 0;
+    float jitterX = 0, jitterY = 0;
     foreach(var k in targetCharacter){						
         if(distance(k.position, target.transform.position, 0.2f))
         {		
-            string a = k.gameObject.name;
+            string partName = k.gameObject.name;
 
-            switch ( a )
+            switch ( partName )
             {
                 case "EyeLeftPos":
                 case "EyeRightPos":
                     if (k.position.y < target.transform.position.y)
                     {
-                        hueihue = Random.Range(0.01f, 0.05f);
-                        hueihue -= 0.025f;
-                        target.gameObject.SendMessage("Goto_Position", new Vector3(target.transform.position.x + hueihue, target.transform.position.y + 0.15f, target.transform.position.z));
+                        jitterX = Random.Range(0.01f, 0.05f);
+                        jitterX -= 0.025f;
+                        target.gameObject.SendMessage("Goto_Position", new Vector3(target.transform.position.x + jitterX, target.transform.position.y + 0.15f, target.transform.position.z));
                     }
                     else
                     {
-                        // Here hueihue still holds 0 or a value from an earlier point in the loop.
-                        target.gameObject.SendMessage("Goto_Position", new Vector3(target.transform.position.x + hueihue, target.transform.position.y - 0.15f, target.transform.position.z));
+                        // Here jitterX still holds 0 or a value from an earlier point in the loop.
+                        target.gameObject.SendMessage("Goto_Position", new Vector3(target.transform.position.x + jitterX, target.transform.position.y - 0.15f, target.transform.position.z));
                     }
                     break;
                 case "LipsPos":
                     if (k.position.x < target.transform.position.x)
                     {
-                        eheyehey = Random.Range(0.01f, 0.05f);
-                        eheyehey -= 0.025f;
-                        target.gameObject.SendMessage("Goto_Position", new Vector3(target.transform.position.x + 0.15f, target.transform.position.y + eheyehey, target.transform.position.z));
+                        jitterY = Random.Range(0.01f, 0.05f);
+                        jitterY -= 0.025f;
+                        target.gameObject.SendMessage("Goto_Position", new Vector3(target.transform.position.x + 0.15f, target.transform.position.y + jitterY, target.transform.position.z));
                     }
                     else
                     {
-                        target.gameObject.SendMessage("Goto_Position", new Vector3(target.transform.position.x - 0.15f, target.transform.position.y + eheyehey, target.transform.position.z));
+                        target.gameObject.SendMessage("Goto_Position", new Vector3(target.transform.position.x - 0.15f, target.transform.position.y + jitterY, target.transform.position.z));
                     }
                     break;
                 case "NosePos":
