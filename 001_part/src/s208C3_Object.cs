@@ -209,7 +209,7 @@ public class s208C3_Object : MonoBehaviour
 	public virtual void Success_Effect() {
 		Drag_Sound(false);
 		// Spawns the effect at the piece using the prefab's own rotation.
-		var a=(GameObject)UnityEngine.Object.Instantiate(myEffect,this.gameObject.transform.position,myEffect.gameObject.transform.rotation);
-		a.SetActive(true);
+		var effect=(GameObject)UnityEngine.Object.Instantiate(myEffect,this.gameObject.transform.position,myEffect.gameObject.transform.rotation);
+		effect.SetActive(true);
 	}
 }
