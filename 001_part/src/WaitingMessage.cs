@@ -39,23 +39,20 @@ public class WaitingMessage : MonoBehaviour {
 
 
 	public virtual void WaitingStart() {
-		var b = true;
 		Invoke("WaitingDialog", waitTime);
-		if(loopDialog != null && loopDialog.activeSelf == b) loopDialog.SetActive(false);
+		if(loopDialog != null && loopDialog.activeSelf == true) loopDialog.SetActive(false);
 	}
 
 	public virtual void WaitingRestart() {
-		var b = true;
 		WaitingStop();
 		WaitingStart();
-		if(loopDialog != null && loopDialog.activeSelf == b) loopDialog.SetActive(false);
+		if(loopDialog != null && loopDialog.activeSelf == true) loopDialog.SetActive(false);
 	}
 
 	public virtual void WaitingStop() {
-		var b = true;
 		// Cancels every pending WaitingDialog call.
 		if(IsInvoking("WaitingDialog")) CancelInvoke("WaitingDialog");
-		if(loopDialog != null && loopDialog.activeSelf == b) loopDialog.SetActive(false);
+		if(loopDialog != null && loopDialog.activeSelf == true) loopDialog.SetActive(false);
 	}
 
 	public virtual void WaitingDialog() {
