@@ -34,10 +34,10 @@ public class GameSetter_229C2 : MonoBehaviour
 		{
 			// Same shuffle as the int version; Range excludes its max, so i + 1 lets slot i keep
 			// its item.
-			int a = UnityEngine.Random.Range(0,i+1);
-			int c = ary[i];
-			ary[i] = ary[a];
-			ary[a] = c;
+			int j = UnityEngine.Random.Range(0,i+1);
+			int tmp = ary[i];
+			ary[i] = ary[j];
+			ary[j] = tmp;
 		}
 	}
 
@@ -46,10 +46,10 @@ public class GameSetter_229C2 : MonoBehaviour
 	{
 		for( int i = 0; i< ary.Length; i++)
 		{
-			int a = UnityEngine.Random.Range(0,i+1);
-			bool c = ary[i];
-			ary[i] = ary[a];
-			ary[a] = c;
+			int j = UnityEngine.Random.Range(0,i+1);
+			bool tmp = ary[i];
+			ary[i] = ary[j];
+			ary[j] = tmp;
 		}
 	}
 
