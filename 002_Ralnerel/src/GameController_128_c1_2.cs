@@ -73,12 +73,12 @@ public class GameController_128_c1_2 : MonoBehaviour {
         // "MiniGameItem" tag; more tagged children would overflow the array, fewer would leave
         // null slots.
         beads = new GameObject[beadParent.childCount - 1];
-        int a = 0;
+        int count = 0;
         for (int i = 0; i < beadParent.childCount; i++) {
             if (beadParent.GetChild(i).tag == "MiniGameItem") {
-                beads[a] = beadParent.GetChild(i).gameObject;
-                beads[a].SendMessage("ShowTail");
-                a++;
+                beads[count] = beadParent.GetChild(i).gameObject;
+                beads[count].SendMessage("ShowTail");
+                count++;
             }
         }
     }
