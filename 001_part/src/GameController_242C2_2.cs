@@ -63,12 +63,12 @@ public class GameController_242C2_2 : MonoBehaviour {
 	}
 
 	public virtual bool isHalf() {
-		bool re = true;
+		bool allDriven = true;
 		// True once every nail of the current stage is driven; an empty stage counts as done.
 		foreach (Transform t in NailParent[stageCount].transform){
-			if(!(t.gameObject.GetComponent(typeof(Nail_242C2_2)) as Nail_242C2_2).GetSuccessBoolean()) re = false;
+			if(!(t.gameObject.GetComponent(typeof(Nail_242C2_2)) as Nail_242C2_2).GetSuccessBoolean()) allDriven = false;
 		}
-		return re;
+		return allDriven;
 	}
 
 	public virtual void FinishPushNail() {
