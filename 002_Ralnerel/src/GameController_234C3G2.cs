@@ -159,9 +159,9 @@ public class GameController_234C3G2 : MonoBehaviour {
 		Ray ray									= targetCam.ScreenPointToRay(Input.mousePosition);
 		
 		// Every layer except UI is hit, so overlay UI does not block the rub cells.
-		int l									= 1 << LayerMask.NameToLayer("UI"); 
-		l										= ~l; 
-		if (Physics.Raycast (ray, out hit, Mathf.Infinity, l )) {
+		int layerMask									= 1 << LayerMask.NameToLayer("UI"); 
+		layerMask										= ~layerMask; 
+		if (Physics.Raycast (ray, out hit, Mathf.Infinity, layerMask )) {
 			target = hit.collider.gameObject;
 		}
 		return target;
