@@ -216,10 +216,10 @@ public class LV3_Nature1_ScoreController : MonoBehaviour
         {
             if (Eff_Star != null)
             {
-                GameObject BBB = Instantiate(Eff_Star,
+                GameObject starEff = Instantiate(Eff_Star,
                     BeginTailPositions[Begin_Index].transform.position,
                     Eff_Star.transform.rotation) as GameObject;
-                BBB.SetActive(true);
+                starEff.SetActive(true);
             }
 
             // Targets the success star at StarIndex but does not advance the index; SuccessStar is
