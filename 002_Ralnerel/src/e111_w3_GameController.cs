@@ -164,9 +164,9 @@ public class e111_w3_GameController : MonoBehaviour
                 if (hit.transform.gameObject.tag == "MiniGameItem")
                 {
                     colTarget = hit.transform.gameObject;
-                    Vector3 test = new Vector3(Input.mousePosition.x, Input.mousePosition.y, targetScreenPos.z);
+                    Vector3 screenPos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, targetScreenPos.z);
                     // curPos is computed while dragging but nothing here reads it.
-                    curPos = cam.ScreenToWorldPoint(test) + targetOffset;
+                    curPos = cam.ScreenToWorldPoint(screenPos) + targetOffset;
                 }
                 else
                 {
