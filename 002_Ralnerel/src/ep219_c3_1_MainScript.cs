@@ -123,11 +123,11 @@ public class ep219_c3_1_MainScript : MonoBehaviour {
 		// Makes up to Targets.Length random tries. If every chosen slot is already active, no drop
 		// spawns this round.
 		for(int i=0;i<Targets.Length;i++) {
-			int rn;
-			rn = UnityEngine.Random.Range(0, Targets.Length);
-			if(!Targets[rn].active) {
-				Targets[rn].SetActive(true);
-				Targets[rn].GetComponent<ep219_c3_1_RainDrop>().ShowRainDrop();
+			int index;
+			index = UnityEngine.Random.Range(0, Targets.Length);
+			if(!Targets[index].active) {
+				Targets[index].SetActive(true);
+				Targets[index].GetComponent<ep219_c3_1_RainDrop>().ShowRainDrop();
 				break;
 			}
 		}
