@@ -878,7 +878,7 @@ public class GameController_216_c1 : MonoBehaviour
 
 			// Index 14 is the GameEnd slot of DialogData, which is shown along with the TheEnd
 			// one.
-			DialogData [14].SetActive (true);
+			DialogData [(int)SCENE_TYPE.GameEnd].SetActive (true);
 			DialogData[(int)type].SetActive(true);
 			break;
 		}
