@@ -162,12 +162,12 @@ public class s208C3_03_flower_Scene_Manager : MonoBehaviour {
         {
 			if(nowSelectObject.name != "check_Button"){
 				Vector3 screenPos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, targetScreenPos.z);
-				Vector3 posZ = targetCamera.ScreenToWorldPoint(screenPos) + targetOffset;
-				nowSelectObject.gameObject.transform.position = posZ;
+				Vector3 worldPos = targetCamera.ScreenToWorldPoint(screenPos) + targetOffset;
+				nowSelectObject.gameObject.transform.position = worldPos;
 				
 				// Depth is set to the screen-space z taken at grab time.
-				posZ.z = targetScreenPos.z;
-				nowSelectObject.gameObject.transform.position = posZ;
+				worldPos.z = targetScreenPos.z;
+				nowSelectObject.gameObject.transform.position = worldPos;
 			}
             
 
