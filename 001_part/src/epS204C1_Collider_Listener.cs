@@ -27,9 +27,9 @@ public class epS204C1_Collider_Listener : MonoBehaviour {
 			if (other.gameObject.name == "snow_lump") coll_Warning_SE.SetActive(true);
 		} else {
 			// Objects are matched by name, not by tag.
-			string tag = other.gameObject.name;
+			string objectName = other.gameObject.name;
 			
-			if(tag == "snow_lump") {
+			if(objectName == "snow_lump") {
 				map_Object.SendMessage("Pause_Map");
 				
 				pritevio_Coll_Action.SetActive(true);
@@ -38,7 +38,7 @@ public class epS204C1_Collider_Listener : MonoBehaviour {
 				
 				break_Snow(other);
 			}
-			else if(tag == "star") {
+			else if(objectName == "star") {
 				coll_Star_SE.SetActive(true);
 				Star_Effect();
 				
