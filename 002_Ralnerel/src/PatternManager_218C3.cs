@@ -476,9 +476,9 @@ public class PatternManager_218C3 : myTouchController
 		yield return new WaitForSeconds(0.3f);
 		foreach (Transform t in UI_Panal[index].transform)
 		{
-			GameObject objs = t.gameObject;
+			GameObject child = t.gameObject;
 
-			iTween.ScaleTo(objs, iTween.Hash("x", 1.15f,
+			iTween.ScaleTo(child, iTween.Hash("x", 1.15f,
 															   "y", 1.15f,
 															   "z", 1.15f,
 															   "time", 0.3f,
