@@ -128,10 +128,10 @@ public class AlertController : ViewController
 	/// </summary>
 	private AlertPopup GetPopupViewByPool( string name )
 	{
-		PopupView obj;
+		PopupView popup;
 		if( popupDic.ContainsKey(name) )
 		{
-			obj = popupDic[name];
+			popup = popupDic[name];
 		}
 		else 
 		{
@@ -140,12 +140,12 @@ public class AlertController : ViewController
 			go.transform.parent = transform;
 			go.transform.localPosition = Vector3.zero;
 			go.transform.localScale = Vector3.one;
-			obj = go.GetComponent<PopupView>();
+			popup = go.GetComponent<PopupView>();
 			
-			popupDic.Add( name, obj );
+			popupDic.Add( name, popup );
 		}
 		
-		return (AlertPopup)obj;
+		return (AlertPopup)popup;
 	}
 	
 	private void AddPopup( PopupView popup )
