@@ -66,10 +66,10 @@ public class IOUtil {
             FileInfo[] infos = di.GetFiles();
             bool isNoPlatform = false;
             foreach(FileInfo info in infos) {
-                string ext = info.Name.ToLower().Trim();
+                string fileName = info.Name.ToLower().Trim();
                 // A directory is kept if any file name contains review, episode or buildplayer.
                 // All others are deleted, empty ones included.
-                if(ext.Contains("review") || ext.Contains("episode") || ext.Contains("buildplayer")) {
+                if(fileName.Contains("review") || fileName.Contains("episode") || fileName.Contains("buildplayer")) {
                     isNoPlatform = true;
                     break;
                 }
