@@ -267,32 +267,32 @@ public class ep236_C2_Game2Controller : MonoBehaviour {
 			}	
 		}
 
-		GameObject create = Instantiate(rubbish[ran], rubbish[ran].transform.position, rubbish[ran].transform.rotation) as GameObject;	
-		create.SetActive(true);
+		GameObject piece = Instantiate(rubbish[ran], rubbish[ran].transform.position, rubbish[ran].transform.rotation) as GameObject;	
+		piece.SetActive(true);
 		
 		if(guideDuringBool){
 			if(Index == 0){
 				// Only the very first guide piece follows the scripted path to guidePos; gameCount
 				// stops that path from repeating.
 				if(gameCount == 0){
-					create.transform.position = guideStartPos.position;
-					iTween.MoveTo(create, iTween.Hash("position",guidePos.position,"time",2.0f,"easetype",iTween.EaseType.linear));
-					create.SendMessage("GuideAction",Index,SendMessageOptions.DontRequireReceiver);
+					piece.transform.position = guideStartPos.position;
+					iTween.MoveTo(piece, iTween.Hash("position",guidePos.position,"time",2.0f,"easetype",iTween.EaseType.linear));
+					piece.SendMessage("GuideAction",Index,SendMessageOptions.DontRequireReceiver);
 					
 					gameCount ++;
 				}else{
 					gameCount ++;
-					create.SendMessage("RubbishAction",Index,SendMessageOptions.DontRequireReceiver);
+					piece.SendMessage("RubbishAction",Index,SendMessageOptions.DontRequireReceiver);
 				}
 				
 			}else{
-				create.SendMessage("RubbishAction",Index,SendMessageOptions.DontRequireReceiver);
+				piece.SendMessage("RubbishAction",Index,SendMessageOptions.DontRequireReceiver);
 			}
 		}else{
-			create.SendMessage("RubbishAction",Index,SendMessageOptions.DontRequireReceiver);
+			piece.SendMessage("RubbishAction",Index,SendMessageOptions.DontRequireReceiver);
 		}
 		
-		rubbishCreateTemp[Index] = create;
+		rubbishCreateTemp[Index] = piece;
 		
 		isCheckRubbishBool[Index] = true;
 	}
