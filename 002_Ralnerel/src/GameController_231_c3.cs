@@ -212,9 +212,9 @@ public class GameController_231_c3 : MonoBehaviour
 		// attached.
 		effPos.x += 1.4f;
 		effPos.y += 2.3f;
-		GameObject _Go = Instantiate(effCrash, effPos, Quaternion.identity) as GameObject;
-		_Go.transform.parent = airPlane.transform;
-		_Go.SetActive(true);
+		GameObject crashEff = Instantiate(effCrash, effPos, Quaternion.identity) as GameObject;
+		crashEff.transform.parent = airPlane.transform;
+		crashEff.SetActive(true);
 		
 		scriptPlaneMove.RemoveAll();
 		
