@@ -253,9 +253,9 @@ public class EP232_C3_SEManager : MonoBehaviour {
 		
 		// The copy keeps the template's position and rotation. The template itself is never
 		// activated, so it stays reusable.
-		GameObject Obj = Instantiate(EFF_AllChangedBattery, EFF_AllChangedBattery.transform.position, EFF_AllChangedBattery.transform.rotation) as GameObject;
+		GameObject effect = Instantiate(EFF_AllChangedBattery, EFF_AllChangedBattery.transform.position, EFF_AllChangedBattery.transform.rotation) as GameObject;
 		
-		Obj.SetActive(true);
+		effect.SetActive(true);
 	}
 
 	#endregion
