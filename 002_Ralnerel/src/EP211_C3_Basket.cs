@@ -112,15 +112,15 @@ public class EP211_C3_Basket : MonoBehaviour {
 			{
 				strResult = "success";
 				ShowBanana();
-				GameObject NewObj = Instantiate(FX_Success) as GameObject;
-				NewObj.transform.position = other.gameObject.transform.position;
-				NewObj.SetActive(true);
+				GameObject fx = Instantiate(FX_Success) as GameObject;
+				fx.transform.position = other.gameObject.transform.position;
+				fx.SetActive(true);
 			}
 			else{
 				strResult = "fail";
-				GameObject NewObj = Instantiate(FX_Fail) as GameObject;
-				NewObj.transform.position = other.gameObject.transform.position;
-				NewObj.SetActive(true);
+				GameObject fx = Instantiate(FX_Fail) as GameObject;
+				fx.transform.position = other.gameObject.transform.position;
+				fx.SetActive(true);
 				iTween.ShakeRotation(BasketObj, iTween.Hash("amount", vShakeRotation, "time", fShakeTime));
 			}
 			// Hides the caught object before the callback so the drop controller can find and
