@@ -186,9 +186,9 @@ public class s208C3_01_table_Scene_Manager : MonoBehaviour {
 				
 				//다른 모델링 다 꺼버리고 켬
 				
-				foreach(GameObject i in tableCloth)
+				foreach(GameObject cloth in tableCloth)
 				{
-					i.SetActive(false);
+					cloth.SetActive(false);
 				}
 				
 				tableCloth[nowSelectObject.gameObject.GetComponent<s208C3_Object>().Get_ID()].SetActive(true);
