@@ -258,7 +258,7 @@ public class Controller_JumpGame_Sneck : MonoBehaviour {
 			
 			bTouchEffect = true;
 			
-			GameObject ufo = GameObject.FindGameObjectWithTag("UFO") as GameObject;
+			GameObject ufo = GameObject.FindGameObjectWithTag("UFO");
 			
 			if(ufo == null){
 				
