@@ -365,8 +365,8 @@ public class GameController_E204_C1 : MonoBehaviour {
 
 	void ActiveSelect()
 	{
-		// Range excludes 9, so this is 2 to 8, which is Select01 to Select07.
-		int randInt = UnityEngine.Random.Range(2,9);
+		// Range excludes its max, so this is Select01 to Select07.
+		int randInt = UnityEngine.Random.Range((int)SCENE_TYPE.Select01,(int)SCENE_TYPE.Select07+1);
 		
 		ActiveDialog((SCENE_TYPE)(randInt));
 	}
