@@ -33,8 +33,8 @@ public class Follow_MoveCamera_208C1 : MonoBehaviour
 
     private void Move_X(GameObject obj)
     {
-        Vector3 v = transform.position;
-        v.x = obj.transform.position.x;
-        transform.position = v;
+        Vector3 pos = transform.position;
+        pos.x = obj.transform.position.x;
+        transform.position = pos;
     }
 }
