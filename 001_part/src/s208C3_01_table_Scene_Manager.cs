@@ -70,7 +70,7 @@ public class s208C3_01_table_Scene_Manager : MonoBehaviour {
 			{
 
 				// The table hint repeats every 15 seconds instead of 10.
-				Invoke ("Play_Wait_Dialog" , (float)15);
+				Invoke ("Play_Wait_Dialog" , 15f);
 				
 				targetCamera.gameObject.SetActive(true);
 				
@@ -167,7 +167,7 @@ public class s208C3_01_table_Scene_Manager : MonoBehaviour {
 			
 			
 			// Each release re-arms the idle hint that the press cancelled.
-			Invoke ("Play_Wait_Dialog",(float)15);
+			Invoke ("Play_Wait_Dialog",15f);
 			
 			
 			// Release counts as placed when the object is at y 0.4 or above; lower drops send it
@@ -186,9 +186,9 @@ public class s208C3_01_table_Scene_Manager : MonoBehaviour {
 				
 				//다른 모델링 다 꺼버리고 켬
 				
-				foreach(GameObject i in tableCloth)
+				foreach(GameObject cloth in tableCloth)
 				{
-					i.SetActive(false);
+					cloth.SetActive(false);
 				}
 				
 				tableCloth[nowSelectObject.gameObject.GetComponent<s208C3_Object>().Get_ID()].SetActive(true);
@@ -269,7 +269,7 @@ public class s208C3_01_table_Scene_Manager : MonoBehaviour {
 	public  void Play_Wait_Dialog ()
 	{
 		
-		Invoke ("Play_Wait_Dialog" , (float)15);
+		Invoke ("Play_Wait_Dialog" , 15f);
 		Wait_Dialog.SetActive(true);
 	}
 	
