@@ -40,8 +40,8 @@ public class PopupAttendanceCheck : PageModalView
 	{
 		base.ShowView ();
 
-        // Clicks are locked until SetAbleClick runs after the stamp and gift sequence, or until
-        // RequestTodayQuest finds no quest for today.
+        // Clicks are locked until SetAbleClick runs after the stamp and gift sequence, until
+        // RequestTodayQuest finds no quest for today, or until the reward request fails.
         isClick = false;
 		isShowHeart = false;
         RALNERELSoundPlayer.PlaySoundEff(RALNERELSoundPlayer.SoundName.ON_SOUND_POPUP);
