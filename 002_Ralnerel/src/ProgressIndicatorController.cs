@@ -42,7 +42,8 @@ public class ProgressIndicatorController : MonoBehaviour
     // 显示progress指示器
     public void ShowProgressIndicator()
     {
-        // Any existing indicator is removed first, so repeated calls never stack them.
+        // A pending delayed destroy is cancelled and any existing indicator is removed first, so
+        // repeated calls never stack them and the new one is not destroyed by an earlier hide.
         StopCoroutine("WaitTick");
         if (instance != null)
         {
@@ -79,7 +80,7 @@ public class ProgressIndicatorController : MonoBehaviour
     }
 
     /// <summary>
-    /// Started by name, so OnDestroy can stop it by the same string.
+    /// Started by name, so OnDestroy and ShowProgressIndicator can stop it by the same string.
     /// </summary>
     IEnumerator WaitTick()
     {
