@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Paints a brush stamp onto a runtime copy of the base texture wherever the camera's ray hits,
-/// while paintable is set and the mouse is held.
+/// Paints a brush stamp onto a runtime copy of the base texture wherever the camera's ray first
+/// hits objectToBePainted, while paintable is set and the mouse is held.
 /// </summary>
 public class ReviewE202C3_Painter : MonoBehaviour {
 	public GameObject objectToBePainted;
