@@ -163,8 +163,8 @@ public class ep239_C1_FishActionLoop : MonoBehaviour
 		
 		boosterActionBool = false;
 		
-		// An index of 5 or more changes only the speed and leaves the position alone. That keeps
-		// fishStartPos from going out of range.
+		// An index of 5 or more changes only the speed and leaves the position and lane alone. That
+		// keeps fishStartPos and fishEndPos from going out of range.
 		if(Index < 5)
 		{
 			randomPosNum = Index;
