@@ -172,7 +172,7 @@ public class PaintPlaneMove_231_c3 : MonoBehaviour {
 		posMove = pos;
 
 				
-		// Once the strip has moved a full tile width left, rotate: the first tile goes to the end,
+		// For each full tile width the strip has moved left, rotate: the first tile goes to the end,
 		// placed one tile width right of the previous last tile. E.g. PLANE_SIZE_X 120, last tile
 		// at x 240, so the recycled one lands at 360.
 		int moved = -1;
