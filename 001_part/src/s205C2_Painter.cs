@@ -523,8 +523,8 @@ public class s205C2_Painter : MonoBehaviour
 
 		tempRenderer = null;
 		tempMeshCollider = null;
-		// Clears only the first slot; other slots keep their textures and are painted again on the
-		// next drag.
+		// Clears only the first slot; the other slots are emptied when the next frame's hits are
+		// read, so their old textures are not painted again.
 		textures[0] = null;
 
 		effect_drawing.SendMessage("StopDrag", SendMessageOptions.DontRequireReceiver);
