@@ -88,13 +88,12 @@ public class Touch_Controller : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (Get_TouchEnable())
 		{
 			TouchListener();
 		}
 		// The drag sound object stays active only while a drag is running.
-		if (dragSound != null && !dragSound.activeSelf && onMouseDrag == flag)
+		if (dragSound != null && !dragSound.activeSelf && onMouseDrag == true)
 		{
 			dragSound.SetActive(true);
 		}
@@ -106,7 +105,6 @@ public class Touch_Controller : MonoBehaviour
 
 	public virtual void TouchListener()
 	{
-		bool flag = true;
 		// A new press is handled only when nothing is held. Release and drag are handled only
 		// while something is held.
 		if (null == Get_HitObject())
@@ -118,7 +116,7 @@ public class Touch_Controller : MonoBehaviour
 				{
 					// With onlyTouchDrag set, a press on any other object is dropped before
 					// game_Controller hears of it.
-					if (onlyTouchDrag == flag && onlyTouchDragObject.gameObject != ((Component)hit.transform).gameObject)
+					if (onlyTouchDrag == true && onlyTouchDragObject.gameObject != hit.transform.gameObject)
 					{
 						return;
 					}
@@ -129,29 +127,29 @@ public class Touch_Controller : MonoBehaviour
 					// HitObject is sent even for objects on the ignore list. Those only skip the
 					// drag.
 					game_Controller.SendMessage("HitObject", Get_HitObject());
-					bool flag2;
+					bool isIgnored;
 					if (null != Get_HitObject())
 					{
-						flag2 = isIgnoreObject(Get_HitObject());
+						isIgnored = isIgnoreObject(Get_HitObject());
 					}
 					else
 					{
-						flag2 = true;
+						isIgnored = true;
 					}
-					if (!flag2)
+					if (!isIgnored)
 					{
-						onMouseDrag = flag;
+						onMouseDrag = true;
 						// No down sound plays for an object named "check_Button".
-						if ((bool)downSound && ((Component)hit.transform).gameObject.name != "check_Button")
+						if ((bool)downSound && hit.transform.gameObject.name != "check_Button")
 						{
-							((Component)this).audio.PlayOneShot(downSound);
+							audio.PlayOneShot(downSound);
 						}
 						// The object's screen depth is kept so the pointer maps back to the same
 						// depth plane. The offset keeps the grab point from snapping to the
 						// object's centre.
 						targetScreenPos = targetCamera.WorldToScreenPoint(target.position);
 						oldMousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, targetScreenPos.z);
-						targetOffset = ((Component)target).transform.position - targetCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, targetScreenPos.z));
+						targetOffset = target.transform.position - targetCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, targetScreenPos.z));
 					}
 					else
 					{
@@ -169,7 +167,7 @@ public class Touch_Controller : MonoBehaviour
 			game_Controller.SendMessage("ActionObject", Get_HitObject());
 			if ((bool)upSound)
 			{
-				((Component)this).audio.PlayOneShot(upSound);
+				audio.PlayOneShot(upSound);
 			}
 			onMouseDrag = false;
 			Set_HitObject(null);
@@ -196,53 +194,50 @@ public class Touch_Controller : MonoBehaviour
 				mousePos.y = oldMousePos.y + (Input.mousePosition.y - oldMousePos.y) * dragSlowSpeed;
 				mousePos.z = targetScreenPos.z;
 			}
-			Vector3 vector = targetCamera.ScreenToWorldPoint(mousePos) + targetOffset;
+			Vector3 dragPos = targetCamera.ScreenToWorldPoint(mousePos) + targetOffset;
 			// A limit of 0 or less is ignored, so a bound can never be set at or below zero.
-			if (scopeMaxX > 0f && vector.x > scopeMaxX)
+			if (scopeMaxX > 0f && dragPos.x > scopeMaxX)
 			{
-				vector.x = scopeMaxX;
+				dragPos.x = scopeMaxX;
 			}
-			if (scopeMinX > 0f && vector.x < scopeMinX)
+			if (scopeMinX > 0f && dragPos.x < scopeMinX)
 			{
-				vector.x = scopeMinX;
+				dragPos.x = scopeMinX;
 			}
-			if (scopeMaxY > 0f && vector.y > scopeMaxY)
+			if (scopeMaxY > 0f && dragPos.y > scopeMaxY)
 			{
-				vector.y = scopeMaxY;
+				dragPos.y = scopeMaxY;
 			}
-			if (scopeMinY > 0f && vector.y < scopeMinY)
+			if (scopeMinY > 0f && dragPos.y < scopeMinY)
 			{
-				vector.y = scopeMinY;
+				dragPos.y = scopeMinY;
 			}
-			if (scopeMaxZ > 0f && vector.z > scopeMaxZ)
+			if (scopeMaxZ > 0f && dragPos.z > scopeMaxZ)
 			{
-				vector.z = scopeMaxZ;
+				dragPos.z = scopeMaxZ;
 			}
-			if (scopeMinZ > 0f && vector.z < scopeMinZ)
+			if (scopeMinZ > 0f && dragPos.z < scopeMinZ)
 			{
-				vector.z = scopeMinZ;
+				dragPos.z = scopeMinZ;
 			}
 			// Frozen axes keep the object's current coordinate whatever the pointer does.
 			if (!freezeDragXaxis)
 			{
-				float x = vector.x;
 				Vector3 position = target.position;
-				position.x = x;
+				position.x = dragPos.x;
 				target.position = position;
 			}
 			if (!freezeDragYaxis)
 			{
-				float y = vector.y;
-				Vector3 position2 = target.position;
-				position2.y = y;
-				target.position = position2;
+				Vector3 position = target.position;
+				position.y = dragPos.y;
+				target.position = position;
 			}
 			if (!freezeDragZaxis)
 			{
-				float z = vector.z;
-				Vector3 position3 = target.position;
-				position3.z = z;
-				target.position = position3;
+				Vector3 position = target.position;
+				position.z = dragPos.z;
+				target.position = position;
 			}
 			// Remembering the eased position makes the slow drag close the gap step by step over
 			// frames.
@@ -261,10 +256,10 @@ public class Touch_Controller : MonoBehaviour
 	{
 		if (ignoreTouchObject != null)
 		{
-			GameObject[] array = ignoreTouchObject;
-			for (int i = 0; i < array.Length; i++)
+			GameObject[] ignored = ignoreTouchObject;
+			for (int i = 0; i < ignored.Length; i++)
 			{
-				if (((UnityEngine.Object)array[i]).name == ((Component)t).gameObject.name)
+				if (ignored[i].name == t.gameObject.name)
 				{
 					return true;
 				}
@@ -277,10 +272,10 @@ public class Touch_Controller : MonoBehaviour
 	{
 		if (ignoreDragObject != null)
 		{
-			GameObject[] array = ignoreDragObject;
-			for (int i = 0; i < array.Length; i++)
+			GameObject[] ignored = ignoreDragObject;
+			for (int i = 0; i < ignored.Length; i++)
 			{
-				if (((UnityEngine.Object)array[i]).name == ((Component)t).gameObject.name)
+				if (ignored[i].name == t.gameObject.name)
 				{
 					return true;
 				}
@@ -329,7 +324,7 @@ public class Touch_Controller : MonoBehaviour
 
 	public virtual void Disable_Prefabs()
 	{
-		((Component)this).gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	public virtual bool Get_OnMouseDrag()
