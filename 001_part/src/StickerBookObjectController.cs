@@ -48,18 +48,17 @@ public class StickerBookObjectController : MonoBehaviour
 
 	public virtual bool DoNotOpenThatGiftBox()
 	{
-		int num2;
+		int result;
 		// True when any of G1, G2 or G3 equals 1. A value of 2 or more does not count.
 		if (dataMgr.G1 != 1 && dataMgr.G2 != 1)
 		{
-			int num = dataMgr.G3;
-			num2 = ((num != 1) ? 0 : 1);
+			result = ((dataMgr.G3 != 1) ? 0 : 1);
 		}
 		else
 		{
-			num2 = 1;
+			result = 1;
 		}
-		return num2 != 0;
+		return result != 0;
 	}
 
 	public virtual void Disable_CautionEffectParticle()
@@ -69,27 +68,25 @@ public class StickerBookObjectController : MonoBehaviour
 
 	public virtual bool isShow_Letter()
 	{
-		int num2;
+		int result;
 		// True only when every chapter has at least one star. This reads the static C values, so
 		// it reflects the episode loaded last.
 		if (dataManager.C1 >= 1)
 		{
-			int c = dataManager.C2;
-			if (c >= 1)
+			if (dataManager.C2 >= 1)
 			{
-				int c2 = dataManager.C3;
-				num2 = ((c2 < 1) ? 0 : 1);
+				result = ((dataManager.C3 < 1) ? 0 : 1);
 			}
 			else
 			{
-				num2 = 0;
+				result = 0;
 			}
 		}
 		else
 		{
-			num2 = 0;
+			result = 0;
 		}
-		return num2 != 0;
+		return result != 0;
 	}
 
 	public virtual void Main()
