@@ -46,30 +46,30 @@ public class UiController_223C2 : MonoBehaviour
 
 	public virtual void PositionSet()
 	{
-		GameObject[] array = ball;
-		int length = array.Length;
+		GameObject[] balls = ball;
+		int ballCount = balls.Length;
 		int i = default(int);
-		for (i = 0; i < length; i++)
+		for (i = 0; i < ballCount; i++)
 		{
-			GameObject gameObject = array[i];
-			if (gameObject.activeSelf != true)
+			GameObject ballObject = balls[i];
+			if (ballObject.activeSelf != true)
 			{
-				gameObject.SetActive(true);
+				ballObject.SetActive(true);
 			}
 			// Each target needs a Go method, such as UiBall_223C2.Go.
-			gameObject.SendMessage("Go");
+			ballObject.SendMessage("Go");
 		}
-		GameObject[] array2 = uiMovementObject;
-		int length2 = array2.Length;
-		int i2 = default(int);
-		for (i2 = 0; i2 < length2; i2++)
+		GameObject[] movers = uiMovementObject;
+		int moverCount = movers.Length;
+		int j = default(int);
+		for (j = 0; j < moverCount; j++)
 		{
-			GameObject gameObject2 = array2[i2];
-			if (gameObject2.activeSelf != true)
+			GameObject mover = movers[j];
+			if (mover.activeSelf != true)
 			{
-				gameObject2.SetActive(true);
+				mover.SetActive(true);
 			}
-			gameObject2.SendMessage("Go");
+			mover.SendMessage("Go");
 		}
 		countActionScene.SetActive(true);
 	}
