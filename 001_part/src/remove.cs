@@ -20,16 +20,15 @@ public class @remove : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (base.active == flag)
+		if (base.active == true)
 		{
 			if (PlayerPrefs.HasKey(removeEpisodeName))
 			{
 				PlayerPrefs.DeleteKey(removeEpisodeName);
-				string text = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(removeEpisodeName, "Gift");
-				PlayerPrefs.DeleteKey(text);
-				text = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(removeEpisodeName, "GiftBox");
-				PlayerPrefs.DeleteKey(text);
+				string key = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(removeEpisodeName, "Gift");
+				PlayerPrefs.DeleteKey(key);
+				key = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(removeEpisodeName, "GiftBox");
+				PlayerPrefs.DeleteKey(key);
 				base.active = false;
 				// The result message replaces the key name in the same field, so reactivating the
 				// object looks for a key named after the message.
