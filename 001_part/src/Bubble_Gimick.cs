@@ -28,13 +28,13 @@ public class Bubble_Gimick : MonoBehaviour
     public virtual void PlayEffect(Vector3 v)
     {
         Ray ray;
-        GameObject obj;
+        GameObject effect;
         ray = musicEffect2DCamera.ScreenPointToRay(v);
         // The ray's origin is the screen point projected onto the camera's near plane, so the copy
         // spawns in front of the 2D camera at the pointer; identity rotation ignores the camera's
         // orientation.
-        obj = (GameObject) Instantiate(fxObj,ray.origin, Quaternion.identity) as GameObject;//使用Quaternion.identity没有旋转值 防止上面突然变大
-        obj.SetActive(true);
+        effect = (GameObject) Instantiate(fxObj,ray.origin, Quaternion.identity);//使用Quaternion.identity没有旋转值 防止上面突然变大
+        effect.SetActive(true);
     }
 
 
