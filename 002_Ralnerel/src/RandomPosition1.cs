@@ -22,7 +22,7 @@ public class RandomPosition1 : MonoBehaviour
 	public GameObject[] pos;
 	public GameObject m_obj;
 	public GameObject f_obj;
-	int num;
+	int posIndex;
 
 	public GameObject pluginObj;
 	MicComponent micCom;
@@ -37,19 +37,19 @@ public class RandomPosition1 : MonoBehaviour
 	{
 		actor.Rotate(actor.transform.rotation.eulerAngles);
 
-		GameObject obj = GameObject.FindGameObjectWithTag("QuickMenu");
-		micCom = obj.GetComponent<MicComponent>();
+		GameObject quickMenu = GameObject.FindGameObjectWithTag("QuickMenu");
+		micCom = quickMenu.GetComponent<MicComponent>();
 		micCom.StartSoundSenser(1,100);
 		oldTime = Time.time;
 
 		// The int Range excludes 3, so the index is 0–2 and matches the saved-position rules.
-		num = Random.Range (0, 3);
-		m_obj.transform.position = pos[num].transform.position;
-		PlayerPrefs.SetInt ("102_Position", num);
+		posIndex = Random.Range (0, 3);
+		m_obj.transform.position = pos[posIndex].transform.position;
+		PlayerPrefs.SetInt ("102_Position", posIndex);
 		PlayerPrefs.Save ();
 
 		// Only x comes from the chosen spot; f_obj keeps its own height and depth.
-		f_acornPosition = new Vector3 (pos[num].transform.position.x, f_obj.transform.position.y, f_obj.transform.position.z);
+		f_acornPosition = new Vector3 (pos[posIndex].transform.position.x, f_obj.transform.position.y, f_obj.transform.position.z);
 
 		bActionStart = true;
 		
