@@ -210,9 +210,7 @@ public class e_lv2_Review_C1_GameConntroller : MonoBehaviour {
 
 	private int getRandomNumber()
 	{
-		int num = UnityEngine.Random.Range(0,8);
-
-		return num;
+		return UnityEngine.Random.Range(0,8);
 	}
 
 	/// <summary>
