@@ -127,12 +127,12 @@ public class Ep139C301_ControllerGame : MonoBehaviour {
 		Ray ray = cam.ScreenPointToRay( Input.mousePosition );
 		RaycastHit hit;
 
-		GameObject obj = null;
+		GameObject clickedItem = null;
 
 		if( Physics.Raycast (ray, out hit, 10000.0f) )
-			obj = hit.transform.gameObject;
+			clickedItem = hit.transform.gameObject;
 
-		return obj;
+		return clickedItem;
 	}
 
 	void GameStart()
