@@ -224,11 +224,11 @@ public class e106_w4_Game2Controller : MonoBehaviour {
             
             if (Physics.Raycast(ray, out hitObj, 100f))
             {
-                GameObject obj = hitObj.transform.gameObject;
+                GameObject hitBlock = hitObj.transform.gameObject;
                 
-                Debug.Log("hitObj.name hitObj.name ::" + obj.name);
+                Debug.Log("hitObj.name hitObj.name ::" + hitBlock.name);
 
-                if ( obj.name == rightBlock[playGameNum].name )
+                if ( hitBlock.name == rightBlock[playGameNum].name )
                     {
                         SuccessAction();
                         Debug.Log("success successs");
@@ -240,7 +240,7 @@ public class e106_w4_Game2Controller : MonoBehaviour {
                     {
                         for (int i = 0; i < rightBlock.Length; i++)
                         {
-                            if (obj.name == rightBlock[i].name)
+                            if (hitBlock.name == rightBlock[i].name)
                             {
                                 Debug.Log("fail ::" + i);
                                 selectNum = i;
