@@ -230,16 +230,16 @@ public class ep219_c3_1_CloudScript : MonoBehaviour {
 				}
 			}
 			if(!isPlaying) {
-				int num;
+				int sceneIndex;
 				if(!isFirstFail) {
 					isFirstFail = true;
-					num = 0;
+					sceneIndex = 0;
 				}else {
 					// The first failure always plays scene 0. Later failures choose from index 1
 					// up to Length-1, because the integer Range excludes its upper bound.
-					num = Random.Range(1, Fail_CutScenes.Length);
+					sceneIndex = Random.Range(1, Fail_CutScenes.Length);
 				}
-				Fail_CutScenes[num].SetActive(true);
+				Fail_CutScenes[sceneIndex].SetActive(true);
 			}
 			Shining();
 		}
