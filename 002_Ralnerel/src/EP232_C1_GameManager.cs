@@ -216,9 +216,9 @@ public class EP232_C1_GameManager : MonoBehaviour {
 	}
 
 	public void Show_Eff_Success( Vector3 pos ) {
-		GameObject obj = Instantiate( Eff_Success ) as GameObject;
-		obj.transform.position = new Vector3( pos.x, pos.y, Eff_Success.transform.position.z );
-		obj.SetActive( true );
+		GameObject eff = Instantiate( Eff_Success ) as GameObject;
+		eff.transform.position = new Vector3( pos.x, pos.y, Eff_Success.transform.position.z );
+		eff.SetActive( true );
 	}
 
 	public void Show_Eff_Fail( Vector3 pos ) {
