@@ -19,11 +19,11 @@ public class ApiRequestController : MonoBehaviour
 			Debug.Log ("offlineController instance");
 			SystemGlobal.offlineMode = true;
 			
-			GameObject obj = Instantiate (offlineControllerPref) as GameObject;
-			obj.transform.parent = this.transform;
-			obj.transform.localScale = Vector3.one;
-			obj.transform.localPosition = Vector3.zero;
-			offlineController = obj.GetComponent<OfflineModeController> ();
+			GameObject offlineObject = Instantiate (offlineControllerPref) as GameObject;
+			offlineObject.transform.parent = this.transform;
+			offlineObject.transform.localScale = Vector3.one;
+			offlineObject.transform.localPosition = Vector3.zero;
+			offlineController = offlineObject.GetComponent<OfflineModeController> ();
 		}
 	}
 	
