@@ -84,11 +84,11 @@ public class e111w2_Game2_GameController : MonoBehaviour
 
         for (int k = 0; k < tempArray.Length; k++)
         {
-            GameObject obj = tempArray[k];
+            GameObject temp = tempArray[k];
             //Pick random element to swap.
             int rnd = Random.Range(0, tempArray.Length - 1);
             tempArray[k] = tempArray[rnd];
-            tempArray[rnd] = obj;
+            tempArray[rnd] = temp;
         }
 
         for (int i = 0; i < shuffleArray.Length; i++)
@@ -365,10 +365,10 @@ public class e111w2_Game2_GameController : MonoBehaviour
 
     void ShowCleanFx()
     {
-        GameObject obj = Instantiate(endEff) as GameObject;
-        obj.transform.parent = endEff.transform.parent;
-        obj.SetActive(true);
-        obj.transform.position = endEff.transform.position;
+        GameObject fx = Instantiate(endEff) as GameObject;
+        fx.transform.parent = endEff.transform.parent;
+        fx.SetActive(true);
+        fx.transform.position = endEff.transform.position;
     }
 
 	void SuccessPaint()
