@@ -230,12 +230,12 @@ public class ep238_C2_Game02Controller : MonoBehaviour
 	{
 		successSound.SetActive(true);
 
-		// Random.Range with int bounds excludes the upper bound, so num is 0 or 1.
-		int num = UnityEngine.Random.Range(0, 2);
+		// Random.Range with int bounds excludes the upper bound, so pick is 0 or 1.
+		int pick = UnityEngine.Random.Range(0, 2);
 		switch(gameCount)
 		{
 		case 0:
-			if(num == 0)
+			if(pick == 0)
 			{
 				successDialog[3].SetActive(true);
 			}
@@ -245,7 +245,7 @@ public class ep238_C2_Game02Controller : MonoBehaviour
 			}
 			break;
 		case 1:
-			if(num == 0)
+			if(pick == 0)
 			{
 				successDialog[2].SetActive(true);
 			}
@@ -255,7 +255,7 @@ public class ep238_C2_Game02Controller : MonoBehaviour
 			}
 			break;
 		case 2:
-			if(num == 0)
+			if(pick == 0)
 			{
 				successDialog[2].SetActive(true);
 			}
@@ -275,9 +275,9 @@ public class ep238_C2_Game02Controller : MonoBehaviour
 		isTouchEnable = false;
 		failSound.SetActive(true);
 
-		// num is 0, 1 or 2, so failDialog needs at least three entries.
-		int num = UnityEngine.Random.Range(0, 3);
-		failDialog[num].SetActive(true);
+		// dialogIndex is 0, 1 or 2, so failDialog needs at least three entries.
+		int dialogIndex = UnityEngine.Random.Range(0, 3);
+		failDialog[dialogIndex].SetActive(true);
 
 		// Calls OnEnable on the tapped object again, which replays whatever it runs when enabled.
 		cap2DSelect[selectNum].SendMessage("OnEnable");
