@@ -76,10 +76,10 @@ public class Stage1Controller_242C1 : UnityEngine.MonoBehaviour
 					case "guide_star" :
 						// Only the next star in order counts. Skipped or repeated stars are
 						// ignored.
-						if (((int)(this.successSubStageCount + 1)) == ((int)hitObject.gameObject.GetComponent<GuideStarItem_242C1>().GetIndex())) {
+						if ((this.successSubStageCount + 1) == hitObject.gameObject.GetComponent<GuideStarItem_242C1>().GetIndex()) {
 							// Reaching the last index finishes the stage. Both branches still
 							// advance the scissors.
-							if (((int)hitObject.gameObject.GetComponent<GuideStarItem_242C1>().GetIndex()) >= ((int)this.guideStarCount[((int)(this.successStageCount - 1))])) {
+							if (hitObject.gameObject.GetComponent<GuideStarItem_242C1>().GetIndex() >= this.guideStarCount[this.successStageCount - 1]) {
                                 DragSuccess();
                                 subStageFinish[successStageCount-1].SetActive(true);                   
 							}
@@ -112,19 +112,19 @@ public class Stage1Controller_242C1 : UnityEngine.MonoBehaviour
         
         if (!soundScissors.activeSelf) soundScissors.SetActive(true);
         
-		UnityEngine.Transform local0;
-		System.Collections.IEnumerator local1 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(guideStarParent[((int)(this.successStageCount - 1))]);
-		while (local1.MoveNext()) {
-			local0 = ((UnityEngine.Transform) Boo.Lang.Runtime.RuntimeServices.Coerce(local1.Current, typeof(UnityEngine.Transform)));
-			if ((((int)local0.GetComponent<GuideStarItem_242C1>().GetIndex())) == ((int)this.successSubStageCount)) {
-                scissors[successStageCount-1].SendMessage("SetMoveTarget", local0.gameObject);
-                scissors[successStageCount-1].SendMessage("RotateZaxis", local0.GetComponent<GuideStarItem_242C1>().GetZaxis());
+		UnityEngine.Transform star;
+		System.Collections.IEnumerator stars = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(guideStarParent[this.successStageCount - 1]);
+		while (stars.MoveNext()) {
+			star = ((UnityEngine.Transform) Boo.Lang.Runtime.RuntimeServices.Coerce(stars.Current, typeof(UnityEngine.Transform)));
+			if (star.GetComponent<GuideStarItem_242C1>().GetIndex() == this.successSubStageCount) {
+                scissors[successStageCount-1].SendMessage("SetMoveTarget", star.gameObject);
+                scissors[successStageCount-1].SendMessage("RotateZaxis", star.GetComponent<GuideStarItem_242C1>().GetZaxis());
                 // Adds one line vertex per star. pointStar on that controller must cover every
                 // index.
                 lineController[successStageCount-1].SendMessage("AddVertex");
 			}
-			if (local0.GetComponent<GuideStarItem_242C1>().GetIndex() == this.successSubStageCount + 1) {
-                local0.GetComponent<GuideStarItem_242C1>().StartZoomInOutEffect();
+			if (star.GetComponent<GuideStarItem_242C1>().GetIndex() == this.successSubStageCount + 1) {
+                star.GetComponent<GuideStarItem_242C1>().StartZoomInOutEffect();
 			}
 		}
     }
@@ -138,51 +138,45 @@ public class Stage1Controller_242C1 : UnityEngine.MonoBehaviour
             subStage[(successStageCount-1)].SetActive(false);
         }
         
-        int temp1;
-        int temp2;
-        UnityEngine.GameObject[] temp4 = subStage;
+        int stageIndex;
         // Uses the old value as the index, then stores the incremented one. Going from 0 activates
         // subStage[0], and the count becomes 1. Calling it past the last sub-stage overruns the
         // array.
-        successStageCount = (int) (temp2 = (int) ((float)(temp1 = (int)successStageCount) + (float)1));
-        temp4[(int)temp1].SetActive(true);
+        successStageCount = (int) ((float)(stageIndex = successStageCount) + 1f);
+        subStage[stageIndex].SetActive(true);
         
-		successSubStageCount = (int)0;
+		successSubStageCount = 0;
 
         // The first star pulses after a 1s delay, giving the stage time to appear.
-        Invoke("SetFirstStarZoomEffect", (float)1);
+        Invoke("SetFirstStarZoomEffect", 1f);
 
     }
     
     public virtual void GuideComplete ()
 	{
-		UnityEngine.Transform local0;
-		System.Collections.IEnumerator local1 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(guideStarParent[((int)(this.successStageCount - 1))]);
-		while (local1.MoveNext()) {
-			local0 = ((UnityEngine.Transform) Boo.Lang.Runtime.RuntimeServices.Coerce(local1.Current, typeof(UnityEngine.Transform)));
+		UnityEngine.Transform star;
+		System.Collections.IEnumerator stars = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(guideStarParent[this.successStageCount - 1]);
+		while (stars.MoveNext()) {
+			star = ((UnityEngine.Transform) Boo.Lang.Runtime.RuntimeServices.Coerce(stars.Current, typeof(UnityEngine.Transform)));
 			// Only a star with index 20 is flipped. Stages with fewer stars are unaffected.
-			if (((int)local0.GetComponent<GuideStarItem_242C1>().GetIndex()) == 20) {
-				int temp1 = (int)180;
-				UnityEngine.Quaternion local2 = local0.gameObject.transform.rotation;
-				UnityEngine.Vector3 local3 = local2.eulerAngles;
-				float local5;
-				local3.y = local5 = temp1;
-				UnityEngine.Vector3 local7;
-				local2.eulerAngles = local7 = local3;
-				UnityEngine.Quaternion local9;
-				local0.gameObject.transform.rotation = local9 = local2;
+			if (star.GetComponent<GuideStarItem_242C1>().GetIndex() == 20) {
+				UnityEngine.Quaternion rotation = star.gameObject.transform.rotation;
+				UnityEngine.Vector3 euler = rotation.eulerAngles;
+				euler.y = 180;
+				rotation.eulerAngles = euler;
+				star.gameObject.transform.rotation = rotation;
 			}
 		}
 	}
 	
 	public virtual void SetFirstStarZoomEffect ()
 	{
-		UnityEngine.Transform local0;
-		System.Collections.IEnumerator local1 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(guideStarParent[((int)(this.successStageCount - 1))]);
-		while (local1.MoveNext()) {
-			local0 = ((UnityEngine.Transform) Boo.Lang.Runtime.RuntimeServices.Coerce(local1.Current, typeof(UnityEngine.Transform)));
-			if (((int)local0.GetComponent<GuideStarItem_242C1>().GetIndex()) == 1) {
-				local0.GetComponent<GuideStarItem_242C1>().StartZoomInOutEffect();
+		UnityEngine.Transform star;
+		System.Collections.IEnumerator stars = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(guideStarParent[this.successStageCount - 1]);
+		while (stars.MoveNext()) {
+			star = ((UnityEngine.Transform) Boo.Lang.Runtime.RuntimeServices.Coerce(stars.Current, typeof(UnityEngine.Transform)));
+			if (star.GetComponent<GuideStarItem_242C1>().GetIndex() == 1) {
+				star.GetComponent<GuideStarItem_242C1>().StartZoomInOutEffect();
 			}
 		}
 	}
@@ -191,7 +185,7 @@ public class Stage1Controller_242C1 : UnityEngine.MonoBehaviour
 	{
 		// Re-arms itself, so the reminder repeats every 10s until cancelled.
 		Invoke("PlayWaitingMessage", 10);
-		waitingManager[((int)(this.successStageCount - 1))].SendMessage("PlayWaitingMessage", this.successSubStageCount);
+		waitingManager[this.successStageCount - 1].SendMessage("PlayWaitingMessage", this.successSubStageCount);
 	}
    
     public virtual void NextStage ()
