@@ -108,7 +108,7 @@ public class DragAction_e203_w3 : MonoBehaviour
             if (Physics.Raycast(ray, out hit))
             {
                 // Taps are ignored while the game is paused through a time scale of 0.
-                if (Time.timeScale == (float)0.0)
+                if (Time.timeScale == 0.0f)
                 {
                     return;
                 }
