@@ -74,11 +74,11 @@ public class Controller_Ispy_Move : MonoBehaviour
 				Vector3 camPos;
 				
 				// 전체 오브젝트 중 클릭한 오브젝트 찾기 - interactionItems 안에 정답을 포함하고 있기 때문에 여기 안에 정답도 포함
-				foreach(GameObject obj in interactionItems)							
+				foreach(GameObject item in interactionItems)							
 				{
 					// Items are matched by name, so two objects with the same name would count as
 					// the same item.
-					if(targetObject.name == obj.name)				// 클릭한 오브젝트 찾음
+					if(targetObject.name == item.name)				// 클릭한 오브젝트 찾음
 					{
 						actionItem_FindInteractionItem[index].SendMessage("ActionStart",SendMessageOptions.RequireReceiver);
 						
@@ -109,9 +109,9 @@ public class Controller_Ispy_Move : MonoBehaviour
 				index = 0;
 				
 				// 정답 오브젝트 = answerItems
-				foreach(GameObject obj in answerItems)				
+				foreach(GameObject item in answerItems)				
 				{
-					if(targetObject.name == obj.name)				// 클릭한 오브젝트가 정답일 경우
+					if(targetObject.name == item.name)				// 클릭한 오브젝트가 정답일 경우
 					{
 						UnityEngine.Debug.Log("target id : " + index);
 						
