@@ -91,7 +91,7 @@ public class GameController_235C3_02 : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Penguin i goes to the shuffled point temp[i]. penguin must have at least as many entries as
+	/// Penguin i goes to the shuffled point order[i]. penguin must have at least as many entries as
 	/// penguinPoint.
 	/// </summary>
 	virtual public void PenguinSetPosition ()
@@ -99,12 +99,12 @@ public class GameController_235C3_02 : MonoBehaviour
 		int i = 0; 
 		int n; 
 		
-		int []temp = new int[penguinPoint.Length]; 
-		temp = Shuffle(penguinPoint.Length);
+		int []order = new int[penguinPoint.Length]; 
+		order = Shuffle(penguinPoint.Length);
 		
-		for (i = 0; i < temp.Length; i++)
+		for (i = 0; i < order.Length; i++)
 		{
-			n = temp[i]; 
+			n = order[i]; 
 			(penguinPoint[n].GetComponent(typeof(Point_235C3_02)) as Point_235C3_02).SetPenguin(penguin[i].gameObject);
 			(penguin[i].GetComponent(typeof(Penguin_235C3_02)) as Penguin_235C3_02).SetPoint(penguinPoint[n].transform);
 		}
