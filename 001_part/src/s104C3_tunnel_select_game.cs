@@ -47,11 +47,11 @@ public class s104C3_tunnel_select_game : MonoBehaviour
 	
 	virtual public void CheckProcess(RaycastHit hit)
 	{
-		var obj = hit.transform.gameObject;
+		var hitObject = hit.transform.gameObject;
 		// The loop does not stop after a match, so every matching entry is handled.
 		for(int i = 0; i < checkItem.Length; i++)
 		{
-			if(checkItem[i] == obj)
+			if(checkItem[i] == hitObject)
 				if(i == correctIndex)
 					SuccessStep();
 				else
