@@ -134,14 +134,14 @@ public class snowMobile: MonoBehaviour {
 	
 	public void DisableCollider() {
 		((BoxCollider)snowmobileCollider.gameObject.GetComponent(typeof(BoxCollider))).enabled = false;
-		foreach ( GameObject obj in sideCollider ) {
-			((BoxCollider)obj.gameObject.GetComponent(typeof(BoxCollider))).enabled = false;
+		foreach ( GameObject side in sideCollider ) {
+			((BoxCollider)side.gameObject.GetComponent(typeof(BoxCollider))).enabled = false;
 		}
 	}
 	public void EnableCollider() {		
 		((BoxCollider)snowmobileCollider.gameObject.GetComponent(typeof(BoxCollider))).enabled = true;
-		foreach ( GameObject obj in sideCollider ) {
-			((BoxCollider)obj.gameObject.GetComponent(typeof(BoxCollider))).enabled = true;
+		foreach ( GameObject side in sideCollider ) {
+			((BoxCollider)side.gameObject.GetComponent(typeof(BoxCollider))).enabled = true;
 		}
 		// Play resumes only after the spin completes.
 		gm.SendMessage( "SetGamePlay", true );
