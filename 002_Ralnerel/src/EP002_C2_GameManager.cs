@@ -54,8 +54,8 @@ public class EP002_C2_GameManager : MonoBehaviour {
 	public void GameStart(){
 	
 		isTouchEnable = true;
-		foreach(GameObject obj in Characters){	
-			obj.SendMessage("StartTouchEff");
+		foreach(GameObject character in Characters){	
+			character.SendMessage("StartTouchEff");
 		}
 
 	}
@@ -221,8 +221,8 @@ public class EP002_C2_GameManager : MonoBehaviour {
 	public void GameClear(){
 
 		isTouchEnable = false;
-		foreach(GameObject obj in Characters){
-			obj.SendMessage("StopTouchEff");
+		foreach(GameObject character in Characters){
+			character.SendMessage("StopTouchEff");
 		}
 		// Clear waits until both umbrellas have been recoloured at least once. Until then it
 		// auto-plays the untouched one.
@@ -246,8 +246,8 @@ public class EP002_C2_GameManager : MonoBehaviour {
 
 	public void StopRain(){
 
-		foreach(GameObject obj in Characters){
-			obj.SendMessage("ChangeUmbrella");
+		foreach(GameObject character in Characters){
+			character.SendMessage("ChangeUmbrella");
 		}
 		StartCoroutine("StopRainCoroutine");
 	}
