@@ -494,13 +494,13 @@ public class MazeEscapeGameCon_E206_W2 : MonoBehaviour
 	
 	void StopWaitScene()
 	{
-		foreach(GameObject obj in waitCutScenes)
+		foreach(GameObject cutScene in waitCutScenes)
 		{
-			if(obj.activeSelf)
+			if(cutScene.activeSelf)
 			{
 				// Audio on every step actor is stopped before the scene ends, so no hint voice
 				// keeps playing once the player takes over.
-				foreach(CutsceneStep step in obj.GetComponent<CutsceneMgr>().steps)
+				foreach(CutsceneStep step in cutScene.GetComponent<CutsceneMgr>().steps)
 				{
 					if(step.actor)
 					{
@@ -508,7 +508,7 @@ public class MazeEscapeGameCon_E206_W2 : MonoBehaviour
 					}
 				}
 
-				obj.SendMessage("EndCutscene", SendMessageOptions.DontRequireReceiver);
+				cutScene.SendMessage("EndCutscene", SendMessageOptions.DontRequireReceiver);
 
 				break;
 			}
