@@ -75,8 +75,8 @@ public class PopupDatePicker : PopupUIView
 	{
 		// Year wheel spans 2000 through the current year inclusive, hence the +1; for a current
 		// year of 2024 that gives 25 entries.
-		int num = DateTime.Today.Year - 2000;
-		this.childYear.GetComponent<BirthScrollItemSetup>().count = num + 1;
+		int yearsSince2000 = DateTime.Today.Year - 2000;
+		this.childYear.GetComponent<BirthScrollItemSetup>().count = yearsSince2000 + 1;
 		this.childMonth.GetComponent<BirthScrollItemSetup>().count = 12;
 		// Day wheel always has 31 entries whatever the month; impossible dates are handled when OK
 		// is pressed.
@@ -174,8 +174,8 @@ public class PopupDatePicker : PopupUIView
 		DateTime dateTime;
 		// Validates the date by parsing "year-month-day"; a day past the month's end, such as
 		// 2001-2-30, fails.
-		bool flag = DateTime.TryParse(string.Format("{0}-{1}-{2}", this.birthYear.ToString(), this.birthMonth.ToString(), this.birthDay.ToString()), out dateTime);
-		if (flag)
+		bool isValidDate = DateTime.TryParse(string.Format("{0}-{1}-{2}", this.birthYear.ToString(), this.birthMonth.ToString(), this.birthDay.ToString()), out dateTime);
+		if (isValidDate)
 		{
 			profileBirthData.year = this.birthYear.ToString();
 			profileBirthData.month = this.birthMonth.ToString();
