@@ -129,14 +129,14 @@ public class SnapShotController_005_c2 : MonoBehaviour {
 			photo = UserPhoto;
 		}
 
-		var obj = Instantiate (photo) as GameObject;
+		var userPhoto = Instantiate (photo) as GameObject;
 		
 		// Other scenes look the photo up by this exact name through GameObject.Find.
-		obj.name = "UserPhoto";
-		obj.tag = "DontDestroyObject";
-		obj.SetActive(true);
+		userPhoto.name = "UserPhoto";
+		userPhoto.tag = "DontDestroyObject";
+		userPhoto.SetActive(true);
 		
-		DontDestroyOnLoad( obj );
+		DontDestroyOnLoad( userPhoto );
 		
 		Debug.Log( "CreateUserPhoto :: Don't Destroy OnLoad !!!" );
 	}
