@@ -20,10 +20,10 @@ public class ep212_C2_BackPackCon : MonoBehaviour {
 	bool openCloseBool;
 	bool guideBool = true;
 	int posIndexNum = 2;
-	void OnTriggerEnter(Collider obj)
+	void OnTriggerEnter(Collider other)
 	{
-		Debug.Log("OnTriggerEnter  ::"+obj.name);
-		if(correctBall.name == obj.name)
+		Debug.Log("OnTriggerEnter  ::"+other.name);
+		if(correctBall.name == other.name)
 		{
 			// A correct ball during the 1 s open phase is ignored, so one catch is not counted
 			// twice.
@@ -38,15 +38,15 @@ public class ep212_C2_BackPackCon : MonoBehaviour {
 			StartCoroutine("TimeCheck");
 
 		}
-		else if(uncorrectBall[0].name == obj.name)
+		else if(uncorrectBall[0].name == other.name)
 		{
 			unCorrectSound[0].SetActive(true);
 		}
-		else if(uncorrectBall[1].name == obj.name)
+		else if(uncorrectBall[1].name == other.name)
 		{
 			unCorrectSound[1].SetActive(true);
 		}
-		else if(uncorrectBall[2].name == obj.name)
+		else if(uncorrectBall[2].name == other.name)
 		{
 			unCorrectSound[2].SetActive(true);
 		}
