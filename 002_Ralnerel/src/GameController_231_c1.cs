@@ -390,7 +390,7 @@ public class GameController_231_c1 : MonoBehaviour {
 		// 4. Index 5 maps to Wait01, so only indexes 0 to 5 reach a Fail dialog.
 		if(SuccessCount < 6)
 		{
-			ActiveDialog((SCENE_TYPE)(4+selectIndex), 0.5f);
+			ActiveDialog(SCENE_TYPE.Fail01+selectIndex, 0.5f);
 		}
 		else
 		{
