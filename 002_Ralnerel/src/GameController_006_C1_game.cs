@@ -283,7 +283,7 @@ public class GameController_006_C1_game : MonoBehaviour {
 		moveCameraObject[1].SetActive(true);
 		
 		// Item index 0 maps to Success01, index 3 to Success04.
-		ActiveDialog((SCENE_TYPE)(1 + selectIndex), 0.1f);
+		ActiveDialog(SCENE_TYPE.Success01 + selectIndex, 0.1f);
 	}
 	
 	IEnumerator ActiveNextTouch(float delay)
