@@ -94,7 +94,7 @@ public class GameController_e108_w1_game1 : MonoBehaviour {
 					isActiveStart = true;
 					// Random.Range on ints excludes the upper bound, so this picks Question01 to
 					// Question03 (1 to 3).
-					ActiveDialog((SCENE_TYPE)Random.Range(1, 4), 0.1f);
+					ActiveDialog((SCENE_TYPE)Random.Range((int)SCENE_TYPE.Question01, (int)SCENE_TYPE.Question03 + 1), 0.1f);
 				}
 			}
 			break;
@@ -138,7 +138,7 @@ public class GameController_e108_w1_game1 : MonoBehaviour {
 					isActiveStart = true;
 					// A wrong answer asks a random question again without changing SuccessCount,
 					// so the same ActionOrders entry is repeated.
-					ActiveDialog((SCENE_TYPE)Random.Range(1, 4), 2f);
+					ActiveDialog((SCENE_TYPE)Random.Range((int)SCENE_TYPE.Question01, (int)SCENE_TYPE.Question03 + 1), 2f);
 				}
 			}
 			break;
@@ -148,7 +148,7 @@ public class GameController_e108_w1_game1 : MonoBehaviour {
 				if(!DialogData[(int)sceneType].activeSelf)
 				{
 					isActiveStart = true;
-					ActiveDialog((SCENE_TYPE)Random.Range(1, 4), 0.5f);
+					ActiveDialog((SCENE_TYPE)Random.Range((int)SCENE_TYPE.Question01, (int)SCENE_TYPE.Question03 + 1), 0.5f);
 				}
 			}
 			break;
