@@ -91,8 +91,8 @@ public class ActorController_010_c1 : MonoBehaviour {
                 
                 // The move effect is spawned each time the last move frame is shown.
                 if(moveIndex == (actionMove.Length-1) && effMove != null) {
-                    Object obj = Instantiate(effMove, actionMove[moveIndex].transform.position, Quaternion.identity);
-                    ((GameObject)obj).SetActive (true);
+                    Object eff = Instantiate(effMove, actionMove[moveIndex].transform.position, Quaternion.identity);
+                    ((GameObject)eff).SetActive (true);
                 }
 
                 moveTime = moveGapTime;
