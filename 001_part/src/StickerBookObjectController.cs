@@ -22,9 +22,9 @@ public class StickerBookObjectController : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.Find("dataManager");
+		GameObject managerObject = GameObject.Find("dataManager");
 		// dataMgr is static, so every instance shares the manager found last.
-		dataMgr = (dataManager)gameObject.GetComponent("dataManager");
+		dataMgr = (dataManager)managerObject.GetComponent("dataManager");
 		loadingData();
 	}
 
