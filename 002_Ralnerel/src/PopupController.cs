@@ -72,10 +72,10 @@ public class PopupController : ViewController {
         
         for (int i = 0; i < nPopupCount; ++i)
         {
-            PopupView obj = taskManager.Remove();
-            if (obj != null)
+            PopupView popup = taskManager.Remove();
+            if (popup != null)
             {
-                obj.CloseView();
+                popup.CloseView();
             }
         }
         
