@@ -162,10 +162,10 @@ public class EP233_C1_Controller_Bush : MonoBehaviour
 				DialogManager.SendMessage ("Play_CS_Clear", SendMessageOptions.DontRequireReceiver);
 			}
 						
-			GameObject Obj = Instantiate (Feather, obj.transform.position, Feather.transform.rotation) as GameObject;
-			Obj.SetActive (true);
+			GameObject CountFeather = Instantiate (Feather, obj.transform.position, Feather.transform.rotation) as GameObject;
+			CountFeather.SetActive (true);
 			
-			CountManager.SendMessage ("ShowObject", Obj, SendMessageOptions.DontRequireReceiver);
+			CountManager.SendMessage ("ShowObject", CountFeather, SendMessageOptions.DontRequireReceiver);
 			isTimeOver = false;
 		}
 
@@ -262,20 +262,20 @@ public class EP233_C1_Controller_Bush : MonoBehaviour
 
 		for (int i=0; i<BirdObjs.Length; i++) {
 			int RandNum = Random.Range (0, BirdTempList.Count);	// Bird Random 추출
-			GameObject Obj = Instantiate (BirdTempList [RandNum], BirdTempList [RandNum].transform.position, BirdTempList [RandNum].transform.rotation) as GameObject;
-			Obj.transform.position = BirdStartPos.transform.position;
-			Obj.SetActive (true);
+			GameObject NewBird = Instantiate (BirdTempList [RandNum], BirdTempList [RandNum].transform.position, BirdTempList [RandNum].transform.rotation) as GameObject;
+			NewBird.transform.position = BirdStartPos.transform.position;
+			NewBird.SetActive (true);
 
-			Obj.GetComponent<Animator>().SetFloat("ActionType", FlyActionType);
-			Obj.GetComponent<Animator>().Play ("Action");
+			NewBird.GetComponent<Animator>().SetFloat("ActionType", FlyActionType);
+			NewBird.GetComponent<Animator>().Play ("Action");
 
 			int RandPosNum = Random.Range (0, EndPositionTempList.Count);	// Bird Position Random 추출
 			// Each bird flies to a distinct position and is destroyed in ShowBirdComplete when the
 			// tween finishes.
-			iTween.MoveTo (Obj, iTween.Hash ("position", EndPositionTempList[RandPosNum].transform, "time", FlyTime, "easetype", MoveEaseType, "oncomplete", "ShowBirdComplete", "oncompletetarget", gameObject, "oncompleteparams", Obj));
+			iTween.MoveTo (NewBird, iTween.Hash ("position", EndPositionTempList[RandPosNum].transform, "time", FlyTime, "easetype", MoveEaseType, "oncomplete", "ShowBirdComplete", "oncompletetarget", gameObject, "oncompleteparams", NewBird));
 
 			// 생성된 Bird를 Bird List에 넣어줌
-			BirdList.Add (Obj);
+			BirdList.Add (NewBird);
 
 			// 추출된 객체는 다음 추출떄 출력하지 않도록 삭제
 			BirdTempList.Remove (BirdTempList [RandNum]);
@@ -296,16 +296,16 @@ public class EP233_C1_Controller_Bush : MonoBehaviour
 
 	IEnumerator ShowGuideCoroutine () { 
 		for (int i=0; i<FeatherObjs.Length; i++) {
-			GameObject Obj = Instantiate (FeatherObjs [i]) as GameObject;
-			Obj.transform.position = StartPositions [i].transform.position;
-			Obj.SetActive (true);
+			GameObject GuideFeather = Instantiate (FeatherObjs [i]) as GameObject;
+			GuideFeather.transform.position = StartPositions [i].transform.position;
+			GuideFeather.SetActive (true);
 			
 			// Guide feathers use fixed index pairing and half of MoveTime. This makes
 			// StartPositions and GuidePositions at least as long as FeatherObjs.
-			iTween.MoveTo (Obj, iTween.Hash("position", GuidePositions[i].transform, "time", (MoveTime * 0.5), "easetype", MoveEaseType));
-			Obj.SendMessage ("ShowEffTouch", SendMessageOptions.DontRequireReceiver);
-			Obj.SendMessage ("DropAction", SendMessageOptions.DontRequireReceiver);
-			FeatherList.Add (Obj);
+			iTween.MoveTo (GuideFeather, iTween.Hash("position", GuidePositions[i].transform, "time", (MoveTime * 0.5), "easetype", MoveEaseType));
+			GuideFeather.SendMessage ("ShowEffTouch", SendMessageOptions.DontRequireReceiver);
+			GuideFeather.SendMessage ("DropAction", SendMessageOptions.DontRequireReceiver);
+			FeatherList.Add (GuideFeather);
 			
 			yield return new WaitForSeconds (ActionTimeGap);
 		}
@@ -328,21 +328,21 @@ public class EP233_C1_Controller_Bush : MonoBehaviour
 
 		for (int i=0; i<FeatherObjs.Length; i++) {
 			int RandNum = Random.Range (0, FeatherTempList.Count);	// Feather Random 추출
-			GameObject Obj = Instantiate (FeatherTempList [RandNum]) as GameObject;
+			GameObject NewFeather = Instantiate (FeatherTempList [RandNum]) as GameObject;
 
 			// The feather is added to tracking before it moves, so HideFeather can clear it
 			// mid-flight.
-			FeatherList.Add (Obj);
+			FeatherList.Add (NewFeather);
 
 			int RandPosNum = Random.Range (0, StartPositionTempList.Count);	// Feather Position Random 추출
-			Obj.transform.position = StartPositionTempList [RandPosNum].transform.position;
-			Obj.SetActive (true);
+			NewFeather.transform.position = StartPositionTempList [RandPosNum].transform.position;
+			NewFeather.SetActive (true);
 
 			if (isTimeOver) {
-				Obj.SendMessage ("ShowEffTouch", SendMessageOptions.DontRequireReceiver);
+				NewFeather.SendMessage ("ShowEffTouch", SendMessageOptions.DontRequireReceiver);
 			}
-			Obj.SendMessage ("DropAction", SendMessageOptions.DontRequireReceiver);
-			iTween.MoveTo (Obj, iTween.Hash ("position", EndPositionTempList[RandPosNum].transform, "time", MoveTime, "easetype", MoveEaseType, "oncomplete", "MoveFeatherComplete", "oncompletetarget", gameObject, "oncompleteparams", Obj));
+			NewFeather.SendMessage ("DropAction", SendMessageOptions.DontRequireReceiver);
+			iTween.MoveTo (NewFeather, iTween.Hash ("position", EndPositionTempList[RandPosNum].transform, "time", MoveTime, "easetype", MoveEaseType, "oncomplete", "MoveFeatherComplete", "oncompletetarget", gameObject, "oncompleteparams", NewFeather));
 
 			// 추출된 객체는 다음 추출떄 출력하지 않도록 삭제
 			FeatherTempList.Remove (FeatherTempList [RandNum]);
@@ -428,8 +428,8 @@ public class EP233_C1_Controller_Bush : MonoBehaviour
 
 	public void ShowEffTree () {
 		if (Eff_Laugh != null) {
-			GameObject Obj = Instantiate (Eff_Laugh, Eff_Laugh.transform.position, Eff_Laugh.transform.rotation) as GameObject;
-			Obj.SetActive(true);
+			GameObject LaughEff = Instantiate (Eff_Laugh, Eff_Laugh.transform.position, Eff_Laugh.transform.rotation) as GameObject;
+			LaughEff.SetActive(true);
 		}
 	}
 
