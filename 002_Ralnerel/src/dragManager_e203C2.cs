@@ -76,7 +76,7 @@ public class dragManager_e203C2 : MonoBehaviour {
 		}
 	}
 	void MakeClone(){
-		clone = (GameObject)Instantiate(movebar, objOriginPos, Quaternion.Euler (303.7f, 90, 180)) as GameObject;
+		clone = (GameObject)Instantiate(movebar, objOriginPos, Quaternion.Euler (303.7f, 90, 180));
 		if(clone != null){ 
 			clone.SetActive(true);
 		}
