@@ -21,11 +21,11 @@ public class EP240_FadeInOutController : MonoBehaviour {
 	/// </summary>
 	public void StartFadeIn() 
 	{	
-		iTween.FadeTo(gameObject, iTween.Hash("alpha", (float)fFadeInValue, "time", (float)fFadeInTime ));	
+		iTween.FadeTo(gameObject, iTween.Hash("alpha", fFadeInValue, "time", fFadeInTime ));	
 	}
 		
 	public void StartFadeOut() 
 	{
-		iTween.FadeTo(gameObject, iTween.Hash("alpha", (float)fFadeOutValue, "time", (float)fFadeOutTime ));
+		iTween.FadeTo(gameObject, iTween.Hash("alpha", fFadeOutValue, "time", fFadeOutTime ));
 	}
 }
