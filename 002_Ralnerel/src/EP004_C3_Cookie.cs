@@ -70,22 +70,22 @@ public class EP004_C3_Cookie : MonoBehaviour {
 
 		// The index is passed as a string: candy is 0, chocolate 1, cookie 2. Any other name falls
 		// back to 0, and the string must parse in the receiving sound manager.
-		string tmp = "0";
+		string soundIndex = "0";
 		
         if( name.Contains("candy") )
         {
-			tmp = "0";
+			soundIndex = "0";
         }
         else if( name.Contains("chocolate") )
         {
-			tmp = "1";
+			soundIndex = "1";
         }
         else if( name.Contains("cookie") )
         {
-			tmp = "2";
+			soundIndex = "2";
         }
 
-		SEManager.SendMessage("Play_CS_Success", tmp);
+		SEManager.SendMessage("Play_CS_Success", soundIndex);
 
         SE_Complete.audio.Play();
 
@@ -110,25 +110,25 @@ public class EP004_C3_Cookie : MonoBehaviour {
 
     void SelectComplete()
     {
-        GameObject tempObj = Instantiate(Eff_Success, Eff_Success.transform.position, Eff_Success.transform.rotation) as GameObject;
-        tempObj.SetActive(true);
+        GameObject eff = Instantiate(Eff_Success, Eff_Success.transform.position, Eff_Success.transform.rotation) as GameObject;
+        eff.SetActive(true);
 
-        string tmp = "0";
+        string soundIndex = "0";
 
         if (name.Contains("candy"))
         {
-            tmp = "0";
+            soundIndex = "0";
         }
         else if (name.Contains("chocolate"))
         {
-            tmp = "1";
+            soundIndex = "1";
         }
         else if (name.Contains("cookie"))
         {
-            tmp = "2";
+            soundIndex = "2";
         }
 
-        SEManager.SendMessage("Play_CS_Success", tmp);
+        SEManager.SendMessage("Play_CS_Success", soundIndex);
 
         // Move and scale share fSelectedDelayTime, so the moved sound plays when both start.
         iTween.MoveTo(gameObject, iTween.Hash("position", TargetPosition.transform, "time", fSelectedMoveTime, "easetype", iTween.EaseType.linear, "delay", fSelectedDelayTime, "oncomplete", "MovedCookieComplete", "oncompletetarget", gameObject));
