@@ -38,17 +38,17 @@ public class ShootingMachine : MonoBehaviour {
 		if(shootObject.Length>1){
 			rnd=Random.Range(0,shootObject.Length);
 		}
-		GameObject Obj=Instantiate(shootObject[rnd]) as GameObject;
-		Obj.SetActive(true);
-		Obj.transform.position=shootObject[rnd].transform.position;
-		Obj.rigidbody.useGravity=true;
-		Obj.rigidbody.AddForce(transform.forward*force);
+		GameObject shot=Instantiate(shootObject[rnd]) as GameObject;
+		shot.SetActive(true);
+		shot.transform.position=shootObject[rnd].transform.position;
+		shot.rigidbody.useGravity=true;
+		shot.rigidbody.AddForce(transform.forward*force);
 		Vector3 rndTourque;
 		// Each torque axis is drawn evenly from minus to plus the matching tourque component. A
 		// zero component means no spin on that axis.
 		rndTourque.x=Random.Range(-tourque.x,tourque.x);
 		rndTourque.y=Random.Range(-tourque.y,tourque.y);
 		rndTourque.z=Random.Range(-tourque.z,tourque.z);
-		Obj.rigidbody.AddTorque(rndTourque);
+		shot.rigidbody.AddTorque(rndTourque);
 	}
 }
