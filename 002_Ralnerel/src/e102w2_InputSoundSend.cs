@@ -17,8 +17,8 @@ public class e102w2_InputSoundSend : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject tempObj = GameObject.FindGameObjectWithTag ("QuickMenu");
-		micCom = tempObj.GetComponent<MicComponent> ();
+		GameObject quickMenu = GameObject.FindGameObjectWithTag ("QuickMenu");
+		micCom = quickMenu.GetComponent<MicComponent> ();
 		micCom.StartSoundSenser (1, 100);	
 	}
 	
