@@ -107,9 +107,9 @@ public class Touch_Controller_Multi : MonoBehaviour {
 
 				var i = 0;
 				while(i < TouchCount) {
-					Touch temp = Input.GetTouch(i);
-					if(temp.fingerId > maxfingerid) {
-						maxfingerid = temp.fingerId;
+					Touch touch = Input.GetTouch(i);
+					if(touch.fingerId > maxfingerid) {
+						maxfingerid = touch.fingerId;
 						maxTouchIndex = i;
 					}
 					i = ++i;
