@@ -38,12 +38,12 @@ public class LearningAverageView : BaseView
 			else
 				denominator = goalCount;
 
-			float valve = value/denominator;
-			float valve2 = goalCount/denominator;
+			float valueRatio = value/denominator;
+			float goalRatio = goalCount/denominator;
 
 			System.Collections.Generic.List<float> tmpList = new System.Collections.Generic.List<float>();
-			tmpList.Add(valve);
-			tmpList.Add(valve2);
+			tmpList.Add(valueRatio);
+			tmpList.Add(goalRatio);
 			graphMotion.SetMotionType(GraphMotion.MotionType.PrgBarGraph);
 			graphMotion.SetGraphValueData(tmpList);
 			graphMotion.SetTextData(value, PritevioPlatform.GetLocalizeManager().ReturnId("times"));
@@ -54,7 +54,7 @@ public class LearningAverageView : BaseView
 				if (graphMotion.prgBarArray[0].foregroundWidget != null)
 				{
 					// Puts the count label 10 units past the end of the filled bar.
-					pos.x += ((graphMotion.prgBarArray[0].foregroundWidget.width * valve) +10f);
+					pos.x += ((graphMotion.prgBarArray[0].foregroundWidget.width * valueRatio) +10f);
 					graphMotion.SetLabelPosition(pos);
 				}
 			}
@@ -68,16 +68,16 @@ public class LearningAverageView : BaseView
 		else if (viewIndex == 2)
 		{
 			value = avgData.learningTime;
-			float valve = 0f;
+			float ratio = 0f;
 			// The pie fills in proportion to an hour and caps at 60 minutes, e.g. 15 minutes fills
 			// 0.25.
 			if (value < 60)
-				valve = value / 60f;
+				ratio = value / 60f;
 			else
-				valve = 1f;
+				ratio = 1f;
 
 			graphMotion.SetMotionType(GraphMotion.MotionType.PieGraph);
-			graphMotion.SetGraphValueData(valve);
+			graphMotion.SetGraphValueData(ratio);
 			dataValueLabel.text = value.ToString();
 			minLabel.text = PritevioPlatform.GetLocalizeManager().ReturnId("min").Replace("[p0]", string.Empty);
 
@@ -91,12 +91,12 @@ public class LearningAverageView : BaseView
 			value = avgData.learningCompleteEpisodeCount;
 			// The share of all episodes completed, e.g. 12 of 48 shows "25%". The cast truncates,
 			// so 99.9% shows 99.
-			float valve = (float)value / (float)PritevioPlatform.GetTableData().GetEpisodeDataController().GetEpisodeDataCount();
+			float ratio = (float)value / (float)PritevioPlatform.GetTableData().GetEpisodeDataController().GetEpisodeDataCount();
 
 			graphMotion.SetMotionType(GraphMotion.MotionType.PieGraph);
-			graphMotion.SetGraphValueData(valve);
+			graphMotion.SetGraphValueData(ratio);
 
-			dataValueLabel.text = string.Format("{0}%", (int)(valve * 100f));
+			dataValueLabel.text = string.Format("{0}%", (int)(ratio * 100f));
 
 			if (value <= 0)
 				prgBgColor.ChangeColor(DLAColor.PlatformColor.lightblue1);
