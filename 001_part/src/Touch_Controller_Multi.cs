@@ -70,13 +70,11 @@ public class Touch_Controller_Multi : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		bool t = true;
-
 		if(Get_TouchEnable()) TouchListener();
 
 		if(dragSound != null) {
 			if(!(dragSound.activeSelf)) {
-				if(onMouseDrag == t) { 
+				if(onMouseDrag == true) { 
 					dragSound.SetActive(true);
 				}
 			}
@@ -89,7 +87,6 @@ public class Touch_Controller_Multi : MonoBehaviour {
 
 
 	public virtual void TouchListener () {
-        bool g = true;
         isTouch = false;
 		// check touch , electronic equipment of os
 		if(Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android) {
@@ -139,7 +136,7 @@ public class Touch_Controller_Multi : MonoBehaviour {
 				if(Physics.Raycast(ray, out hit, raycastDistance)) {
                     // With onlyTouchDrag on, hits on other objects are dropped without a message,
                     // and onlyTouchDragObject must be assigned.
-                    if (onlyTouchDrag == g) { 
+                    if (onlyTouchDrag == true) { 
 						if(onlyTouchDragObject.gameObject != hit.transform.gameObject) {
 							return;
 						} 
