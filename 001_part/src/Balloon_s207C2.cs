@@ -41,12 +41,12 @@ public virtual void Larger_Balloon( ) {
 }
     
 public virtual void Smaller_Balloon( bool random ) {
-    var a = 0.00f;
+    var delay = 0.00f;
     // A random delay of 0.2 to 1 s lets several balloons shrink out of step.
-    if(random) a = Random.Range(0.2f, 1f);
-    else a = 0.00f;
+    if(random) delay = Random.Range(0.2f, 1f);
+    else delay = 0.00f;
         
-    iTween.ScaleTo(this.gameObject, iTween.Hash("x",0.0f, "y",0.0f,"z",0.0f, "time",0.4f, "delay",a, "easetype","easeOutBounce", "oncomplete","CompleteTween", "oncompletetarget",this.gameObject));
+    iTween.ScaleTo(this.gameObject, iTween.Hash("x",0.0f, "y",0.0f,"z",0.0f, "time",0.4f, "delay",delay, "easetype","easeOutBounce", "oncomplete","CompleteTween", "oncompletetarget",this.gameObject));
 }
     
 /// <summary>
