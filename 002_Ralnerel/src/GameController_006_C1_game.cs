@@ -227,7 +227,7 @@ public class GameController_006_C1_game : MonoBehaviour {
 	{
 		ResetWaitTime();
 		
-		bool check = false;
+		bool found = false;
 		int index = -1;
 		
 		// Before the last item a random active item is drawn; the loop never ends if none is
@@ -240,9 +240,9 @@ public class GameController_006_C1_game : MonoBehaviour {
 				
 				if(Laundrys[index].activeSelf)
 				{
-					check = true;
+					found = true;
 				}
-			}while(check == false);
+			}while(found == false);
 		}
 		else
 		{
