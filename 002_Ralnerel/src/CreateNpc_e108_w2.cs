@@ -40,10 +40,10 @@ public class CreateNpc_e108_w2 : MonoBehaviour {
 	
 	private bool isEnable = true;
 	
-	public int[] npcIndexes = new int[3];
-	public GameObject[] nowNpcs = new GameObject[3];
-	public float[] npcSpeed_Now = new float[3];
-	private Vector3[] posCreateNpcs = new Vector3[3];
+	public int[] npcIndexes = new int[NPC_LINE_MAX];
+	public GameObject[] nowNpcs = new GameObject[NPC_LINE_MAX];
+	public float[] npcSpeed_Now = new float[NPC_LINE_MAX];
+	private Vector3[] posCreateNpcs = new Vector3[NPC_LINE_MAX];
 	private bool isCreateNpcs;
 	public float outsideGapX = 100.0f;
 	
