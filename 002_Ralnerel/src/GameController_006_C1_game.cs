@@ -227,7 +227,7 @@ public class GameController_006_C1_game : MonoBehaviour {
 	{
 		ResetWaitTime();
 		
-		bool check = false;
+		bool found = false;
 		int index = -1;
 		
 		// Before the last item a random active item is drawn; the loop never ends if none is
@@ -240,9 +240,9 @@ public class GameController_006_C1_game : MonoBehaviour {
 				
 				if(Laundrys[index].activeSelf)
 				{
-					check = true;
+					found = true;
 				}
-			}while(check == false);
+			}while(found == false);
 		}
 		else
 		{
@@ -283,7 +283,7 @@ public class GameController_006_C1_game : MonoBehaviour {
 		moveCameraObject[1].SetActive(true);
 		
 		// Item index 0 maps to Success01, index 3 to Success04.
-		ActiveDialog((SCENE_TYPE)(1 + selectIndex), 0.1f);
+		ActiveDialog(SCENE_TYPE.Success01 + selectIndex, 0.1f);
 	}
 	
 	IEnumerator ActiveNextTouch(float delay)
