@@ -94,7 +94,7 @@ public class GiftBoxController : MonoBehaviour {
 		isOpenBackPlane = false;
 
 		GameObject getDataMgr = GameObject.Find("dataManager");
-		dataMgr = getDataMgr.GetComponent<dataManager>() as dataManager;
+		dataMgr = getDataMgr.GetComponent<dataManager>();
 		
 		// Episode data is loaded once here. It is loaded again on every box tap, so gift values
 		// changed after Start are still shown.
@@ -148,7 +148,7 @@ public class GiftBoxController : MonoBehaviour {
 	public virtual void GetHomeManager()
 	{
 		GameObject getMgrObj = GameObject.Find("L2HomeManager");
-		homeManager = getMgrObj.GetComponent<level2HomeManager>() as level2HomeManager;
+		homeManager = getMgrObj.GetComponent<level2HomeManager>();
 	}
 	
 	/// <summary>
@@ -162,7 +162,7 @@ public class GiftBoxController : MonoBehaviour {
 		Ray ray=Camera.main.ScreenPointToRay(Input.mousePosition);
 		// While the panels are open, hits are tested through the 2D UI camera. While they are
 		// closed, the main camera is used to find the box mesh. Both tests reach only 20 units.
-		Ray ray2=UI2DCamera.ScreenPointToRay(Input.mousePosition);
+		Ray uiRay=UI2DCamera.ScreenPointToRay(Input.mousePosition);
 
 		if(Input.GetMouseButtonDown(0)) 
 		{
@@ -174,7 +174,7 @@ public class GiftBoxController : MonoBehaviour {
 					// Any press that hits nothing in the UI within 20 units closes the panels.
 					// This happens before the timeScale check, so a press on empty space folds the
 					// panels even while the game is paused.
-					if(Physics.Raycast(ray2, out hit, 20.0f))
+					if(Physics.Raycast(uiRay, out hit, 20.0f))
 					{
 						// A paused game ignores presses that hit an icon.
 						if(Time.timeScale == 0)return;
@@ -390,53 +390,53 @@ public class GiftBoxController : MonoBehaviour {
 			iTween.ScaleTo(backPlane[i].gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
 		}
 
-		foreach(GameObject ui in capGiftObject)
+		foreach(GameObject cap in capGiftObject)
 		{
-			if(ui.active)
+			if(cap.active)
 			{
-				iTween.MoveTo(ui.gameObject, baseIconPosition, 0.5f);
+				iTween.MoveTo(cap.gameObject, baseIconPosition, 0.5f);
 				
-				iTween.ScaleTo(ui.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
+				iTween.ScaleTo(cap.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
 			}
 		}
 		
-		foreach(GameObject up in footGiftObject)
+		foreach(GameObject foot in footGiftObject)
 		{
-			if(up.active)
+			if(foot.active)
 			{
-				iTween.MoveTo(up.gameObject, baseIconPosition, 0.5f);
+				iTween.MoveTo(foot.gameObject, baseIconPosition, 0.5f);
 				
-				iTween.ScaleTo(up.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time", 0.5f, "delay", 0, "easetype", "linear" ));
+				iTween.ScaleTo(foot.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time", 0.5f, "delay", 0, "easetype", "linear" ));
 			}
 		}
 		
-		foreach(GameObject aa in lowerGiftObject)
+		foreach(GameObject lower in lowerGiftObject)
 		{
-			if(aa.active)
+			if(lower.active)
 			{
-				iTween.MoveTo(aa.gameObject, baseIconPosition, 0.5f);
+				iTween.MoveTo(lower.gameObject, baseIconPosition, 0.5f);
 				
-				iTween.ScaleTo(aa.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
+				iTween.ScaleTo(lower.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
 			}
 		}
 		
-		foreach(GameObject ab in upperGiftObject)
+		foreach(GameObject upper in upperGiftObject)
 		{
-			if(ab.active)
+			if(upper.active)
 			{
-				iTween.MoveTo(ab.gameObject, baseIconPosition, 0.5f);
+				iTween.MoveTo(upper.gameObject, baseIconPosition, 0.5f);
 				
-				iTween.ScaleTo(ab.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
+				iTween.ScaleTo(upper.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
 			}
 		}
 		
-		foreach(GameObject ac in dressGiftObject)
+		foreach(GameObject dress in dressGiftObject)
 		{
-			if(ac.active)
+			if(dress.active)
 			{
-				iTween.MoveTo(ac.gameObject, baseIconPosition, 0.5f);
+				iTween.MoveTo(dress.gameObject, baseIconPosition, 0.5f);
 				
-				iTween.ScaleTo(ac.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
+				iTween.ScaleTo(dress.gameObject, iTween.Hash("x",0f,"y",0f,"z",0f, "time",0.5f, "delay", 0, "easetype", "linear" ));
 			}
 		}
 

@@ -141,11 +141,11 @@ public class Question_lv1_Review_4th_C1 : MonoBehaviour
 	/// </summary>
 	public virtual void HiddinBadAnimalSlot()
 	{
-		GameObject ga = null;
+		GameObject animal = null;
 		for( int i = 0 ; i < topfullSlot.Length ; i++ )
 		{
-			ga = ((Slot_lv1_Review_4th_C1)topfullSlot[i].GetComponent(typeof(Slot_lv1_Review_4th_C1))).GetMyAnimal();
-			if( !((Animal_lv1_Review_4th_C1)ga.GetComponent(typeof(Animal_lv1_Review_4th_C1))).GetIsFindAnimal() ) ga.gameObject.SendMessage( "SetDefaultPosition", SendMessageOptions.DontRequireReceiver );
+			animal = ((Slot_lv1_Review_4th_C1)topfullSlot[i].GetComponent(typeof(Slot_lv1_Review_4th_C1))).GetMyAnimal();
+			if( !((Animal_lv1_Review_4th_C1)animal.GetComponent(typeof(Animal_lv1_Review_4th_C1))).GetIsFindAnimal() ) animal.gameObject.SendMessage( "SetDefaultPosition", SendMessageOptions.DontRequireReceiver );
 		}
 	}
 
@@ -154,28 +154,28 @@ public class Question_lv1_Review_4th_C1 : MonoBehaviour
 	/// </summary>
 	public virtual int [] Shuffle( int size )
 	{
-		int[] array = new int[size];
+		int[] order = new int[size];
 		int r;
 		int temp;
 		int i;
 		i = 0;
 		while( i < size )
 		{
-			array[i] = i;
+			order[i] = i;
 			i++;
 		}
 		i = 0;
-		while( i < array.Length )
+		while( i < order.Length )
 		{
 			// Random.Range with ints excludes the upper bound, so i + 1 lets this position keep
 			// its own item.
 			r = Random.Range(0,i+1);
-			temp = array[r];
-			array[r] = array[i];
-			array[i] = temp;
+			temp = order[r];
+			order[r] = order[i];
+			order[i] = temp;
 			i++;
 		}
-		return array;
+		return order;
 	}
 
 	public virtual void Main()

@@ -158,13 +158,13 @@ public class DragFruitGameCon_e_lv1_Review_2nd_C3 : MonoBehaviour {
 						fruits[i].transform.localScale = fruitsOriginScale[playCnt];
 					}
 
-					GameObject tempObj = null;
+					GameObject touched = null;
 					
 					for(int i = 0; i < touchedFruits.Count; i++) {
-						tempObj = (GameObject) touchedFruits[i];
-						tempObj.collider.enabled = true;
+						touched = (GameObject) touchedFruits[i];
+						touched.collider.enabled = true;
 						
-						if(tempObj.tag == "CollisionBox") {
+						if(touched.tag == "CollisionBox") {
 							if(!failScene_Fruit.activeSelf) {
 								failScene_Fruit.SetActive(true);
 							}
@@ -210,9 +210,9 @@ public class DragFruitGameCon_e_lv1_Review_2nd_C3 : MonoBehaviour {
 
 				if(successCnt == fruits.Length) {
 					for(int i = 0; i < touchedFruits.Count; i++) {
-						GameObject obj = (GameObject) touchedFruits[i];
-						obj.SendMessage("TwinkleStart", SendMessageOptions.DontRequireReceiver);
-						obj.collider.enabled = true;
+						GameObject fruit = (GameObject) touchedFruits[i];
+						fruit.SendMessage("TwinkleStart", SendMessageOptions.DontRequireReceiver);
+						fruit.collider.enabled = true;
 					}
 					
 					drawingCompleteEffs[playCnt].SetActive(true);
@@ -232,13 +232,13 @@ public class DragFruitGameCon_e_lv1_Review_2nd_C3 : MonoBehaviour {
 				}
 
 				else {
-					GameObject tempObj = null;
+					GameObject touched = null;
 					
 					for(int i = 0; i < touchedFruits.Count; i++) {
-						tempObj = (GameObject) touchedFruits[i];
-						tempObj.collider.enabled = true;
+						touched = (GameObject) touchedFruits[i];
+						touched.collider.enabled = true;
 						
-						if(tempObj.tag == "CollisionBox") {
+						if(touched.tag == "CollisionBox") {
 							if(!failScene_Fruit.activeSelf) {
 								failScene_Fruit.SetActive(true);
 							}
@@ -252,13 +252,13 @@ public class DragFruitGameCon_e_lv1_Review_2nd_C3 : MonoBehaviour {
 			}
 
 			else {
-				GameObject tempObj = null;
+				GameObject touched = null;
 				
 				for(int i = 0; i < touchedFruits.Count; i++) {
-					tempObj = (GameObject) touchedFruits[i];
-					tempObj.collider.enabled = true;
+					touched = (GameObject) touchedFruits[i];
+					touched.collider.enabled = true;
 					
-					if(tempObj.tag == "CollisionBox") {
+					if(touched.tag == "CollisionBox") {
 						if(!failScene_Fruit.activeSelf) {
 							failScene_Fruit.SetActive(true);
 						}
@@ -424,10 +424,10 @@ public class DragFruitGameCon_e_lv1_Review_2nd_C3 : MonoBehaviour {
 		}
 
 		else {
-			int temp = currentPathIndexes[0];
+			int firstIndex = currentPathIndexes[0];
 
 			for(int i = 0; i < playCnt + 1; i++) {
-				currentPathIndexes[i] = currentPathIndexes[playCnt + 1] - temp + currentPathIndexes[i] - 1;
+				currentPathIndexes[i] = currentPathIndexes[playCnt + 1] - firstIndex + currentPathIndexes[i] - 1;
 
 				// In this branch the length is current - last; if the two are equal the array is
 				// empty and movePath[0] would throw in the path branch.

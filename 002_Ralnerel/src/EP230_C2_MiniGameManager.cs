@@ -86,7 +86,7 @@ public class EP230_C2_MiniGameManager : MonoBehaviour {
 						float fDistance = vCurrentTouchPosition.y - vFirstTouchPosition.y;
 						Debug.Log("fDistance : " + fDistance);
 						// A rise of more than 10 pixels counts; touch is turned off at once so the
-						// success runs only once per thorn.
+						// success runs once per swipe, and SuccessStep turns the thorn's collider off.
 						if(fDistance > 10.0f)
 						{
 							isTouchEnable = false;
@@ -134,9 +134,9 @@ public class EP230_C2_MiniGameManager : MonoBehaviour {
 
 	private void Show_Eff_Clear(Vector3 currentPosition)
 	{
-		GameObject obj = Instantiate (Eff_Clear) as GameObject;
-		obj.transform.position = Eff_Clear.transform.position;
-		obj.SetActive (true);
+		GameObject clearEff = Instantiate (Eff_Clear) as GameObject;
+		clearEff.transform.position = Eff_Clear.transform.position;
+		clearEff.SetActive (true);
 	}
 
 	/// <summary>

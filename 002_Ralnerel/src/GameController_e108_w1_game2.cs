@@ -350,9 +350,8 @@ public class GameController_e108_w1_game2 : MonoBehaviour {
 			break;
 		}
 		
-		// Compares against the literal 7, not SUCCESS_MAX; the game ends after the seventh
-		// success.
-		if(SuccessCount == 7)
+		// The game ends after the seventh success.
+		if(SuccessCount == SUCCESS_MAX)
 		{
 			ActiveDialog( SCENE_TYPE.GameEnd, 1f );
 		}
@@ -383,16 +382,16 @@ public class GameController_e108_w1_game2 : MonoBehaviour {
 		{
 			if(effectUpNotes[index] != null)
 			{
-				GameObject	obj = Instantiate(effectUpNotes[index]) as GameObject;
-				obj.SetActive(true);
+				GameObject	noteEffect = Instantiate(effectUpNotes[index]) as GameObject;
+				noteEffect.SetActive(true);
 			}
 		}
 		else
 		{
 			if(effectDownNotes[index] != null)
 			{
-				GameObject	obj = Instantiate(effectDownNotes[index]) as GameObject;
-				obj.SetActive(true);
+				GameObject	noteEffect = Instantiate(effectDownNotes[index]) as GameObject;
+				noteEffect.SetActive(true);
 			}
 		}
 	}

@@ -90,8 +90,8 @@ public class PostBoxGetGameCon_226_C3_old : MonoBehaviour {
 				// reset the idle timer.
 				for(int i =0; i<touchBottoms.Length; i++){
 					if (hitObj == touchBottoms [i]) {
-						// Stops any cart tween so a new tap can take over; the MoveTo after it
-						// then finds no iTween and runs.
+						// Stops any cart tween and removes it at once so a new tap can take over;
+						// the MoveTo after it then finds no iTween and runs.
 						iTween.Stop(cart.transform.parent.gameObject);
 						foreach (iTween tween in cart.transform.parent.gameObject.GetComponents<iTween>()) {
 							DestroyImmediate(tween);
@@ -171,11 +171,11 @@ public class PostBoxGetGameCon_226_C3_old : MonoBehaviour {
 		pushStickRanLastIndex = pushStickRanIndex;
 	}
 	
-	void PushPostBox(int num){
+	void PushPostBox(int index){
 		TurnOffConveyorBelt ();
-		iTween.MoveBy (pushSticks[num],iTween.Hash("z" , pushStickMoveByZ,"time",pushStickMoveTime,"delay", (pushStickMoveTime+pushStickWaitTime) * 0, 
+		iTween.MoveBy (pushSticks[index],iTween.Hash("z" , pushStickMoveByZ,"time",pushStickMoveTime,"delay", (pushStickMoveTime+pushStickWaitTime) * 0, 
 		                                           "easetype", iTween.EaseType.easeInSine, "space", Space.World,"onstart", "PlayPushSound", "onstartparams", 0, "onstarttarget", this.gameObject));
-		iTween.MoveBy (pushSticks[num],iTween.Hash("z" , -pushStickMoveByZ,"time",pushStickMoveTime/2, "delay", (pushStickMoveTime+pushStickWaitTime)*1, 
+		iTween.MoveBy (pushSticks[index],iTween.Hash("z" , -pushStickMoveByZ,"time",pushStickMoveTime/2, "delay", (pushStickMoveTime+pushStickWaitTime)*1, 
 		                                           "easetype", iTween.EaseType.easeInSine, "space", Space.World));
 	}
 	

@@ -116,13 +116,13 @@ public class StickSelector_220C3 : myTouchController {
 		iTween.MoveTo(Target, iTween.Hash("position", pos, "time", 1.5f, "easeType", iTween.EaseType.easeOutElastic, "looptype", iTween.LoopType.none, "oncomplete", "AfterSelected", "oncompleteTarget", this.gameObject, "oncompleteparams", Target));
 	}
 	
-	void AfterSelected(GameObject obj)
+	void AfterSelected(GameObject stick)
 	{
 		Snd_Tada.Play();
 		
-		GameObject t1 = (Instantiate(Eff_Tada) as GameObject);
-				t1.transform.position = obj.transform.position;
-				t1.SetActive(true);
+		GameObject tada = (Instantiate(Eff_Tada) as GameObject);
+				tada.transform.position = stick.transform.position;
+				tada.SetActive(true);
 		
 	}
 	
@@ -131,12 +131,12 @@ public class StickSelector_220C3 : myTouchController {
 		{
 			// The stick number is the third part of the name when split on '_'; 0-3 are Pritevio's and
 			// 4 and up are Boot's.
-			int num = int.Parse(touchTarget.name.Split('_')[2]);
+			int stickNum = int.Parse(touchTarget.name.Split('_')[2]);
 			
-			Debug.Log("hahaha" + num);
+			Debug.Log("hahaha" + stickNum);
 			
 			//0번 ~ 3번까지는 pritevio
-			if(num < 4 ) 
+			if(stickNum < 4 ) 
 			
 			{
 				//다른 Pritevio_Stick을 못누르게 처리를 해야됨.
@@ -148,11 +148,11 @@ public class StickSelector_220C3 : myTouchController {
 				
 				SelectStickAction(touchTarget, PritevioSelectStickPos.position);
 				Dialog_BootsStart.SetActive(true);
-				StartCoroutine(DelayAfterREaction(num));
-				stateSender.Pritevio_Stick = num;
+				StartCoroutine(DelayAfterREaction(stickNum));
+				stateSender.Pritevio_Stick = stickNum;
 				
 				Snd_SelectStick.Play();
-				ExitSticks(num, isBootsTurn);
+				ExitSticks(stickNum, isBootsTurn);
 				
 			}
 			
@@ -165,11 +165,11 @@ public class StickSelector_220C3 : myTouchController {
 				
 				SelectStickAction(touchTarget, BootSelectStickPos.position);
 				
-				StartCoroutine(DelayAfterREaction(num));
-				stateSender.Boot_Stick = num;
+				StartCoroutine(DelayAfterREaction(stickNum));
+				stateSender.Boot_Stick = stickNum;
 				
 				Snd_SelectStick.Play();
-				ExitSticks(num, isBootsTurn);
+				ExitSticks(stickNum, isBootsTurn);
 			 
 			}
 		}
