@@ -23,10 +23,8 @@ public class ep239_C3_CheckBtnAlpha : UnityEngine.MonoBehaviour
         // Color is a struct, so the copy must be edited and written back for the material to
         // change.
         UnityEngine.Color color = this.renderer.material.color;
-        float local3;
-        color.a = local3 = alpha;
-        UnityEngine.Color local4;
-        this.renderer.material.color = local4 = color;
+        color.a = alpha;
+        this.renderer.material.color = color;
 
     }
     
@@ -37,10 +35,8 @@ public class ep239_C3_CheckBtnAlpha : UnityEngine.MonoBehaviour
 	{
         float alpha = 0.25f;
         UnityEngine.Color color = this.renderer.material.color;
-        float local1;
-        color.a = local1 = alpha;
-        UnityEngine.Color local2;
-        this.renderer.material.color = local2 = color;
+        color.a = alpha;
+        this.renderer.material.color = color;
        
     }
     
