@@ -16,7 +16,7 @@ public class FaceAnimation_227C2 : MonoBehaviour
 	}
 	public virtual void  Start()
 	{
-		(transform as Transform).renderer.material = face[materialNumber];
+		transform.renderer.material = face[materialNumber];
 	}
 	public virtual void  FixedUpdate()
 	{
@@ -36,9 +36,9 @@ public class FaceAnimation_227C2 : MonoBehaviour
 	}
 	public virtual System.Collections.IEnumerator TalkOne()
 	{
-		(transform as Transform).renderer.material = face[1];
+		transform.renderer.material = face[1];
 		yield return new WaitForSeconds(0.2f);
-		(transform as Transform).renderer.material = face[0];
+		transform.renderer.material = face[0];
 	}
 	public virtual void  StartTalk()
 	{
@@ -52,7 +52,7 @@ public class FaceAnimation_227C2 : MonoBehaviour
 	public virtual void  StartSmall()
 	{
 		isTalk = false;
-		(transform as Transform).renderer.material = face[1];
+		transform.renderer.material = face[1];
 		// The expression reverts to face 0 after half a second; a later expression call schedules
 		// another revert without cancelling this one.
 		Invoke("StopExpression", 0.5f);
@@ -60,18 +60,18 @@ public class FaceAnimation_227C2 : MonoBehaviour
 	public virtual void  StartSad()
 	{
 		isTalk = false;
-		(transform as Transform).renderer.material = face[2];
+		transform.renderer.material = face[2];
 		Invoke("StopExpression", 0.5f);
 	}
 	public virtual void  StartAnger()
 	{
 		isTalk = false;
-		(transform as Transform).renderer.material = face[3];
+		transform.renderer.material = face[3];
 		Invoke("StopExpression", 0.5f);
 	}
 	public virtual void  StopExpression()
 	{
-		(transform as Transform).renderer.material = face[0];
+		transform.renderer.material = face[0];
 	}
 	public virtual void Main()
 	{
