@@ -39,7 +39,7 @@ public class BananaRock_227C3G2 : MonoBehaviour
 			breakRockSound.SetActive(true);
 			stonbombEffect.SetActive(true);
 			// Destroyed on breaking, so later taps cannot call BreakSuccess again.
-			Destroy((transform as Transform).gameObject);
+			Destroy(transform.gameObject);
 		}
 	}
 	public virtual void Main()
