@@ -29,8 +29,8 @@ public class DeleteAllData_Of_Device : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		global::UnityEngine.GUILayout.BeginArea(new global::UnityEngine.Rect((float)(global::UnityEngine.Screen.width / 2 - 150), (float)(global::UnityEngine.Screen.height / 2 + 50), (float)300, (float)100), "선택하세요", GUI.skin.window);
-		if (GUI.Button(new global::UnityEngine.Rect((float)3, (float)20, (float)297, (float)30), "Delete"))
+		global::UnityEngine.GUILayout.BeginArea(new global::UnityEngine.Rect((float)(global::UnityEngine.Screen.width / 2 - 150), (float)(global::UnityEngine.Screen.height / 2 + 50), 300, 100), "선택하세요", GUI.skin.window);
+		if (GUI.Button(new global::UnityEngine.Rect(3, 20, 297, 30), "Delete"))
 		{
 			// Keys are case sensitive, so each spelling of a prefix needs its own pass.
 			onDelete("e");
@@ -46,7 +46,7 @@ public class DeleteAllData_Of_Device : MonoBehaviour
 			// since the screen opened.
 			ViewResult();
 		}
-		if (GUI.Button(new global::UnityEngine.Rect((float)3, (float)55, (float)297, (float)30), "Cancle"))
+		if (GUI.Button(new global::UnityEngine.Rect(3, 55, 297, 30), "Cancle"))
 		{
 			Application.Quit();
 		}
