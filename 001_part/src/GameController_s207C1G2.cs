@@ -382,7 +382,6 @@ public virtual bool EndStage ( string targetObjectParent )
     targetObject_parent = GameObject.Find(targetObjectName);  
     if(targetObject_parent)
     {    
-        bool flag = true;
         foreach(Transform model in targetObject_parent.transform)
         {    
             // Activates each child in turn, so children after the first loose one stay as they
