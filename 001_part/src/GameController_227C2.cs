@@ -84,10 +84,8 @@ public class GameController_227C2 : MonoBehaviour
 		Vector3 pos = hero.transform.position;
 		float floorY;
 		Vector3 clamped;
-		float i;
-		pos.y = i = newY;
-		Vector3 l;
-		hero.transform.position = l = pos;
+		pos.y = newY;
+		hero.transform.position = pos;
 		// Above the floor the map runs at speed 5; on reaching minY the hero is clamped and
 		// DialogHot may slow it to 2.
 		if (hero.transform.position.y >= minY)
@@ -99,10 +97,8 @@ public class GameController_227C2 : MonoBehaviour
 			DialogHot();
 			floorY = minY;
 			clamped = hero.transform.position;
-			float o;
-			clamped.y = o = floorY;
-			Vector3 p;
-			hero.transform.position = p = clamped;
+			clamped.y = floorY;
+			hero.transform.position = clamped;
 		}
 	}
 	public virtual void  EndingHeroDown()
