@@ -198,7 +198,7 @@ public class GameController_231_c2 : MonoBehaviour {
             
             // Success01 has enum value 2, so a correct answer on row k plays Success(k+1), for
             // example row 0 gives 2, which is Success01.
-            ActiveDialog((SCENE_TYPE)(2 + SuccessCount), 1f);
+            ActiveDialog(SCENE_TYPE.Success01 + SuccessCount, 1f);
             
             for(int i=0; i < lotusLeaves[SuccessCount].Obj.Length; i++) {
                 lotusLeaves[SuccessCount].Obj[i].GetComponent<BoxCollider>().enabled = false;
