@@ -270,7 +270,7 @@ public class GameController_e203_w3 : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (2f);
 		//다음 씬으로 넘어간다.
-		DialogData[7].SetActive(true);			//end씬
+		DialogData[(int)SCENE_TYPE.GameEnd].SetActive(true);			//end씬
 		Debug.Log("TheEnd - NextScene Loading....");
 	}
 
