@@ -379,7 +379,7 @@ public class GameController_e211_w1_game1 : MonoBehaviour
 
 		// Success01 to Success04 equal 1 to 4, so toy index 0 maps to Success01. With four toys,
 		// no index reaches Fail01.
-		ActiveDialog( (SCENE_TYPE) (1 + selectIndex) );//Success
+		ActiveDialog( SCENE_TYPE.Success01 + selectIndex );//Success
 	}
 
 	void ActivePanel( bool isActive )
