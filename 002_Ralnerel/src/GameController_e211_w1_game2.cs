@@ -248,7 +248,7 @@ public class GameController_e211_w1_game2 : MonoBehaviour {
 		cameraToys[0].SetActive(false);
 		cameraToys[selectIndex+1].SetActive(true);
 		// Toy index 0..3 maps onto Success01..Success04.
-		ActiveDialog((SCENE_TYPE)(2 + selectIndex));
+		ActiveDialog(SCENE_TYPE.Success01 + selectIndex);
 		// The delay lets the camera switch show before the toy starts moving.
 		Invoke( "StartPath", cameraChangeTime);
 	}
