@@ -169,12 +169,12 @@ public class GameController_010_c3 : MonoBehaviour
 			seaAnimals[selectIndex].Obj[selectNumber].GetComponent<ActorChar>().Action(5, false, sndBlackWhale.clip);
 			// The next dialog follows the success count. For example, with group 1 and
 			// SuccessCount 0 it shows Touch02_01, and with SuccessCount 1 it shows Touch02_02.
-			ActiveDialog((SCENE_TYPE)(1 + SuccessCount));
+			ActiveDialog(SCENE_TYPE.Touch02_01 + SuccessCount);
 			break;
 			case 2 :
 			effSeaAnimals[selectIndex].Obj[selectNumber].SetActive(true);
 			seaAnimals[selectIndex].Obj[selectNumber].GetComponent<ActorChar>().Action(1, false, sndTurtle.clip);
-			ActiveDialog((SCENE_TYPE)(3 + SuccessCount));
+			ActiveDialog(SCENE_TYPE.Touch03_01 + SuccessCount);
 			break;
 		}
 	}
