@@ -283,8 +283,8 @@ public class GameController_007_c3_game : MonoBehaviour {
 		else{
 			cutCount++;
 			if( cutCount == CUTCOUNT_MAX ){
-				// 4 is Success01, so vegetable 0, 1, 2 map to Success01, 02, 03.
-				ActiveDialog((SCENE_TYPE)(4+VegetableIndex), 0.1f);
+				// Vegetable 0, 1, 2 map to Success01, 02, 03.
+				ActiveDialog(SCENE_TYPE.Success01+VegetableIndex, 0.1f);
 			}
 			else{
 				StartCoroutine( ActiveEffHand_Touch(0.5f) );
@@ -308,9 +308,9 @@ public class GameController_007_c3_game : MonoBehaviour {
 
 	private void SwiperHintStart(){
 		SuccessCutting();
-		// 1 is Start01, so this returns to the Start scene of the current vegetable after the
+		// Returns to the Start scene of the current vegetable after the
 		// automatic cut.
-		sceneType = (SCENE_TYPE)(1+VegetableIndex);
+		sceneType = SCENE_TYPE.Start01+VegetableIndex;
 	}
 
 	public void IsActiveTouchWait(bool isAcitve) {
