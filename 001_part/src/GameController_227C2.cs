@@ -82,7 +82,6 @@ public class GameController_227C2 : MonoBehaviour
 		// Sinks 0.25 units per second; from maxY 2.5 to minY 1 takes six seconds without taps.
 		float newY = hero.transform.position.y - downSpeed * Time.deltaTime;
 		Vector3 pos = hero.transform.position;
-		float floorY;
 		Vector3 clamped;
 		pos.y = newY;
 		hero.transform.position = pos;
@@ -95,9 +94,8 @@ public class GameController_227C2 : MonoBehaviour
 		else
 		{
 			DialogHot();
-			floorY = minY;
 			clamped = hero.transform.position;
-			clamped.y = floorY;
+			clamped.y = minY;
 			hero.transform.position = clamped;
 		}
 	}
