@@ -48,9 +48,9 @@ public class SceneController_242C1_02 : UnityEngine.MonoBehaviour
 			wallArray[index++] = makeWall;
 			// The template is scaled before cloning, so every clone inherits the 1.7 scale.
 			makeWall.gameObject.transform.localScale = new UnityEngine.Vector3(1.7f, 1.7f, 1.7f);
-			UnityEngine.Transform[] points = wallPoint;
-			for (int i = 0, count = points.Length; i < count; i++ ) {
-				point = points[i];
+			UnityEngine.Transform[] wallPoints = wallPoint;
+			for (int i = 0, count = wallPoints.Length; i < count; i++ ) {
+				point = wallPoints[i];
 				clone = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(makeWall.gameObject, point.position, point.rotation);
 				wallArray[index++] = clone;
 			}
