@@ -51,22 +51,19 @@ public class WaitingMessage2 : MonoBehaviour {
 
 	}
 	public virtual void WaitingStart() {
-		var shown = true;
 		Invoke("WaitingDialog", waitTime);
-		if(loopDialog != null && loopDialog.activeSelf == shown) loopDialog.SetActive(false);
+		if(loopDialog != null && loopDialog.activeSelf == true) loopDialog.SetActive(false);
 	}
 	
 	public virtual void WaitingRestart() {
-		var shown = true;
 		WaitingStop();
 		WaitingStart();
-		if(loopDialog != null && loopDialog.activeSelf == shown) loopDialog.SetActive(false);
+		if(loopDialog != null && loopDialog.activeSelf == true) loopDialog.SetActive(false);
 	}
 	
 	public virtual void WaitingStop() {
-		var shown = true;
 		if(IsInvoking("WaitingDialog")) CancelInvoke("WaitingDialog");
-		if(loopDialog != null && loopDialog.activeSelf == shown) loopDialog.SetActive(false);
+		if(loopDialog != null && loopDialog.activeSelf == true) loopDialog.SetActive(false);
 	}
 	
 	public virtual void WaitingDialog() {
