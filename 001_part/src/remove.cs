@@ -20,7 +20,7 @@ public class @remove : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (base.active == true)
+		if (base.active)
 		{
 			if (PlayerPrefs.HasKey(removeEpisodeName))
 			{
