@@ -308,8 +308,7 @@ public class GameController_007_c3_game : MonoBehaviour {
 
 	private void SwiperHintStart(){
 		SuccessCutting();
-		// Returns to the Start scene of the current vegetable after the
-		// automatic cut.
+		// Returns to the Start scene of the current vegetable after the automatic cut.
 		sceneType = SCENE_TYPE.Start01+VegetableIndex;
 	}
 
