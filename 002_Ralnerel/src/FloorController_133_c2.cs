@@ -16,8 +16,8 @@ public class FloorController_133_c2 : MonoBehaviour {
 	
 	}
 	/// <summary>
-	/// num 1 raises the first half of bgWall and num 2 the second half by 5.2; with an odd length
-	/// the middle wall belongs to the second half.
+	/// half 1 raises the first half of bgWall and half 2 the second half by 5.2; with an odd
+	/// length the middle wall belongs to the second half.
 	/// </summary>
 	void UpWall (int half)
 	{
