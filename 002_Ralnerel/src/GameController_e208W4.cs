@@ -555,10 +555,10 @@ public class GameController_e208W4 : MonoBehaviour {
 		for(int i = 0; i < ary.Length; i++)
 		{
 			int j = Random.Range(0, i+1);
-			GameObject tempObj = ary[i];
+			GameObject temp = ary[i];
 			
 			ary[i] = ary[j];
-			ary[j] = tempObj;
+			ary[j] = temp;
 		}
 	}
 
