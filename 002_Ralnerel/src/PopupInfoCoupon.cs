@@ -316,8 +316,8 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 		case "eps":
 			if (couponCardData.epIdBundle != null && couponCardData.epIdBundle.Length != 0 && !string.IsNullOrEmpty(couponCardData.epIdBundle[0]))
 			{
-				string categoryIdAtEpisodeId2 = PritevioPlatform.GetTableData().GetSequenceDataController().GetCategoryIdAtEpisodeId(couponCardData.epIdBundle[0]);
-				GoToPage(categoryIdAtEpisodeId2);
+				string categoryIdAtEpisodeId = PritevioPlatform.GetTableData().GetSequenceDataController().GetCategoryIdAtEpisodeId(couponCardData.epIdBundle[0]);
+				GoToPage(categoryIdAtEpisodeId);
 			}
 			break;
 		case "Ca":
