@@ -108,8 +108,8 @@ public class GameController_e104_w3_1 : MonoBehaviour {
 			
 				if(!isActiveStart && !DialogData[(int)sceneType].activeSelf){
 					isActiveStart = true;
-					// Maps Success0N to End0N: Success01 is 1, so it gives End01 + 1 - 1, which is End01.
-					// Depends on the enum order.
+					// Maps Success0N to End0N: Success01 is 1, so it gives End01 + 1 - 1, which is
+					// End01. Depends on the enum order.
 					ActiveDialog ((SCENE_TYPE)((int)SCENE_TYPE.End01 + (int)sceneType-1));
 				}
 				else{
