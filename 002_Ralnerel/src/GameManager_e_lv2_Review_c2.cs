@@ -234,13 +234,11 @@ public class GameManager_e_lv2_Review_c2 : MonoBehaviour {
 	/// </summary>
 	void MoveTransform(float dis, float time, float delay)
 	{
-		float moveTemp;
 		Vector3 bootsTargetPos;
 		Vector3 pritevioTargetPos;
-		moveTemp = dis;
-		bootsTargetPos=new Vector3(m_boots.transform.position.x+moveTemp,
+		bootsTargetPos=new Vector3(m_boots.transform.position.x+dis,
 							m_boots.transform.position.y,m_boots.transform.position.z);
-		pritevioTargetPos=new Vector3(m_Pritevio.transform.position.x+moveTemp,
+		pritevioTargetPos=new Vector3(m_Pritevio.transform.position.x+dis,
 							m_Pritevio.transform.position.y,m_Pritevio.transform.position.z);
 		
 		ITweenMoveTo(m_boots,bootsTargetPos,time,delay);
