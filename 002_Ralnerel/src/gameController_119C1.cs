@@ -298,8 +298,8 @@ public class gameController_119C1 : MonoBehaviour
 					starEffIndex = Random.Range( 0 , gimmickStarEff.Length );
 					stargimmick = hitObj;
 					gimmickStarEff[ starEffIndex ].SetActive( true );
-					// The coroutine reads starEffIndex when it ends, so a second firework hit within 6
-					// seconds leaves the earlier effect on.
+					// The coroutine reads starEffIndex when it ends, so a second firework hit
+					// within 6 seconds leaves the earlier effect on.
 					StartCoroutine( "DisableStarEff" );
 					fireworkStarDialog[ Random.Range( 0, fireworkStarDialog.Length ) ].SetActive( true );
 					iTween.Stop( stargimmick );
