@@ -230,7 +230,8 @@ public class TrackCon_E301 : MonoBehaviour {
 					for (int j = temp_trackIndex + 1; j <= endTrackCnt; j++) {
 						// Chapter tiles are excluded, so the only candidates are non-chapter tiles
 						// up to endTrackCnt. For example, with the chapter 3 tiles ahead, the
-						// choices are 1 or 2; with it on the next tile, any non-chapter roll of 2 to 6.
+						// choices are 1 or 2; with it on the next tile, any non-chapter roll of 2
+						// to 6.
 						if (!gamesOnTrack[j % trackPlanes.Length].Contains("episode_e301_chapter")) {
 							availDiceNumsList.Add(j - temp_trackIndex);
 						}
