@@ -1629,8 +1629,8 @@ public class ep142_C2_GameController : MonoBehaviour {
 				}
 				
 
-				// This opens touch again even if a wrong tap locked it during the hint. SuccessAction
-				// stops this coroutine, so a success sequence stays locked.
+				// This opens touch again even if a wrong tap locked it during the hint.
+				// SuccessAction stops this coroutine, so a success sequence stays locked.
 				isTouchEnable = true;
 				SetCheckTimeNow();
 			}			
