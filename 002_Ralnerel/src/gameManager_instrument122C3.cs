@@ -239,8 +239,9 @@ public class gameManager_instrument122C3 : MonoBehaviour
 	{
 		if (guideMode && !play)
 		{
-			// In guide mode, while the guide sound plays, the twinkle starts only after the bump-back
-			// finishes, chained through GuideTwinkleStart; the tap that stops the sound gets no twinkle.
+			// In guide mode, while the guide sound plays, the twinkle starts only after the
+			// bump-back finishes, chained through GuideTwinkleStart; the tap that stops the sound
+			// gets no twinkle.
 			iTween.ScaleTo(hitObj, iTween.Hash("scale", originScale, "time", 0.1f, "easetype", iTween.EaseType.linear, "oncomplete", "GuideTwinkleStart", "oncompletetarget", gameObject));
 		}
 		else
