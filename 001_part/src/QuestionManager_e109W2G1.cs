@@ -115,14 +115,14 @@ public class QuestionManager_e109W2G1 : MonoBehaviour
 	public virtual int [] Shuffle ( int  size   ){
 		int[] indices = new int[size];
 		int rand;
-		int I;
-		int buff;
-		for(I = 0; I < size; I ++) indices[I] = I;
-		for(I = 0; I < indices.Length; I ++){
-			rand = Random.Range(0, I + 1);
-			buff = indices[rand];
-			indices[rand] = indices[I];
-			indices[I] = buff;
+		int i;
+		int temp;
+		for(i = 0; i < size; i ++) indices[i] = i;
+		for(i = 0; i < indices.Length; i ++){
+			rand = Random.Range(0, i + 1);
+			temp = indices[rand];
+			indices[rand] = indices[i];
+			indices[i] = temp;
 		}
 		return indices;
 	}
