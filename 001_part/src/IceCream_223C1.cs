@@ -75,7 +75,6 @@ public class IceCream_223C1 : MonoBehaviour
 	/// </summary>
 	public virtual void ReSetDemoIceCream()
 	{
-		bool shown = true;
 		if (corn.transform.childCount > 0)
 		{
 			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(corn.transform);
@@ -97,7 +96,7 @@ public class IceCream_223C1 : MonoBehaviour
 		for (i = 0; i < length; i++)
 		{
 			GameObject scoop1 = scoops1[i];
-			if (scoop1.gameObject.activeSelf == shown)
+			if (scoop1.gameObject.activeSelf)
 			{
 				scoop1.gameObject.SetActive(false);
 			}
@@ -108,7 +107,7 @@ public class IceCream_223C1 : MonoBehaviour
 		for (i2 = 0; i2 < length2; i2++)
 		{
 			GameObject scoop2 = scoops2[i2];
-			if (scoop2.gameObject.activeSelf == shown)
+			if (scoop2.gameObject.activeSelf)
 			{
 				scoop2.gameObject.SetActive(false);
 			}
@@ -119,7 +118,7 @@ public class IceCream_223C1 : MonoBehaviour
 		for (i3 = 0; i3 < length3; i3++)
 		{
 			GameObject scoop3 = scoops3[i3];
-			if (scoop3.gameObject.activeSelf == shown)
+			if (scoop3.gameObject.activeSelf)
 			{
 				scoop3.gameObject.SetActive(false);
 			}

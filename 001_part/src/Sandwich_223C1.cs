@@ -71,14 +71,13 @@ public class Sandwich_223C1 : MonoBehaviour
 
 	public virtual void ReSetDemoSandwith()
 	{
-		bool active = true;
 		GameObject[] demos = demo01;
 		int length = demos.Length;
 		int i = default(int);
 		for (i = 0; i < length; i++)
 		{
 			GameObject demo = demos[i];
-			if (demo.gameObject.activeSelf == active)
+			if (demo.gameObject.activeSelf)
 			{
 				demo.gameObject.SetActive(false);
 			}
@@ -89,7 +88,7 @@ public class Sandwich_223C1 : MonoBehaviour
 		for (i2 = 0; i2 < length2; i2++)
 		{
 			GameObject demo2 = demos2[i2];
-			if (demo2.gameObject.activeSelf == active)
+			if (demo2.gameObject.activeSelf)
 			{
 				demo2.gameObject.SetActive(false);
 			}
@@ -100,7 +99,7 @@ public class Sandwich_223C1 : MonoBehaviour
 		for (i3 = 0; i3 < length3; i3++)
 		{
 			GameObject demo3 = demos3[i3];
-			if (demo3.gameObject.activeSelf == active)
+			if (demo3.gameObject.activeSelf)
 			{
 				demo3.gameObject.SetActive(false);
 			}
