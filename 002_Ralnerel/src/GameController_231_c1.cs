@@ -386,8 +386,8 @@ public class GameController_231_c1 : MonoBehaviour {
 	
 	private void OnCompleteZoomIn(int selectIndex)
 	{
-		// Finds before the sixth play the Fail dialog that matches the target, with Fail01 being
-		// 4. Index 5 maps to Wait01, so only indexes 0 to 5 reach a Fail dialog.
+		// Finds before the sixth play the Fail dialog that matches the target. Index 6 would map to
+		// Wait01, so only indexes 0 to 5 reach a Fail dialog.
 		if(SuccessCount < 6)
 		{
 			ActiveDialog(SCENE_TYPE.Fail01+selectIndex, 0.5f);
