@@ -32,8 +32,7 @@ public class GameSetter_229C2 : MonoBehaviour
 	{
 		for( int i = 0; i< ary.Length; i++)
 		{
-			// Same shuffle as the int version; Range excludes its max, so i + 1 lets slot i keep
-			// its item.
+			// Range excludes its max, so i + 1 lets slot i keep its item.
 			int j = UnityEngine.Random.Range(0,i+1);
 			int tmp = ary[i];
 			ary[i] = ary[j];
