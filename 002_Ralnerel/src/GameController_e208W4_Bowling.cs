@@ -416,7 +416,7 @@ public class GameController_e208W4_Bowling : MonoBehaviour {
 					Dialog_Success[i].SetActive(true);
 					
 					GameObject effect = Instantiate(Eff_Currect)as GameObject;
-					// temp was destroyed two lines above, but Unity only destroys it at the end of
+					// temp was destroyed above, but Unity only destroys it at the end of
 					// the frame, so its position can still be read here.
 					effect.transform.position = new Vector3(temp.transform.position.x,temp.transform.position.y,Eff_Currect.transform.position.z);
 					
