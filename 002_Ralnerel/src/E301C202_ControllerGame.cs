@@ -43,15 +43,12 @@ public class E301C202_ControllerGame : MonoBehaviour {
     void CheckProcess() {
         // bMainStep false means an item is awaited; true means a card answer is awaited.
         if ( !bMainStep && isItemClickedWithTag("CollisionBox") ) {
-            bMainStep = true;
-
-            // The flag flips before the finished check, so tapping a finished item leaves the
-            // controller waiting for a card.
             selectedIndex = GetSelectIndex();
             // An item already answered correctly opens no guide again.
             if (bStepEnd[selectedIndex])
                 return;
 
+            bMainStep = true;
             subGameController.SendMessage("GuidePlay", selectedIndex, SendMessageOptions.DontRequireReceiver);
 
             // ActionStop runs after the flag flip, so it takes its card-phase branch.

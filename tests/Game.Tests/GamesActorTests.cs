@@ -261,5 +261,56 @@ namespace Game.Tests
 			EngineLoop.Run(game.waitDelayTime + 1f);
 			Assert.False(game.waitActionItem.GetComponent<RandomShowScene>().scene[0].activeSelf);
 		}
+
+		// The house items game: tapping an item already answered leaves the player free to pick the next one.
+		[Fact]
+		public void AnItemTappedAgainAfterItsRightCardLeavesTheNextItemOpen()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("ControllerGame").AddComponent<E301C202_ControllerGame>();
+			var sub = new GameObject("SubGame").AddComponent<E301C202_ControllerSubGame>();
+			game.cam = cam;
+			game.actionItemPlayer = new GameObject("ActionItemPlayer");
+			game.subGameController = sub.gameObject;
+			sub.controller = game.gameObject;
+			game.guideEffect = new[] { Plain("Guide0"), Plain("Guide1"), Plain("Guide2"), Plain("Guide3") };
+			game.checkItem = new GameObject[2];
+			sub.guideCutscene = new[] { Plain("GuideCut0"), Plain("GuideCut1") };
+			sub.guideEffect = new GameObject[0];
+			sub.ui01 = new GameObject[2];
+			sub.ui02 = new GameObject[2];
+			for (int i = 0; i < 2; i++)
+			{
+				game.checkItem[i] = new GameObject("Item" + i);
+				game.checkItem[i].tag = "CollisionBox";
+				game.checkItem[i].transform.position = new Vector3(4f * i - 2f, -2f, 0f);
+				game.checkItem[i].AddComponent<BoxCollider>();
+				for (int c = 0; c < 2; c++)
+				{
+					var card = Plain("Card" + i + c);
+					card.tag = "TargetPoint";
+					card.transform.position = new Vector3(4f * c - 2f, 2f, 0f);
+					card.AddComponent<BoxCollider>();
+					var check = card.AddComponent<E301C202_UICheckItem>();
+					check.bCorrect = c == 0;
+					check.leftTransform = check.rightTransform = check.correctTransform = card.transform;
+					(c == 0 ? sub.ui01 : sub.ui02)[i] = card;
+				}
+			}
+			sub.randomItemIndex = sub.gameObject.AddComponent<E301C2_RandomItemIndex>();
+			sub.randomItemIndex.itemTotalCount = new[] { 1, 1, 1, 1 };
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			game.SendMessage("ActionStart");
+			Tap(cam.WorldToScreenPoint(game.checkItem[0].transform.position));
+			game.SendMessage("ActionStart");
+			Tap(cam.WorldToScreenPoint(sub.ui01[0].transform.position));  // the right card
+			game.SendMessage("ActionStart");
+			Tap(cam.WorldToScreenPoint(game.checkItem[0].transform.position));
+			Tap(cam.WorldToScreenPoint(game.checkItem[1].transform.position));
+			Assert.True(sub.guideCutscene[1].activeSelf);
+		}
 	}
 }
