@@ -69,6 +69,7 @@ public class E301C6_GameController : MonoBehaviour {
                     if (!attachTarget.GetComponent<E301C6_TriggerChecker>().isAttachItem()) {
                         hitObj.SendMessage("SetIndex", attachTarget.GetComponent<E301C6_TriggerChecker>().index, SendMessageOptions.DontRequireReceiver);
                         hitObj.SendMessage("SetSuccess", SendMessageOptions.DontRequireReceiver);
+                        attachTarget.SendMessage("SetSuccess", SendMessageOptions.DontRequireReceiver);
 
                         actionItemPlayer.SendMessage("SetSuccessStep", SendMessageOptions.DontRequireReceiver);
 

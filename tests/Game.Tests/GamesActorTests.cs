@@ -312,5 +312,51 @@ namespace Game.Tests
 			Tap(cam.WorldToScreenPoint(game.checkItem[1].transform.position));
 			Assert.True(sub.guideCutscene[1].activeSelf);
 		}
+
+		// The dice game: a second piece dropped on a face that already holds one goes back.
+		[Fact]
+		public void ASecondPieceDroppedOnAFilledDiceFaceGoesBack()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("DiceGame").AddComponent<E301C6_GameController>();
+			game.cam = cam;
+			game.actionItemPlayer = new GameObject("ActionItemPlayer");
+			game.dice = new[] { new GameObject("Dice") };
+			game.triggerChecker = new[] { new GameObject("Face0") };
+			game.triggerChecker[0].tag = "TargetPoint";
+			game.triggerChecker[0].transform.position = new Vector3(0f, 2f, 0f);
+			game.triggerChecker[0].AddComponent<BoxCollider>();
+			game.triggerChecker[0].AddComponent<E301C6_TriggerChecker>().boundaryEffect = Plain("Boundary");
+			var pieces = new E301C6_DragItem[2];
+			for (int i = 0; i < 2; i++)
+			{
+				var go = new GameObject("Piece" + i);
+				go.tag = "CollisionBox";
+				go.transform.position = new Vector3(4f * i - 2f, -2f, 0f);
+				go.AddComponent<BoxCollider>();
+				pieces[i] = go.AddComponent<E301C6_DragItem>();
+				pieces[i].index = i;
+				pieces[i].attachTransform = pieces[i].parentTransform = new[] { game.triggerChecker[0].transform };
+				pieces[i].successEffect = Plain("SuccessEffect" + i);
+				pieces[i].pressSound = pieces[i].successSound = pieces[i].failSound = go.AddComponent<AudioSource>();
+			}
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("ActionStart");  // as the dice does once it has moved in
+
+			foreach (var piece in pieces)
+			{
+				Input.SetMousePosition(cam.WorldToScreenPoint(piece.transform.position));
+				Input.SetMouseButton(0, true);
+				EngineLoop.Step();
+				Input.SetMousePosition(cam.WorldToScreenPoint(game.triggerChecker[0].transform.position));
+				EngineLoop.Step();
+				Input.SetMouseButton(0, false);
+				EngineLoop.Step();
+			}
+			Assert.True(pieces[0].successEffect.activeSelf);
+			Assert.False(pieces[1].successEffect.activeSelf);
+		}
 	}
 }
