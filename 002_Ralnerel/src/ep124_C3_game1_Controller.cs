@@ -485,10 +485,10 @@ public class ep124_C3_game1_Controller : MonoBehaviour {
 
 			else if(bWaitAction)	{
 				bWaitAction = false;
-				bWaiting = true;
 				
 				yield return new WaitForSeconds(0.5f);
 				WaitAction();
+				bWaiting = true;
 				
 				
 				yield return new WaitForSeconds(0.5f);

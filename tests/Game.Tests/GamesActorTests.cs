@@ -358,5 +358,37 @@ namespace Game.Tests
 			Assert.True(pieces[0].successEffect.activeSelf);
 			Assert.False(pieces[1].successEffect.activeSelf);
 		}
+
+		// The clothing game: a tap in the moment an idle hint begins, before the icons pulse, leaves their size alone.
+		[Fact]
+		public void ATapAsTheClothingHintBeginsLeavesTheIconsTheirSize()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("Game1").AddComponent<ep124_C3_game1_Controller>();
+			game.cam = cam;
+			game.waitActionDelay = 1f;
+			game.cameraZoomUp = game.imaginationCloud = game.cloudIconArrary = game.questionSound01 = game.questionSound02 = game.failSound = new[] { Plain("Thing0"), Plain("Thing1") };
+			game.eff_fleecyCloud = game.eff_CloudSound = game.buble_down = game.pingPongSound = game.waitSound = Plain("Effect");
+			game.touchWaitEffLeft = game.touchWaitEffRight = game.uiTouchActive = game.ui_touchFail = game.eff_fleecyCloud;
+			game.boots = new GameObject("Boots");
+			game.ui_ItemBack = new GameObject("ItemBack");
+			game.uiStartPos = game.bootsStartPos = game.bootsEndPos = new GameObject("Spot").transform;
+			game.correct_icon = new[] { Plain("Correct0"), Plain("Correct1"), Plain("Correct2"), Plain("Correct3") };
+			game.clothes_icon = new GameObject[5];
+			for (int i = 0; i < 5; i++)
+			{
+				game.clothes_icon[i] = Plain("Icon" + i);
+				game.clothes_icon[i].transform.position = new Vector3(2f * i - 4f, 0f, 0f);
+				game.clothes_icon[i].AddComponent<BoxCollider>();
+			}
+			game.gameObject.SetActive(true);
+			Assert.True(EngineLoop.RunUntil(() => game.isTouchEnable, 2000));
+
+			EngineLoop.Run(game.waitActionDelay + 0.2f);  // the hint has begun, the icons not yet pulsing
+			Tap(cam.WorldToScreenPoint(game.clothes_icon[3].transform.position));
+			Assert.Equal(Vector3.one, game.clothes_icon[3].transform.localScale);
+			Assert.Equal(Vector3.one, game.correct_icon[0].transform.localScale);
+		}
 	}
 }
