@@ -139,6 +139,9 @@ public class s205C3_Controller_Xylophone_Free_Game : MonoBehaviour
 				
 				count++;
 				
+				//오브젝트가 움직이는것을 한번만 하도록
+				if(count <1)
+					successActionItem.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 			}
 			
 			
@@ -152,10 +155,6 @@ public class s205C3_Controller_Xylophone_Free_Game : MonoBehaviour
 				bButtonGuideActive = true;
 				buttonGuideActionItem.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 			}
-
-			//오브젝트가 움직이는것을 한번만 하도록
-			if(count <1)
-				successActionItem.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 			
 		}
 		

@@ -390,5 +390,41 @@ namespace Game.Tests
 			Assert.Equal(Vector3.one, game.clothes_icon[3].transform.localScale);
 			Assert.Equal(Vector3.one, game.correct_icon[0].transform.localScale);
 		}
+
+		// The free xylophone: a finger kept on the first key plays the success cut once.
+		[Fact]
+		public void AFingerKeptOnTheFirstXylophoneKeyPlaysTheSuccessCutOnce()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var game = Plain("Xylophone").AddComponent<s205C3_Controller_Xylophone_Free_Game>();
+			game.cam = game.ui_cam = cam;
+			game.waitDelayTime = 100f;
+			game.startActionItem = game.endActionItem = game.waitActionItem = game.buttonGuideActionItem = new GameObject("ActionItem");
+			game.effect_touch = new[] { Plain("Effect") };
+			var cut = Plain("SuccessCut");
+			cut.AddComponent<CutsceneMgr>().steps = new[] { new CutsceneStep { delay = 0.1f } };
+			game.successActionItem = new GameObject("Success");
+			game.successActionItem.AddComponent<RandomShowScene>().scene = new[] { cut };
+			var key = new GameObject("Key");
+			key.tag = "CollisionBox";
+			key.AddComponent<BoxCollider>();
+			var item = key.AddComponent<s205C3_Xylophone_Key_CheckItem>();
+			item.sound_key = key.AddComponent<AudioSource>();
+			item.img_press = item.img_normal = item.img_guide = Plain("Image");
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			Vector2 point = cam.WorldToScreenPoint(key.transform.position);
+			Input.SetTouches(new Touch { position = point, phase = TouchPhase.Began });
+			EngineLoop.Step();
+			Assert.True(cut.activeSelf);
+			for (int i = 0; i < 10; i++)
+			{
+				Input.SetTouches(new Touch { position = point, phase = TouchPhase.Moved });
+				EngineLoop.Step();
+			}
+			Assert.False(cut.activeSelf);
+		}
 	}
 }
