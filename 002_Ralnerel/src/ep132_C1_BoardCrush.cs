@@ -33,10 +33,9 @@ public class ep132_C1_BoardCrush : MonoBehaviour {
                 {
                     // Turns to y 1980 in 0.8 s, which is five and a half full turns.
                     iTween.RotateTo(this.gameObject, iTween.Hash("x", 0, "y", 1980, "z", 0, "time", 0.8f, "delay", 0, "looptype", iTween.LoopType.none, "easetype", iTween.EaseType.linear));
+                    check = true;
                 }
             }
-            // The lock is set on any enter, even when no balloon matched.
-            check = true;
         }
     }
 

@@ -426,5 +426,25 @@ namespace Game.Tests
 			}
 			Assert.False(cut.activeSelf);
 		}
+
+		// The tent board: a passer-by entering it first does not keep the balloon that follows from spinning it.
+		[Fact]
+		public void ATentBoardSpinsForABalloonThatFollowsAPasserBy()
+		{
+			var board = new GameObject("Tent").AddComponent<ep132_C1_BoardCrush>();
+			board.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+			board.waterBallon = new[] { Plain("WaterBallon0"), Plain("WaterBallon1"), Plain("WaterBallon2"), Plain("WaterBallon3") };
+			var npc = new GameObject("Npc");
+			npc.AddComponent<BoxCollider>();
+			npc.AddComponent<Rigidbody>();
+			EngineLoop.Step();
+
+			var balloon = board.waterBallon[0];
+			balloon.AddComponent<BoxCollider>();
+			balloon.AddComponent<Rigidbody>();
+			balloon.SetActive(true);
+			EngineLoop.Run(1f);
+			Assert.Equal(180f, board.transform.eulerAngles.y, 1);
+		}
 	}
 }
