@@ -16,7 +16,7 @@ public class e204_C2_UvScrolling : MonoBehaviour {
     }         
   }
   
-void SpeedUpUv(int Index)
+void SpeedUp(int Index)
 {
     Debug.Log("SpeedUpUv SpeedUpUv");
     // Scales the current speed, so repeated calls compound: Index 5 triples it each time.

@@ -446,5 +446,30 @@ namespace Game.Tests
 			EngineLoop.Run(1f);
 			Assert.Equal(180f, board.transform.eulerAngles.y, 1);
 		}
+
+		// The river review game: when the rowing run ends, the river's water texture speeds up with the boat.
+		[Fact]
+		public void TheRiverWaterScrollsFasterWhenTheRowingRunEnds()
+		{
+			var river = Plain("BackGround").AddComponent<e204_C2_RiverMoveController>();
+			river.riverObj = new[] { new GameObject("River0"), new GameObject("River1"), new GameObject("River2") };
+			river.nextRiverPos = new Transform[4];
+			for (int i = 0; i < 4; i++) river.nextRiverPos[i] = new GameObject("RiverPos" + i).transform;
+			river.uvScrolling = new[] { new GameObject("Water0"), new GameObject("Water1") };
+			foreach (var water in river.uvScrolling) { water.AddComponent<MeshRenderer>(); water.AddComponent<e204_C2_UvScrolling>(); }
+			var game = Plain("ReviewGame").AddComponent<e204_C2_ReviewGameController>();
+			game.pritevioAni = new GameObject("Pritevio").AddComponent<Animator>();
+			game.bootsAni = new GameObject("Boots").AddComponent<Animator>();
+			game.guideHand = game.gameObject.AddComponent<Animation>();
+			game.bgBackGround = river.gameObject;
+			game.npcCrocodileObj = new GameObject("Crocodile");
+			game.successDelayTime = 100f;
+			game.endActionTimeDelay = 0.5f;
+			river.gameObject.SetActive(true);
+			game.gameObject.SetActive(true);
+
+			EngineLoop.Run(0.7f);
+			Assert.Equal(5f, river.uvScrolling[0].GetComponent<e204_C2_UvScrolling>().uvAnimationSpeed.x, 3);
+		}
 	}
 }
