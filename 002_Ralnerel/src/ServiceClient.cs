@@ -149,12 +149,14 @@ public class DLAServiceClient
 		else
 		{
 			XmlDocument doc = new XmlDocument();
-			// If nothing was ever cached, this reads whatever LocalMemory returns for a missing
-			// key.
+			// If nothing was ever cached, the defaults stay and the splash goes on without it.
 			string data = LoadData();
-			doc.LoadXml(data);
-			SetData(doc);
-			ServiceUrlController.GetServiceUrlController().SetController(data);
+			if (string.IsNullOrEmpty(data) == false)
+			{
+				doc.LoadXml(data);
+				SetData(doc);
+				ServiceUrlController.GetServiceUrlController().SetController(data);
+			}
 			PDebug.Log( "dla_service.xml 비정상적으로 받아옴 - 로컬에 저장한 데이터 로드" );
 		}
 

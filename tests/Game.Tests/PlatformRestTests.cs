@@ -66,6 +66,19 @@ namespace Game.Tests
 			Assert.Contains("<root>", Ralnerel.Util.LocalMemory.Load<string>("dla_font_xmldata"));
 		}
 
+		// The service settings not downloaded on a first start, with none kept, the splash goes on with
+		// its defaults to the agreement and the main scene.
+		[Fact]
+		public void AFirstStartWithoutTheServiceSettingsGoesOn()
+		{
+			string service = Path.Combine(AppContext.BaseDirectory, "Content", "dla", "data", "dla_service.xml");
+			string shipped = File.ReadAllText(service);
+			File.Delete(service);
+			try { Main(); }
+			finally { File.WriteAllText(service, shipped); }
+			Assert.Equal("DLA_Main", Application.loadedLevelName);
+		}
+
 		// A link to a sister app shows its level and age from the app list; its start button, the app
 		// not installed, asks the parents' lock before the store.
 		[Fact]
