@@ -1,6 +1,6 @@
 public static class ToastPopupController {
     public static ToastPopupComponent Show(string pToastPopupName) {
-        ToastPopupComponent toastPopup = new ToastPopupComponent ();
+        ToastPopupComponent toastPopup = PritevioPlatform.GetPopupManager().GetToastByName(pToastPopupName).GetComponent<ToastPopupComponent> ();
 
         if (toastPopup.fTime == 0.0f) {
             //기본 1초 적용
@@ -13,7 +13,7 @@ public static class ToastPopupController {
     }
 	
 	public static void Show(string pToastPopupName, string xmlId) {
-		ToastPopupComponent toastPopup = new ToastPopupComponent ();
+		ToastPopupComponent toastPopup = PritevioPlatform.GetPopupManager().GetToastByName(pToastPopupName).GetComponent<ToastPopupComponent> ();
 		toastPopup.SetMessage (xmlId);
 
         if (toastPopup.fTime == 0.0f) {
@@ -24,7 +24,7 @@ public static class ToastPopupController {
         toastPopup.ShowPopup ();
     }
 	public static void Show(string pToastPopupName, string xmlId, float sustainmentTime) {
-		ToastPopupComponent toastPopup = new ToastPopupComponent ();
+		ToastPopupComponent toastPopup = PritevioPlatform.GetPopupManager().GetToastByName(pToastPopupName).GetComponent<ToastPopupComponent> ();
 		toastPopup.SetMessage (xmlId);
         toastPopup.fTime = sustainmentTime;
 		toastPopup.ShowPopup ();
@@ -32,7 +32,7 @@ public static class ToastPopupController {
 
     public static ToastPopupComponent Show(string pToastPopupName, bool gateType)
     {
-        ToastPopupComponent toastPopup = new ToastPopupComponent();
+        ToastPopupComponent toastPopup = PritevioPlatform.GetPopupManager().GetToastByName(pToastPopupName).GetComponent<ToastPopupComponent>();
         toastPopup.ShowPopup(gateType);
         return toastPopup;
     }
