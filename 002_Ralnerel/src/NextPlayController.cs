@@ -89,9 +89,9 @@ public class NextPlayController : MonoBehaviour
 
     public void SetNext()
     {
+        isShowNext = true;
         if(isNext)
         {
-            isShowNext = true;
             ShowNext();
         }
     }
