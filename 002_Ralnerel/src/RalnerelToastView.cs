@@ -4,9 +4,9 @@ public class RalnerelToastView : RalnerelPopupView
 {
 	public override void ShowView()
 	{
-		PritevioPlatform.GetRalnerelPopupManager().GetRalnerelToastController().Show(this);
-		
 		base.ShowView();
+		
+		PritevioPlatform.GetRalnerelPopupManager().GetRalnerelToastController().Show(this);
 	}
 	
 	public override void CloseView()

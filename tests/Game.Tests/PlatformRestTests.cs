@@ -79,6 +79,21 @@ namespace Game.Tests
 			Assert.Equal("DLA_Main", Application.loadedLevelName);
 		}
 
+		// A toast shown in an episode, outside the platform's scenes, closes at once and is not kept.
+		[Fact]
+		public void AToastInAnEpisodeClosesAtOnce()
+		{
+			Main();
+			MainUIManager.instance.CategoryUIController.OpenMapUI("c01");
+			EngineLoop.Run(1f);
+			EpisodeMapController map = MainUIManager.instance.CategoryUIController.episodeMapController;
+			map.OnClickEpisodePlayBtn(map.GetComponentsInChildren<EpisodeCell>()[0]);
+			Until(() => Application.loadedLevelName == "episode_e101");
+			RalnerelToastController toasts = PritevioPlatform.GetRalnerelPopupManager().GetRalnerelToastController();
+			Assert.False(toasts.Show("RalnerelToast_UserEmail").gameObject.activeSelf);
+			Assert.Null(toasts.GetCurrentPopup());
+		}
+
 		// A link to a sister app shows its level and age from the app list; its start button, the app
 		// not installed, asks the parents' lock before the store.
 		[Fact]
