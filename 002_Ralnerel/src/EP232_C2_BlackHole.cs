@@ -29,9 +29,6 @@ public class EP232_C2_BlackHole : MonoBehaviour {
 	public void MoveBlackHole( string nMoveState ) {
 		int state = int.Parse( nMoveState );
 
-        // The running tween is stopped so two moves never overlap.
-        iTween.Stop( gameObject );
-        
 		if( state == 1 )
 		{
 			// A hit wipes any progress toward moving away.
@@ -64,6 +61,8 @@ public class EP232_C2_BlackHole : MonoBehaviour {
 			}
 		}
 
+		// The running tween is stopped so two moves never overlap.
+		iTween.Stop( gameObject );
 		iTween.MoveTo( gameObject, iTween.Hash( "position", BlackHolePositions[ nPositionIndex ].position, "time", 2f, "easetype", iTween.EaseType.linear,  "oncomplete", "MoveCompleteBlackHole", "oncompletetarget", gameObject ) );
 	}
 

@@ -1597,5 +1597,37 @@ namespace Game.Tests
 			Assert.True(game.successDialog[1].activeSelf);
 			Assert.False(game.failSE.isPlaying);
 		}
+
+		// The rocket game: a meteorite that falls into the black hole while it moves closer after a hit does
+		// not stop it midway; it still reaches its next place.
+		[Fact]
+		public void AMeteoriteFallingInWhileTheBlackHoleMovesLetsItArrive()
+		{
+			var game = Plain("GameManager").AddComponent<EP232_C2_GameManager>();
+			game.Rocket = new GameObject("Rocket");
+			game.Rocket.transform.position = new Vector3(0f, -100f, 0f);
+			var hole = new GameObject("BlackHole").AddComponent<EP232_C2_BlackHole>();
+			hole.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+			hole.GameManager = game.gameObject;
+			hole.BlackHolePositions = new Transform[3];
+			for (int i = 0; i < 3; i++)
+			{
+				hole.BlackHolePositions[i] = new GameObject("Position" + i).transform;
+				hole.BlackHolePositions[i].position = new Vector3(4f * i, 0f, 0f);
+			}
+			var meteorite = Plain("Meteorite").AddComponent<EP232_C2_Meteorite>();
+			meteorite.gameObject.AddComponent<BoxCollider>();
+			meteorite.gameObject.AddComponent<Rigidbody>();
+			meteorite.GameManager = game.gameObject;
+			meteorite.metorite = new GameObject("Rock");
+			EngineLoop.Step();
+
+			hole.SendMessage("MoveBlackHole", "1");  // as the game manager does on a rocket hit
+			EngineLoop.Run(1f);
+			meteorite.transform.position = hole.transform.position;
+			meteorite.gameObject.SetActive(true);
+			EngineLoop.Run(2f);
+			Assert.Equal(4f, hole.transform.position.x, 2);
+		}
 	}
 }
