@@ -311,12 +311,12 @@ public class GameController_e104_w2_1 : MonoBehaviour
 			
 			case 1:
 				iTween.RotateTo(npcTico, iTween.Hash("y", 80.0f, "easeType", iTween.EaseType.linear, "delay", 0.0f, "time", 0.1f));
-				MoveStars(posMoveEnd[step], 1.0f, DIRECTION.LEFT);
+				MoveStars(posMoveEnd[step], 1.0f, DIRECTION.RIGHT);
 				break;
 				
 			case 2:
 				iTween.RotateTo(npcTico, iTween.Hash("y", 240.0f, "easeType", iTween.EaseType.linear, "delay", 0.0f, "time", 0.1f));
-				MoveStars(posMoveEnd[step], 1.0f, DIRECTION.RIGHT);
+				MoveStars(posMoveEnd[step], 1.0f, DIRECTION.LEFT);
 				break;
 		}
 		

@@ -1629,5 +1629,44 @@ namespace Game.Tests
 			EngineLoop.Run(2f);
 			Assert.Equal(4f, hole.transform.position.x, 2);
 		}
+
+		// The star-rescue game: on the second rescue the guide's sideways walk after the climb leads the
+		// rescued star, which trails behind it instead of running ahead.
+		[Fact]
+		public void TheRescuedStarTrailsTheGuideOnTheSidewaysWalk()
+		{
+			var game = Plain("Game").AddComponent<GameController_e104_w2_1>();
+			game.GameCamera = new GameObject("GameCamera");
+			game.SceneCamera = new GameObject("SceneCamera");
+			game.npcTico = new GameObject("Tico");
+			game.npcTico.AddComponent<ActorChar>();
+			game.npcTico.transform.position = new Vector3(17f, 4.7f, -15.6f);
+			game.babyStars = new GameObject[3];
+			for (int i = 0; i < 3; i++) (game.babyStars[i] = new GameObject("Star" + i)).AddComponent<ActorChar>();
+			game.effTears = Plains("Tear", 3);
+			game.effRightAnwers = Plains("Right", 3);
+			game.effRescuedStars = Plains("Rescued", 3);
+			game.effStarDust = Plains("Dust", 3);
+			game.effClearStars = Plains("ClearStar", 3);
+			game.posCamera = new Transform[4];
+			for (int i = 0; i < 4; i++) game.posCamera[i] = new GameObject("CameraPos" + i).transform;
+			var mic = new GameObject("Plugin").AddComponent<MicComponent>();
+			mic.obj_Mic = new GameObject("Sprite (UI_input_mphone)");
+			game.sndFootWork = game.sndSuccess = game.gameObject.AddComponent<AudioSource>();
+			game.DialogData = Plains("Dialog", 12);
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			// Each round's start dialog ends, then the child makes a sound into the mic.
+			for (int round = 0; round < 2; round++)
+			{
+				game.DialogData[round].SetActive(false);
+				EngineLoop.Step();
+				mic.isSounded = true;
+				EngineLoop.Run(round == 0 ? 9f : 5.7f);
+			}
+			Assert.True(game.effRescuedStars[1].activeSelf);
+			Assert.True(game.babyStars[0].transform.position.x < game.npcTico.transform.position.x);
+		}
 	}
 }
