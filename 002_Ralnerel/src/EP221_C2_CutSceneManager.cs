@@ -23,16 +23,16 @@ public class EP221_C2_CutSceneManager : MonoBehaviour {
 	/// </summary>
 	public GameObject PlayPritevioFind(int nFindNum){
 		
-		// Pairs the Pritevio-named method with the BFind array; the Boots method uses DFind.
-		BFind_CutScenes[nFindNum-1].SetActive(true);
-		
-		return BFind_CutScenes[nFindNum-1];
-	}
-	
-	public GameObject PlayBootsFind(int nFindNum){
+		// Pairs the Pritevio-named method with the DFind array; the Boots method uses BFind.
 		DFind_CutScenes[nFindNum-1].SetActive(true);
 		
 		return DFind_CutScenes[nFindNum-1];
+	}
+	
+	public GameObject PlayBootsFind(int nFindNum){
+		BFind_CutScenes[nFindNum-1].SetActive(true);
+		
+		return BFind_CutScenes[nFindNum-1];
 	}
 	
 	public void PlayPritevioHint(){

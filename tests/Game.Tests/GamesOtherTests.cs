@@ -1668,5 +1668,58 @@ namespace Game.Tests
 			Assert.True(game.effRescuedStars[1].activeSelf);
 			Assert.True(game.babyStars[0].transform.position.x < game.npcTico.transform.position.x);
 		}
+
+		// The duck hunt: a duck found in the first view, where Pritevio walks and gives the hints, plays
+		// Pritevio's find scene.
+		[Fact]
+		public void ADuckFoundInPriteviosViewPlaysPritevioFindScene()
+		{
+			var cam = Cam();
+			cam.tag = "MainCamera";
+			var game = Plain("GameManager").AddComponent<EP221_C2_GameManager>();
+			game.MainCamera = cam.gameObject;
+			game.UICamera = cam;
+			game.TalkPritevio = new GameObject("TalkPritevio");
+			game.BackBoard = new GameObject("BackBoard");
+			game.LeftBtn = new GameObject("LeftButton");
+			game.RightBtn = new GameObject("RightButton");
+			game.LeftBtn.AddComponent<BoxCollider>();
+			game.RightBtn.AddComponent<BoxCollider>();
+			var duck = new GameObject("Duck");
+			duck.tag = "UFO";
+			duck.AddComponent<BoxCollider>();
+			game.Ducks_Array = new[] { duck };
+			game.UI_Ducks_Array = new[] { Plain("UiDuck") };
+			foreach (GameObject d in new[] { duck, game.UI_Ducks_Array[0] }) d.AddComponent<EP221_C2_Duck>().gameObject.AddComponent<Animator>();
+			game.UI_Ducks_Array[0].AddComponent<BoxCollider>();
+			var path = new GameObject("Path").AddComponent<LcPath>();
+			path.forms = new[] { new GameObject("From").transform, new GameObject("To").transform };
+			game.Path_Array = new[] { path.transform };
+			game.BoatWood = Plain("Boat");
+			game.BoatWood.AddComponent<EP221_C2_AgentShip>();
+			game.PritevioObj = Plain("Pritevio");
+			game.PritevioObj.AddComponent<NavMeshAgent>().stoppingDistance = 100f;
+			game.PritevioObj.AddComponent<Animator>();
+			var pritevio = game.PritevioObj.AddComponent<EP221_C2_AgentDLA>();
+			pritevio.controller_Game = game.gameObject;
+			pritevio.particle = Plain("Particle");
+			pritevio.soundParticle = game.gameObject.AddComponent<AudioSource>();
+			game.SE_Duck = game.SE_Success = game.SE_ShowDuck = game.gameObject;
+			var cuts = new GameObject("CutScenes").AddComponent<EP221_C2_CutSceneManager>();
+			cuts.Guide_CutScene = Plain("Guide");
+			cuts.DFind_CutScenes = Plains("DFind", 1);
+			cuts.BFind_CutScenes = Plains("BFind", 1);
+			game.CutSceneManager = cuts;
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			// The guide scene ends, the game starts and the child taps the duck.
+			cuts.Guide_CutScene.SetActive(false);
+			EngineLoop.Run(3f);
+			Tap(cam.WorldToScreenPoint(duck.transform.position));
+			EngineLoop.Run(5f);
+			Assert.True(cuts.DFind_CutScenes[0].activeSelf);
+			Assert.False(cuts.BFind_CutScenes[0].activeSelf);
+		}
 	}
 }
