@@ -1597,5 +1597,129 @@ namespace Game.Tests
 			Assert.True(game.successDialog[1].activeSelf);
 			Assert.False(game.failSE.isPlaying);
 		}
+
+		// The rocket game: a meteorite that falls into the black hole while it moves closer after a hit does
+		// not stop it midway; it still reaches its next place.
+		[Fact]
+		public void AMeteoriteFallingInWhileTheBlackHoleMovesLetsItArrive()
+		{
+			var game = Plain("GameManager").AddComponent<EP232_C2_GameManager>();
+			game.Rocket = new GameObject("Rocket");
+			game.Rocket.transform.position = new Vector3(0f, -100f, 0f);
+			var hole = new GameObject("BlackHole").AddComponent<EP232_C2_BlackHole>();
+			hole.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+			hole.GameManager = game.gameObject;
+			hole.BlackHolePositions = new Transform[3];
+			for (int i = 0; i < 3; i++)
+			{
+				hole.BlackHolePositions[i] = new GameObject("Position" + i).transform;
+				hole.BlackHolePositions[i].position = new Vector3(4f * i, 0f, 0f);
+			}
+			var meteorite = Plain("Meteorite").AddComponent<EP232_C2_Meteorite>();
+			meteorite.gameObject.AddComponent<BoxCollider>();
+			meteorite.gameObject.AddComponent<Rigidbody>();
+			meteorite.GameManager = game.gameObject;
+			meteorite.metorite = new GameObject("Rock");
+			EngineLoop.Step();
+
+			hole.SendMessage("MoveBlackHole", "1");  // as the game manager does on a rocket hit
+			EngineLoop.Run(1f);
+			meteorite.transform.position = hole.transform.position;
+			meteorite.gameObject.SetActive(true);
+			EngineLoop.Run(2f);
+			Assert.Equal(4f, hole.transform.position.x, 2);
+		}
+
+		// The star-rescue game: on the second rescue the guide's sideways walk after the climb leads the
+		// rescued star, which trails behind it instead of running ahead.
+		[Fact]
+		public void TheRescuedStarTrailsTheGuideOnTheSidewaysWalk()
+		{
+			var game = Plain("Game").AddComponent<GameController_e104_w2_1>();
+			game.GameCamera = new GameObject("GameCamera");
+			game.SceneCamera = new GameObject("SceneCamera");
+			game.npcTico = new GameObject("Tico");
+			game.npcTico.AddComponent<ActorChar>();
+			game.npcTico.transform.position = new Vector3(17f, 4.7f, -15.6f);
+			game.babyStars = new GameObject[3];
+			for (int i = 0; i < 3; i++) (game.babyStars[i] = new GameObject("Star" + i)).AddComponent<ActorChar>();
+			game.effTears = Plains("Tear", 3);
+			game.effRightAnwers = Plains("Right", 3);
+			game.effRescuedStars = Plains("Rescued", 3);
+			game.effStarDust = Plains("Dust", 3);
+			game.effClearStars = Plains("ClearStar", 3);
+			game.posCamera = new Transform[4];
+			for (int i = 0; i < 4; i++) game.posCamera[i] = new GameObject("CameraPos" + i).transform;
+			var mic = new GameObject("Plugin").AddComponent<MicComponent>();
+			mic.obj_Mic = new GameObject("Sprite (UI_input_mphone)");
+			game.sndFootWork = game.sndSuccess = game.gameObject.AddComponent<AudioSource>();
+			game.DialogData = Plains("Dialog", 12);
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			// Each round's start dialog ends, then the child makes a sound into the mic.
+			for (int round = 0; round < 2; round++)
+			{
+				game.DialogData[round].SetActive(false);
+				EngineLoop.Step();
+				mic.isSounded = true;
+				EngineLoop.Run(round == 0 ? 9f : 5.7f);
+			}
+			Assert.True(game.effRescuedStars[1].activeSelf);
+			Assert.True(game.babyStars[0].transform.position.x < game.npcTico.transform.position.x);
+		}
+
+		// The duck hunt: a duck found in the first view, where Pritevio walks and gives the hints, plays
+		// Pritevio's find scene.
+		[Fact]
+		public void ADuckFoundInPriteviosViewPlaysPritevioFindScene()
+		{
+			var cam = Cam();
+			cam.tag = "MainCamera";
+			var game = Plain("GameManager").AddComponent<EP221_C2_GameManager>();
+			game.MainCamera = cam.gameObject;
+			game.UICamera = cam;
+			game.TalkPritevio = new GameObject("TalkPritevio");
+			game.BackBoard = new GameObject("BackBoard");
+			game.LeftBtn = new GameObject("LeftButton");
+			game.RightBtn = new GameObject("RightButton");
+			game.LeftBtn.AddComponent<BoxCollider>();
+			game.RightBtn.AddComponent<BoxCollider>();
+			var duck = new GameObject("Duck");
+			duck.tag = "UFO";
+			duck.AddComponent<BoxCollider>();
+			game.Ducks_Array = new[] { duck };
+			game.UI_Ducks_Array = new[] { Plain("UiDuck") };
+			foreach (GameObject d in new[] { duck, game.UI_Ducks_Array[0] }) d.AddComponent<EP221_C2_Duck>().gameObject.AddComponent<Animator>();
+			game.UI_Ducks_Array[0].AddComponent<BoxCollider>();
+			var path = new GameObject("Path").AddComponent<LcPath>();
+			path.forms = new[] { new GameObject("From").transform, new GameObject("To").transform };
+			game.Path_Array = new[] { path.transform };
+			game.BoatWood = Plain("Boat");
+			game.BoatWood.AddComponent<EP221_C2_AgentShip>();
+			game.PritevioObj = Plain("Pritevio");
+			game.PritevioObj.AddComponent<NavMeshAgent>().stoppingDistance = 100f;
+			game.PritevioObj.AddComponent<Animator>();
+			var pritevio = game.PritevioObj.AddComponent<EP221_C2_AgentDLA>();
+			pritevio.controller_Game = game.gameObject;
+			pritevio.particle = Plain("Particle");
+			pritevio.soundParticle = game.gameObject.AddComponent<AudioSource>();
+			game.SE_Duck = game.SE_Success = game.SE_ShowDuck = game.gameObject;
+			var cuts = new GameObject("CutScenes").AddComponent<EP221_C2_CutSceneManager>();
+			cuts.Guide_CutScene = Plain("Guide");
+			cuts.DFind_CutScenes = Plains("DFind", 1);
+			cuts.BFind_CutScenes = Plains("BFind", 1);
+			game.CutSceneManager = cuts;
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			// The guide scene ends, the game starts and the child taps the duck.
+			cuts.Guide_CutScene.SetActive(false);
+			EngineLoop.Run(3f);
+			Tap(cam.WorldToScreenPoint(duck.transform.position));
+			EngineLoop.Run(5f);
+			Assert.True(cuts.DFind_CutScenes[0].activeSelf);
+			Assert.False(cuts.BFind_CutScenes[0].activeSelf);
+		}
 	}
 }
