@@ -54,6 +54,7 @@ public class touchManager_104c3 : MonoBehaviour {
 					                                                      "oncomplete", "OriginScale", "oncompletetarget", this.gameObject));
 					hit.transform.gameObject.SendMessage ("ActionStart", SendMessageOptions.DontRequireReceiver);
 					gameMgr1.SetActive(true);
+					this.gameObject.SetActive(false);
 				}
 
 				if (hit.transform.gameObject.name == "smile_pie") {
@@ -65,11 +66,8 @@ public class touchManager_104c3 : MonoBehaviour {
 					                                                      "oncomplete", "OriginScale", "oncompletetarget", this.gameObject));
 					hit.transform.gameObject.SendMessage ("ActionStart", SendMessageOptions.DontRequireReceiver);
 					gameMgr2.SetActive(true);
+					this.gameObject.SetActive(false);
 				}
-
-				// Any raycast hit, even one that is not a pie, disables this object, so further
-				// taps and the idle timer stop.
-				this.gameObject.SetActive(false);
 			}
 		}
 	}

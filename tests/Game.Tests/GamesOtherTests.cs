@@ -1597,5 +1597,30 @@ namespace Game.Tests
 			Assert.True(game.successDialog[1].activeSelf);
 			Assert.False(game.failSE.isPlaying);
 		}
+	
+		// The pie choice: a tap beside the pies leaves the choice open, and a tap on a pie then starts its game.
+		[Fact]
+		public void ATapBesideThePiesLeavesThePieChoiceOpen()
+		{
+			var cam = Cam();
+			var table = new GameObject("table");
+			table.transform.position = new Vector3(0f, -3f, 0f);
+			table.AddComponent<BoxCollider>();
+			var pie = new GameObject("heart_pie");
+			pie.AddComponent<BoxCollider>();
+			var game = Plain("TouchManager").AddComponent<touchManager_104c3>();
+			game.cam = cam;
+			game.gameMgr1 = Plain("GameMgr1");
+			game.gameMgr2 = Plain("GameMgr2");
+			game.waitDialog = Plain("Wait");
+			game.clickSE = game.gameObject.AddComponent<AudioSource>();
+			game.bStart = true;
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			Tap(cam.WorldToScreenPoint(table.transform.position));
+			Tap(cam.WorldToScreenPoint(pie.transform.position));
+			Assert.True(game.gameMgr1.activeSelf);
+		}
 	}
 }
