@@ -117,8 +117,8 @@ public class DragBase_AddMultiTouch : MonoBehaviour {
             ray = cam.ScreenPointToRay(SHGameBase.screenPoint);
             if (Physics.Raycast(ray, out hit))
             {
-                // Hitting anything not tagged clears colTarget, so release counts as a miss;
-                // hitting nothing leaves the last item.
+                // Hitting anything not tagged, or nothing, clears colTarget, so release counts as
+                // a miss.
                 if (hit.transform.gameObject.tag == "MiniGameItem")
                 {
                     colTarget = hit.transform.gameObject;
@@ -128,6 +128,10 @@ public class DragBase_AddMultiTouch : MonoBehaviour {
                 {
                     colTarget = null;
                 }
+            }
+            else
+            {
+                colTarget = null;
             }
         }
         else if (isDrag && SHGameBase.GetTouchRelease(cam, out ray))

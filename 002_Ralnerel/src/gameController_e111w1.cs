@@ -225,6 +225,15 @@ public class gameController_e111w1 : MonoBehaviour {
                     }
                 }
             }
+            else
+            {
+                colTarget = null;
+
+                for (int i = 0; i < selectEff.Length; i++)
+                {
+                    selectEff[i].SetActive(false);
+                }
+            }
         }
         else if (isDrag && SHGameBase.GetTouchRelease(cam, out ray))
         {
@@ -315,7 +324,8 @@ public class gameController_e111w1 : MonoBehaviour {
                 FailAction();
             }
 
-            // colTarget is the last item the drag passed over; it is cleared on each new touch.
+            // colTarget is the item under the finger on the last drag frame; it is cleared on each
+            // new touch.
             bTime = true;
         }
     }
