@@ -21,11 +21,9 @@ public class s104C3_tunnel_select_game : MonoBehaviour
 	virtual public void Update(){
 		if( Application.platform == RuntimePlatform.Android ||  
 		   Application.platform == RuntimePlatform.IPhonePlayer ) {
-		    // Unlike the mouse path, a finger sliding across a tunnel also counts as a choice
-		    // here.
+		    // As on the mouse path, a choice counts only on the frame the finger goes down.
 		    if (Input.touchCount > 0 && 
-				( Input.touches[0].phase == TouchPhase.Began 
-				|| Input.touches[0].phase == TouchPhase.Moved)  ) {
+				( Input.touches[0].phase == TouchPhase.Began)  ) {
 	            ray = cam.ScreenPointToRay (Input.touches[0].position);
 	            if (Physics.Raycast(ray, out hit, 100)){
 					if(Time.timeScale == 0)

@@ -359,5 +359,42 @@ namespace Game.Tests
 			EngineLoop.Run(0.5f);
 			Assert.True(game.eat_Animation[0].activeSelf);
 		}
-	}
+	
+		// The tunnel choice: a finger put down on the right tunnel and slid slowly over it picks it once, so the
+		// ride's sound, started again by the pick, plays on instead of starting again every frame.
+		[Fact]
+		public void AFingerSlidOverTheRightTunnelPicksItOnce()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			var background = new GameObject("Background").AddComponent<s104C3_background_manager>();
+			background.backgroundParent = new GameObject("Road");
+			background.se_moving = background.gameObject.AddComponent<AudioSource>();
+			background.se_moving.clip = new AudioClip { length = 5f };
+			var manager = new GameObject("Manager").AddComponent<s104C3_game_manager>();
+			manager.backgroundMgr = background.gameObject;
+			manager.icecube_obj = new[] { Plain("IceCube") };
+			var game = Plain("TunnelGame").AddComponent<s104C3_tunnel_select_game>();
+			game.cam = cam;
+			game.manager = manager.gameObject;
+			game.startActionItem = game.successActionItem = game.failActionItem = Plain("Action");
+			game.checkItem = new[] { new GameObject("Tunnel0"), new GameObject("Tunnel1") };
+			game.checkItem[0].transform.position = new Vector3(-1.5f, 0f, 10f);
+			game.checkItem[1].transform.position = new Vector3(1.5f, 0f, 10f);
+			foreach (var tunnel in game.checkItem) tunnel.AddComponent<BoxCollider>();
+			manager.controller_game = new[] { game.gameObject, Plain("NextGame") };
+			manager.PlayNextStep();  // as the ride's stop marker does
+			EngineLoop.Step();
+
+			Vector2 right = cam.WorldToScreenPoint(game.checkItem[0].transform.position);
+			Input.SetTouches(new Touch { position = right, phase = TouchPhase.Began });
+			EngineLoop.Step();
+			for (int x = 1; x <= 10; x++)
+			{
+				Input.SetTouches(new Touch { position = right + new Vector2(x, 0f), phase = TouchPhase.Moved });
+				EngineLoop.Step();
+			}
+			Assert.True(manager.icecube_obj[0].activeSelf);
+			Assert.True(background.se_moving.time > 0.1f);
+		}
+}
 }
