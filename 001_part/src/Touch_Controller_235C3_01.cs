@@ -248,6 +248,8 @@ public class Touch_Controller_235C3_01 : MonoBehaviour {
 			}
 
 			Vector3 objPosition = targetCamera.ScreenToWorldPoint(mousePos) + targetOffset;
+			// Z follows the per-frame change, so the scope below clamps the target's new z.
+			objPosition.z = target.position.z + z_distance;
 
 
             // Constraint of limit
@@ -268,7 +270,7 @@ public class Touch_Controller_235C3_01 : MonoBehaviour {
                  target.position = new Vector3(objPosition.x + xz_distance, target.position.y, target.position.z);
             }
             if (!freezeDragZaxis) {
-                target.position = new Vector3(target.position.x, target.position.y, target.position.z + z_distance);
+                target.position = new Vector3(target.position.x, target.position.y, objPosition.z);
             }
 
 			oldMousePos = new Vector3(mousePos.x, mousePos.y, mousePos.z);

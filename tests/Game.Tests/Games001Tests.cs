@@ -396,5 +396,35 @@ namespace Game.Tests
 			Assert.True(manager.icecube_obj[0].activeSelf);
 			Assert.True(background.se_moving.time > 0.1f);
 		}
+
+		// The penguin stacking game: a shape dragged up the screen goes deeper, but no further than the z scope.
+		[Fact]
+		public void AShapeDraggedUpTheScreenStopsAtTheZScope()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			var shape = new GameObject("Shape");
+			shape.transform.position = new Vector3(0f, -1f, 10f);
+			var circle = new GameObject("circle");
+			circle.transform.parent = shape.transform;
+			circle.transform.localPosition = Vector3.zero;
+			circle.AddComponent<BoxCollider>();
+			var touch = Plain("TouchController").AddComponent<Touch_Controller_235C3_01>();
+			touch.targetCamera = cam;
+			touch.game_Controller = Plain("GameController");
+			touch.minZaxis = new GameObject("MinZ").transform;
+			touch.minZaxis.position = new Vector3(0f, -2f, 8f);
+			touch.maxZaxis = new GameObject("MaxZ").transform;
+			touch.maxZaxis.position = new Vector3(0f, 2f, 20f);
+			touch.scopeMaxZ = 12f;
+			touch.gameObject.SetActive(true);
+			EngineLoop.Step();
+
+			Input.SetMousePosition(cam.WorldToScreenPoint(shape.transform.position));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			Input.SetMousePosition(new Vector3(Screen.width / 2f, Screen.height - 10f, 0f));
+			EngineLoop.Step();
+			Assert.Equal(12f, shape.transform.position.z);
+		}
 }
 }
