@@ -85,14 +85,15 @@ public class EpisodeObjective : MainView
 		List<UISprite> _listSprite = new List<UISprite>();
 		_listSprite.AddRange(gridEpIntell.GetComponentsInChildren<UISprite>(true));
 		
-		// Only the number of comma-separated tags is used; icons are named by position, e.g. 3
-		// tags show intell_00 to intell_02.
+		// Each tag is an intelligence id; its icon is named by that intelligence's place in the
+		// intell table, e.g. tags i2,i5 show intell_01 and intell_04.
+		IntellData[] intellArray = PritevioPlatform.GetTableData().GetIntellDataController().GetIntellDataBundle();
 		for(int i = 0; i < _listSprite.Count; i++)
 		{
 			if(i < splitStringArray.Length)
 			{
 				_listSprite[i].gameObject.SetActive(true);
-				_listSprite[i].spriteName = string.Format("intell_{0:D2}",i);
+				_listSprite[i].spriteName = string.Format("intell_{0:D2}",Array.FindIndex(intellArray, intell => intell.id == splitStringArray[i]));
 			}
 			else
 			{
