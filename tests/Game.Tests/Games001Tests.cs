@@ -359,7 +359,7 @@ namespace Game.Tests
 			EngineLoop.Run(0.5f);
 			Assert.True(game.eat_Animation[0].activeSelf);
 		}
-	
+
 		// The tunnel choice: a finger put down on the right tunnel and slid slowly over it picks it once, so the
 		// ride's sound, started again by the pick, plays on instead of starting again every frame.
 		[Fact]
@@ -426,5 +426,5 @@ namespace Game.Tests
 			EngineLoop.Step();
 			Assert.Equal(12f, shape.transform.position.z);
 		}
-}
+	}
 }
