@@ -1521,10 +1521,9 @@ namespace Game.Tests
 			Assert.False(stars[0].activeSelf);
 		}
 
-		[Fact]
-		public void AFaceLetGoOverNothingCanBePickedAgain()
+		// The faces game, started, its three faces in a row.
+		static gameController_e111w1 FacesGame(Camera cam)
 		{
-			var cam = new GameObject("Cam").AddComponent<Camera>();
 			var root = Plain("FacesGame");
 			var game = root.AddComponent<gameController_e111w1>();
 			game.cam = cam;
@@ -1546,6 +1545,14 @@ namespace Game.Tests
 			root.SetActive(true);
 			EngineLoop.Step();
 			root.SendMessage("ActionStart");
+			return game;
+		}
+
+		[Fact]
+		public void AFaceLetGoOverNothingCanBePickedAgain()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var game = FacesGame(cam);
 
 			// The face left in place is dragged over a swapped one and dropped: a miss.
 			int kept = 0;
@@ -1565,6 +1572,30 @@ namespace Game.Tests
 			Input.SetTouches(new Touch { position = swappedPoint, phase = TouchPhase.Ended });
 			EngineLoop.Run(1f);
 			Assert.True(game.Objs[swapped].collider.enabled);
+		}
+
+		// A face dragged over a swapped face and on to empty space is let go there: a miss, so the face it
+		// passed stays where it is.
+		[Fact]
+		public void AFaceLetGoOverEmptySpaceIsNoDropOnTheFaceItPassed()
+		{
+			var cam = new GameObject("Cam").AddComponent<Camera>();
+			var game = FacesGame(cam);
+
+			int kept = 0;
+			while (game.Objs[kept].transform.position.x != 3f * kept - 3f) kept++;
+			int passed = (kept + 2) % 3;
+			var passedAt = game.Objs[passed].transform.position;
+			Vector2 empty = cam.WorldToScreenPoint(passedAt + new Vector3(0f, 3f, 0f));
+			Tap(cam.WorldToScreenPoint(game.Objs[(kept + 1) % 3].transform.position));
+			Input.SetTouches(new Touch { position = cam.WorldToScreenPoint(passedAt), phase = TouchPhase.Moved });
+			EngineLoop.Step();
+			Input.SetTouches(new Touch { position = empty, phase = TouchPhase.Moved });
+			EngineLoop.Step();
+			Assert.False(game.selectEff[passed].activeSelf);
+			Input.SetTouches(new Touch { position = empty, phase = TouchPhase.Ended });
+			EngineLoop.Run(1f);
+			Assert.Equal(passedAt, game.Objs[passed].transform.position);
 		}
 
 		// The right-answer game: picking the second right answer plays no fail sound.
@@ -1745,50 +1776,6 @@ namespace Game.Tests
 			Tap(cam.WorldToScreenPoint(table.transform.position));
 			Tap(cam.WorldToScreenPoint(pie.transform.position));
 			Assert.True(game.gameMgr1.activeSelf);
-		}
-
-		// A face dragged over a swapped face and on to empty space is let go there: a miss, so the face it
-		// passed stays where it is.
-		[Fact]
-		public void AFaceLetGoOverEmptySpaceIsNoDropOnTheFaceItPassed()
-		{
-			var cam = new GameObject("Cam").AddComponent<Camera>();
-			var root = Plain("FacesGame");
-			var game = root.AddComponent<gameController_e111w1>();
-			game.cam = cam;
-			game.Objs = new GameObject[3];
-			for (int i = 0; i < 3; i++)
-			{
-				game.Objs[i] = new GameObject("Face" + i);
-				game.Objs[i].tag = "MiniGameItem";
-				game.Objs[i].transform.position = new Vector3(3f * i - 3f, 0f, 10f);
-				game.Objs[i].AddComponent<BoxCollider>();
-				game.Objs[i].AddComponent<objectSetting_122C2>().ObjectType = i;
-			}
-			game.selectEff = Plains("Select", 3);
-			game.guide = Plain("Guide");
-			game.touchSound = Plain("TouchSound");
-			game.meetSound = Plain("MeetSound");
-			game.successActionItem = Plain("Success");
-			game.failActionItem = Plain("Fail");
-			root.SetActive(true);
-			EngineLoop.Step();
-			root.SendMessage("ActionStart");
-
-			int kept = 0;
-			while (game.Objs[kept].transform.position.x != 3f * kept - 3f) kept++;
-			int passed = (kept + 2) % 3;
-			var passedAt = game.Objs[passed].transform.position;
-			Vector2 empty = cam.WorldToScreenPoint(passedAt + new Vector3(0f, 3f, 0f));
-			Tap(cam.WorldToScreenPoint(game.Objs[(kept + 1) % 3].transform.position));
-			Input.SetTouches(new Touch { position = cam.WorldToScreenPoint(passedAt), phase = TouchPhase.Moved });
-			EngineLoop.Step();
-			Input.SetTouches(new Touch { position = empty, phase = TouchPhase.Moved });
-			EngineLoop.Step();
-			Assert.False(game.selectEff[passed].activeSelf);
-			Input.SetTouches(new Touch { position = empty, phase = TouchPhase.Ended });
-			EngineLoop.Run(1f);
-			Assert.Equal(passedAt, game.Objs[passed].transform.position);
 		}
 
 		// The two-item drag game: an item dragged over the other and on to empty space, let go there, goes back.
