@@ -72,6 +72,26 @@ namespace Game.Tests
 				return JsonNode.Parse(http.PostAsync(server.BaseUrl + "/" + api, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result);
 		}
 
+		// A camera 10 units in front of the scene, looking down the z axis.
+		protected static Camera Cam()
+		{
+			var cam = new GameObject("Camera").AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 0f, -10f);
+			return cam;
+		}
+
+		// A finger pressed on one point, moved to another and lifted there, then the given seconds.
+		protected static void Drag(Camera cam, Vector3 from, Vector3 to, float seconds)
+		{
+			Input.SetMousePosition(cam.WorldToScreenPoint(from));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			Input.SetMousePosition(cam.WorldToScreenPoint(to));
+			EngineLoop.Step();
+			Input.SetMouseButton(0, false);
+			EngineLoop.Run(seconds);
+		}
+
 		// A click on the button, wired to the view's handler as the scene wires it (the plain prefab holds no event lists).
 		protected static void Click(GameObject button, MonoBehaviour view, string handler)
 		{

@@ -143,8 +143,7 @@ namespace Game.Tests
 		[Fact]
 		public void APathWithoutTheLastTimeSpeechTakesTheTapOnTheRightWay()
 		{
-			var cam = new GameObject("Camera").AddComponent<Camera>();
-			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var cam = Cam();
 			var choose = Plain("choosePath01").AddComponent<ChoosePath_107_C3>();
 			choose.tempCamera = cam;
 			choose.gameCamera_showPath = Plain("ShowPathCam").AddComponent<ActorCam>();
@@ -202,8 +201,7 @@ namespace Game.Tests
 		// The trampoline-flower game, one round, its one flower bouncing between its two lowest steps.
 		static s205C1_Controller_Trampolinflower_game TrampolineGame()
 		{
-			var cam = new GameObject("Camera").AddComponent<Camera>();
-			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var cam = Cam();
 			var flower = Plain("Flower").AddComponent<s205C1_Trampolinflower>();
 			flower.randomMaxStatus = 2;
 			flower.head = new GameObject("Head");
@@ -266,8 +264,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnItemTappedAgainAfterItsRightCardLeavesTheNextItemOpen()
 		{
-			var cam = new GameObject("Camera").AddComponent<Camera>();
-			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var cam = Cam();
 			var game = Plain("ControllerGame").AddComponent<E301C202_ControllerGame>();
 			var sub = new GameObject("SubGame").AddComponent<E301C202_ControllerSubGame>();
 			game.cam = cam;
@@ -317,8 +314,7 @@ namespace Game.Tests
 		[Fact]
 		public void ASecondPieceDroppedOnAFilledDiceFaceGoesBack()
 		{
-			var cam = new GameObject("Camera").AddComponent<Camera>();
-			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var cam = Cam();
 			var game = Plain("DiceGame").AddComponent<E301C6_GameController>();
 			game.cam = cam;
 			game.actionItemPlayer = new GameObject("ActionItemPlayer");
@@ -345,16 +341,7 @@ namespace Game.Tests
 			EngineLoop.Step();
 			game.SendMessage("ActionStart");  // as the dice does once it has moved in
 
-			foreach (var piece in pieces)
-			{
-				Input.SetMousePosition(cam.WorldToScreenPoint(piece.transform.position));
-				Input.SetMouseButton(0, true);
-				EngineLoop.Step();
-				Input.SetMousePosition(cam.WorldToScreenPoint(game.triggerChecker[0].transform.position));
-				EngineLoop.Step();
-				Input.SetMouseButton(0, false);
-				EngineLoop.Step();
-			}
+			foreach (var piece in pieces) Drag(cam, piece.transform.position, game.triggerChecker[0].transform.position, 0.01f);
 			Assert.True(pieces[0].successEffect.activeSelf);
 			Assert.False(pieces[1].successEffect.activeSelf);
 		}
@@ -363,8 +350,7 @@ namespace Game.Tests
 		[Fact]
 		public void ATapAsTheClothingHintBeginsLeavesTheIconsTheirSize()
 		{
-			var cam = new GameObject("Camera").AddComponent<Camera>();
-			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var cam = Cam();
 			var game = Plain("Game1").AddComponent<ep124_C3_game1_Controller>();
 			game.cam = cam;
 			game.waitActionDelay = 1f;
@@ -395,8 +381,7 @@ namespace Game.Tests
 		[Fact]
 		public void AFingerKeptOnTheFirstXylophoneKeyPlaysTheSuccessCutOnce()
 		{
-			var cam = new GameObject("Camera").AddComponent<Camera>();
-			cam.transform.position = new Vector3(0f, 0f, -10f);
+			var cam = Cam();
 			var game = Plain("Xylophone").AddComponent<s205C3_Controller_Xylophone_Free_Game>();
 			game.cam = game.ui_cam = cam;
 			game.waitDelayTime = 100f;

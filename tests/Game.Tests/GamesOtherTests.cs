@@ -25,26 +25,6 @@ namespace Game.Tests
 			EngineLoop.Step();
 		}
 
-		// A camera 10 units in front of the scene, looking down the z axis.
-		static Camera Cam()
-		{
-			var cam = new GameObject("Camera").AddComponent<Camera>();
-			cam.transform.position = new Vector3(0f, 0f, -10f);
-			return cam;
-		}
-
-		// A finger pressed on one point, moved to another and lifted there, then the given seconds.
-		static void Drag(Camera cam, Vector3 from, Vector3 to, float seconds)
-		{
-			Input.SetMousePosition(cam.WorldToScreenPoint(from));
-			Input.SetMouseButton(0, true);
-			EngineLoop.Step();
-			Input.SetMousePosition(cam.WorldToScreenPoint(to));
-			EngineLoop.Step();
-			Input.SetMouseButton(0, false);
-			EngineLoop.Run(seconds);
-		}
-
 		[Fact]
 		public void MazeIsBuiltBarByBarAndTheActorsRunItUpToTheFirstBox()
 		{
