@@ -210,9 +210,10 @@ public class e111w2_Game1_GameController : MonoBehaviour {
                 if (hit.transform.gameObject.tag == "MiniGameItem")
                 {
                     colTarget = hit.transform.gameObject;
+                    targetScreenPos = cam.WorldToScreenPoint(colTarget.transform.position);
 
-                    // Reads the mouse position rather than the touch; targetScreenPos and
-                    // targetOffset are never set here, so they stay zero.
+                    // Reads the mouse position rather than the touch, at the item's depth;
+                    // targetOffset is never set here, so it stays zero.
                     Vector3 pos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, targetScreenPos.z);
                     curPos = cam.ScreenToWorldPoint(pos) + targetOffset;
 

@@ -1141,6 +1141,35 @@ namespace Game.Tests
 			Assert.True(end.activeSelf);
 		}
 
+		// The rub-to-paint game: while a finger is dragged over the item, the touch effect sits under the
+		// finger at the item's depth.
+		[Fact]
+		public void ThePaintGamesTouchEffectFollowsTheFingerOverTheItem()
+		{
+			var cam = Cam();
+			var game = Plain("GameController").AddComponent<e111w2_Game1_GameController>();
+			game.cam = cam;
+			var item = new GameObject("Item");
+			item.tag = "MiniGameItem";
+			item.transform.position = new Vector3(0f, 0f, 5f);
+			item.AddComponent<BoxCollider>().size = new Vector3(4f, 4f, 0.2f);
+			game.col = Plains("Col", 2);
+			game.guide = Plain("Guide");
+			game.touchSound = Plain("TouchSound");
+			game.dragSound = Plain("DragSound");
+			game.touchEff = Plain("TouchEff");
+			game.waitDelayTime = 100f;
+			game.gameObject.SetActive(true);
+			EngineLoop.Step();
+			game.SendMessage("ActionStart");
+
+			Tap(cam.WorldToScreenPoint(item.transform.position));
+			var finger = new Vector3(1f, 0.5f, 5f);
+			Input.SetTouches(new Touch { position = cam.WorldToScreenPoint(finger), phase = TouchPhase.Moved });
+			EngineLoop.Step();
+			Assert.True(Vector3.Distance(finger, game.touchEff.transform.position) < 0.01f, game.touchEff.transform.position.ToString());
+		}
+
 		// The wardrobe game: an item let go over empty space goes back to its start, and can then be carried
 		// to the wardrobe and put away.
 		[Fact]
