@@ -32,10 +32,9 @@ public class myFunctionGroup {
 	/// <param name="min">Minimum.</param>
 	/// <param name="max">Max.</param>
 	int[] rndValGenerator(int min,int max){
-		// The array has max slots. Slots below min are never filled and keep 0.
-		int[] rndArray=new int[max];
+		int[] rndArray=new int[max-min];
 		for(int i=min;i<max;i++){
-			rndArray[i]=i;
+			rndArray[i-min]=i;
 		}
 		for(int i=0;i<rndArray.Length;i++){
 			int rnd=Random.Range(0,i+1);
